@@ -1,0 +1,4 @@
+public partial class currepriority
+{
+    protected global::System.Web.UI.HtmlControls.HtmlForm clientForm;
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="execel.aspx.cs" Inherits="execel" %>

@@ -1,0 +1,64 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Model;
+using BLL;
+using Common;
+public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionState.IRequiresSessionState {
+    public Model.user u;
+    protected void Page_Load(Object sender, EventArgs e) {
+        Response.Expires = -1;
+        Response.AddHeader("Pragma", "no-cache");
+        Response.AddHeader("Cache-Control", "no-cache");
+
+        gettemplate();
+    }
+    protected void gettemplate() {
+        int height = 35;
+        string s1 = "";
+        Model.Template tempmodel = new Model.Template();
+
+        string remark = "";
+        string templateid = Request["template"];
+        // With no id, the script clears the form, sets height 35 and an empty remark.
+        if (string.IsNullOrEmpty(templateid)) {
+            templateid = "0";
+        } else {
+            // A non-numeric id makes int.Parse throw.
+            tempmodel = new BLL.TemplateBLL().GetModel(int.Parse(templateid));
+            // Line breaks are removed because this markup is written inside one double-quoted
+            // script string.
+            s1 = "<input id='classname'  type='hidden' value='" + tempmodel.classname.Replace("\r\n", "").Replace("\n", "") + "' name='classname' />"
+            + "<input id='dllpath'  type='hidden' value='" + tempmodel.dllpath.Replace("\r\n", "").Replace("\n", "") + "' name='dllpath' />";
+            string basicname = tempmodel.basicname.Replace("\r\n", "").Replace("\n", "");
+            if (!string.IsNullOrEmpty(basicname)) {
+                s1 += "<table cellpadding='3' style='width:500px;'>";
+                // Settings are separated by '|'.
+                string[] basicname1 = basicname.Split(("|").ToCharArray());
+                if (basicname1 != null && basicname1.Length > 0) {
+                    foreach (string s in basicname1) {
+                        string[] str1 = s.Replace("\r\n", "").Replace("\n", "").Split((",").ToCharArray());
+                        // Each entry is read as label, field name and default value split by
+                        // commas, so an entry with fewer than three parts throws. The box grows 33
+                        // per row: three settings give 35 + 99 = 134.
+                        s1 += "<tr><td style='width:100px;'>" + str1[0] + "：</td><td style='padding-left:5px;padding-right:5px;'><input id='bc_" + str1[1] + "' style='width:95%' type='text' name='bc_" + str1[1] + "' value='" + str1[2] + "' ></td></tr>";
+                        height += 33;
+                    }
+                }
+                s1 += "</table>";
+            }
+            // Newlines become the two characters \n so the remark stays within its script string
+            // literal.
+            remark = tempmodel.remark.Replace("\n", "\\n");
+        }
+        Response.Write("$('#showtemplate').html(\"" + s1 + "\");");
+        Response.Write("$('#interfaceRemark').height(" + height + ");");
+        Response.Write("$('#interfaceRemark').val(\"" + remark + "\");");
+        // Ending here keeps page markup out of the script response.
+        Response.End();
+    }
+}

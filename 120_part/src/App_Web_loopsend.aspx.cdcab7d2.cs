@@ -1,0 +1,224 @@
+using System;
+
+public class _loopsend :
+                Common.Base
+,System.Web.SessionState.IRequiresSessionState {
+    protected System.Web.UI.HtmlControls.HtmlForm clientForm;
+    protected ASP.global_asax ApplicationInstance {
+        get {
+            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+    protected System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    public int isbad;
+    public string cyctype = "";
+    public string month = "";
+    public string week = "";
+    public string day = "";
+    public string hour = "";
+    public string minute = "";
+    public string msgcontent = "";
+    public string checkcontent = "0";
+    public string action = "";
+    public string sms = "";
+    public string iscall = "0";
+    public string tel = "";
+    public Model.user u;
+    protected void Page_Load(object sender, System.EventArgs e) {
+        // Without a signed-in user the request moves to session.aspx and ends here; u is read from
+        // the same session key later.
+        object obj = this.Session["userinfo"];
+        if (obj == null) {
+            base.Server.Transfer("session.aspx");
+            base.Response.End();
+        }
+        Common.DataSecurity.ProcessRequest();
+        if ((base.Request["cyctype"] != null)) {
+            this.cyctype = base.Request["cyctype"];
+        }
+        if ((base.Request["month"] != null)) {
+            this.month = base.Request["month"];
+        }
+        if ((base.Request["week"] != null)) {
+            this.week = base.Request["week"];
+        }
+        if ((base.Request["day"] != null)) {
+            this.day = base.Request["day"];
+        }
+        if ((base.Request["hour"] != null)) {
+            this.hour = base.Request["hour"];
+        }
+        if ((base.Request["minute"] != null)) {
+            this.minute = base.Request["minute"];
+        }
+        if ((base.Request["msgcontent"] != null)) {
+            this.msgcontent = base.Request["msgcontent"];
+        }
+        if ((base.Request["action"] != null)) {
+            this.action = base.Request["action"];
+        }
+        if ((base.Request["sms"] != null)) {
+            this.sms = base.Request["sms"];
+        }
+        this.u = ((Model.user)(this.Session["userinfo"]));
+        // Saving happens only when an action value is posted; a plain page load just renders the
+        // form.
+        if ((string.IsNullOrEmpty(this.action) == false)) {
+            this.@add();
+        }
+    }
+    protected void @add() {
+        try {
+            Model.Cyc model = new Model.Cyc();
+            BLL.CycBLL cycBLL = new BLL.CycBLL();
+            // The keyword check runs before anything is saved; a hit ends the response, so the
+            // schedule is never stored.
+            string keyword = this.checkKeyword(this.msgcontent);
+            if ((string.IsNullOrEmpty(keyword) == false)) {
+                base.Response.Write(("<script type=\'text/javascript\'>alert(\'包含屏蔽词：" + (System.Web.HttpUtility.JavaScriptStringEncode(keyword) + "\');location.href=\'loopsend.aspx\';</script>")));
+                base.Response.End();
+            }
+            model.cyctype = this.cyctype;
+            // The stored sendtime is a literal Chinese-label string whose shape depends on
+            // cyctype, e.g. yearly month=3, day=15, hour=8, minute=30 gives "3月15天8时30分". An
+            // unrecognised cyctype leaves sendtime unset.
+            if ((this.cyctype == "每年")) {
+                model.sendtime = (this.month + ("月" + (this.day + ("天" + (this.hour + ("时" + (this.minute + "分")))))));
+            }
+            else {
+                if ((this.cyctype == "每月")) {
+                    model.sendtime = (this.day + ("天" + (this.hour + ("时" + (this.minute + "分")))));
+                }
+                else {
+                    if ((this.cyctype == "每周")) {
+                        // The weekly form puts the week value directly before the hour with no
+                        // separator, e.g. week "周一", hour 9, minute 0 gives "周一9时0分".
+                        model.sendtime = (this.week + (this.hour + ("时" + (this.minute + "分"))));
+                    }
+                    else {
+                        if ((this.cyctype == "每日")) {
+                            model.sendtime = (this.hour + ("时" + (this.minute + "分")));
+                        }
+                    }
+                }
+            }
+            // Recipients arrive one per line and are stored comma-separated, with underscores,
+            // hyphens and spaces stripped, so "138-0000 0000\r\n139_1111" becomes
+            // "13800000000,1391111".
+            model.mobile = base.Request["mobile"].Replace("\r\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
+            model.content = this.msgcontent;
+            model.createtime = System.DateTime.Now;
+            if ((string.IsNullOrEmpty(base.Request["starttime"]) == false)) {
+                model.starttime = System.DateTime.Parse(base.Request["starttime"]);
+            }
+            else {
+                // An empty start time is stored as 1900-01-01 00:00, so readers of this record
+                // treat that date as "no start given"; an unparsable value throws and is reported
+                // through the catch below.
+                model.starttime = System.DateTime.Parse("1900-1-1 00:00:00");
+            }
+            if ((string.IsNullOrEmpty(base.Request["endtime"]) == false)) {
+                model.endtime = System.DateTime.Parse(base.Request["endtime"]);
+            }
+            else {
+                model.endtime = System.DateTime.Parse("1900-1-1 00:00:00");
+            }
+            model.userid = this.u.userid;
+            if ((cycBLL.Add(model) > 0)) {
+                Model.Log model2 = new Model.Log();
+                model2.ip = Common.Utils.GetIp();
+                model2.content = ("添加循环短信成功" + this.u.userid);
+                model2.userid = this.u.userid;
+                BLL.LogBLL logBLL = new BLL.LogBLL();
+                logBLL.Add(model2);
+                base.Response.Write("<script type=\'text/javascript\'>alert(\'添加循环短信成功\');location.href=\'loopsend.aspx\';</script>");
+                base.Response.End();
+            }
+            else {
+                Model.Log model3 = new Model.Log();
+                model3.ip = Common.Utils.GetIp();
+                model3.content = "添加循环短信失败";
+                model3.userid = this.u.userid;
+                BLL.LogBLL logBLL2 = new BLL.LogBLL();
+                logBLL2.Add(model3);
+                base.Response.Write("<script type=\'text/javascript\'>alert(\'添加循环短信失败\');location.href=\'loopsend.aspx\';</script>");
+                base.Response.End();
+            }
+        }
+        catch (System.Exception ex) {
+            // Response.End throws ThreadAbortException, which this catch also receives; ex.Message
+            // is JavaScript-encoded so quotes in it cannot break the alert script.
+            base.Response.Write((("<script type=\'text/javascript\'>alert(\'程序异常，上传失败。" + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message)) 
+                            + "\');location.href=\'loopsend.aspx\';</script>"));
+            base.Response.End();
+        }
+    }
+    /// <summary>
+    /// Returns the first blocked word or pattern found in content, or an empty string when none
+    /// match. Plain words are checked before patterns, and a pattern match replaces a word match in
+    /// the result.
+    /// </summary>
+    protected string checkKeyword(string content) {
+        string result = "";
+        BLL.KeyWordBLL keyWordBLL = new BLL.KeyWordBLL();
+        string text = ("InterfaceID in (select interfaceId from tbl_interfaceRelation where interfaceGroupId in (select interfaceGroup" +
+                    "Id from tbl_user where userid=" + (this.u.userid + "))"));
+        System.Collections.Generic.List<Model.keyword> modelList = keyWordBLL.GetModelList(text);
+        BLL.KeyWordBLL keyWordBLL2 = new BLL.KeyWordBLL();
+        // The rule row with InterfaceID -1 or null applies to every user and is merged with the
+        // rules of the interfaces linked to this user's group.
+        Model.keyword model = keyWordBLL2.GetModel("InterfaceID=-1 or InterfaceID is null");
+        string text2 = "";
+        string text3 = "";
+        if ((model != null)) {
+            text2 = model.keywordinfo;
+            text3 = model.keywordz;
+        }
+        if (((modelList != null) 
+                    && (modelList.Count > 0))) {
+            foreach (Model.keyword current in modelList) {
+                // Word lists are joined with commas and pattern lists with newlines, matching how
+                // each is split below.
+                text2 = ((text2 + ",") + current.keywordinfo);
+                text3 = ((text3 + "\n") + current.keywordz);
+            }
+        }
+        if ((string.IsNullOrEmpty(text2.Trim()) == false)) {
+            // Full-width commas are normalised so lists typed with either comma split the same
+            // way.
+            text2 = text2.Replace("，", ",");
+            string[] array = text2.Split(",".ToCharArray());
+            string[] array2 = array;
+            foreach (string text4 in array2) {
+                // Empty entries are skipped, since IndexOf of an empty string is 0 and would flag
+                // every message.
+                if (((string.IsNullOrEmpty(text4) == false) 
+                            && (content.IndexOf(text4) != -1))) {
+                    result = text4;
+                    break;
+                }
+            }
+        }
+        if ((string.IsNullOrEmpty(text3.Trim()) == false)) {
+            string[] array3 = text3.Split("\n".ToCharArray());
+            Common.RegexpTester regexpTester = new Common.RegexpTester();
+            string[] array4 = array3;
+            foreach (string text5 in array4) {
+                // Blank pattern lines are skipped so they are never added as match-anything
+                // expressions.
+                if ((string.IsNullOrEmpty(text5.Trim()) == false)) {
+                    regexpTester.Add(text5);
+                }
+            }
+            string text6 = regexpTester.MatchReturnStr(content);
+            if ((text6 != "")) {
+                result = text6;
+            }
+        }
+        return result;
+    }
+}

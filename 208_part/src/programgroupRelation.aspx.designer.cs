@@ -1,0 +1,4 @@
+public partial class _programgroupRelation
+{
+    protected global::System.Web.UI.HtmlControls.HtmlForm clientForm;
+}

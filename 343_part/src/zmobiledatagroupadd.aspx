@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="interfacegroupadd.aspx.cs" Inherits="_interfacegroupadd" %>

@@ -1,0 +1,966 @@
+using System;
+using System.Data;
+using Model;
+using LTP.Common;
+namespace Common
+{
+    /// <summary>
+    /// 说明：     DataRow与Model转换类
+    /// </summary>
+    public partial class DataTablesHelper
+    {
+        #region 数据转换Model
+
+        #region 获取用户发送任务信息转化成实体
+        /// <summary>
+        /// 获取用户发送任务信息转化成实体
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static taskuserinterface gettaskuserinterfaces2(DataRow rows)
+        {
+            // Stays null when the row is null, so callers get null back with nothing logged. Once
+            // the object is created, any later failure still returns it half-filled.
+            taskuserinterface dbstatus = null;
+            try
+            {
+                // A null row is the only input that yields null from this method. A row missing
+                // one of the columns read below throws inside the try and returns the fields set
+                // up to that point.
+                if (rows != null)
+                {
+                    dbstatus = new taskuserinterface();
+
+                    // A database NULL arrives as DBNull, whose ToString() is the empty string, so
+                    // this test skips NULL columns and the property keeps its default.
+                    if (rows["taskID"].ToString() != "")
+                    {
+                        // int.Parse uses the current culture and rejects decimals such as "3.0" or
+                        // values over Int32.MaxValue. The resulting exception stops the mapping at
+                        // this column.
+                        dbstatus.taskID = int.Parse(rows["taskID"].ToString());
+                    }
+
+                    if (rows["WeekIndex"].ToString() != "")
+                    {
+                        dbstatus.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
+                    }
+                    if (rows["interfaceID"].ToString() != "")
+                    {
+                        dbstatus.interfaceID = int.Parse(rows["interfaceID"].ToString());
+                    }
+
+                    if (rows["userid"].ToString() != "")
+                    {
+                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                    }
+                    // Copied without a check, so a NULL column becomes the empty string here
+                    // rather than the property's default.
+                    dbstatus.taskName = rows["taskName"].ToString();
+                    dbstatus.msgContent = rows["msgContent"].ToString();
+                    if (rows["msgCount"].ToString() != "")
+                    {
+                        dbstatus.msgCount = int.Parse(rows["msgCount"].ToString());
+                    }
+                    if (rows["priority"].ToString() != "")
+                    {
+                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                    }
+                    dbstatus.remark = rows["remark"].ToString();
+
+                    if (rows["status"].ToString() != "")
+                    {
+                        dbstatus.status = int.Parse(rows["status"].ToString());
+                    }
+                    if (rows["currentIndex"].ToString() != "")
+                    {
+                        dbstatus.currentIndex = int.Parse(rows["currentIndex"].ToString());
+                    }
+                    if (rows["parenttaskid"].ToString() != "")
+                    {
+                        dbstatus.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
+                    }
+
+                    // The start time stays text and is not parsed, so any format the column holds
+                    // passes through unchanged.
+                    if (rows["startTime"].ToString() != "")
+                    {
+                        dbstatus.startTime = rows["startTime"].ToString();
+                    }
+                    dbstatus.errorMsg = rows["errorMsg"].ToString();
+
+                    if (rows["success"].ToString() != "")
+                    {
+                        dbstatus.success = int.Parse(rows["success"].ToString());
+                    }
+
+                    // DateTime.Parse reads the text with the current culture, so the accepted date
+                    // layout depends on the machine's regional settings.
+                    if (rows["createTime"].ToString() != "")
+                    {
+                        dbstatus.createTime = DateTime.Parse(rows["createTime"].ToString());
+                    }
+
+                    // Guarded string fields keep their default on NULL, unlike taskName,
+                    // msgContent, remark and errorMsg, which always become at least "".
+                    if (rows["absolutepath"].ToString() != "")
+                    {
+                        dbstatus.absolutepath = rows["absolutepath"].ToString();
+                    }
+                    if (rows["filepath"].ToString() != "")
+                    {
+                        dbstatus.filepath = rows["filepath"].ToString();
+                    }
+                    if (rows["realname"].ToString() != "")
+                    {
+                        dbstatus.realname = rows["realname"].ToString();
+                    }
+                    if (rows["company"].ToString() != "")
+                    {
+                        dbstatus.company = rows["company"].ToString();
+                    }
+                    if (rows["interfaceName"].ToString() != "")
+                    {
+                        dbstatus.interfaceName = rows["interfaceName"].ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // The exception is logged four times, as message, source, full text and object.
+                // Nothing is rethrown, so the caller only sees the partial or empty result.
+                LogsHelper.Error("DataTablesHelper # gettaskuserinterfaces2 # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # gettaskuserinterfaces2 # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # gettaskuserinterfaces2 # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            // Returns null only for a null row. Otherwise it returns an object whose fields stop
+            // at the first column that failed.
+            return dbstatus;
+        }
+        #endregion
+
+        #region 获取子任务日志账号(包含内容){重复手机号}
+
+        /// <summary>
+        /// 获取子任务日志账号(包含内容){重复手机号}
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static taskuserinterface getsubtasklogalls(DataRow rows)
+        {
+            // Same mapping as gettaskuserinterfaces2, plus the Mobiles column. The row must
+            // therefore carry every column that method reads as well as Mobiles.
+            taskuserinterface dbstatus = null;
+            try
+            {
+                // A null row gives null without logging. Any other row gives an object, possibly
+                // partly filled.
+                if (rows != null)
+                {
+                    dbstatus = new taskuserinterface();
+
+                    // NULL columns read as "" through DBNull.ToString() and are skipped, leaving
+                    // the property at its default.
+                    if (rows["taskID"].ToString() != "")
+                    {
+                        dbstatus.taskID = int.Parse(rows["taskID"].ToString());
+                    }
+
+                    if (rows["WeekIndex"].ToString() != "")
+                    {
+                        dbstatus.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
+                    }
+                    if (rows["interfaceID"].ToString() != "")
+                    {
+                        dbstatus.interfaceID = int.Parse(rows["interfaceID"].ToString());
+                    }
+
+                    if (rows["userid"].ToString() != "")
+                    {
+                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                    }
+                    // Written unconditionally, so a NULL taskName or msgContent becomes "".
+                    dbstatus.taskName = rows["taskName"].ToString();
+                    dbstatus.msgContent = rows["msgContent"].ToString();
+                    if (rows["msgCount"].ToString() != "")
+                    {
+                        dbstatus.msgCount = int.Parse(rows["msgCount"].ToString());
+                    }
+                    if (rows["priority"].ToString() != "")
+                    {
+                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                    }
+                    dbstatus.remark = rows["remark"].ToString();
+
+                    if (rows["status"].ToString() != "")
+                    {
+                        dbstatus.status = int.Parse(rows["status"].ToString());
+                    }
+                    if (rows["currentIndex"].ToString() != "")
+                    {
+                        dbstatus.currentIndex = int.Parse(rows["currentIndex"].ToString());
+                    }
+                    if (rows["parenttaskid"].ToString() != "")
+                    {
+                        dbstatus.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
+                    }
+
+                    // Kept as text, not parsed into a date.
+                    if (rows["startTime"].ToString() != "")
+                    {
+                        dbstatus.startTime = rows["startTime"].ToString();
+                    }
+                    dbstatus.errorMsg = rows["errorMsg"].ToString();
+
+                    if (rows["success"].ToString() != "")
+                    {
+                        dbstatus.success = int.Parse(rows["success"].ToString());
+                    }
+
+                    // Parsed with the current culture, so the date layout the column needs depends
+                    // on the machine's regional settings.
+                    if (rows["createTime"].ToString() != "")
+                    {
+                        dbstatus.createTime = DateTime.Parse(rows["createTime"].ToString());
+                    }
+
+                    if (rows["absolutepath"].ToString() != "")
+                    {
+                        dbstatus.absolutepath = rows["absolutepath"].ToString();
+                    }
+                    if (rows["filepath"].ToString() != "")
+                    {
+                        dbstatus.filepath = rows["filepath"].ToString();
+                    }
+                    if (rows["realname"].ToString() != "")
+                    {
+                        dbstatus.realname = rows["realname"].ToString();
+                    }
+                    if (rows["company"].ToString() != "")
+                    {
+                        dbstatus.company = rows["company"].ToString();
+                    }
+                    if (rows["interfaceName"].ToString() != "")
+                    {
+                        dbstatus.interfaceName = rows["interfaceName"].ToString();
+                    }
+                    // The column is named Mobiles but lands in the singular mobile property. It is
+                    // read last, so any earlier failure leaves mobile unset.
+                    if (rows["Mobiles"].ToString() != "")
+                    {
+                        dbstatus.mobile = rows["Mobiles"].ToString();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. The caller receives whatever was mapped before the failing
+                // column.
+                LogsHelper.Error("DataTablesHelper # getsubtasklogalls # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getsubtasklogalls # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getsubtasklogalls # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+        #region 获取回执状态信息转化成实体
+        /// <summary>
+        /// 获取回执状态信息转化成实体
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static _status getstatusalls(DataRow rows)
+        {
+            // Null only when the row is null.
+            _status dbstatus = null;
+            try
+            {
+                if (rows != null)
+                {
+                    dbstatus = new _status();
+
+
+                    // Id and WeekIndex are kept as text here, while the task query maps WeekIndex
+                    // to an int.
+                    if (rows["id"].ToString() != "")
+                    {
+                        dbstatus.Id = rows["id"].ToString();
+                    }
+                    // The mid and mobile columns are copied without a check, so NULL becomes "".
+                    dbstatus.mid = rows["mid"].ToString();
+                    if (rows["WeekIndex"].ToString() != "")
+                    {
+                        dbstatus.WeekIndex = rows["WeekIndex"].ToString();
+                    }
+
+                    dbstatus.mobile = rows["mobile"].ToString();
+                    if (rows["taskid"].ToString() != "")
+                    {
+                        dbstatus.taskid = int.Parse(rows["taskid"].ToString());
+                    }
+                    if (rows["InterfaceID"].ToString() != "")
+                    {
+                        dbstatus.interfaceid = int.Parse(rows["InterfaceID"].ToString());
+                    }
+
+                    dbstatus.content = rows["content"].ToString();
+
+                    if (rows["userid"].ToString() != "")
+                    {
+                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                    }
+
+                    // The updatetime column fills receivetime, so the property and column names
+                    // differ.
+                    if (rows["updatetime"].ToString() != "")
+                    {
+                        // Parsed with the current culture. A value in another layout throws,
+                        // leaving addtime and the later fields unset.
+                        dbstatus.receivetime = DateTime.Parse(rows["updatetime"].ToString());
+                    }
+
+                    if (rows["addtime"].ToString() != "")
+                    {
+                        dbstatus.addtime = DateTime.Parse(rows["addtime"].ToString());
+                    }
+
+                    if (rows["status"].ToString() != "")
+                    {
+                        dbstatus.status = int.Parse(rows["status"].ToString());
+                    }
+                    // Error codes stay as text and become "" when NULL.
+                    dbstatus.SubmitErrorCode = rows["SubmitErrorCode"].ToString();
+                    dbstatus.ReportErrorCode = rows["ReportErrorCode"].ToString();
+
+                    dbstatus.mobilearea = rows["mobilearea"].ToString();
+                    dbstatus.ExtNo = rows["ExtNo"].ToString();
+                    dbstatus.AccessCode = rows["AccessCode"].ToString();
+
+                    // The dealStatus and oldinterface columns are read last. A parse failure
+                    // anywhere above leaves them at their defaults.
+                    if (rows["dealStatus"].ToString() != "")
+                    {
+                        dbstatus.dealStatus = int.Parse(rows["dealStatus"].ToString());
+                    }
+                    if (rows["oldinterface"].ToString() != "")
+                    {
+                        dbstatus.oldinterface = int.Parse(rows["oldinterface"].ToString());
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. The caller gets the partially filled object.
+                LogsHelper.Error("DataTablesHelper # getstatusalls # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getstatusalls # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getstatusalls # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+        #region 自动回复短信
+
+        /// <summary>
+        /// 自动回复短信
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static TblExconfigParams getTblExconfigParamsAll(DataRow rows)
+        {
+            // Null only when the row is null.
+            TblExconfigParams id = null;
+            try
+            {
+                if (rows != null)
+                {
+                    id = new TblExconfigParams();
+
+
+
+                    // IsNullOrEmpty behaves the same as the != "" tests elsewhere, since
+                    // ToString() on a column value never returns null for DBNull.
+                    if (!string.IsNullOrEmpty(rows["id"].ToString()))
+                    {
+                        id.id = int.Parse(rows["id"].ToString());
+                    }
+                    if (!string.IsNullOrEmpty(rows["ctype"].ToString()))
+                    {
+                        id.ctype = int.Parse(rows["ctype"].ToString());
+                    }
+                    // The number lists are copied only when non-empty, so NULL columns leave the
+                    // properties at their defaults.
+                    if (!string.IsNullOrEmpty(rows["ydmobile"].ToString()))
+                    {
+                        id.ydmobile = rows["ydmobile"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["ltmobile"].ToString()))
+                    {
+                        id.ltmobile = rows["ltmobile"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["dxmobile"].ToString()))
+                    {
+                        id.dxmobile = rows["dxmobile"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["dxltmobile"].ToString()))
+                    {
+                        id.dxltmobile = rows["dxltmobile"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["mobiles"].ToString()))
+                    {
+                        id.mobiles = rows["mobiles"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["telephones"].ToString()))
+                    {
+                        id.telephones = rows["telephones"].ToString();
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. Fields after the failing column keep their defaults.
+                LogsHelper.Error("DataTablesHelper # getTblExconfigParamsAll # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getTblExconfigParamsAll # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getTblExconfigParamsAll # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return id;
+        }
+
+        #endregion
+
+        #region 获取tbltaskstatusrepeat状态统计信息
+
+        /// <summary>
+        /// 获取tbltaskstatusrepeat状态统计信息
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static Tbltaskstatusrepeat getTbltaskstatusrepeatAlls(DataRow rows)
+        {
+            // Null only when the row is null.
+            Tbltaskstatusrepeat dbstatus = null;
+            try
+            {
+                if (rows != null)
+                {
+                    dbstatus = new Tbltaskstatusrepeat();
+
+                    if (rows["id"].ToString() != "")
+                    {
+                        dbstatus.id = int.Parse(rows["id"].ToString());
+                    }
+                    if (rows["taskid"].ToString() != "")
+                    {
+                        dbstatus.taskid = int.Parse(rows["taskid"].ToString());
+                    }
+                    if (rows["userid"].ToString() != "")
+                    {
+                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                    }
+                    // The createtime and updatetime columns stay as text and are not parsed.
+                    if (!string.IsNullOrEmpty(rows["createtime"].ToString()))
+                    {
+                        dbstatus.createtime = rows["createtime"].ToString();
+                    }
+                    // The status counts are kept as strings, not numbers, so callers must parse
+                    // them before doing arithmetic.
+                    if (!string.IsNullOrEmpty(rows["status10"].ToString()))
+                    {
+                        dbstatus.status10 = rows["status10"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["status20"].ToString()))
+                    {
+                        dbstatus.status20 = rows["status20"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["status2"].ToString()))
+                    {
+                        dbstatus.status2 = rows["status2"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["status0"].ToString()))
+                    {
+                        dbstatus.status0 = rows["status0"].ToString();
+                    }
+                    // The isdeals and ismms columns must hold whole numbers. Any other text throws
+                    // and leaves the later fields unset.
+                    if (!string.IsNullOrEmpty(rows["isdeals"].ToString()))
+                    {
+                        dbstatus.isdeals = int.Parse(rows["isdeals"].ToString());
+                    }
+                    if (!string.IsNullOrEmpty(rows["updatetime"].ToString()))
+                    {
+                        dbstatus.updatetime = rows["updatetime"].ToString();
+                    }
+                    if (!string.IsNullOrEmpty(rows["ismms"].ToString()))
+                    {
+                        dbstatus.ismms = int.Parse(rows["ismms"].ToString());
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. The partially filled object is returned.
+                LogsHelper.Error("DataTablesHelper # getTbltaskstatusrepeatAlls # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getTbltaskstatusrepeatAlls # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getTbltaskstatusrepeatAlls # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+        #region 获取发送重发
+
+        /// <summary>
+        /// 获取发送重发
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static TblSmsTaskResend getTblSmsTaskResendAlls(DataRow rows)
+        {
+            // Null only when the row is null.
+            TblSmsTaskResend dbstatus = null;
+            try
+            {
+                if (rows != null)
+                {
+                    dbstatus = new TblSmsTaskResend();
+
+
+
+                    if (rows["id"].ToString() != "")
+                    {
+                        dbstatus.id = int.Parse(rows["id"].ToString());
+                    }
+                    if (rows["TaskID"].ToString() != "")
+                    {
+                        dbstatus.TaskID = int.Parse(rows["TaskID"].ToString());
+                    }
+                    // Mobiles is copied as one string. Any list inside it is not split here.
+                    if (rows["Mobiles"].ToString() != "")
+                    {
+                        dbstatus.Mobiles = rows["Mobiles"].ToString();
+                    }
+                    if (rows["status"].ToString() != "")
+                    {
+                        dbstatus.status = int.Parse(rows["status"].ToString());
+                    }
+                    if (rows["UserID"].ToString() != "")
+                    {
+                        dbstatus.UserID = int.Parse(rows["UserID"].ToString());
+                    }
+                    // CreateTime stays as text.
+                    if (rows["CreateTime"].ToString() != "")
+                    {
+                        dbstatus.CreateTime = rows["CreateTime"].ToString();
+                    }
+                    if (rows["isdeals"].ToString() != "")
+                    {
+                        dbstatus.isdeals = int.Parse(rows["isdeals"].ToString());
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. Fields after the failing column keep their defaults.
+                LogsHelper.Error("DataTablesHelper # getTblSmsTaskResendAlls # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getTblSmsTaskResendAlls # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getTblSmsTaskResendAlls # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+        #region 获取用户reg扩展
+        /// <summary>
+        /// 获取用户reg扩展
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static reg getregalls(DataRow rows)
+        {
+            // Null only when the row is null. With around forty columns read, a single missing or
+            // malformed one stops the mapping at that point.
+            reg dbstatus = null;
+            try
+            {
+                if (rows != null)
+                {
+                    dbstatus = new reg();
+
+                    // Text settings are copied only when non-empty.
+                    if (rows["regvalicode"].ToString() != "")
+                    {
+                        dbstatus.regvalicode = rows["regvalicode"].ToString();
+                    }
+                    if (rows["sendusedmsg"].ToString() != "")
+                    {
+                        dbstatus.sendusedmsg = rows["sendusedmsg"].ToString();
+                    }
+                    if (rows["sendregsmsg"].ToString() != "")
+                    {
+                        dbstatus.sendregsmsg = rows["sendregsmsg"].ToString();
+                    }
+                    if (rows["isopen"].ToString() != "")
+                    {
+                        dbstatus.isopen = int.Parse(rows["isopen"].ToString());
+                    }
+                    if (rows["useip"].ToString() != "")
+                    {
+                        dbstatus.useip = int.Parse(rows["useip"].ToString());
+                    }
+                    if (rows["usephone"].ToString() != "")
+                    {
+                        dbstatus.usephone = int.Parse(rows["usephone"].ToString());
+                    }
+                    if (rows["point"].ToString() != "")
+                    {
+                        dbstatus.point = int.Parse(rows["point"].ToString());
+                    }
+                    // The price column is parsed as an int, so a fractional value such as "0.05"
+                    // throws here and every later setting stays at its default.
+                    if (rows["price"].ToString() != "")
+                    {
+                        dbstatus.price = int.Parse(rows["price"].ToString());
+                    }
+                    if (rows["price"].ToString() != "")
+                    {
+                        dbstatus.price = int.Parse(rows["price"].ToString());
+                    }
+                    if (rows["parentuserid"].ToString() != "")
+                    {
+                        dbstatus.parentuserid = int.Parse(rows["parentuserid"].ToString());
+                    }
+
+                    if (rows["payinfo"].ToString() != "")
+                    {
+                        dbstatus.payinfo = int.Parse(rows["payinfo"].ToString());
+                    }
+                    if (rows["iscall"].ToString() != "")
+                    {
+                        dbstatus.iscall = int.Parse(rows["iscall"].ToString());
+                    }
+                    if (rows["islongsms"].ToString() != "")
+                    {
+                        dbstatus.islongsms = int.Parse(rows["islongsms"].ToString());
+                    }
+                    if (rows["issub"].ToString() != "")
+                    {
+                        dbstatus.issub = int.Parse(rows["issub"].ToString());
+                    }
+                    if (rows["charge"].ToString() != "")
+                    {
+                        dbstatus.charge = int.Parse(rows["charge"].ToString());
+                    }
+                    if (rows["isstatus"].ToString() != "")
+                    {
+                        dbstatus.isstatus = int.Parse(rows["isstatus"].ToString());
+                    }
+                    if (rows["isdownload"].ToString() != "")
+                    {
+                        dbstatus.isdownload = int.Parse(rows["isdownload"].ToString());
+                    }
+                    if (rows["isauto"].ToString() != "")
+                    {
+                        dbstatus.isauto = int.Parse(rows["isauto"].ToString());
+                    }
+                    if (rows["deduct"].ToString() != "")
+                    {
+                        dbstatus.deduct = int.Parse(rows["deduct"].ToString());
+                    }
+                    if (rows["smslong"].ToString() != "")
+                    {
+                        dbstatus.smslong = int.Parse(rows["smslong"].ToString());
+                    }
+                    if (rows["usertype"].ToString() != "")
+                    {
+                        dbstatus.usertype = int.Parse(rows["usertype"].ToString());
+                    }
+                    if (rows["mmspoint"].ToString() != "")
+                    {
+                        dbstatus.mmspoint = int.Parse(rows["mmspoint"].ToString());
+                    }
+                    if (rows["ismms"].ToString() != "")
+                    {
+                        dbstatus.ismms = int.Parse(rows["ismms"].ToString());
+                    }
+
+                    if (rows["businessuserid"].ToString() != "")
+                    {
+                        dbstatus.businessuserid = int.Parse(rows["businessuserid"].ToString());
+                    }
+                    if (rows["financialuserid"].ToString() != "")
+                    {
+                        dbstatus.financialuserid = int.Parse(rows["financialuserid"].ToString());
+                    }
+                    if (rows["serviceuserid"].ToString() != "")
+                    {
+                        dbstatus.serviceuserid = int.Parse(rows["serviceuserid"].ToString());
+                    }
+                    if (rows["isaudit"].ToString() != "")
+                    {
+                        dbstatus.isaudit = int.Parse(rows["isaudit"].ToString());
+                    }
+                    if (rows["isalarm"].ToString() != "")
+                    {
+                        dbstatus.isalarm = int.Parse(rows["isalarm"].ToString());
+                    }
+                    if (rows["isshowinterface"].ToString() != "")
+                    {
+                        dbstatus.isshowinterface = int.Parse(rows["isshowinterface"].ToString());
+                    }
+                    if (rows["isrestore"].ToString() != "")
+                    {
+                        dbstatus.isrestore = int.Parse(rows["isrestore"].ToString());
+                    }
+                    if (rows["subpackage"].ToString() != "")
+                    {
+                        dbstatus.subpackage = int.Parse(rows["subpackage"].ToString());
+                    }
+                    if (rows["isuse"].ToString() != "")
+                    {
+                        dbstatus.isuse = int.Parse(rows["isuse"].ToString());
+                    }
+                    if (rows["isaccumulate"].ToString() != "")
+                    {
+                        dbstatus.isaccumulate = int.Parse(rows["isaccumulate"].ToString());
+                    }
+                    if (rows["accumulate"].ToString() != "")
+                    {
+                        dbstatus.accumulate = int.Parse(rows["accumulate"].ToString());
+                    }
+                    if (rows["previoustime"].ToString() != "")
+                    {
+                        dbstatus.previoustime = int.Parse(rows["previoustime"].ToString());
+                    }
+                    if (rows["auditnum"].ToString() != "")
+                    {
+                        dbstatus.auditnum = int.Parse(rows["auditnum"].ToString());
+                    }
+                    if (rows["isreissue"].ToString() != "")
+                    {
+                        dbstatus.isreissue = int.Parse(rows["isreissue"].ToString());
+                    }
+                    if (rows["manageruserid"].ToString() != "")
+                    {
+                        dbstatus.manageruserid = int.Parse(rows["manageruserid"].ToString());
+                    }
+                    if (rows["priority"].ToString() != "")
+                    {
+                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                    }
+
+                    if (rows["isresend"].ToString() != "")
+                    {
+                        dbstatus.isresend = int.Parse(rows["isresend"].ToString());
+                    }
+                    if (rows["deductstart"].ToString() != "")
+                    {
+                        dbstatus.deductstart = int.Parse(rows["deductstart"].ToString());
+                    }
+                    if (rows["interfaceGroupId"].ToString() != "")
+                    {
+                        dbstatus.interfaceGroupId = int.Parse(rows["interfaceGroupId"].ToString());
+                    }
+                    if (rows["interfaceMMSGroupId"].ToString() != "")
+                    {
+                        dbstatus.interfaceMMSGroupId = int.Parse(rows["interfaceMMSGroupId"].ToString());
+                    }
+                    if (rows["sendForceSign"].ToString() != "")
+                    {
+                        dbstatus.sendForceSign = int.Parse(rows["sendForceSign"].ToString());
+                    }
+                    // Written unconditionally, so NULL becomes "".
+                    dbstatus.forceSign = rows["forceSign"].ToString();
+                    dbstatus.regmsg = rows["regmsg"].ToString();
+                    // From here each flag gets an explicit value when the column is NULL, instead
+                    // of keeping the property default.
+                    if (rows["iscollectwhite"].ToString() != "")
+                    {
+                        // Convert.ToInt32 on a non-null string parses the same way as int.Parse.
+                        dbstatus.iscollectwhite = Convert.ToInt32(rows["iscollectwhite"].ToString());
+                    }
+                    else
+                    {
+                        // A NULL iscollectwhite or isusewhite means 0.
+                        dbstatus.iscollectwhite = 0;
+                    }
+                    if (rows["isusewhite"].ToString() != "")
+                    {
+                        dbstatus.isusewhite = Convert.ToInt32(rows["isusewhite"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isusewhite = 0;
+                    }
+                    if (rows["isbtnfilter"].ToString() != "")
+                    {
+                        dbstatus.isbtnfilter = Convert.ToInt32(rows["isbtnfilter"].ToString());
+                    }
+                    else
+                    {
+                        // A NULL filter, query or resource flag means 1, so a missing setting
+                        // turns that option on rather than off.
+                        dbstatus.isbtnfilter = 1;
+                    }
+                    if (rows["isbtnsecfilter"].ToString() != "")
+                    {
+                        dbstatus.isbtnsecfilter = Convert.ToInt32(rows["isbtnsecfilter"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isbtnsecfilter = 1;
+                    }
+                    if (rows["isbtnsame"].ToString() != "")
+                    {
+                        dbstatus.isbtnsame = Convert.ToInt32(rows["isbtnsame"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isbtnsame = 1;
+                    }
+                    if (rows["isqueryphone"].ToString() != "")
+                    {
+                        dbstatus.isqueryphone = Convert.ToInt32(rows["isqueryphone"].ToString());
+
+                    }
+                    else
+                    {
+                        dbstatus.isqueryphone = 1;
+                    }
+                    if (rows["isqueryvoucher"].ToString() != "")
+                    {
+                        dbstatus.isqueryvoucher = Convert.ToInt32(rows["isqueryvoucher"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isqueryvoucher = 1;
+                    }
+                    if (rows["isfileresource"].ToString() != "")
+                    {
+                        dbstatus.isfileresource = Convert.ToInt32(rows["isfileresource"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isfileresource = 1;
+                    }
+                    if (rows["isresource"].ToString() != "")
+                    {
+                        dbstatus.isresource = Convert.ToInt32(rows["isresource"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isresource = 1;
+                    }
+                    if (rows["isordersms"].ToString() != "")
+                    {
+                        dbstatus.isordersms = Convert.ToInt32(rows["isordersms"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isordersms = 1;
+                    }
+                    if (rows["isrepeat"].ToString() != "")
+                    {
+                        dbstatus.isrepeat = Convert.ToInt32(rows["isrepeat"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.isrepeat = 1;
+                    }
+                    // A NULL mobilemaxsend means 0.
+                    if (rows["mobilemaxsend"].ToString() != "")
+                    {
+                        dbstatus.mobilemaxsend = Convert.ToInt32(rows["mobilemaxsend"].ToString());
+                    }
+                    else
+                    {
+                        dbstatus.mobilemaxsend = 0;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. Because the defaulted flags come last, a failure above
+                // them leaves those flags at their property defaults rather than the 0 or 1 set
+                // here.
+                LogsHelper.Error("DataTablesHelper # getregalls # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getregalls # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getregalls # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+        #region 获取重复手机号统计信息
+        /// <summary>
+        /// 获取重复手机号统计信息
+        /// </summary>
+        /// <param name="rows"></param>
+        /// <returns></returns>
+        public static repeatmobiles getrepeatmobiles(DataRow rows)
+        {
+            // Null only when the row is null.
+            repeatmobiles dbstatus = null;
+            try
+            {
+                if (rows != null)
+                {
+                    dbstatus = new repeatmobiles();
+
+                    // The id is parsed without an empty check, so a NULL id throws at once. The
+                    // caller then gets an object with no fields set.
+                    dbstatus.id = int.Parse(rows["id"].ToString());
+                    // StatTime stays as text.
+                    if (rows["StatTime"].ToString() != "")
+                    {
+                        dbstatus.StatTime = rows["StatTime"].ToString();
+                    }
+
+
+                    if (rows["UserID"].ToString() != "")
+                    {
+                        dbstatus.UserID = int.Parse(rows["UserID"].ToString());
+                    }
+                    if (rows["Count"].ToString() != "")
+                    {
+                        dbstatus.Count = int.Parse(rows["Count"].ToString());
+                    }
+                    if (rows["mobiles"].ToString() != "")
+                    {
+                        dbstatus.mobiles = rows["mobiles"].ToString();
+                    }
+                    // The phonenumber column is parsed as an int, so it fails on values beyond
+                    // Int32.MaxValue.
+                    if (rows["phonenumber"].ToString() != "")
+                    {
+                        dbstatus.phonenumber = int.Parse(rows["phonenumber"].ToString());
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                // Logged and swallowed. The partially filled object is returned.
+                LogsHelper.Error("DataTablesHelper # getrepeatmobiles # {0} ", ex.Message);
+                LogsHelper.Error("DataTablesHelper # getrepeatmobiles # {0} ", ex.Source);
+                LogsHelper.Error("DataTablesHelper # getrepeatmobiles # {0} ", ex.ToString());
+                LogsHelper.Error(ex);
+            }
+            return dbstatus;
+        }
+        #endregion
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Net;
+using System.Net.Mail;
+using System.Text;
+
+namespace Common
+{
+    public class SmtpMail
+    {
+        /// <summary>
+        /// 发送邮件
+        /// </summary>
+        /// <param name="title">主题</param>
+        /// <param name="content">内容</param>
+        public static void SendMail(string title, string content)
+        {
+            try
+            {
+                // A missing or empty recipient file means no mail is sent, with no error.
+                string sendEmailstr = DataHelper.getFileReadStr(PubConstant.Path + @"clientsite\sendfile\EmailAlarm.txt");                
+                if (string.IsNullOrEmpty(sendEmailstr))
+                {
+                    return;
+                }
+
+                MailMessage msg = new MailMessage();//发送类
+                // The list is comma-separated; entries that fail DataValidate.IsEmail are dropped.
+                string[] arrysendEmailstr = sendEmailstr.Split(",".ToCharArray()); ;
+                foreach (string toEmail in arrysendEmailstr)
+                {
+                    if (DataValidate.IsEmail(toEmail))
+                    {
+                        msg.To.Add(toEmail); //收件人
+                    }
+                }
+                msg.From = new MailAddress("alerts@mail.example", "平台提交", Encoding.UTF8);//发送人
+                msg.Subject = title; //设置主题
+                msg.SubjectEncoding = Encoding.UTF8;
+                msg.Body = content; //邮件主体
+                msg.BodyEncoding = Encoding.UTF8; //正文编码
+                msg.IsBodyHtml = false; //是否HTML
+                msg.Priority = MailPriority.High; //设置邮件优先级
+
+                SmtpClient wjz = new SmtpClient();
+                wjz.Credentials = new NetworkCredential("alerts@mail.example", "SMTP_PASSWORD_PLACEHOLDER");//邮箱的用户名和密码
+                wjz.Port = 25;//端口号
+                wjz.Host = "smtp.exmail.qq.com";
+                object userState = msg;
+                // If no entry passed validation, To is empty and Send throws; the catch below
+                // handles that.
+                wjz.Send(msg);
+            }
+            catch (Exception e)
+            {
+                // Failures only go to the console, so callers never learn that the mail was not
+                // sent.
+                Console.WriteLine(e.Message + "发送邮件出错");
+            }
+        }
+    }
+}
