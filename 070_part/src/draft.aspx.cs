@@ -88,7 +88,7 @@ public partial class _draftinfo : Base
         string fieldOrder = "order by draftid desc";
         DraftBLL bll = new DraftBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<_draft> list = bll.GetPageList(pageSize, PageIndex, strWhere, fieldkey, ref totalCount, fieldOrder);
+        List<_draft> list = bll.GetPageList(pageSize, PageIndex, strWhere, fieldkey, out totalCount, fieldOrder);
         if (list != null && list.Count > 0)
         {
             foreach (_draft draft in list)

@@ -261,6 +261,35 @@ namespace BLL
 			}
 			return result;
 		}
+		/// <summary>
+		/// 符合条件的号码数
+		/// </summary>
+		public int GetCount(string where)
+		{
+			return dal.GetCount(where);
+		}
+
+		/// <summary>
+		/// 记录一次号码提取
+		/// </summary>
+		public void AddHistory(Model.NumberHistory model)
+		{
+			dal.AddHistory(model);
+		}
+
+		/// <summary>
+		/// 提取符合条件的号码中第 begin 到第 end 个(从0起, 不含 end, 按 id)
+		/// </summary>
+		public List<string> GetNumberList(int begin, int end, string where)
+		{
+			List<string> result = new List<string>();
+			DataTable tbl = dal.GetList(end, where, "id").Tables[0];
+			for (int n = begin; n < tbl.Rows.Count; n++)
+			{
+				result.Add(tbl.Rows[n]["mobile"].ToString());
+			}
+			return result;
+		}
 		#endregion  ExtensionMethod
 	}
 }

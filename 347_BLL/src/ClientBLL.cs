@@ -120,6 +120,14 @@ namespace BLL
 			return DataTableToList(ds.Tables[0]);
 		}
 		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public DataSet GetModelListMobile(string strWhere)
+		{
+			DataSet ds = dal.GetList(strWhere);
+			return ds;
+		}
+		/// <summary>
 		/// Numeric and date columns are parsed only when their text is non-empty; malformed text
 		/// makes int.Parse or DateTime.Parse throw and stops the whole list.
 		/// </summary>

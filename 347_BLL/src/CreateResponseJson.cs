@@ -437,7 +437,7 @@ namespace BLL
             {
                 foreach (_status status in statuslist)
                 {
-                    int s = status.status;
+                    int s = status.status.GetValueOrDefault();
                     if (s != 10) s = 20;
                     statusList.Append("<statusbox>\n ");
                     statusList.Append("<mobile>").Append(status.mobile).Append("</mobile>\n ");

@@ -147,7 +147,7 @@ namespace BLL
         /// <summary>
         /// 分页获取数据列表
         /// </summary>
-        public List<Model.Cyc> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, out int recordcount, string SelectOrder, string table)
+        public List<Model.Cyc> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, ref int recordcount, string SelectOrder, string table)
         {
             try
             {

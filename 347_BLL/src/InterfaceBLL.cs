@@ -189,6 +189,17 @@ namespace BLL
         }
 
         /// <summary>
+        /// 注册/提醒短信用的通道: 符合条件的启用短信通道中优先级最高者, 没有时为0
+        /// </summary>
+        public int getRegModeInterface(string strWhere)
+        {
+            DataSet ds = dal.GetList(1, strWhere + " and status=1 and ismms=0 ", "priority desc");
+            if (ds.Tables[0].Rows.Count == 0)
+                return 0;
+            return int.Parse(ds.Tables[0].Rows[0]["interfaceID"].ToString());
+        }
+
+        /// <summary>
         /// 获得所有数据列表
         /// </summary>
         public DataSet GetAllList()

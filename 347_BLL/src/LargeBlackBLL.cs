@@ -82,7 +82,7 @@ namespace BLL
         /// <summary>
         /// 分页获取数据列表
         /// </summary>
-        public List<Model.largeBlack> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, out int recordcount, string SelectOrder)
+        public List<Model.largeBlack> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, ref int recordcount, string SelectOrder)
         {
             DataSet ds = dal.GetList(PageSize, PageIndex, strWhere, TableList, "tbl_largeBlack", "id", SelectOrder, out recordcount);
             if (ds.Tables.Count == 0) return null;

@@ -150,7 +150,7 @@ namespace BLL
 		/// <summary>
 		/// 分页获取数据列表
 		/// </summary>
-        public List<Model.mmslog> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, out int recordcount, string SelectOrder)
+        public List<Model.mmslog> GetPageList(int PageSize, int PageIndex, string strWhere, string TableList, ref int recordcount, string SelectOrder)
 		{
 
 			DataSet ds = dal.GetList(PageSize,PageIndex,strWhere, TableList,"tbl_mms_log", "id", SelectOrder, out recordcount);//调用DAL里面的一个方法

@@ -128,6 +128,14 @@ namespace BLL
             return dal.getParentModel(taskID + "");
         }
 
+        /// <summary>
+        /// 按条件获取第一个父任务
+        /// </summary>
+        public Model.parenttask GetParentTop1Model(string where)
+        {
+            return dal.GetParentModel(where);
+        }
+
         public List<Model.parenttask> GetParentModelForResort(string where)
         {
             return dal.getParentModelForResort(where);

@@ -69,6 +69,14 @@ namespace BLL
         }
 
         /// <summary>
+        /// 按条件得到一个对象实体
+        /// </summary>
+        public Model.TblPayalipayLog GetModelWhere(string strWhere)
+        {
+            return dal.GetModelWhere(strWhere);
+        }
+
+        /// <summary>
         /// 获取用户分成比例
         /// </summary>
         /// <returns></returns>

@@ -100,6 +100,13 @@ namespace BLL
         {
             return dal.AddInterface(userid, interfaceid,ismms);
         }
+        /// <summary>
+        /// 不带ismms: 按通道自身的ismms绑定
+        /// </summary>
+        public int AddInterface(string userid, string interfaceid)
+        {
+            return dal.AddInterface(userid, interfaceid, new InterfaceBLL().GetModel(int.Parse(interfaceid)).ismms + "");
+        }
         public int AddPackages(string userid, string packageid,string ismms)
         {
             return dal.AddPackages(userid,packageid,ismms);
@@ -629,6 +636,60 @@ namespace BLL
                 }
             }
             return DIC_ID_Realname;
+        }
+        /// <summary>
+        /// 用户所在通道组的用户提醒
+        /// </summary>
+        public object InterfaceUserTips(int userid)
+        {
+            return dal.GetStringName(" select top 1 g.userTips from tbl_interfaceGroup g, tbl_user u where g.interfaceGroupId=u.interfaceGroupId and u.userid=" + userid);
+        }
+
+        /// <summary>
+        /// 客户菜单权限: menuid => menuid
+        /// </summary>
+        public Dictionary<int, int> GetMenuUserclientDics(string strWhere)
+        {
+            Dictionary<int, int> dic = new Dictionary<int, int>();
+            foreach (Model.usermenuclient m in GetMenuUserclientList(strWhere))
+            {
+                dic[m.menuid] = m.menuid;
+            }
+            return dic;
+        }
+
+        public bool isExistsMobile(string mobile)
+        {
+            return dal.isExistsMobile(mobile);
+        }
+
+        public Model.user GetTestModelType(string account, string password, string userdefinetype)
+        {
+            return dal.GetTestModelType(account, password, userdefinetype);
+        }
+
+        public Model.user GetTestModelForMobile(string mobile)
+        {
+            return dal.GetTestModelForMobile(mobile);
+        }
+
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        public List<Model.user> GetModelList(int Top, string strWhere, string filedOrder)
+        {
+            DataSet ds = dal.GetList(Top, strWhere, filedOrder);
+            return DataTableToList(ds.Tables[0]);
+        }
+
+        public Model.user GetModelId(string userid)
+        {
+            return dal.GetModel(int.Parse(userid));
+        }
+
+        public int UpdateSign(Model.user model)
+        {
+            return dal.UpdateSign(model);
         }
 		#endregion  ExtensionMethod
 	}

@@ -171,23 +171,23 @@ namespace BLL
                     }
                     if (dt.Rows[n]["success"].ToString() != "")
                     {
-                        model.success = int.Parse(dt.Rows[n]["success"].ToString());
+                        model.Success = int.Parse(dt.Rows[n]["success"].ToString());
                     }
                     if (dt.Rows[n]["fails"].ToString() != "")
                     {
-                        model.fails = int.Parse(dt.Rows[n]["fails"].ToString());
+                        model.Fails = int.Parse(dt.Rows[n]["fails"].ToString());
                     }
                     if (dt.Rows[n]["totalcount"].ToString() != "")
                     {
-                        model.totalcount = int.Parse(dt.Rows[n]["totalcount"].ToString());
+                        model.Totalcount = int.Parse(dt.Rows[n]["totalcount"].ToString());
                     }
                     if (dt.Rows[n]["deductcount"].ToString() != "")
                     {
-                        model.deductcount = int.Parse(dt.Rows[n]["deductcount"].ToString());
+                        model.Deductcount = int.Parse(dt.Rows[n]["deductcount"].ToString());
                     }
                     if (dt.Rows[n]["deductTime"].ToString() != "")
                     {
-                        model.deductTime = int.Parse(dt.Rows[n]["deductTime"].ToString());
+                        model.Deducttime = int.Parse(dt.Rows[n]["deductTime"].ToString());
                     }
                     // Added without a null check, unlike DataTableToList, since the entity is
                     // built here.

@@ -143,6 +143,16 @@ namespace Model
             set { _call = value; }
             get { return _call; }
         }
+        public string identitysno { get; set; }
+        public string usertypes { get; set; }
+        public string userloadsname { get; set; }
+        public string userloadsno { get; set; }
+        public string usercommunity { get; set; }
+        public string userbuildings { get; set; }
+        public string userunits { get; set; }
+        public string userhousenos { get; set; }
+        public string usermachinenos { get; set; }
+        public string gongnuanstatus { get; set; }
         #endregion Model
 
     }

@@ -29,5 +29,9 @@ using System;
 			set{ _userid=value;}
 			get{return _userid;}
 		}
+		public string groupgreet { get; set; }
+		public int codees { get; set; }
+		public int parentscodees { get; set; }
+		public int levels { get; set; }
 	}
 }

@@ -823,6 +823,9 @@ namespace Model
             set { _accessCode = value; }
             get { return _accessCode; }
         }
+        public int carrier { get; set; }
+        public string wapPushUrl { get; set; }
+        public string cm_ewId { get; set; }
 
         #endregion Model
 
@@ -1791,6 +1794,7 @@ namespace Model
             set { _isuse = value; }
             get { return _isuse; }
         }
+        public int downmark { get; set; }
         #endregion Model
 
     }

@@ -396,6 +396,13 @@ namespace Model
             set { _extparams = value; }
             get { return _extparams; }
         }
+        public string buyeremail { get; set; }
+        public string buyerid { get; set; }
+        public string exterface { get; set; }
+        public string issuccess { get; set; }
+        public string notifytime { get; set; }
+        public string notifytype { get; set; }
+        public string sellerid { get; set; }
         #endregion Model
     }
 }

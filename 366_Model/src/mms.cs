@@ -81,6 +81,7 @@ namespace Model
 			set{ _mmsframe=value;}
 			get{return _mmsframe;}
 		}
+		public int ismms { get; set; }
 		#endregion Model
 
 	}

@@ -175,6 +175,8 @@ namespace Model
 			get => _ismms;
 			set => _ismms = value;
 		}
+		public int ismms { get => _ismms; set => _ismms = value; }
+		public int IsAudit { get => _isaudit; set => _isaudit = value; }
 
 
 		public int TaskID

@@ -37,6 +37,7 @@ namespace Model
                 set { _account = value; }
                 get { return _account; }
             }
+            public string Account { get { return _account; } set { _account = value; } }
 
 			public int interfaceID
 			{

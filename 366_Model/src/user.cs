@@ -277,6 +277,7 @@ namespace Model
         /// 是否使用语音业务
         /// </summary>
         public int Isvms { get; set; }
+        public int isvms { get { return Isvms; } set { Isvms = value; } }
 
         /// <summary>
         /// 用户还是商户

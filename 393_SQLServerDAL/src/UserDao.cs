@@ -1496,6 +1496,74 @@ namespace SQLServerDAL
                 return null;
             }
         }
+        /// <summary>
+        /// 手机号是否已有帐号
+        /// </summary>
+        public bool isExistsMobile(string mobile)
+        {
+            SqlParameter[] parameters = {
+					new SqlParameter("@mobile", SqlDbType.VarChar,30)};
+            parameters[0].Value = mobile;
+            return DbHelperSQL.Exists("select count(1) from tbl_user where mobile=@mobile and isdelete=0", parameters);
+        }
+
+        /// <summary>
+        /// 按帐号、密码和用户类型(userdefinetype)得到实体
+        /// </summary>
+        public Model.user GetTestModelType(string account, string password, string userdefinetype)
+        {
+            SqlParameter[] parameters = {
+					new SqlParameter("@account", SqlDbType.VarChar,50),
+					new SqlParameter("@password", SqlDbType.VarChar,32),
+					new SqlParameter("@userdefinetype", SqlDbType.Int,4)};
+            parameters[0].Value = account;
+            parameters[1].Value = password;
+            parameters[2].Value = int.Parse(userdefinetype);
+            DataSet ds = DbHelperSQL.Query("select  top 1 * from tbl_user with(NOLOCK) where account=@account and password=@password and userdefinetype=@userdefinetype and isdelete=0", parameters);
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                return DataTablesHelper.getuser(ds.Tables[0].Rows[0]);
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 按手机号得到实体
+        /// </summary>
+        public Model.user GetTestModelForMobile(string mobile)
+        {
+            SqlParameter[] parameters = {
+					new SqlParameter("@mobile", SqlDbType.VarChar,30)};
+            parameters[0].Value = mobile;
+            DataSet ds = DbHelperSQL.Query("select  top 1 * from tbl_user with(NOLOCK) where mobile=@mobile and isdelete=0", parameters);
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                return DataTablesHelper.getuser(ds.Tables[0].Rows[0]);
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 修改签名
+        /// </summary>
+        public int UpdateSign(Model.user model)
+        {
+            SqlParameter[] parameters = {
+					new SqlParameter("@userSign", SqlDbType.VarChar,255),
+					new SqlParameter("@UsePersonSign", SqlDbType.Int,4),
+					new SqlParameter("@userid", SqlDbType.Int,4)};
+            parameters[0].Value = (object)model.userSign ?? DBNull.Value;
+            parameters[1].Value = model.UsePersonSign;
+            parameters[2].Value = model.userid;
+            return DbHelperSQL.ExecuteSql("update tbl_user set userSign=@userSign,UsePersonSign=@UsePersonSign where userid=@userid", parameters);
+        }
+
 		/// <summary>
 		/// 获得数据列表
 		/// </summary>

@@ -1043,5 +1043,38 @@ namespace Common
             }
             return dt.ToString(format);
         }
+
+        /// <summary>
+        /// 字符串转float，不是数字时为0
+        /// </summary>
+        public static float getStrToFloats(string str)
+        {
+            float result;
+            return float.TryParse(str, out result) ? result : 0f;
+        }
+
+        /// <summary>
+        /// 去掉内容中的HTML标签
+        /// </summary>
+        public static string replaceHTML(string str)
+        {
+            return Regex.Replace(str, "<[^>]*>", "");
+        }
+
+        /// <summary>
+        /// 个性化短信(点对点)导入的号码内容暂存到文件 clientsite\sendfile\p2ptemps\文件名.txt，提交时再读出
+        /// </summary>
+        public static void writePhoneP2PTemps(string contents, int userid, string filename)
+        {
+            writeFileContents(PubConstant.Path + @"clientsite\sendfile\p2ptemps\" + System.IO.Path.GetFileName(filename) + ".txt", contents);
+        }
+
+        /// <summary>
+        /// 读出 writePhoneP2PTemps 暂存的内容，文件不存在时为空串
+        /// </summary>
+        public static string readFileContentsPhoneP2PTemps(string filename)
+        {
+            return readFileContents(PubConstant.Path + @"clientsite\sendfile\p2ptemps\" + System.IO.Path.GetFileName(filename) + ".txt");
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Common
     /// default, and DBNull counts as empty because its ToString gives "". Any exception is logged
     /// and swallowed, never thrown to the caller.
     /// </summary>
-    public class DataTablesHelper
+    public partial class DataTablesHelper
     {
         #region 转换表到model
         /// <summary>

@@ -24,25 +24,25 @@ namespace Common
         {
             switch (mime)
             {
-                case Mime.MP3:
-                case Mime.MP3_Bit:
+                case Mime.AUDIO_Mp3:
+                case Mime.AUDIO_Default:
                     return "mp3";
-                case Mime.MIDI:
+                case Mime.AUDIO_Midi:
                     return "midi";
-                case Mime.WAV:
+                case Mime.AUDIO_Wav:
                     return "wav";
-                case Mime.JPEG:
-                case Mime.JPEG_Progressive:
+                case Mime.IMAGE_Jpg:
+                case Mime.IMAGE_Default:
                     return "jpg";
-                case Mime.GIF:
+                case Mime.IMAGE_Gif:
                     return "gif";
-                case Mime.PNG:
+                case Mime.IMAGE_Png:
                     return "png";
-                case Mime.C_PlainText:
-                case Mime.H_PlainText:
-                case Mime.UCS2_PlainText:
+                case Mime.TEXT_Plain:
+                case Mime.TEXT_Html:
+                case Mime.TEXT_RichText:
                     return "txt";
-                case Mime.XML_SMIL:
+                case Mime.TEXT_Xml:
                     return "xml";
             }
             return "";
@@ -64,26 +64,26 @@ namespace Common
         {
             switch (type)
             {
-                case Mime.C_PlainText:
-                case Mime.H_PlainText:
-                case Mime.XML_SMIL:
-                case Mime.UCS2_PlainText:
+                case Mime.TEXT_Plain:
+                case Mime.TEXT_Html:
+                case Mime.TEXT_Xml:
+                case Mime.TEXT_RichText:
                     return "plain/txt";
-                case Mime.MP3:
+                case Mime.AUDIO_Mp3:
                     return "audio/mp3";
-                case Mime.MIDI:
+                case Mime.AUDIO_Midi:
                     return "audio/midi";
-                case Mime.MP3_Bit:
+                case Mime.AUDIO_Default:
                     return "audio/mp3";
-                case Mime.WAV:
+                case Mime.AUDIO_Wav:
                     return "audio/wav";
-                case Mime.JPEG:
+                case Mime.IMAGE_Jpg:
                     return "image/jpeg";
-                case Mime.GIF:
+                case Mime.IMAGE_Gif:
                     return "image/gif";
-                case Mime.PNG:
+                case Mime.IMAGE_Png:
                     return "image/png";
-                case Mime.JPEG_Progressive:
+                case Mime.IMAGE_Default:
                     return "image/jpeg";
                 default:
                     return "*";

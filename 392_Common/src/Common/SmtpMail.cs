@@ -57,5 +57,52 @@ namespace Common
                 Console.WriteLine(e.Message + "发送邮件出错");
             }
         }
+
+        /// <summary>
+        /// 发送提醒邮件：收件人为配置的提醒邮箱 config.alarmEmail(逗号分隔)，
+        /// 发件服务器为邮件接口设置(tbl_smtp_config，isUse 不为1时不发)
+        /// </summary>
+        /// <param name="config">服务器配置信息</param>
+        /// <param name="title">主题</param>
+        /// <param name="content">内容</param>
+        public static void SendMail(Model.config config, string title, string content)
+        {
+            try
+            {
+                Model.SmtpConfig smtp = new BLL.SmtpConfigBLL().GetSmtpConfigModel();
+                if (config == null || string.IsNullOrEmpty(config.alarmEmail) || smtp == null || smtp.IsUse != 1)
+                {
+                    return;
+                }
+                MailMessage msg = new MailMessage();
+                foreach (string toEmail in config.alarmEmail.Split(",".ToCharArray()))
+                {
+                    if (DataValidate.IsEmail(toEmail.Trim()))
+                    {
+                        msg.To.Add(toEmail.Trim());
+                    }
+                }
+                if (msg.To.Count == 0)
+                {
+                    return;
+                }
+                msg.From = new MailAddress(smtp.FormEmail, smtp.FromName, Encoding.UTF8);
+                msg.Subject = title;
+                msg.SubjectEncoding = Encoding.UTF8;
+                msg.Body = content;
+                msg.BodyEncoding = Encoding.UTF8;
+                msg.IsBodyHtml = false;
+                msg.Priority = MailPriority.High;
+
+                SmtpClient client = new SmtpClient(smtp.SmtpHost, smtp.SmtpPort);
+                client.EnableSsl = smtp.UseSSL == 1;
+                client.Credentials = new NetworkCredential(smtp.SmtpName, smtp.SmtpPwd);
+                client.Send(msg);
+            }
+            catch (Exception e)
+            {
+                LogsHelper.Error("SmtpMail # SendMail # {0}", e.Message);
+            }
+        }
     }
 }

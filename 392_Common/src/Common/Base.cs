@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Web.SessionState;
+
+namespace Common
+{
+    /// <summary>
+    /// 页面基类：权限判断与应用程序中缓存的配置、屏蔽词。
+    /// 无权限时的提示与跳转由各页面自己处理。
+    /// </summary>
+    public class Base : System.Web.UI.Page, IRequiresSessionState
+    {
+        /// <summary>
+        /// 当前用户是否有菜单权限 rightCode。
+        /// 客户(usertype 4、5)的权限是登录时存入 Session["userright"] 的客户菜单(tbl_usermenu_client)；
+        /// 管理用户的权限是其管理菜单(tbl_usermenu)，首次判断时读入 Session["managerright"]。
+        /// </summary>
+        public bool checkright(int rightCode)
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            if (u == null)
+            {
+                return false;
+            }
+            if (u.usertype == 4 || u.usertype == 5)
+            {
+                return checknewright(rightCode);
+            }
+            Dictionary<int, int> rights = Session["managerright"] as Dictionary<int, int>;
+            if (rights == null)
+            {
+                rights = new Dictionary<int, int>();
+                SqlParameter[] parameters = { new SqlParameter("@userid", SqlDbType.Int) };
+                parameters[0].Value = u.userid;
+                DataSet ds = DbHelperSQL.Query("select menuid from tbl_usermenu where userid=@userid", parameters);
+                foreach (DataRow row in ds.Tables[0].Rows)
+                {
+                    int menuid = Convert.ToInt32(row["menuid"]);
+                    rights[menuid] = menuid;
+                }
+                Session["managerright"] = rights;
+            }
+            return rights.ContainsKey(rightCode);
+        }
+
+        /// <summary>
+        /// 当前客户是否有客户菜单权限 rightCode(登录时存入 Session["userright"])
+        /// </summary>
+        public bool checknewright(int rightCode)
+        {
+            Dictionary<int, int> rights = Session["userright"] as Dictionary<int, int>;
+            return rights != null && rights.ContainsKey(rightCode);
+        }
+
+        /// <summary>
+        /// 获取服务器配置信息(Globals 启动时读入 Application["config"])
+        /// </summary>
+        public Model.config getConfigInfo()
+        {
+            Application.Lock();
+            Model.config configInfo = (Model.config)Application["config"];
+            Application.UnLock();
+            return configInfo;
+        }
+
+        /// <summary>
+        /// 获取屏蔽字(Globals 启动时读入 Application["keyword"])：通道id => {0:普通屏蔽词, 1:RegexpTester}
+        /// </summary>
+        public Dictionary<long, Dictionary<int, object>> getMyKeyword()
+        {
+            Application.Lock();
+            Dictionary<long, Dictionary<int, object>> keywordDic = (Dictionary<long, Dictionary<int, object>>)Application["keyword"];
+            Application.UnLock();
+            return keywordDic;
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+
+// Starts the program once for all tests, as a user starts it (start.sh): the SQL Server stand-in on a
+// fresh database, the Mono host and nginx, each on a free port, in a run folder of its own.
+public sealed class ProgramFixture : IDisposable
+{
+    public static readonly string Root = FindRoot();
+    readonly Process process;
+    readonly StringBuilder output = new();
+    public string RunDir { get; } = Path.Combine(Path.GetTempPath(), "smsweb-" + Guid.NewGuid().ToString("N")[..8]);
+    public Uri BaseAddress { get; }
+
+    public ProgramFixture()
+    {
+        int web = FreePort(), sql = FreePort(), fcgi = FreePort();
+        BaseAddress = new Uri($"http://127.0.0.1:{web}/");
+        var psi = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh"))
+        {
+            RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false, WorkingDirectory = Root,
+        };
+        psi.Environment["WEB_PORT"] = web.ToString();
+        psi.Environment["SQL_PORT"] = sql.ToString();
+        psi.Environment["FCGI_PORT"] = fcgi.ToString();
+        psi.Environment["RUN_DIR"] = RunDir;
+        var ready = new TaskCompletionSource();
+        process = new Process { StartInfo = psi };
+        process.OutputDataReceived += (_, e) => { lock (output) output.AppendLine(e.Data); if (e.Data?.StartsWith("ready:") == true) ready.TrySetResult(); };
+        process.ErrorDataReceived += (_, e) => { lock (output) output.AppendLine(e.Data); };
+        process.Exited += (_, _) => ready.TrySetException(new Exception("start.sh ended:\n" + Output));
+        process.EnableRaisingEvents = true;
+        process.Start();
+        process.BeginOutputReadLine();
+        process.BeginErrorReadLine();
+        if (!ready.Task.Wait(TimeSpan.FromMinutes(5))) throw new TimeoutException("start.sh did not get ready:\n" + Output);
+        ready.Task.GetAwaiter().GetResult();
+    }
+
+    public string Output { get { lock (output) return output.ToString(); } }
+
+    // A client with its own cookies (its own session), as one browser.
+    public HttpClient NewClient() =>
+        new(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { BaseAddress = BaseAddress, Timeout = TimeSpan.FromMinutes(2) };
+
+    // A client signed in as the README's first account, through chklogin's houtailogin path (no picture code).
+    public async Task<HttpClient> SignedInClient()
+    {
+        var client = NewClient();
+        var body = await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=admin123&userid=1");
+        Assert.Contains("Index.aspx", body);
+        return client;
+    }
+
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    static string FindRoot()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "start.sh"))) dir = dir.Parent;
+        return dir?.FullName ?? throw new DirectoryNotFoundException("start.sh");
+    }
+
+    public void Dispose()
+    {
+        try { process.Kill(entireProcessTree: true); process.WaitForExit(10000); } catch { }
+        try { Directory.Delete(RunDir, true); } catch { }
+    }
+}
+
+[CollectionDefinition("program")]
+public class ProgramCollection : ICollectionFixture<ProgramFixture> { }
