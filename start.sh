@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the site, then starts the SQL Server stand-in (a fresh database from db/ when there is none),
 # the Mono FastCGI host and nginx in front of it, all on 127.0.0.1, and stays in the foreground.
-# Settings (environment): WEB_PORT (8080), SQL_PORT (14330), FCGI_PORT (9000), RUN_DIR (./run);
+# Settings (environment): WEB_PORT (8080), SQL_PORT (14330), FCGI_PORT (9000), RUN_DIR (./run),
+# SMTP_PORT (2525: the SMTP stand-in, stubs/smtp, which stores each mail in $RUN_DIR/mail);
 # WEB_BIN: a folder with an already built web.dll to run instead of building web/bin.
 set -euo pipefail
 cd "$(dirname "$0")"
@@ -9,6 +10,7 @@ ROOT=$(pwd)
 WEB_PORT=${WEB_PORT:-8080}
 SQL_PORT=${SQL_PORT:-14330}
 FCGI_PORT=${FCGI_PORT:-9000}
+SMTP_PORT=${SMTP_PORT:-2525}
 RUN_DIR=$(mkdir -p "${RUN_DIR:-run}" && cd "${RUN_DIR:-run}" && pwd)
 
 [ -n "${WEB_BIN:-}" ] || dotnet build Web.csproj -nologo -v q
@@ -30,6 +32,18 @@ dotnet stubs/sqlserver/bin/sqlserver.dll --port "$SQL_PORT" --db "$RUN_DIR/smsdb
 pids+=($!)
 for _ in $(seq 1 100); do grep -q listening "$RUN_DIR/sqlserver.log" && break; sleep 0.2; done
 grep -q listening "$RUN_DIR/sqlserver.log" || { cat "$RUN_DIR/sqlserver.log"; exit 1; }
+
+# The mail server that the mail settings name (alarmConfig.aspx): host 127.0.0.1, port SMTP_PORT.
+python3 stubs/smtp/smtp.py --port "$SMTP_PORT" --dir "$RUN_DIR/mail" > "$RUN_DIR/smtp.log" 2>&1 &
+smtp_pid=$!
+for _ in $(seq 1 50); do grep -q listening "$RUN_DIR/smtp.log" && break; sleep 0.1; done
+if grep -q listening "$RUN_DIR/smtp.log"; then pids+=($smtp_pid); echo "smtp: 127.0.0.1:$SMTP_PORT mail into $RUN_DIR/mail"
+else echo "smtp stand-in did not start (port $SMTP_PORT):"; cat "$RUN_DIR/smtp.log"; fi
+
+# The SMS gateway stand-in (stubs/gateway): sends the tasks the site writes and writes back status and replies.
+mcs -nologo -out:"$RUN_DIR/gateway.exe" -r:System.Data.dll stubs/gateway/gateway.cs
+mono "$RUN_DIR/gateway.exe" --port "$SQL_PORT" > "$RUN_DIR/gateway.log" 2>&1 &
+pids+=($!)
 
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN_DIR/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   > "$RUN_DIR/host.log" 2>&1 &

@@ -878,7 +878,8 @@ CREATE TABLE [tbl_mms] (
     [MmsFrame] int NULL DEFAULT 0,
     [NoFilePath] varchar(255) NULL,
     [NoFileRelativePath] varchar(255) NULL,
-    [CreateTime] datetime NULL DEFAULT getdate()
+    [CreateTime] datetime NULL DEFAULT getdate(),
+    [ismms] int NULL DEFAULT 0
 )
 GO
 
@@ -951,7 +952,8 @@ CREATE TABLE [tbl_mms_sub_task] (
     [Mobiles] varchar(max) NULL,
     [CurrentIndex] int NULL DEFAULT 0,
     [createtime] datetime NULL DEFAULT getdate(),
-    [dealflags] int NULL DEFAULT 0
+    [dealflags] int NULL DEFAULT 0,
+    [Remark] varchar(1000) NULL
 )
 GO
 
@@ -1029,7 +1031,8 @@ CREATE TABLE [tbl_vms_task] (
     [DeputyCall] varchar(255) NULL,
     [CallingMobile] varchar(max) NULL,
     [SendTime] datetime NULL,
-    [CreateTime] datetime NULL DEFAULT getdate()
+    [CreateTime] datetime NULL DEFAULT getdate(),
+    [VmsSize] int NULL DEFAULT 0
 )
 GO
 
@@ -1042,6 +1045,7 @@ CREATE TABLE [tbl_vms_sub_task] (
     [interfaceid] int NULL DEFAULT 0,
     [CurrentIndex] int NULL DEFAULT 0,
     [UserID] int NULL DEFAULT 0,
+    [success] int NULL DEFAULT 0,
     [FilePath] varchar(255) NULL,
     [FileRelativePath] varchar(255) NULL,
     [TaskName] varchar(255) NULL,
@@ -1105,16 +1109,15 @@ CREATE TABLE [tbl_vms_callingmobile] (
 GO
 
 CREATE TABLE [tbl_black] (
-    [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [userid] int NULL DEFAULT 0,
-    [mobile] varchar(50) NULL
+    [mobile] varchar(max) NULL,
+    [userid] int NULL DEFAULT 0
 )
 GO
 
 CREATE TABLE [tbl_black_user] (
     [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [userid] int NULL DEFAULT 0,
-    [mobile] varchar(50) NULL,
+    [mobile] varchar(max) NULL,
     [UpdateTime] datetime NULL,
     [createtime] datetime NULL DEFAULT getdate()
 )
@@ -1239,7 +1242,17 @@ CREATE TABLE [tbl_client] (
     [post] varchar(50) NULL,
     [compaymobile] varchar(50) NULL,
     [remark] varchar(400) NULL,
-    [call] varchar(400) NULL
+    [call] varchar(400) NULL,
+    [identitysno] varchar(512) NULL,
+    [usertypes] varchar(512) NULL,
+    [userloadsname] varchar(512) NULL,
+    [userloadsno] varchar(512) NULL,
+    [usercommunity] varchar(512) NULL,
+    [userbuildings] varchar(512) NULL,
+    [userunits] varchar(512) NULL,
+    [userhousenos] varchar(512) NULL,
+    [usermachinenos] varchar(512) NULL,
+    [gongnuanstatus] varchar(512) NULL
 )
 GO
 
@@ -1390,8 +1403,14 @@ CREATE TABLE [tbl_sms] (
     [userid] int NULL DEFAULT 0,
     [smstype] varchar(255) NULL,
     [subsmstype] varchar(255) NULL,
-    [sms] varchar(255) NULL,
-    [smsptype] varchar(255) NULL,
+    [sms] varchar(255) NULL
+)
+GO
+
+CREATE TABLE [tbl_sms_type] (
+    [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [smstype] varchar(100) NULL,
+    [smsptype] varchar(100) NULL,
     [smslevel] int NULL DEFAULT 0
 )
 GO
@@ -1422,7 +1441,8 @@ CREATE TABLE [tbl_guestbook] (
     [addtime] datetime NULL DEFAULT getdate(),
     [userid] int NULL DEFAULT 0,
     [answer] varchar(255) NULL,
-    [problem] varchar(255) NULL
+    [problem] varchar(255) NULL,
+    [realname] varchar(60) NULL
 )
 GO
 
@@ -1497,7 +1517,14 @@ CREATE TABLE [tbl_payalipay_logs] (
     [tradestatus] varchar(255) NULL,
     [signs] varchar(255) NULL,
     [notifyid] varchar(255) NULL,
-    [extparams] varchar(255) NULL
+    [extparams] varchar(255) NULL,
+    [buyeremail] varchar(100) NULL,
+    [buyerid] varchar(100) NULL,
+    [exterface] varchar(100) NULL,
+    [issuccess] varchar(10) NULL,
+    [notifytime] varchar(50) NULL,
+    [notifytype] varchar(50) NULL,
+    [sellerid] varchar(100) NULL
 )
 GO
 
@@ -1731,6 +1758,161 @@ CREATE TABLE [tbl_config_report_vms] (
     [FinishMinNums] int NULL DEFAULT 0,
     [KoulMinNums] int NULL DEFAULT 0,
     [OthersMinNums] int NULL DEFAULT 0
+)
+GO
+
+CREATE TABLE [tbl_config_report] (
+    [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [StopIsUsed] int NULL DEFAULT 0,
+    [Stopdealsttime] int NULL DEFAULT 0,
+    [Stopdealettime] int NULL DEFAULT 0,
+    [Stopreportstarttime] varchar(50) NULL,
+    [Stopreportendestime] varchar(50) NULL,
+    [StopDelivered] int NULL DEFAULT 0,
+    [StopUNDelivered] int NULL DEFAULT 0,
+    [StopSUDelivered] int NULL DEFAULT 0,
+    [StopNOStatus] int NULL DEFAULT 0,
+    [StopDeliveredStr] varchar(1000) NULL,
+    [StopSUDeliveredStr] varchar(1000) NULL,
+    [StopUNDeliveredStr] varchar(1000) NULL,
+    [StopRandomStart] int NULL DEFAULT 0,
+    [StopRandomBig] int NULL DEFAULT 0,
+    [StopTaskNum] int NULL DEFAULT 0,
+    [StopUserID] varchar(255) NULL,
+    [StopTaskID] varchar(255) NULL,
+    [StopInterfaceID] varchar(255) NULL,
+    [StopMobileRepeatSleepTime] int NULL DEFAULT 0,
+    [Stopsubmitfailed] int NULL DEFAULT 0,
+    [Stopreportsuccess] int NULL DEFAULT 0,
+    [Stopreportfailed] int NULL DEFAULT 0,
+    [StopTimeType] int NULL DEFAULT 0,
+    [StopTimeBones] int NULL DEFAULT 0,
+    [StopFlags] int NULL DEFAULT 0,
+    [StopIsBlackUsed] int NULL DEFAULT 0,
+    [StopIsBlackSegUsed] int NULL DEFAULT 0,
+    [StopDeliveredStrYD] varchar(1000) NULL,
+    [StopDeliveredStrLT] varchar(1000) NULL,
+    [StopDeliveredStrDX] varchar(1000) NULL,
+    [StopUNDeliveredStrYD] varchar(1000) NULL,
+    [StopUNDeliveredStrLT] varchar(1000) NULL,
+    [StopUNDeliveredStrDX] varchar(1000) NULL,
+    [StopSUDeliveredStrYD] varchar(1000) NULL,
+    [StopSUDeliveredStrLT] varchar(1000) NULL,
+    [StopSUDeliveredStrDX] varchar(1000) NULL,
+    [FinishIsUsed] int NULL DEFAULT 0,
+    [Finishdealsttime] int NULL DEFAULT 0,
+    [Finishdealettime] int NULL DEFAULT 0,
+    [Finishreportstarttime] varchar(50) NULL,
+    [Finishreportendestime] varchar(50) NULL,
+    [FinishDelivered] int NULL DEFAULT 0,
+    [FinishUNDelivered] int NULL DEFAULT 0,
+    [FinishSUDelivered] int NULL DEFAULT 0,
+    [FinishNOStatus] int NULL DEFAULT 0,
+    [FinishDeliveredStr] varchar(1000) NULL,
+    [FinishSUDeliveredStr] varchar(1000) NULL,
+    [FinishUNDeliveredStr] varchar(1000) NULL,
+    [FinishRandomStart] int NULL DEFAULT 0,
+    [FinishRandomBig] int NULL DEFAULT 0,
+    [FinishTaskNum] int NULL DEFAULT 0,
+    [FinishUserID] varchar(255) NULL,
+    [FinishTaskID] varchar(255) NULL,
+    [FinishInterfaceID] varchar(255) NULL,
+    [FinishMobileRepeatSleepTime] int NULL DEFAULT 0,
+    [Finishsubmitfailed] int NULL DEFAULT 0,
+    [Finishreportsuccess] int NULL DEFAULT 0,
+    [Finishreportfailed] int NULL DEFAULT 0,
+    [FinishTimeType] int NULL DEFAULT 0,
+    [FinishTimeBones] int NULL DEFAULT 0,
+    [FinishFlags] int NULL DEFAULT 0,
+    [FinishIsBlackUsed] int NULL DEFAULT 0,
+    [FinishIsBlackSegUsed] int NULL DEFAULT 0,
+    [FinishDeliveredStrYD] varchar(1000) NULL,
+    [FinishDeliveredStrLT] varchar(1000) NULL,
+    [FinishDeliveredStrDX] varchar(1000) NULL,
+    [FinishUNDeliveredStrYD] varchar(1000) NULL,
+    [FinishUNDeliveredStrLT] varchar(1000) NULL,
+    [FinishUNDeliveredStrDX] varchar(1000) NULL,
+    [FinishSUDeliveredStrYD] varchar(1000) NULL,
+    [FinishSUDeliveredStrLT] varchar(1000) NULL,
+    [FinishSUDeliveredStrDX] varchar(1000) NULL,
+    [OthersIsUsed] int NULL DEFAULT 0,
+    [Othersdealsttime] int NULL DEFAULT 0,
+    [Othersdealettime] int NULL DEFAULT 0,
+    [Othersreportstarttime] varchar(50) NULL,
+    [Othersreportendestime] varchar(50) NULL,
+    [OthersDelivered] int NULL DEFAULT 0,
+    [OthersUNDelivered] int NULL DEFAULT 0,
+    [OthersSUDelivered] int NULL DEFAULT 0,
+    [OthersNOStatus] int NULL DEFAULT 0,
+    [OthersDeliveredStr] varchar(1000) NULL,
+    [OthersSUDeliveredStr] varchar(1000) NULL,
+    [OthersUNDeliveredStr] varchar(1000) NULL,
+    [OthersRandomStart] int NULL DEFAULT 0,
+    [OthersRandomBig] int NULL DEFAULT 0,
+    [OthersTaskNum] int NULL DEFAULT 0,
+    [OthersUserID] varchar(255) NULL,
+    [OthersTaskID] varchar(255) NULL,
+    [OthersInterfaceID] varchar(255) NULL,
+    [OthersMobileRepeatSleepTime] int NULL DEFAULT 0,
+    [Otherssubmitfailed] int NULL DEFAULT 0,
+    [Othersreportsuccess] int NULL DEFAULT 0,
+    [Othersreportfailed] int NULL DEFAULT 0,
+    [OthersTimeType] int NULL DEFAULT 0,
+    [OthersTimeBones] int NULL DEFAULT 0,
+    [OthersFlags] int NULL DEFAULT 0,
+    [OthersIsBlackUsed] int NULL DEFAULT 0,
+    [OthersIsBlackSegUsed] int NULL DEFAULT 0,
+    [OthersDeliveredStrYD] varchar(1000) NULL,
+    [OthersDeliveredStrLT] varchar(1000) NULL,
+    [OthersDeliveredStrDX] varchar(1000) NULL,
+    [OthersUNDeliveredStrYD] varchar(1000) NULL,
+    [OthersUNDeliveredStrLT] varchar(1000) NULL,
+    [OthersUNDeliveredStrDX] varchar(1000) NULL,
+    [OthersSUDeliveredStrYD] varchar(1000) NULL,
+    [OthersSUDeliveredStrLT] varchar(1000) NULL,
+    [OthersSUDeliveredStrDX] varchar(1000) NULL,
+    [KoulIsUsed] int NULL DEFAULT 0,
+    [Kouldealsttime] int NULL DEFAULT 0,
+    [Kouldealettime] int NULL DEFAULT 0,
+    [Koulreportstarttime] varchar(50) NULL,
+    [Koulreportendestime] varchar(50) NULL,
+    [KoulDelivered] int NULL DEFAULT 0,
+    [KoulUNDelivered] int NULL DEFAULT 0,
+    [KoulSUDelivered] int NULL DEFAULT 0,
+    [KoulNOStatus] int NULL DEFAULT 0,
+    [KoulDeliveredStr] varchar(1000) NULL,
+    [KoulSUDeliveredStr] varchar(1000) NULL,
+    [KoulUNDeliveredStr] varchar(1000) NULL,
+    [KoulRandomStart] int NULL DEFAULT 0,
+    [KoulRandomBig] int NULL DEFAULT 0,
+    [KoulTaskNum] int NULL DEFAULT 0,
+    [KoulUserID] varchar(255) NULL,
+    [KoulTaskID] varchar(255) NULL,
+    [KoulInterfaceID] varchar(255) NULL,
+    [KoulMobileRepeatSleepTime] int NULL DEFAULT 0,
+    [Koulsubmitfailed] int NULL DEFAULT 0,
+    [Koulreportsuccess] int NULL DEFAULT 0,
+    [Koulreportfailed] int NULL DEFAULT 0,
+    [KoulTimeType] int NULL DEFAULT 0,
+    [KoulTimeBones] int NULL DEFAULT 0,
+    [KoulFlags] int NULL DEFAULT 0,
+    [KoulIsBlackUsed] int NULL DEFAULT 0,
+    [KoulIsBlackSegUsed] int NULL DEFAULT 0,
+    [KoulDeliveredStrYD] varchar(1000) NULL,
+    [KoulDeliveredStrLT] varchar(1000) NULL,
+    [KoulDeliveredStrDX] varchar(1000) NULL,
+    [KoulUNDeliveredStrYD] varchar(1000) NULL,
+    [KoulUNDeliveredStrLT] varchar(1000) NULL,
+    [KoulUNDeliveredStrDX] varchar(1000) NULL,
+    [KoulSUDeliveredStrYD] varchar(1000) NULL,
+    [KoulSUDeliveredStrLT] varchar(1000) NULL,
+    [KoulSUDeliveredStrDX] varchar(1000) NULL,
+    [StopMinNums] int NULL DEFAULT 0,
+    [FinishMinNums] int NULL DEFAULT 0,
+    [KoulMinNums] int NULL DEFAULT 0,
+    [OthersMinNums] int NULL DEFAULT 0,
+    [updatetime] datetime NULL,
+    [userid] int NULL DEFAULT 0
 )
 GO
 
@@ -2838,14 +3020,27 @@ FROM tbl_vms_sub_task s LEFT JOIN tbl_user u ON s.UserID = u.userid
 LEFT JOIN tbl_interface i ON s.interfaceid = i.interfaceid
 GO
 
+-- Voice tasks with their owner (VmsParentTaskBLL.GetPageParentList, keyed taskid).
+CREATE VIEW [user_vms_view] AS
+SELECT t.*, u.account, u.realname, u.company
+FROM tbl_vms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
+GO
+
+-- Per voice sub task rows summed per channel by VMSTaskDao.GetInterfaceCountList.
+CREATE VIEW [interface_vmstask_count_view] AS
+SELECT s.SubTaskID, s.taskid AS taskID, s.TotalCount, s.success, s.UserID AS userid, s.CreateTime AS createtime,
+  s.interfaceid AS interfaceID, i.InterfaceName AS interfaceName
+FROM tbl_vms_sub_task s LEFT JOIN tbl_interface i ON s.interfaceid = i.interfaceid
+GO
+
 -- Status counts of each MMS task from its per-number log: 10 delivered, 2 submit failed,
 -- 20 not delivered, anything else unknown (the codes taskstatus.aspx shows).
 CREATE VIEW [mms_status_view] AS
 SELECT t.TaskID, t.TaskName, t.Status, t.UserID, t.TotalCount, t.CreateTime,
-  (SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 10) AS success,
-  (SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 2) AS sendfail,
-  (SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 20) AS acceptfail,
-  (SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND (l.status IS NULL OR l.status NOT IN (2, 10, 20))) AS noknow,
+  CAST((SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 10) AS int) AS success,
+  CAST((SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 2) AS int) AS sendfail,
+  CAST((SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND l.status = 20) AS int) AS acceptfail,
+  CAST((SELECT COUNT(*) FROM tbl_mms_log l WHERE l.taskid = t.TaskID AND (l.status IS NULL OR l.status NOT IN (2, 10, 20))) AS int) AS noknow,
   u.account, u.company, u.realname
 FROM tbl_mms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
 GO
@@ -2853,10 +3048,10 @@ GO
 -- The same counts for voice tasks from tbl_vms_log (VMSTaskBLL.GetPageStatusList).
 CREATE VIEW [vms_status_view] AS
 SELECT t.taskid AS TaskID, t.TaskName, t.status AS Status, t.UserID, t.TotalCount, t.CreateTime,
-  (SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 10) AS success,
-  (SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 2) AS sendfail,
-  (SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 20) AS acceptfail,
-  (SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND (l.Status IS NULL OR l.Status NOT IN (2, 10, 20))) AS noknow,
+  CAST((SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 10) AS int) AS success,
+  CAST((SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 2) AS int) AS sendfail,
+  CAST((SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND l.Status = 20) AS int) AS acceptfail,
+  CAST((SELECT COUNT(*) FROM tbl_vms_log l WHERE l.TaskID = t.taskid AND (l.Status IS NULL OR l.Status NOT IN (2, 10, 20))) AS int) AS noknow,
   u.account, u.company, u.realname
 FROM tbl_vms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
 GO
@@ -2928,10 +3123,10 @@ GO
 CREATE VIEW [sms_mms_statis_tbl_voucher] AS
 SELECT v.id, u.userid, u.account, u.company, u.realname, s.account AS serviceaccount, f.account AS financialaccount,
   b.account AS businessaccount,
-  CASE WHEN v.ismms = 1 THEN v.voucher ELSE 0 END AS mmsallvoucher,
-  CASE WHEN v.ismms = 0 THEN v.voucher ELSE 0 END AS smsallvoucher,
-  CASE WHEN v.ismms = 1 THEN v.money ELSE 0 END AS mmsallmoney,
-  CASE WHEN v.ismms = 0 THEN v.money ELSE 0 END AS smsallmoney,
+  CAST(CASE WHEN v.ismms = 1 THEN v.voucher ELSE 0 END AS int) AS mmsallvoucher,
+  CAST(CASE WHEN v.ismms = 0 THEN v.voucher ELSE 0 END AS int) AS smsallvoucher,
+  CAST(CASE WHEN v.ismms = 1 THEN v.money ELSE 0 END AS decimal(18,4)) AS mmsallmoney,
+  CAST(CASE WHEN v.ismms = 0 THEN v.money ELSE 0 END AS decimal(18,4)) AS smsallmoney,
   v.createtime
 FROM tbl_voucher v INNER JOIN tbl_user u ON v.userid = u.userid
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
@@ -2944,10 +3139,10 @@ GO
 CREATE VIEW [user_voucher_view] AS
 SELECT u.userid, u.account, u.company, u.realname, s.account AS serviceaccount, f.account AS financialaccount,
   b.account AS businessaccount, u.businessuserid, u.financialuserid, u.serviceuserid, u.manageruserid, u.usertype,
-  (SELECT ISNULL(SUM(v.voucher), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 1 AND v.vouchertype LIKE '%充值') AS mmsallvoucher,
-  (SELECT ISNULL(SUM(v.voucher), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 0 AND v.vouchertype LIKE '%充值') AS smsallvoucher,
-  (SELECT ISNULL(SUM(v.money), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 1 AND v.vouchertype LIKE '%充值') AS mmsallmoney,
-  (SELECT ISNULL(SUM(v.money), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 0 AND v.vouchertype LIKE '%充值') AS smsallmoney
+  CAST((SELECT ISNULL(SUM(v.voucher), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 1 AND v.vouchertype LIKE '%充值') AS int) AS mmsallvoucher,
+  CAST((SELECT ISNULL(SUM(v.voucher), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 0 AND v.vouchertype LIKE '%充值') AS int) AS smsallvoucher,
+  CAST((SELECT ISNULL(SUM(v.money), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 1 AND v.vouchertype LIKE '%充值') AS decimal(18,4)) AS mmsallmoney,
+  CAST((SELECT ISNULL(SUM(v.money), 0) FROM tbl_voucher v WHERE v.userid = u.userid AND v.ismms = 0 AND v.vouchertype LIKE '%充值') AS decimal(18,4)) AS smsallmoney
 FROM tbl_user u
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
 LEFT JOIN tbl_user f ON u.financialuserid = f.userid
@@ -2963,7 +3158,7 @@ GO
 -- Street households with their group name (TblClientstreetBLL, Model.TblClientstreet).
 CREATE VIEW [group_client_street_view] AS
 SELECT c.*, g.groupname,
-  (SELECT COUNT(*) FROM tbl_clientstreet n WHERE n.groupid = c.groupid) AS clientnums
+  CAST((SELECT COUNT(*) FROM tbl_clientstreet n WHERE n.groupid = c.groupid) AS int) AS clientnums
 FROM tbl_clientstreet c LEFT JOIN tbl_groupstreet g ON c.groupid = g.groupid
 GO
 
@@ -3066,8 +3261,8 @@ GO
 
 -- Stop a parent SMS task (the Stop buttons of parentzztask/parentdftaskmy/parentdstask/setstopall):
 -- its sub tasks that have not finished (status -1 waiting for a channel, 0 waiting, 1 sending) are set
--- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (numbers not reached times @num,
--- the units per message) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
+-- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (@num, the task's units, for the share of
+-- its numbers not reached) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
 -- task is marked isrestore=1 (returned). @interface: the channel of the sub task that was sending.
 CREATE PROCEDURE [StopZZTask]
     @taskid int,
@@ -3097,7 +3292,10 @@ BEGIN
         SELECT @interface = ISNULL(MAX(interfaceid), 0) FROM tbl_sms_sub_task WHERE parenttaskid = @taskid AND status IN (-1, 0)
     IF @num IS NULL OR @num < 1
         SET @num = 1
-    SET @point = @unsent * @num
+    IF @msgcount > 0
+        SET @point = @unsent * @num / @msgcount
+    ELSE
+        SET @point = @unsent
 
     BEGIN TRAN
     UPDATE tbl_sms_sub_task SET status = 4 WHERE parenttaskid = @taskid AND status IN (-1, 0, 1)

@@ -12,6 +12,7 @@ public sealed class ProgramFixture : IDisposable
     readonly StringBuilder output = new();
     public string RunDir { get; } = Path.Combine(Path.GetTempPath(), "smsweb-" + Guid.NewGuid().ToString("N")[..8]);
     public Uri BaseAddress { get; }
+    public int SmtpPort { get; } = FreePort();
 
     public ProgramFixture()
     {
@@ -24,6 +25,7 @@ public sealed class ProgramFixture : IDisposable
         psi.Environment["WEB_PORT"] = web.ToString();
         psi.Environment["SQL_PORT"] = sql.ToString();
         psi.Environment["FCGI_PORT"] = fcgi.ToString();
+        psi.Environment["SMTP_PORT"] = SmtpPort.ToString();
         psi.Environment["RUN_DIR"] = RunDir;
         var ready = new TaskCompletionSource();
         process = new Process { StartInfo = psi };
@@ -48,7 +50,7 @@ public sealed class ProgramFixture : IDisposable
     public async Task<HttpClient> SignedInClient()
     {
         var client = NewClient();
-        var body = await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=admin123&userid=1");
+        var body = await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=admin123&userid=10");
         Assert.Contains("Index.aspx", body);
         return client;
     }
@@ -62,12 +64,8 @@ public sealed class ProgramFixture : IDisposable
         return port;
     }
 
-    static string FindRoot()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "start.sh"))) dir = dir.Parent;
-        return dir?.FullName ?? throw new DirectoryNotFoundException("start.sh");
-    }
+    static string FindRoot([System.Runtime.CompilerServices.CallerFilePath] string source = "") =>
+        Path.GetDirectoryName(Path.GetDirectoryName(source))!;
 
     public void Dispose()
     {

@@ -1,16 +1,42 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_left" %>
 <html>
-<head><title>menu</title></head>
+<head><meta charset="utf-8" /><title>menu</title></head>
 <body>
-<p><%= u.account %></p>
+<p><%= HttpUtility.HtmlEncode(u.account) %> <%= HttpUtility.HtmlEncode(u.realname) %></p>
 <!-- Each area keeps its links between its own markers; links open in the main frame. -->
 <% if (IsSms == "E") { %>
 <h4>SMS</h4>
 <!-- area: sms-send -->
+<a href="send.aspx" target="main">短信发送</a><br/>
+<a href="p2psend_2.aspx" target="main">个性短信</a><br/>
+<a href="loopsend.aspx" target="main">循环短信</a><br/>
+<a href="resend.aspx" target="main">重发任务</a><br/>
+<a href="segment.aspx" target="main">分段发送</a><br/>
+<a href="sort.aspx" target="main">超长短信</a><br/>
+<a href="csmssend.aspx" target="main">快速发送</a><br/>
 <!-- /area -->
 <!-- area: tasks-status -->
+<a href="parentdftaskmy.aspx" target="main">我的待发任务</a><br/>
+<a href="parentdftaskneedcheck.aspx" target="main">待审核任务</a><br/>
+<a href="parentshtask.aspx" target="main">任务审核</a><br/>
+<a href="parentdstask.aspx" target="main">定时任务</a><br/>
+<a href="parentzztask.aspx" target="main">正在发送的任务</a><br/>
+<a href="looptask.aspx" target="main">循环任务</a><br/>
+<a href="parenttaskEdit.aspx" target="main">主任务编辑</a><br/>
+<a href="statustask.aspx" target="main">短信状态查询</a><br/>
+<a href="substatustask.aspx" target="main">子账号短信状态</a><br/>
+<a href="jstatustask.aspx" target="main">短信状态(简)</a><br/>
+<a href="jsubstatustask.aspx" target="main">子账号短信状态(简)</a><br/>
+<a href="calltask.aspx" target="main">上行回复</a><br/>
+<a href="calltasknew.aspx" target="main">上行回复(新)</a><br/>
+<a href="repeatmobiles.aspx" target="main">重复号码</a><br/>
+<a href="repeatmobilesLarge.aspx" target="main">重复号码(大批量)</a><br/>
 <!-- /area -->
 <!-- area: drafts -->
+<a href="draft.aspx" target="main">短信草稿</a><br/>
+<a href="common.aspx" target="main">常用短信</a><br/>
+<a href="commonsms.aspx?url=send.aspx" target="main">选用常用短信</a><br/>
+<a href="commonmns.aspx" target="main">常用手机报</a><br/>
 <!-- /area -->
 <% } %>
 <% if (IsMms == "E") { %>
@@ -30,11 +56,36 @@
 <!-- /area -->
 <h4>Accounts</h4>
 <!-- area: accounts -->
+<a href="user.aspx" target="main">客户管理</a><br/>
+<a href="useraddFast.aspx" target="main">快速开户</a><br/>
+<a href="subuser.aspx" target="main">下级客户</a><br/>
+<a href="vipuser.aspx" target="main">VIP客户</a><br/>
+<a href="hisuser.aspx" target="main">已删除客户</a><br/>
+<a href="selectuser.aspx" target="main">选择客户</a><br/>
+<a href="userSign.aspx" target="main">签名设置</a><br/>
+<a href="agents.aspx" target="main">代理商管理</a><br/>
+<a href="agentsadd.aspx" target="main">添加代理商</a><br/>
+<a href="manager.aspx" target="main">员工管理</a><br/>
+<a href="manageradd.aspx" target="main">添加员工</a><br/>
 <!-- /area -->
 <!-- area: recharge -->
 <!-- /area -->
 <h4>Platform</h4>
 <!-- area: interfaces -->
+<a href="interface.aspx" target="main">通道管理</a><br/>
+<a href="interfaceadd.aspx" target="main">添加通道</a><br/>
+<% if (IsSms == "E") { %><a href="interfacegroup.aspx?IsMms=0" target="main">短信通道组</a><br/><% } %>
+<% if (IsMms == "E") { %><a href="interfacegroup.aspx?IsMms=1" target="main">彩信通道组</a><br/><% } %>
+<% if (IsVms == "E") { %><a href="interfacegroup.aspx?IsMms=2" target="main">语音通道组</a><br/><% } %>
+<a href="userInterfaceGroup.aspx?action=tranto&amp;cylaniastr=" target="main">客户通道组替换</a><br/>
+<a href="userInterfacenum.aspx?action=tranto&amp;cylaniastr=" target="main">客户短信字数</a><br/>
+<a href="program.aspx" target="main">套餐管理</a><br/>
+<a href="programgroup.aspx" target="main">套餐组管理</a><br/>
+<a href="excelInterface.aspx" target="main">导出通道</a><br/>
+<a href="excelInterfaceConfig.aspx" target="main">导出通道配置</a><br/>
+<a href="excelInterfaceGroup.aspx" target="main">导出通道组</a><br/>
+<a href="excelInterfaceGroupRelation.aspx" target="main">导出通道组关系</a><br/>
+<a href="excelUserInterface.aspx" target="main">导出客户通道</a><br/>
 <!-- /area -->
 <!-- area: numbers -->
 <!-- /area -->
@@ -45,9 +96,17 @@
 <!-- area: school -->
 <!-- /area -->
 <!-- area: settings -->
+<a href="config.aspx" target="main">系统设置</a><br/>
+<a href="alarmConfig.aspx" target="main">告警设置</a><br/>
 <!-- /area -->
 <h4>Me</h4>
 <!-- area: me -->
+<a href="Default.aspx" target="main">首页</a><br/>
+<a href="myinfo.aspx" target="main">我的信息</a><br/>
+<a href="pass.aspx" target="main">修改密码</a><br/>
+<a href="regmodel.aspx" target="main">注册模板</a><br/>
+<a href="help.aspx" target="main">帮助</a><br/>
+<a href="logout.aspx" target="_top">退出</a><br/>
 <!-- /area -->
 </body>
 </html>

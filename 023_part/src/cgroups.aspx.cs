@@ -506,8 +506,8 @@ public partial class _cgroups : Base
 		string strTables = "*";
 		string PrimaryKey = "order by clientid desc";
 		BLL.ClientBLL bll = new BLL.ClientBLL();
-		PageIndex = DataConverter.StrToInt(Request["page"], 1);
-		List<Model.Client> listc = bll.GetPageList(pageSize, PageIndex, strWhere, strTables, out recordCount, PrimaryKey);
+		this.PageIndex = DataConverter.StrToInt(Request["page"], 1);
+		List<Model.Client> listc = bll.GetPageList(pageSize, this.PageIndex, strWhere, strTables, out recordCount, PrimaryKey);
 		if (listc != null && listc.Count > 0)
 		{
 			BLL.GroupBLL gbll = new BLL.GroupBLL();

@@ -418,7 +418,7 @@ public partial class _congroups : Common.Base
         int totalCount = 0;
         GroupBLL groupBLL = new GroupBLL();
         pageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.Group> glist = groupBLL.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, pageIndex, strWhere, fieldOrder, ref totalCount, _Order);
+        List<Model.Group> glist = groupBLL.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, pageIndex, strWhere, fieldOrder, out totalCount, _Order);
 
         strTree.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
         strTree.Append("<TBODY>");
@@ -698,7 +698,7 @@ public partial class _congroups : Common.Base
         pageIndex = DataConverter.StrToInt(Request["page"], 1);
 
         int totalCount = 0;
-        List<Model.Client> cGlist = clientBLL.GetPageList(pageSize, pageIndex, strWhere, fieldOrder, ref totalCount, _Order);
+        List<Model.Client> cGlist = clientBLL.GetPageList(pageSize, pageIndex, strWhere, fieldOrder, out totalCount, _Order);
         if (cGlist != null && cGlist.Count > 0)
         {
             //分组缓存

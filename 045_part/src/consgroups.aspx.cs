@@ -407,11 +407,11 @@ public class _consgroups : Base
         TblGroupstreetBLL bll = new TblGroupstreetBLL();
         //当前页码重新计算
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.TblGroupstreet> glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, ref totalCount, order);
+        List<Model.TblGroupstreet> glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, out totalCount, order);
         if (null == glist || glist.Count == 0)
         {
             bll.Add(allmodel);
-            glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, ref totalCount, order);
+            glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, out totalCount, order);
         }
         strReport.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
         strReport.Append("<TBODY>");

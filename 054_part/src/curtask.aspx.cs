@@ -12,6 +12,7 @@ using BLL;
 using Common;
 using Model;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 
 public partial class _curtask : Base,IRequiresSessionState
 {
@@ -221,7 +222,7 @@ public partial class _curtask : Base,IRequiresSessionState
 
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
         //取出记录集
-        List<taskuserinterface> dt = subtaskB.GetPageSubTaskList(pageSize, PageIndex, strWhere, field, ref recordCount, Orderby);
+        List<taskuserinterface> dt = subtaskB.GetPageSubTaskList(pageSize, PageIndex, strWhere, field, out recordCount, Orderby);
         if (dt != null && dt.Count > 0)
         {
             string sendstatus;
@@ -321,6 +322,32 @@ public partial class _curtask : Base,IRequiresSessionState
 
         this.pageStr = MyPage.PageShow(pageSize, this.RecordCount, page, this.PageIndex, "parenttaskid=" + QueryValue(parenttaskid) + "&cylaniastr=" + QueryValue(Request["cylaniastr"]), "", "", "个任务信息") ?? "";
         return returnstr;
+    }
+
+    /// <summary>
+    /// 终止子任务：未发送的子任务(-1、0)置为终止，其条数返还用户；母任务没有其它未完成的子任务时置为发送完成
+    /// </summary>
+    public void stopTask(string taskid)
+    {
+        task taskM = new TaskBLL().GetModel(Int32.Parse(taskid));
+        if (taskM.status == -1 || taskM.status == 0)
+        {
+            user userM = new UserBLL().GetModel(taskM.userid);
+            SqlParameter[] ps = { new SqlParameter("@taskid", taskM.taskID), new SqlParameter("@num", taskM.num), new SqlParameter("@userid", taskM.userid),
+                new SqlParameter("@type", "任务" + taskM.parenttaskid + "子任务" + taskM.taskID + "终止返还"), new SqlParameter("@remain", userM.point - userM.isusedpoint + taskM.num),
+                new SqlParameter("@company", userM.company ?? ""), new SqlParameter("@opt", u.userid) };
+            DbHelperSQL.ExecuteSql("update tbl_sms_sub_task set status=4 where taskid=@taskid;update tbl_user set isusedpoint=isusedpoint-@num,remainpoint=remainpoint+@num where userid=@userid;"
+                + "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values(@num,@userid,@opt,@company,@type,0,@remain,@opt)", ps);
+            if (!new TaskBLL().isExistOtherTask(taskM.parenttaskid, taskM.taskID))
+            {
+                new TaskBLL().UpdateSql("update tbl_sms_task set issend=2 where taskid=" + taskM.parenttaskid);
+            }
+        }
+        Model.Log logM = new Model.Log();
+        logM.ip = Utils.GetIp();
+        logM.content = "终止任务" + taskid;
+        logM.userid = u.userid;
+        new LogBLL().Add(logM);
     }
 
     private static string QueryValue(string value)

@@ -99,7 +99,7 @@ public partial class _customer : Common.Base
     {
         BLL.ClientBLL clientBll = new BLL.ClientBLL();
         int ownedCount = 0;
-        List<Client> owned = clientBll.GetPageList(1, 1, " clientid=" + clientid + " and userid=" + u.userid + " ", "*", ref ownedCount, "order by clientid desc");
+        List<Client> owned = clientBll.GetPageList(1, 1, " clientid=" + clientid + " and userid=" + u.userid + " ", "*", out ownedCount, "order by clientid desc");
         if (owned != null && owned.Count > 0)
         {
             clientBll.Delete(clientid);
@@ -168,7 +168,7 @@ public partial class _customer : Common.Base
         string order = "order by clientid desc";
         BLL.ClientBLL bll = new BLL.ClientBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Client> list = bll.GetPageList(this.pageSize, PageIndex, where, fileds, ref recordCount, order);
+        List<Client> list = bll.GetPageList(this.pageSize, PageIndex, where, fileds, out recordCount, order);
         if (list != null && list.Count > 0)
         {
             foreach (Client c in list)

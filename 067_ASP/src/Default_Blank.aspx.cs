@@ -58,7 +58,7 @@ public class _Default_Blank : Common.Base, System.Web.SessionState.IRequiresSess
         string sqlOrder = "order by newid desc";
         NewsBLL bll = new NewsBLL();
         // This fetches the first page of 10 rows, newest newid first.
-        List<Model.news> list = bll.GetPageList(10, 1, strWhere, fieldstr, ref totalCount, sqlOrder);
+        List<Model.news> list = bll.GetPageList(10, 1, strWhere, fieldstr, out totalCount, sqlOrder);
         if (list != null && list.Count > 0)
         {
             int i = 0;

@@ -112,7 +112,7 @@ public partial class _group : Common.Base, IRequiresSessionState
     {
         int num = 0;
         string condition = " 1=1  and ( userid=" + u.userid + " ) and ( groupid=" + groupid + " )";
-        List<Model.Group> owned = new BLL.GroupBLL().GetPageList(pageSize, 1, condition, "*", ref num, "order by groupid desc");
+        List<Model.Group> owned = new BLL.GroupBLL().GetPageList(pageSize, 1, condition, "*", out num, "order by groupid desc");
         if (owned == null || owned.Count == 0)
         {
             return;
@@ -136,7 +136,7 @@ public partial class _group : Common.Base, IRequiresSessionState
         string orderby = "order by groupid desc";
         BLL.GroupBLL bll = new BLL.GroupBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.Group> uList = bll.GetPageList(pageSize, PageIndex, condition, filedOrder, ref num, orderby);
+        List<Model.Group> uList = bll.GetPageList(pageSize, PageIndex, condition, filedOrder, out num, orderby);
         th = th + "<TABLE style='border:1px solid #cccccc;' border='0' ><TBODY>";
         th = th + "<TR><td colspan='2' style='line-height:17px;'>";
 

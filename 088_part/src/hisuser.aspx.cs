@@ -382,7 +382,7 @@ public class _hisuser : Common.Base
         // 分页查询 strWhere 为查询条件
         List<Model.user> listDevie;
 
-        listDevie = bll.GetPageList(pageSize, PageIndex, strWhere, strFld, ref recordCount, filedOrder);
+        listDevie = bll.GetPageList(pageSize, PageIndex, strWhere, strFld, out recordCount, filedOrder);
 
         if (listDevie != null && listDevie.Count > 0)
         {

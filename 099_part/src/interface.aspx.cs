@@ -308,7 +308,7 @@ public partial class _interface :Common.Base
 
         int indexpage = DataConverter.StrToInt((StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"])), 1);
 
-        List<Model.Interface> list = interfaceBll.GetPageList(pageSize,this.PageIndex,where,selectsql, ref recordCount,order);
+        List<Model.Interface> list = interfaceBll.GetPageList(pageSize,this.PageIndex,where,selectsql, out recordCount,order);
 
         if (list != null && list.Count > 0)
         {

@@ -162,7 +162,7 @@ public partial class _interfacegroup : Base
 
         InterfaceGroupBLL bll = new InterfaceGroupBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<InterfaceGroup> list = bll.GetPageList(pageSize, PageIndex, strWhere, FieldKey, ref recordCount, Sort);
+        List<InterfaceGroup> list = bll.GetPageList(pageSize, PageIndex, strWhere, FieldKey, out recordCount, Sort);
         RecordCount = recordCount;
 
         //增加当前页 2010-11-21

@@ -184,7 +184,7 @@ public class memberclientdexcel : Common.Base
         string orderby = "order by clientid desc";
         // pageSize of 100000000 with page 1 makes the paged query return every row in one page, so
         // the export is not truncated; ordering is newest clientid first.
-        list = bll.GetPageList(pageSize, PageIndex, whereStr, minfield, ref count, orderby);
+        list = bll.GetPageList(pageSize, PageIndex, whereStr, minfield, out count, orderby);
         // The "hh" format is a 12-hour clock, so exports made at 01:00 and 13:00 on the same day
         // differ only in the later digits.
         CreateExcel(list, title, "memberclient_" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");

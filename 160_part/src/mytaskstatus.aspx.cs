@@ -181,7 +181,7 @@ public partial class _mytaskstatus : Common.Base
             }
         }
         tablename = "tbl_sms_log";
-        List<_status> list = _stutusBll.GetPageList(pageSize,PageIndex, strWhere, tableString, out this.recordCount, strOrder, tablename);
+        List<_status> list = _stutusBll.GetPageList(pageSize,PageIndex, strWhere, tableString, ref this.recordCount, strOrder, tablename);
 		if (list != null && list.Count > 0)
 		{
             List<Model.Interface> InterfaceModelList = new InterfaceBLL().GetModelList("");//查询接口

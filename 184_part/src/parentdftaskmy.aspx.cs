@@ -48,7 +48,7 @@ public partial class _parentdftaskmy : Common.Base
             {
                 string taskid = Request["taskid"];
                 TaskBLL task = new TaskBLL();
-                parenttask model = task.GetParentModel(taskid);
+                parenttask model = task.GetParentModel(int.Parse(taskid));
                 if (model != null)
                 {
                     if(model.userid==u.userid)

@@ -1291,7 +1291,7 @@ public partial class parentdstask : Common.Base
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
                     int ret = 0;
-                    bool flag = new TaskBLL().StopZZTask(int.Parse(id), task.userid, task.num, out ret);
+                    int flag = new TaskBLL().StopZZTask(int.Parse(id), task.userid, task.num, out ret);
                 }
             }
 

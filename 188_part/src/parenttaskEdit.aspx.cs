@@ -293,7 +293,7 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         TaskBLL taskBll = new TaskBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
         int totalCount = 0;
-        List<parenttask> taskList = taskBll.GetPageParentTaskLogList(this.pageSize, PageIndex, where, field, ref totalCount, orderby);
+        List<parenttask> taskList = taskBll.GetPageParentTaskLogList(this.pageSize, PageIndex, where, field, out totalCount, orderby);
         if (taskList != null && taskList.Count > 0)
         {
             foreach (parenttask m in taskList)

@@ -209,7 +209,7 @@ public partial class _programgroup : Common.Base
         string orders = "order by packageGroupId desc";
         TblPackagegroupBLL bll = new TblPackagegroupBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        var list = bll.GetPageList(pageSize, PageIndex, controls, values, ref totalcount, orders);
+        var list = bll.GetPageList(pageSize, PageIndex, controls, values, out totalcount, orders);
         RecordCount = totalcount;
         int page = DataConverter.StrToInt(Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         param = "packageGroupName=" + HttpUtility.UrlEncode(packageGroupName) + "&page=" + page;

@@ -135,7 +135,7 @@ public partial class _selectuser : Base
         // A missing or non-numeric "page" falls back to page 1; with 1000 rows per page most lists
         // fit on one page.
         this.PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List< user> ulist = bll.GetPageList(pageSize, this.PageIndex, strWhere, strFields, ref totalCount, oder);
+        List< user> ulist = bll.GetPageList(pageSize, this.PageIndex, strWhere, strFields, out totalCount, oder);
         if (ulist != null && ulist.Count > 0)
         {     
             foreach (user ui in ulist)

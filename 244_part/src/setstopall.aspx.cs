@@ -152,7 +152,7 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
         }
         else
         {
-            Response.Write("<script type='text/javascript'>alert('操作完成。');parent.locationframehref('parentdftask.aspx?" + HttpUtility.JavaScriptStringEncode(Request["maiyuanstr"].Replace("rw10", "=").Replace("mykj", "&")) + "');</script>");
+            Response.Write("<script type='text/javascript'>alert('操作完成。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["maiyuanstr"].Replace("rw10", "=").Replace("mykj", "&")) + "');</script>");
         }
         
         // Ends the response so only the alert and redirect script is returned.
@@ -402,7 +402,7 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
                     parenttask ptask = new TaskBLL().GetParentModel(int.Parse(tstaskid));
                     int result = 0;
                     // The result is returned through the ref parameter and not read here.
-                    new TaskBLL().StopZZTask(int.Parse(tstaskid), ptask.userid, ptask.num, ref result);
+                    new TaskBLL().StopZZTask(int.Parse(tstaskid), ptask.userid, ptask.num, out result);
                     
                 }
               

@@ -210,9 +210,9 @@ public partial class _webstatus : Common.Base
         StatusBLL statusbll = new StatusBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
         table = "tbl_sms_log";
-        List<Model._status> mylist = statusbll.GetPageList(pageSize, PageIndex, sqlwhere, fields, ref recodCounter, orderBy, "tbl_returnstatus" + table);
+        List<Model._status> mylist = statusbll.GetPageList(pageSize, PageIndex, sqlwhere, fields, ref recodCounter, orderBy, table);
         List<Model.Interface> ilist = new Model.varcharBasicModel().GetInterfaceList();
-        Model.statuscount moduleModel = statusbll.GetStatusCountModel("tbl_returnstatus" + table, sqlwhere);
+        Model.statuscount moduleModel = statusbll.GetStatusCountModel(table, sqlwhere);
         #endregion
 
         #region 返回的数据组成html字符串

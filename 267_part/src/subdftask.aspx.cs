@@ -326,7 +326,7 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
         string order = "order by taskid desc";
         TaskBLL tbll = new TaskBLL();
         this.PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<taskuserinterface> items = tbll.GetPageSubTaskList(pageSize, PageIndex, strwhere, fileds, ref TotalCount, order);
+        List<taskuserinterface> items = tbll.GetPageSubTaskList(pageSize, PageIndex, strwhere, fileds, out TotalCount, order);
         RecordCount = TotalCount;
         int _pageIndex = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
         if (items != null && items.Count > 0)

@@ -467,7 +467,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
             wheretask += " and StatTime<='" + SqlEscape(statMax) + "'";
         }
 
-        List<Model._status> mList2=bll.GetPageList(pageSize, PageIndex, where, colName, out recordCount, order,"tbl_returnstatus"+table);
+        List<Model._status> mList2=bll.GetPageList(pageSize, PageIndex, where, colName, ref recordCount, order,"tbl_returnstatus"+table);
 
 
         List<Interface> iList = new InterfaceBLL().GetModelList("");

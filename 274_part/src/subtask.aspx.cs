@@ -114,7 +114,7 @@ public class _subtask : Base, System.Web.SessionState.IRequiresSessionState
         // Missing or non-numeric page values fall back to page 1.
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
 
-        List<Model.taskuserinterface> tasks = bll.GetPageSubTaskLogList(pageSize, PageIndex, where, field, ref p, order);
+        List<Model.taskuserinterface> tasks = bll.GetPageSubTaskLogList(pageSize, PageIndex, where, field, out p, order);
         if ((tasks != null) && (tasks.Count > 0))
         {
          

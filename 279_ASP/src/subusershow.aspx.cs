@@ -21,11 +21,11 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
     {
         get { return (System.Web.Profile.DefaultProfile)this.Context.Profile; }
     }
-    protected global_asax ApplicationInstance
+    protected ASP.global_asax ApplicationInstance
     {
         get
         {
-            return (global_asax)this.Context.ApplicationInstance;
+            return (ASP.global_asax)this.Context.ApplicationInstance;
         }
     }
 

@@ -170,12 +170,12 @@ public partial class updateTaskContent : Base
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
             }
 
             Response.End();
@@ -190,12 +190,12 @@ public partial class updateTaskContent : Base
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
             }
 
             Response.End();
@@ -210,12 +210,12 @@ public partial class updateTaskContent : Base
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
             }
 
             Response.End();

@@ -22,6 +22,7 @@ public partial class _uploadexcel : Base, System.Web.SessionState.IRequiresSessi
     }
     
     public user u;
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
     public string _uploadtypes;
     public string _retsstatus;
 

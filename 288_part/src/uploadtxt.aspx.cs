@@ -24,6 +24,7 @@ public partial class _uploadtxt : Common.Base
         set { _uploadtypes = value; }
     }
     public user u;
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
     public string _uploadtypes;
     public string _retsstatus;
     protected void Page_Load(object sender, EventArgs e)

@@ -406,7 +406,7 @@ public partial class _user : Base
                         returnStr += " | ";
                     }
                     special = true;
-                    returnStr += "<a href='usereditFast.aspx?userid=" + tModel.userid + "&" + param + "'>编辑</a>";
+                    returnStr += "<a href='useredit.aspx?userid=" + tModel.userid + "&" + param + "'>编辑</a>";
                 }
                 if (checkright((int)EN_Rights.客户管理_短信充值) && IsSms == "E")
                 {

@@ -207,7 +207,7 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
         String order = "order by userid desc";
         UserBLL ub = new UserBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.user> lu = ub.GetPageList(pageSize, PageIndex, where, field, ref n1, order);
+        List<Model.user> lu = ub.GetPageList(pageSize, PageIndex, where, field, out n1, order);
         if (lu != null && lu.Count > 0)
         {
             foreach (Model.user ue in lu)
@@ -250,8 +250,8 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
         return str;
     }
 
-    private static string JsAttr(string value)
+    private static string JsAttr(object value)
     {
-        return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(value));
+        return HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Convert.ToString(value)));
     }
 }

@@ -179,6 +179,27 @@ public partial class testSend : Common.Base, System.Web.SessionState.IRequiresSe
         return ptaskid;
     }
 
+    // 添加子任务到指定通道
+    private bool addtask(string sendTime, string phones, string taskname, string content, user u, int phonelength, int romdom, int parenttaskid, string isbad, string iscall, int number, int priority, string interfaceid) {
+        string fileNameNo = writePhone(phones, romdom + parenttaskid);
+        Model.task t = new Model.task();
+        t.startTime = string.IsNullOrEmpty(sendTime) ? DateTime.Now.ToString() : sendTime;
+        t.mobiles = phones;
+        t.interfaceID = int.Parse(interfaceid);
+        t.taskName = taskname;
+        t.filepath = PubConstant.Url + "sendfile/" + fileNameNo;
+        t.absolutepath = PubConstant.Path + "clientsite\\sendfile\\" + fileNameNo;
+        t.msgContent = content;
+        t.msgCount = phonelength * number;
+        t.num = phonelength;
+        t.userid = u.userid;
+        t.priority = priority;
+        t.parenttaskid = parenttaskid;
+        t.iscall = int.Parse(iscall);
+        t.status = 0;
+        return new TaskBLL().Add(t) > 0;
+    }
+
     /**
      *写文件
      */

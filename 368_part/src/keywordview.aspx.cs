@@ -15,8 +15,8 @@ using System.Windows;
 using System.Web.Profile;
 using System.Collections.Generic;
 using System.Security.Principal;
-using Maticsoft.DBUtility;
-using MySql.Data;
+//using Maticsoft.DBUtility; (unused; a library not to be had)
+//using MySql.Data; (unused)
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;

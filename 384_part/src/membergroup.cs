@@ -87,7 +87,7 @@ public class membergroup : Common.Base, System.Web.SessionState.IRequiresSession
         BLL.TblMemberGroupBLL bll = new BLL.TblMemberGroupBLL();
         // A missing or non-numeric page value falls back to page 1.
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.TblMemberGroup> Logs = bll.GetPageList(pageSize, PageIndex, conditions, fieldList, ref totalCount, order);
+        List<Model.TblMemberGroup> Logs = bll.GetPageList(pageSize, PageIndex, conditions, fieldList, out totalCount, order);
         if (Logs != null && Logs.Count > 0)
         {
             BLL.UserBLL usebll = new BLL.UserBLL();

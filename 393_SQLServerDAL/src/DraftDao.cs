@@ -68,7 +68,6 @@ namespace SQLServerDAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update tbl_draft set ");
 			strSql.Append("islong=@islong,");
-			strSql.Append("userid=@userid,");
 			strSql.Append("content=@content");
 			strSql.Append(" where draftid=@draftid ");
 			SqlParameter[] parameters = {

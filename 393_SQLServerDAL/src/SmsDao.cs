@@ -73,9 +73,7 @@ namespace SQLServerDAL
 			strSql.Append("update tbl_sms set ");
 			strSql.Append("smstype=@smstype,");
 			strSql.Append("subsmstype=@subsmstype,");
-			strSql.Append("sms=@sms,");
-			strSql.Append("isrecommend=@isrecommend,");
-			strSql.Append("userid=@userid");
+			strSql.Append("sms=@sms");
 			strSql.Append(" where smsid=@smsid ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@smstype", SqlDbType.VarChar,50),

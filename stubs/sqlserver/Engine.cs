@@ -5,7 +5,7 @@ using Microsoft.Data.Sqlite;
 
 class Col { public string Name; public SqlT T; public byte Flags = 1; }
 // R result set, D done, E error, I info (PRINT), S return status, P done of an EXEC'd procedure
-class Ev { public char T; public List<Col> Cols; public List<object[]> Rows; public int Count = -1; public byte Cmd = 0xC1; public bool InProc; public string Msg; public int Num; }
+class Ev { public char T; public List<Col> Cols; public List<object[]> Rows; public int Count = -1; public byte Cmd = 0xC1; public bool InProc; public string Msg; }
 class Stmt { public char T; public List<Tok> Toks; public List<Tok> Cond; public Stmt A, B; public List<Stmt> Body; }
 class Var { public SqlT T; public object V; }
 class Proc { public string Name; public List<(string N, SqlT T, List<Tok> Def, bool Out)> Ps = new(); public List<Stmt> Body; }
@@ -23,7 +23,7 @@ class Engine
 
     public Engine(string file)
     {
-        Con = new SqliteConnection("Data Source=" + file + ";Default Timeout=60");
+        Con = new SqliteConnection("Data Source=" + file + ";Default Timeout=60;Pooling=False");
         Con.Open(); Funcs.Register(Con);
         Sql("PRAGMA journal_mode=WAL");
     }
@@ -75,6 +75,7 @@ class Engine
             else if (x.Is("CASE")) cs++;
             else if (x.Is("END") && cs > 0) { cs--; r.Add(x); continue; }
             else if (d == 0 && x.Is(";")) { i++; break; }
+            else if (d == 0 && kw == "INSERT" && x.Is("VALUES")) sel = true;
             else if (d == 0 && cs == 0 && x.K == K.Word && Starts.Contains(x.S) && !(r.Count > 0 && r[^1].Is(".")))
             {
                 var u = x.U; var p = r.Count > 0 ? r[^1] : null;
@@ -83,7 +84,6 @@ class Engine
                 else if (u == "SELECT" && kw == "INSERT" && !sel) sel = true;
                 else if ((u == "EXEC" || u == "EXECUTE") && kw == "INSERT" && !sel) sel = true;
                 else if (u == "SET" && kw == "UPDATE" && !set) set = true;
-                else if (kw is "BEGIN" or "COMMIT" or "ROLLBACK" && r.Count == 0 && (x.Is("TRAN") || x.Is("TRANSACTION"))) { }
                 else break;
             }
             r.Add(x);
@@ -147,6 +147,13 @@ class Engine
         }
     }
 
+    public void Reset() // RESETCONNECTION: a pooled connection starts clean, as after sp_reset_connection
+    {
+        Rollback(); FmtOnly = NoCount = false;
+        var l = new List<string>();
+        using (var c = Con.CreateCommand()) { c.CommandText = "SELECT name FROM sqlite_temp_master WHERE type='table'"; using var r = c.ExecuteReader(); while (r.Read()) l.Add(r.GetString(0)); }
+        foreach (var n in l) Sql("DROP TABLE temp.\"" + n.Replace("\"", "\"\"") + "\"");
+    }
     public void Begin() { if (TranCount++ == 0) Sql("BEGIN IMMEDIATE"); }
     public void Commit() { if (TranCount > 0 && --TranCount == 0) Sql("COMMIT"); }
     public void Rollback() { if (TranCount > 0) { TranCount = 0; Sql("ROLLBACK"); } }
@@ -178,11 +185,9 @@ class Engine
     void Dml(List<Tok> t, Dictionary<string, Var> v, byte cmd)
     {
         var c = Ctx(v); var sql = TSql.Tr(t, c);
-        if (cmd == 0xC3) sql = DateCols(sql);
         int n = Exec1(sql, v, c); RowCount = n;
         Out.Add(new Ev { T = 'D', Count = NoCount ? -1 : n, Cmd = cmd, InProc = depth > 0 });
     }
-    string DateCols(string sql) => sql; // dates arrive normalised (literals and parameters)
 
     public object Eval(List<Tok> e, Dictionary<string, Var> v)
     {
@@ -312,11 +317,12 @@ class Engine
         for (int i = 0; i < cols.Count; i++)
         {
             var d = decl[i];
-            if (d is null or "INTEGER" or "REAL" or "TEXT" or "BLOB" or "")
+            if (d is null or "INTEGER" or "REAL" or "TEXT" or "BLOB" or "" or "INT" or "NUM")
             {
                 bool s = false, f = false, x = false, big = false, any = false;
                 foreach (var row in rows)
                     switch (row[i]) { case null: break; case string: s = true; any = true; break; case double: f = true; any = true; break; case byte[]: x = true; any = true; break; case long l: any = true; if (l > int.MaxValue || l < int.MinValue) big = true; break; }
+                if (d == "INT") d = "INTEGER"; else if (d == "NUM") d = null;
                 if (!any && d == "INTEGER" && FmtOnly) { cols[i].T = SqlT.Parse("int"); cols[i].Flags = 0x11; continue; }
                 if (!any && d != null && d != "BLOB") s = d == "TEXT"; else if (!any) s = d == null || d == "BLOB";
                 if (!any && d == "REAL") f = true;
@@ -543,7 +549,7 @@ class Engine
             else if (a[i].Is("DEFAULT"))
             {
                 var e = new List<Tok>(); int d = 0; i++;
-                for (; i < a.Count; i++) { if (a[i].Is("(")) d++; else if (a[i].Is(")")) d--; e.Add(a[i]); if (d == 0 && !(i + 1 < a.Count && (a[i + 1].Is("(") || a[i].K == K.Word && a[i + 1].Is("(")))) break; }
+                for (; i < a.Count; i++) { if (a[i].Is("(")) d++; else if (a[i].Is(")")) d--; e.Add(a[i]); if (d == 0 && !(i + 1 < a.Count && (a[i + 1].Is("(") || a[i].Is("-") || a[i].Is("+")))) break; }
                 var x = TSql.Tr(e, new TSql.Ctx { NoCollate = true });
                 r.Append(" DEFAULT (" + x.Replace("tsql_getdate()", "datetime('now','localtime')") + ")");
             }

@@ -38,7 +38,7 @@ static class Funcs
     {
         "year" or "yy" or "yyyy" => b.Year - a.Year, "quarter" or "qq" or "q" => (b.Year * 4 + (b.Month - 1) / 3) - (a.Year * 4 + (a.Month - 1) / 3),
         "month" or "mm" or "m" => (b.Year * 12 + b.Month) - (a.Year * 12 + a.Month),
-        "week" or "wk" or "ww" => ((b.Date - b.Date.AddDays(-(int)b.DayOfWeek)).Days == 0 ? 0 : 0) + (long)Math.Floor((b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).TotalDays / 7),
+        "week" or "wk" or "ww" => (long)Math.Floor((b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).TotalDays / 7),
         "hour" or "hh" => (long)(Math.Floor(b.Ticks / (double)TimeSpan.TicksPerHour) - Math.Floor(a.Ticks / (double)TimeSpan.TicksPerHour)),
         "minute" or "mi" or "n" => (long)(Math.Floor(b.Ticks / (double)TimeSpan.TicksPerMinute) - Math.Floor(a.Ticks / (double)TimeSpan.TicksPerMinute)),
         "second" or "ss" or "s" => (long)(Math.Floor(b.Ticks / (double)TimeSpan.TicksPerSecond) - Math.Floor(a.Ticks / (double)TimeSpan.TicksPerSecond)),
@@ -104,6 +104,12 @@ static class Funcs
         F(c, "tsql_str", a => Num(a[0], out var x) ? Math.Round(x).ToString(Inv).PadLeft(10) : null);
         F(c, "tsql_power", a => Num(a[0], out var x) && Num(a[1], out var y) ? Math.Pow(x, y) : null);
         F(c, "tsql_square", a => Num(a[0], out var x) ? x * x : null);
+        F(c, "tsql_object_id", a =>
+        {
+            var n = Str(a[0])?.Split('.').Last().Trim('[', ']');
+            using var q = c.CreateCommand(); q.CommandText = "SELECT rowid FROM sqlite_master WHERE name=$n COLLATE NOCASE UNION ALL SELECT -rowid FROM sqlite_temp_master WHERE name=$n COLLATE NOCASE";
+            q.Parameters.AddWithValue("$n", (object)n ?? DBNull.Value); return q.ExecuteScalar() ?? (Engine.Procs.ContainsKey(n ?? "") ? 1L : null);
+        });
         F(c, "tsql_identcurrent", a => { using var q = c.CreateCommand(); q.CommandText = "SELECT seq FROM sqlite_sequence WHERE name=$n"; q.Parameters.AddWithValue("$n", a[0]); return q.ExecuteScalar(); });
     }
 }

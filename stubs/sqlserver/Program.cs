@@ -37,7 +37,7 @@ static class Program
         while (true)
         {
             var c = l.AcceptTcpClient();
-            new Thread(() => { try { new Tds(c, db).Serve(); } catch (Exception x) when (x is IOException or SocketException or EndOfStreamException) { } finally { c.Close(); } }) { IsBackground = true }.Start();
+            new Thread(() => { try { new Tds(c, db).Serve(); } catch (Exception x) when (x is IOException or SocketException or EndOfStreamException) { } catch (Exception x) { Console.Error.WriteLine(x); } finally { c.Close(); } }) { IsBackground = true }.Start();
         }
     }
 }

@@ -110,13 +110,12 @@ static class TSql
     }
 
     static readonly string[] Dfmt = { "yyyy-M-d", "yyyy/M/d", "yyyy-M-d H:m", "yyyy/M/d H:m", "yyyy-M-d H:m:s", "yyyy/M/d H:m:s", "yyyy-M-d H:m:s.FFFFFFF",
-        "yyyy/M/d H:m:s.FFFFFFF", "M/d/yyyy H:m:s", "M/d/yyyy h:m:s tt", "M/d/yyyy", "yyyy-M-dTH:m:s", "yyyy-M-dTH:m:s.FFFFFFF", "yyyyMMdd", "yyyy-M-d h:m:s tt" };
+        "yyyy/M/d H:m:s.FFFFFFF", "M/d/yyyy H:m:s", "M/d/yyyy h:m:s tt", "M/d/yyyy", "yyyy-M-dTH:m:s", "yyyy-M-dTH:m:s.FFFFFFF", "yyyy-M-d h:m:s tt" };
     static readonly Regex DateLike = new(@"^\s*(\d{4}[-/]\d{1,2}[-/]\d{1,2}([ T]\d{1,2}:\d{1,2}(:\d{1,2}(\.\d+)?)?(\s*[AP]M)?)?|\d{1,2}/\d{1,2}/\d{4}( \d{1,2}:\d{1,2}(:\d{1,2})?(\s*[AP]M)?)?)\s*$", RegexOptions.IgnoreCase);
     public static bool TryDate(string s, out DateTime d)
     {
         d = default;
-        return s != null && (DateLike.IsMatch(s) || Regex.IsMatch(s, @"^\d{8}$") && s.StartsWith("19") || s.StartsWith("20"))
-            && DateTime.TryParseExact(s.Trim(), Dfmt, CultureInfo.InvariantCulture, DateTimeStyles.AllowInnerWhite, out d);
+        return s != null && DateLike.IsMatch(s) && DateTime.TryParseExact(s.Trim(), Dfmt, CultureInfo.InvariantCulture, DateTimeStyles.AllowInnerWhite, out d);
     }
     public static string Iso(DateTime d) => d.ToString(d.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     // the date strings the code writes ('2018-3-1', '2018/3/1 9:05:00') are stored and compared as ISO text
@@ -131,7 +130,7 @@ static class TSql
         ["ISNULL"] = "ifnull", ["LEN"] = "tsql_len", ["CHARINDEX"] = "tsql_charindex", ["LEFT"] = "tsql_left", ["RIGHT"] = "tsql_right",
         ["SUBSTRING"] = "substr", ["SCOPE_IDENTITY"] = "last_insert_rowid", ["IDENT_CURRENT"] = "tsql_identcurrent", ["NEWID"] = "tsql_newid", ["GETDATE"] = "tsql_getdate",
         ["SYSDATETIME"] = "tsql_getdate", ["CURRENT_TIMESTAMP"] = "tsql_getdate", ["DATALENGTH"] = "length", ["CEILING"] = "tsql_ceiling", ["FLOOR"] = "tsql_floor",
-        ["ISNUMERIC"] = "tsql_isnumeric", ["REPLICATE"] = "tsql_replicate", ["SPACE"] = "tsql_space", ["STR"] = "tsql_str", ["POWER"] = "tsql_power", ["SQUARE"] = "tsql_square" };
+        ["ISNUMERIC"] = "tsql_isnumeric", ["REPLICATE"] = "tsql_replicate", ["SPACE"] = "tsql_space", ["STR"] = "tsql_str", ["POWER"] = "tsql_power", ["SQUARE"] = "tsql_square", ["OBJECT_ID"] = "tsql_object_id" };
 
     // Drop table hints and dbo./db.. prefixes; map the table-name forms SQLite does not know.
     public static List<Tok> Clean(List<Tok> t)

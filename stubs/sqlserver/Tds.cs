@@ -43,11 +43,17 @@ class Tds
 
     public void Serve()
     {
+        try { Loop(); } finally { try { e.Rollback(); } catch (SqliteException) { } e.Con.Dispose(); }
+    }
+    void Loop()
+    {
         while (true)
         {
             var (type, status, d) = Read();
-            if ((status & 0x08) != 0 || (status & 0x10) != 0) { if ((status & 0x08) != 0) e.Rollback(); e.FmtOnly = e.NoCount = false; }
+            if ((status & 0x08) != 0) e.Reset(); else if ((status & 0x10) != 0) e.FmtOnly = e.NoCount = false;
             var w = new W();
+            try
+            {
             switch (type)
             {
                 case 0x12: // PRELOGIN
@@ -60,6 +66,8 @@ class Tds
                 case 0x06: w.Done(0xFD, 0x20, 0, 0); break;
                 default: Error(w, "unsupported TDS packet type " + type, 50000); w.Done(0xFD, 2, 0, 0); break;
             }
+            }
+            catch (Exception x) when (x is not IOException and not SocketException) { w = new W(); Error(w, "stand-in: " + x.Message, 50000); w.Done(0xFD, 2, 0, 0); }
             Send(w.Bytes());
         }
     }
@@ -377,7 +385,7 @@ class Tds
                     var dt = (DateTime)v; var days = (dt.Date - Base).Days; var ticks = (uint)Math.Round(dt.TimeOfDay.TotalMilliseconds * 3 / 10);
                     B(8); I32(days); m.Write(BitConverter.GetBytes(ticks)); return;
                 case 'g': if (v == null) B(0); else { B(16); Raw(((Guid)v).ToByteArray()); } return;
-                case 'x': Var(Plp(t) || t.Len == -1, (byte[])v); return;
+                case 'x': Var(t.Len == -1 || t.Len > 8000, (byte[])v); return;
                 default: Var(Plp(t), v == null ? null : Encoding.Unicode.GetBytes((string)v)); return;
             }
         }

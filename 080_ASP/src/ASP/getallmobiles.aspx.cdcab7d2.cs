@@ -84,9 +84,9 @@ public class getallmobiles_aspx : global::getAllMobiles, System.Web.IHttpHandler
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     protected override void FrameworkInitialize() {
         base.FrameworkInitialize();
-        ((global::System.Web.UI.Page)(this)).SetStringResourcePointer(global::ASP.getallmobiles_aspx.@__stringResource, 0);
+        this.SetStringResourcePointer(global::ASP.getallmobiles_aspx.@__stringResource, 0);
         this.@__BuildControlTree(this);
-        ((global::System.Web.UI.Page)(this)).AddWrappedFileDependencies(global::ASP.getallmobiles_aspx.@__fileDependencies);
+        this.AddWrappedFileDependencies(global::ASP.getallmobiles_aspx.@__fileDependencies);
         ((global::System.Web.UI.Page)(this)).Request.ValidateInput();
     }
 

@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="checkMobile.aspx.cs" Inherits="checkMobile" EnableEventValidation="false" %>

@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="checkvalidate.aspx.cs" Inherits="checkvalidate" %>

@@ -1,9 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="middle.aspx.cs" Inherits="middle" %>
-
-<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
-
-<html xmlns="http://www.w3.org/1999/xhtml">
-<head runat="server"><title></title></head>
-<body style="background-color:#EAF7FF;">
-</body>
-</html>

@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="interfacegroupadd.aspx.cs" Inherits="_interfacegroupadd" %>

@@ -1,0 +1,166 @@
+// Stands in for the SMS gateway: the separate sending program (not in this repository) that takes the SMS tasks
+// the site writes into the database and sends them, then writes back what the status and reply pages read.
+// It talks to the database through System.Data.SqlClient (Mono's, as the site does) and, every second:
+//  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
+//     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
+//     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0);
+//  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
+//     come: one tbl_sms_log row per number (Status 0, submitted), sub task status 1, task issend=1 (正在发送);
+//  3. on the next round reports each number, by a fixed rule on the number itself:
+//       last digit 4 -> Status 20 发送失败 (ReportErrorCode UNDELIV);  last digit 7 -> Status 2 提交失败 (SubmitErrorCode
+//       MK:0001);  any other -> Status 10 发送成功 (DELIVRD);  and a number ending in 8 also replies "TD" (unsubscribe),
+//       a row in tbl_mo_log.
+//     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM, the counts to tbl_sms_task_stat; the sub
+//     task gets status 2 (已完成), the task issend=2 (发送完成);
+//  4. moves finished tasks (issend 2 or 4) with their sub tasks into tbl_sms_task_log / tbl_sms_sub_task_log.
+// Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Threading;
+
+class Gateway
+{
+    static string cs;
+
+    static void Main(string[] args)
+    {
+        string port = "14330";
+        int interval = 1;
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--port") port = args[i + 1];
+            if (args[i] == "--interval") interval = int.Parse(args[i + 1]);
+        }
+        cs = "Data Source=127.0.0.1," + port + ";Initial Catalog=smsdb;User ID=sa;Password=sa;Encrypt=false";
+        Console.WriteLine("gateway: polling 127.0.0.1," + port + " every " + interval + "s");
+        while (true)
+        {
+            try { Split(); Report(); Send(); Archive(); }
+            catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
+            Thread.Sleep(interval * 1000);
+        }
+    }
+
+    static DataTable Query(string sql, params object[] args)
+    {
+        using (SqlConnection c = new SqlConnection(cs))
+        using (SqlDataAdapter a = new SqlDataAdapter(Command(c, sql, args)))
+        {
+            DataTable t = new DataTable();
+            a.Fill(t);
+            return t;
+        }
+    }
+
+    static void Exec(string sql, params object[] args)
+    {
+        using (SqlConnection c = new SqlConnection(cs))
+        {
+            c.Open();
+            Command(c, sql, args).ExecuteNonQuery();
+        }
+    }
+
+    static SqlCommand Command(SqlConnection c, string sql, object[] args)
+    {
+        SqlCommand cmd = new SqlCommand(sql, c);
+        for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i] ?? DBNull.Value);
+        return cmd;
+    }
+
+    static string[] Numbers(object mobiles)
+    {
+        return Convert.ToString(mobiles).Split(new char[] { ',', '\r', '\n', ';' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    static int Int(object o) { return o == DBNull.Value ? 0 : Convert.ToInt32(o); }
+
+    static void Split()
+    {
+        DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
+        int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
+        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority from tbl_sms_task where issend=0 and isread=0").Rows)
+        {
+            DateTime start = t["starttime"] == DBNull.Value ? DateTime.Now : (DateTime)t["starttime"];
+            Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,createTime) "
+                + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,getdate())",
+                interfaceid, t["userid"], t["msgcontent"], Numbers(t["mobiles"]).Length, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
+                start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], t["mobiles"], t["Extno"]);
+            Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 6,
+                interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送");
+            Console.WriteLine("gateway: task " + t["taskid"] + " split, channel " + interfaceid);
+        }
+        // a channel set by an operator on a task that had none
+        Exec("update tbl_sms_task set issend=6,readerror='分包完成，待发送' where issend=8 and taskid not in (select parenttaskid from tbl_sms_sub_task where status=-1 or interfaceid=0)");
+    }
+
+    static void Send()
+    {
+        DataTable subs = Query("select s.taskid as subid,s.interfaceid,s.mobiles,s.msgContent,s.ExtNo,t.taskid,t.userid,t.msgcount,t.num,t.starttime from tbl_sms_sub_task s "
+            + "inner join tbl_sms_task t on s.parenttaskid=t.taskid where s.status=0 and s.interfaceid<>0 and t.issend in (1,6) and t.isaudit in (1,2) "
+            + "and (t.starttime is null or t.starttime<=getdate())");
+        foreach (DataRow s in subs.Rows)
+        {
+            DateTime start = s["starttime"] == DBNull.Value ? DateTime.Now : (DateTime)s["starttime"];
+            int units = Math.Max(1, Int(s["num"]) / Math.Max(1, Int(s["msgcount"])));
+            string[] numbers = Numbers(s["mobiles"]);
+            string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
+            for (int i = 0; i < numbers.Length; i++)
+            {
+                Exec("insert into tbl_sms_log(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo) "
+                    + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,getdate(),0,'','','',@p7,@p8)",
+                    stamp + (i + 1) + "-" + numbers[i] + "-" + (i + 1), start.DayOfYear / 7, numbers[i], s["taskid"], s["interfaceid"], s["msgContent"], s["userid"], units, s["ExtNo"]);
+            }
+            Exec("update tbl_sms_sub_task set status=1,CurrentIndex=@p1 where taskid=@p0", s["subid"], numbers.Length);
+            Exec("update tbl_sms_task set issend=1 where taskid=@p0", s["taskid"]);
+            Console.WriteLine("gateway: task " + s["taskid"] + " sent to " + numbers.Length + " numbers");
+        }
+    }
+
+    static void Report()
+    {
+        string month = "tbl_returnstatus" + DateTime.Now.ToString("yyyyMM");
+        foreach (DataRow s in Query("select taskid,parenttaskid,interfaceid,userid from tbl_sms_sub_task where status=1").Rows)
+        {
+            int[] count = new int[21];
+            foreach (DataRow r in Query("select ID,Mobile,WeekIndex,ExtNo from tbl_sms_log where TaskID=@p0 and InterfaceID=@p1 and Status=0", s["parenttaskid"], s["interfaceid"]).Rows)
+            {
+                string mobile = Convert.ToString(r["Mobile"]);
+                char last = mobile.Length > 0 ? mobile[mobile.Length - 1] : '0';
+                int status = last == '4' ? 20 : last == '7' ? 2 : 10;
+                count[status]++;
+                Exec("update tbl_sms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,UpdateTime=getdate(),receivetime=getdate() where ID=@p0",
+                    r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "");
+                Exec("insert into " + month + "(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,UpdateTime,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo,receivetime) "
+                    + "select MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,UpdateTime,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo,receivetime from tbl_sms_log where ID=@p0", r["ID"]);
+                if (last == '8')
+                {
+                    Exec("insert into tbl_mo_log(id,WeekIndex,InterfaceID,mobile,userid,taskid,mid,content,ExtNo,DeliverTime,updatetime,dealStatus,isdel) "
+                        + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p0,'TD',@p6,getdate(),getdate(),0,0)",
+                        DateTime.Now.ToString("yyyyMMddHHmmss") + r["ID"], DateTime.Now.DayOfYear / 7, s["interfaceid"], mobile, s["userid"], s["parenttaskid"], r["ExtNo"]);
+                }
+            }
+            int total = count[10] + count[20] + count[2];
+            Exec("insert into tbl_sms_task_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,SubmitTotal,StatTime) values(@p0,@p1,@p2,0,0,@p3,@p4,@p5,@p6,@p6,getdate())",
+                s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
+            Exec("update tbl_sms_sub_task set status=2,success=@p1 where taskid=@p0", s["taskid"], total);
+            Exec("update tbl_sms_task set issend=2,success=msgcount where issend=1 and taskid=@p0 and taskid not in (select parenttaskid from tbl_sms_sub_task where status in (-1,0,1))", s["parenttaskid"]);
+            Console.WriteLine("gateway: task " + s["parenttaskid"] + " reported: " + count[10] + " delivered, " + count[20] + " undelivered, " + count[2] + " rejected");
+        }
+    }
+
+    static void Archive()
+    {
+        foreach (DataRow t in Query("select taskid,createtime from tbl_sms_task where issend in (2,4)").Rows)
+        {
+            int week = (t["createtime"] == DBNull.Value ? DateTime.Now : (DateTime)t["createtime"]).DayOfYear / 7;
+            Exec("insert into tbl_sms_task_log select * from tbl_sms_task where taskid=@p0", t["taskid"]);
+            Exec("update tbl_sms_task_log set WeekIndex=@p1 where taskid=@p0", t["taskid"], week);
+            Exec("insert into tbl_sms_sub_task_log select *,@p1 from tbl_sms_sub_task where parenttaskid=@p0", t["taskid"], week);
+            Exec("delete from tbl_sms_sub_task where parenttaskid=@p0", t["taskid"]);
+            Exec("delete from tbl_sms_task where taskid=@p0", t["taskid"]);
+        }
+    }
+}

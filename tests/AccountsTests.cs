@@ -1,0 +1,184 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+// Accounts (issue 16): customers, sub-users, agents, managers and their rights.
+[Collection("program")]
+public class AccountsTests(ProgramFixture program)
+{
+    static readonly string Run = Guid.NewGuid().ToString("N")[..5];
+
+    // The first form of a page as a browser would send it: inputs with their values, checked boxes, selected options.
+    static async Task<List<KeyValuePair<string, string>>> Form(HttpClient client, string page)
+    {
+        var html = await client.GetStringAsync(page);
+        var form = new List<KeyValuePair<string, string>>();
+        html = html[html.IndexOf("<form", StringComparison.Ordinal)..];
+        foreach (Match m in Regex.Matches(html, "<input type=\"(text|hidden|checkbox|radio)\" name=\"(\\w+)\" value=\"([^\"]*)\"([^>]*)>"))
+            if (m.Groups[1].Value is "text" or "hidden" || m.Groups[4].Value.Contains("checked"))
+                form.Add(new(m.Groups[2].Value, WebUtility.HtmlDecode(m.Groups[3].Value)));
+        foreach (Match m in Regex.Matches(html, "<select name=\"(\\w+)\">(.*?)</select>", RegexOptions.Singleline))
+        {
+            var opt = Regex.Match(m.Groups[2].Value, "value=\"([^\"]*)\" selected") is { Success: true } s ? s
+                : Regex.Match(m.Groups[2].Value, "value=\"([^\"]*)\"");
+            form.Add(new(m.Groups[1].Value, opt.Groups[1].Value));
+        }
+        return form;
+    }
+
+    static async Task<string> Submit(HttpClient client, string page, string action, params (string Key, string Value)[] set)
+    {
+        var form = (await Form(client, page)).Where(f => !set.Any(s => s.Key == f.Key)).ToList();
+        form.AddRange(set.Select(s => new KeyValuePair<string, string>(s.Key, s.Value)));
+        return await (await client.PostAsync(action, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync();
+    }
+
+    static async Task<string> AddCustomer(HttpClient admin, string account, string company) =>
+        await Submit(admin, "useraddFast.aspx", "useraddFast.aspx?action=add", ("account", account), ("password", "pw" + account),
+            ("realname", "R" + account), ("company", company), ("mobile", "13800000000"));
+
+    static async Task<string> CustomerId(HttpClient admin, string account)
+    {
+        var html = await admin.GetStringAsync("user.aspx?account=" + account);
+        return Regex.Match(html, "value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>" + account + "<").Groups[1].Value;
+    }
+
+    static async Task<string> ManagerId(HttpClient admin, string account) =>
+        Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + account), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+
+    async Task<HttpClient> SignIn(string account, string password, string userid)
+    {
+        var client = program.NewClient();
+        Assert.Contains("Index.aspx", await client.GetStringAsync($"chklogin.aspx?action=houtailogin&account={account}&password={password}&userid={userid}"));
+        return client;
+    }
+
+    [Fact]
+    public async Task CustomersAreAddedListedEditedAndShown()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "ca" + Run, b = "cb" + Run;
+        Assert.Contains("添加客户成功", await AddCustomer(admin, a, "Acme"));
+        Assert.Contains("添加客户成功", await AddCustomer(admin, b, "Beta"));
+        Assert.Contains("该账号已经存在", await AddCustomer(admin, a, "Dup"));
+
+        var list = await admin.GetStringAsync("user.aspx?company=Acme");
+        Assert.Contains(">" + a + "<", list);
+        Assert.DoesNotContain(">" + b + "<", list);
+        string id = await CustomerId(admin, a);
+        var edit = Regex.Match(list, "useredit.aspx\\?userid=" + id + "&cylaniastr=[^']*").Value;
+        Assert.Contains("编辑客户成功", await Submit(admin, edit, "useredit.aspx?action=edit", ("company", "Acme2")));
+        Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
+        Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershowFast.aspx?userid=" + id));
+        Assert.Contains("该账号已经存在", await Submit(admin, edit, "useredit.aspx?action=edit", ("account", b)));
+
+        // The list's sign-in link goes to chklogin's houtailogin with the customer's own account; that path
+        // (UserDao.GetModel(account, password)) only takes operator accounts (usertype 0,1,2,3,6).
+        var login = Regex.Match(await admin.GetStringAsync("user.aspx?account=" + a), "href='http://[^/]+/(chklogin.aspx\\?action=houtailogin[^']*)'").Groups[1].Value;
+        Assert.Contains("account=" + a, login);
+        Assert.Contains("用户名或密码错误", await program.NewClient().GetStringAsync(login));
+    }
+
+    [Fact]
+    public async Task DeletedCustomersGoToHistoryAndComeBack()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "cd" + Run;
+        await AddCustomer(admin, a, "Delta");
+        string id = await CustomerId(admin, a);
+        Assert.DoesNotContain(">" + a + "<", await admin.GetStringAsync("user.aspx?action=del&ids=" + id));
+        Assert.Contains(">" + a + "</td>", await admin.GetStringAsync("hisuser.aspx?account=" + a));
+        await admin.GetStringAsync("hisuser.aspx?action=reset&userid=" + id);
+        Assert.Equal(id, await CustomerId(admin, a));
+        Assert.Contains(">" + a + "</td>", await admin.GetStringAsync("vipuser.aspx?company=Delta"));
+        Assert.Contains("Delta", await admin.GetStringAsync("selectuser.aspx"));
+    }
+
+    [Fact]
+    public async Task SubUsersAreMadeEditedAndMoved()
+    {
+        using var admin = await program.SignedInClient();
+        string p = "sp" + Run, q = "sq" + Run, s = "ss" + Run, mgr = "sm" + Run;
+        await AddCustomer(admin, p, "Parent");
+        await AddCustomer(admin, q, "Other");
+        await AddCustomer(admin, s, "Child");
+        string pid = await CustomerId(admin, p), sid = await CustomerId(admin, s);
+        // A manager (manageradd gives issub=1) saves the customer through usershowse: it becomes a sub-user (usertype 5).
+        Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", mgr), ("password", "m1"), ("usertype", "6"), ("realname", "M")));
+        using var manager = await SignIn(mgr, "m1", await ManagerId(admin, mgr));
+        Assert.Contains("编辑客户成功", await Submit(manager, "usershowse.aspx?userid=" + sid, "usershowse.aspx?action=edit", ("realname", "Kid")));
+        Assert.Contains(">" + s + "</a>", await admin.GetStringAsync("subuser.aspx?account=" + s));
+
+        Assert.Contains("切换成功", await Submit(admin, "usertransparentsub.aspx?transType=2&userid=" + sid, "usertransparentsub.aspx?action=send", ("account", p)));
+        Assert.Contains("该账号不存在", await Submit(admin, "usertransparentsub.aspx?transType=2&userid=" + sid, "usertransparentsub.aspx?action=send", ("account", "nobody" + Run)));
+        var under = await admin.GetStringAsync("subuser.aspx?userid=" + pid);
+        Assert.Contains(">" + s + "</a></td><td>" + p + "</td>", under);
+
+        Assert.Contains("编辑客户成功", await Submit(admin, "subuseredit.aspx?userid=" + sid, "subuseredit.aspx?action=edit", ("password", "np"), ("deduct", "x")));
+        Assert.Contains("编辑客户成功", await Submit(admin, "subusereditFast.aspx?userid=" + sid, "subusereditFast.aspx?action=edit", ("realname", "Kid2")));
+        var show = await admin.GetStringAsync("subusershow.aspx?userid=" + sid);
+        Assert.Contains("<td>np</td>", show);
+        Assert.Contains("<td>Kid2</td>", show);
+
+        Assert.Contains("转移成功", await Submit(admin, "usertranssub.aspx?transType=2&userid=" + pid, "usertranssub.aspx?action=send", ("account", q)));
+        Assert.Contains(">" + s + "</a></td><td>" + q + "</td>", await admin.GetStringAsync("subuser.aspx?account=" + s));
+        Assert.Contains("<font color='green'>启用</font>", await admin.GetStringAsync("subuser.aspx?action=use&account=" + s + "&ids=" + sid));
+    }
+
+    [Fact]
+    public async Task AgentsAreAddedEditedAndDeleted()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "ag" + Run, b = "ah" + Run;
+        foreach (var n in new[] { a, b })
+            Assert.Contains("添加代理商成功", await Submit(admin, "agentsadd.aspx", "agentsadd.aspx?action=add", ("clientname", n), ("company", n + "Co"), ("clientip", "http://x/")));
+        var id = Regex.Match(await admin.GetStringAsync("agents.aspx?realname=" + a), "agentsedit.aspx\\?clientid=(\\d+)").Groups[1].Value;
+        Assert.Contains("编辑代理商成功", await Submit(admin, "agentsedit.aspx?clientid=" + id, "agentsedit.aspx?action=edit", ("company", "NewCo" + Run)));
+        Assert.Contains("NewCo" + Run, await admin.GetStringAsync("agents.aspx?realname=" + a));
+        Assert.DoesNotContain(a, await admin.GetStringAsync("agents.aspx?action=del&clientid=" + id));
+        Assert.Contains(b, await admin.GetStringAsync("agents.aspx"));
+    }
+
+    [Fact]
+    public async Task ManagersAndTheirRightsDecideThePages()
+    {
+        using var admin = await program.SignedInClient();
+        string m = "mg" + Run, n = "mh" + Run;
+        Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", m), ("password", "p1"), ("usertype", "1"), ("realname", "Sam")));
+        Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", n), ("password", "p2"), ("usertype", "2"), ("realname", "Vee")));
+        Assert.Contains("该账号已经存在", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", m), ("password", "p"), ("usertype", "1")));
+        string mid = await ManagerId(admin, m), nid = await ManagerId(admin, n);
+        Assert.Contains("编辑员工成功", await Submit(admin, "manageredit.aspx?userid=" + mid, "manageredit.aspx?action=edit", ("realname", "Samuel")));
+        Assert.Contains("Samuel", await admin.GetStringAsync("manager.aspx?account=" + m));
+
+        // Rights: 41 opens the customer list; without it the page answers 无访问权限 (read at sign-in).
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", "41,411")));
+        using (var sam = await SignIn(m, "p1", mid))
+        {
+            Assert.Contains("<title>客户管理</title>", await sam.GetStringAsync("user.aspx"));
+            Assert.Contains("无访问权限", await sam.GetStringAsync("manager.aspx"));
+        }
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", "411")));
+        using (var sam = await SignIn(m, "p1", mid))
+            Assert.Contains("无访问权限", await sam.GetStringAsync("user.aspx"));
+
+        Assert.Contains("删除员工成功", await Submit(admin, "delmanager.aspx?action=del&usertype=2&userid=" + nid, "delmanager.aspx?action=set"));
+        Assert.Equal("", await ManagerId(admin, n));
+    }
+
+    [Fact]
+    public async Task PriorityAndCustomerRightsAreSet()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "pa" + Run;
+        await AddCustomer(admin, a, "Prio");
+        string id = await CustomerId(admin, a);
+        Assert.Contains("设置优先级成功", await Submit(admin, "setpriority.aspx?action=priority&userid=" + id, "setpriority.aspx?action=set", ("priority", "5")));
+        Assert.Contains("请选择客户并填写优先级", await Submit(admin, "setpriority.aspx?action=priority&userid=" + id, "setpriority.aspx?action=set", ("priority", "high")));
+        Assert.Contains("<td>Priority</td><td>5</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
+
+        Assert.Contains("编辑用户权限成功", await Submit(admin, $"userclientpower.aspx?usertype=4&userid={id}", $"userclientpower.aspx?action=edit&userid={id}&usertype=4", ("menuid", "110103,110105")));
+        var power = await admin.GetStringAsync($"userclientpower.aspx?usertype=4&userid={id}");
+        Assert.Contains("value=\"110103\" checked", power);
+        Assert.DoesNotContain("value=\"110106\" checked", power);
+    }
+}

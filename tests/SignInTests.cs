@@ -1,0 +1,105 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+// Sign in, the main frame and the menu (issue 9): login/chklogin/logout, Index/left/Default, my account, registration.
+[Collection("program")]
+public class SignInTests(ProgramFixture program)
+{
+    static FormUrlEncodedContent Form(params (string Key, string Value)[] fields) =>
+        new(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)));
+
+    static async Task<string> Post(HttpClient client, string url, params (string, string)[] fields) =>
+        await (await client.PostAsync(url, Form(fields))).Content.ReadAsStringAsync();
+
+    [Fact]
+    public async Task SignInGoesThroughTheLoginFormAndRefusesAWrongPictureCode()
+    {
+        using var client = program.NewClient();
+        var login = await client.GetAsync("login.aspx");
+        Assert.Equal("/logins.html", login.Headers.Location?.OriginalString);
+        var form = await client.GetStringAsync("logins.html");
+        Assert.Contains("action=\"chklogin.aspx?action=login\"", form);
+        Assert.Contains("src=\"code.aspx\"", form);
+
+        // No picture asked for yet: the code has expired; then a wrong one is refused, and no session is made.
+        Assert.Contains("导致验证码失效", await Post(client, "chklogin.aspx?action=login", ("account", "admin"), ("password", "admin123"), ("code", "abcd")));
+        await client.GetByteArrayAsync("code.aspx");
+        Assert.Contains("验证码错误", await Post(client, "chklogin.aspx?action=login", ("account", "admin"), ("password", "admin123"), ("code", "0000")));
+        Assert.Contains("登陆失效", await client.GetStringAsync("Index.aspx"));
+    }
+
+    [Fact]
+    public async Task SignInRefusesAWrongPasswordOrUserAndSignOutEndsTheSession()
+    {
+        using var client = program.NewClient();
+        Assert.Contains("用户名或密码错误", await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=nope&userid=10"));
+        Assert.Contains("非法登陆", await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=admin123&userid=3"));
+        Assert.Contains("请重新登录", await client.GetStringAsync("chklogin.aspx"));
+
+        using var admin = await program.SignedInClient();
+        var logout = await admin.GetAsync("logout.aspx");
+        Assert.Equal("/login.aspx", logout.Headers.Location?.OriginalString);
+        foreach (var page in new[] { "Index.aspx", "left.aspx", "Default.aspx", "myinfo.aspx" })
+            Assert.Contains("login.aspx", await admin.GetStringAsync(page));
+    }
+
+    [Fact]
+    public async Task TheMainFrameShowsTheMenuAndTheHomePane()
+    {
+        using var admin = await program.SignedInClient();
+        var index = await admin.GetStringAsync("Index.aspx");
+        Assert.Contains("<frame src=\"left.aspx\"", index);
+        Assert.Contains("<frame src=\"Default.aspx\" name=\"main\"", index);
+        var left = await admin.GetStringAsync("left.aspx");
+        Assert.Contains("admin 系统管理员", left);
+        // CopyID EE-0-0-E, and the account has ismms 0 and Isvms 1: SMS, MMS and voice are all on.
+        Assert.Contains("<h4>SMS</h4>", left);
+        Assert.Contains("<h4>MMS</h4>", left);
+        Assert.Contains("<h4>Voice</h4>", left);
+        Assert.Contains("href=\"myinfo.aspx\" target=\"main\"", left);
+        Assert.Contains("最新公告", await admin.GetStringAsync("Default.aspx"));
+        Assert.Contains("可用配额", await admin.GetStringAsync("Default_Blank.aspx"));
+        Assert.Contains("<td>admin</td>", await admin.GetStringAsync("myinfo.aspx"));
+    }
+
+    [Fact]
+    public async Task APasswordIsChangedUnderItsRulesAndThenSignsIn()
+    {
+        using var admin = await program.SignedInClient();
+        const string add = "pass.aspx?action=add";
+        Assert.Contains("旧密码不能为空", await Post(admin, add, ("oldpassword", ""), ("password", "newpass99"), ("password1", "newpass99")));
+        Assert.Contains("旧密码和原密码不一致", await Post(admin, add, ("oldpassword", "bad"), ("password", "newpass99"), ("password1", "newpass99")));
+        Assert.Contains("不能少于8个字符", await Post(admin, add, ("oldpassword", "admin123"), ("password", "short"), ("password1", "short")));
+        Assert.Contains("必须和新密码一致", await Post(admin, add, ("oldpassword", "admin123"), ("password", "newpass99"), ("password1", "newpass98")));
+        Assert.Contains("修改密码成功", await Post(admin, add, ("oldpassword", "admin123"), ("password", "newpass99"), ("password1", "newpass99")));
+        using var client = program.NewClient();
+        try
+        {
+            Assert.Contains("用户名或密码错误", await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=admin123&userid=10"));
+            Assert.Contains("Index.aspx", await client.GetStringAsync("chklogin.aspx?action=houtailogin&account=admin&password=newpass99&userid=10"));
+        }
+        finally
+        {
+            Assert.Contains("修改密码成功", await Post(client, add, ("oldpassword", "newpass99"), ("password", "admin123"), ("password1", "admin123")));
+        }
+    }
+
+    [Fact]
+    public async Task TheRegistrationTemplateOpensSignUpWhichAsksForThePictureCode()
+    {
+        using var admin = await program.SignedInClient();
+        var html = await admin.GetStringAsync("regmodel.aspx");
+        var fields = Regex.Matches(html, "name=\"(\\w+)\" value=\"([^\"]*)\"").Select(m => (m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value)))
+            .Concat(Regex.Matches(html, "<select name=\"(\\w+)\">(?:<option value=\"(\\d*)\")?").Select(m => (m.Groups[1].Value, m.Groups[2].Value)))
+            .Select(f => f.Item1 == "isopen" ? ("isopen", "1") : f.Item1 == "point" ? ("point", "50") : f).ToArray();
+        Assert.Contains("编辑注册模板成功", await Post(admin, "regmodel.aspx?action=edit", fields));
+        Assert.Contains("name=\"point\" value=\"50\"", await admin.GetStringAsync("regmodel.aspx"));
+
+        using var visitor = program.NewClient();
+        var reg = await visitor.GetStringAsync("reg.aspx");
+        Assert.Contains("action=\"reg.aspx?action=reg\"", reg);
+        await visitor.GetByteArrayAsync("code.aspx");
+        Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
+        Assert.Contains("login.aspx", await visitor.GetStringAsync("help.aspx"));
+    }
+}

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="getMobiles" %>
+<html>
+<head>
+    <title></title>
+</head>
+<body>
+<form id="clientForm" name="clientForm" method="post" action="getMobiles.aspx" runat="server">
+<table cellSpacing="0" cellPadding="0" width="100%" border="0">
+    <tr>
+        <td colspan="2" valign="middle">
+            <textarea name="mobile" style="border:1px solid #6E9FDE;width:250px;height:220px;" id="mobile"cols="30" ><%=getmobile() %></textarea>
+        </td>
+    </tr>
+</table>
+</form>
+</body>
+</html>
