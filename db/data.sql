@@ -7,8 +7,7 @@
 -- Sign in at login.aspx (chklogin.aspx: UserDao.GetModel compares account and password as stored,
 -- in plain text, for usertype 0,1,2,3,6). usertype 0 with parentuserid 0 is the 系统管理员 of
 -- manager.aspx; userid 10 is the administrator id the code names (SMS_SYS_USER_ADMINS, the
--- "userid != 10" rules). ismms 0 opens both SMS and MMS, Isvms 1 voice. smslong 70: characters of one SMS
--- (the default useraddFast/useredit give new accounts; no page edits the administrator's own). Its rights are every
+-- "userid != 10" rules). ismms 0 opens both SMS and MMS, Isvms 1 voice. Its rights are every
 -- menu id the pages check with checkright(...) (tbl_usermenu, read by Base.checkright).
 -- ============================================================================================
 
@@ -16,10 +15,10 @@ SET IDENTITY_INSERT tbl_user ON
 GO
 INSERT INTO tbl_user (userid, account, password, realname, company, usertype, parentuserid, isdelete, ismms, Isvms,
     payinfo, charge, price, mmsprice, Vmsprice, point, isusedpoint, remainpoint, mmspoint, mmsisusedpoint, mmsremainpoint,
-    Vmspoint, Vmsisusedpoint, Vmsremainpoint, iscall, isuse, Createtime, smslong)
+    Vmspoint, Vmsisusedpoint, Vmsremainpoint, iscall, isuse, Createtime)
 VALUES (10, 'admin', 'admin123', '系统管理员', '', 0, 0, 0, 0, 1,
     1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0,
-    0, 0, 0, '0', 1, getdate(), 70)
+    0, 0, 0, '0', 1, getdate())
 GO
 SET IDENTITY_INSERT tbl_user OFF
 GO
@@ -142,12 +141,6 @@ INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4101, '
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41081, 'subuseredit/subusershow/usershow', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41082, 'subuseredit/subusershow/usershow', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41091, 'userclientpower', 410, 3)
--- EN_Rights ids that user.aspx checks through the enum (客户管理_后台登录/编辑极简模式/语音充值/发送余额提醒/同步权限)
-INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41092, 'user', 410, 3)
-INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4112, 'user', 411, 3)
-INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4113, 'user', 411, 3)
-INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4114, 'user', 411, 3)
-INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4115, 'user', 411, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (411, 'managerUsercount/user', 41, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4111, 'dataBak/user/userexcel', 411, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4118, 'user/userInterfaceGroup/userInterfacenum', 411, 3)
@@ -269,43 +262,4 @@ GO
 
 -- The administrator holds every back-office right.
 INSERT INTO tbl_usermenu (userid, menuid) SELECT 10, menuid FROM tbl_menu
-GO
-
--- Common-SMS categories: the types and sub-types that commonedit.aspx offers (getsubtypes).
-INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES
-('纪念日祝福', '', 1),
-('生 日', '纪念日祝福', 2),
-('母亲节', '纪念日祝福', 2),
-('父亲节', '纪念日祝福', 2),
-('结 婚', '纪念日祝福', 2),
-('光棍节', '纪念日祝福', 2),
-('情人节', '纪念日祝福', 2),
-('传统节日', '', 1),
-('春 节', '传统节日', 2),
-('元宵节', '传统节日', 2),
-('清明节', '传统节日', 2),
-('端午节', '传统节日', 2),
-('元旦', '传统节日', 2),
-('中秋节', '传统节日', 2),
-('重阳节', '传统节日', 2),
-('七夕节', '传统节日', 2),
-('宗教节日', '', 1),
-('圣诞节', '宗教节日', 2),
-('万圣节', '宗教节日', 2),
-('感恩节', '宗教节日', 2),
-('复活节', '宗教节日', 2),
-('节假祝福', '', 1),
-('妇女节', '节假祝福', 2),
-('植树节', '节假祝福', 2),
-('愚人节', '节假祝福', 2),
-('青年节', '节假祝福', 2),
-('劳动节', '节假祝福', 2),
-('儿童节', '节假祝福', 2),
-('教师节', '节假祝福', 2),
-('国庆节', '节假祝福', 2)
-GO
-
--- Channel template (interfaceadd.aspx and getinterfacetemplate.aspx need one): basicname is "label,key,default" entries split by '|'
-INSERT INTO tbl_template (templatename, basicname, moname, mtname, dllpath, classname, remark)
-VALUES ('HTTP通道', '接口地址,URL,http://127.0.0.1/sms|账号,ACCOUNT,|密码,PASSWORD,', '', '', '', '', 'HTTP接口通道')
 GO

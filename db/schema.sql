@@ -584,7 +584,7 @@ CREATE TABLE [tbl_sms_task] (
     [DesignMsgId] varchar(1000) NULL,
     [filepath] varchar(128) NULL,
     [fileurl] varchar(128) NULL,
-    [starttime] datetime NULL,
+    [starttime] varchar(30) NULL,
     [mobiles] varchar(max) NULL,
     [status] int NULL DEFAULT 0,
     [islocked] int NULL DEFAULT 0,
@@ -640,7 +640,7 @@ CREATE TABLE [tbl_sms_task_log] (
     [DesignMsgId] varchar(1000) NULL,
     [filepath] varchar(128) NULL,
     [fileurl] varchar(128) NULL,
-    [starttime] datetime NULL,
+    [starttime] varchar(30) NULL,
     [mobiles] varchar(max) NULL,
     [status] int NULL DEFAULT 0,
     [islocked] int NULL DEFAULT 0,
@@ -735,6 +735,7 @@ GO
 
 CREATE TABLE [tbl_mo_log] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -1020,6 +1021,8 @@ CREATE TABLE [tbl_vms_task] (
     [TotalCount] int NULL DEFAULT 0,
     [priority] int NULL DEFAULT 0,
     [interfaceid] int NULL DEFAULT 0,
+    [SubTaskID] int NULL DEFAULT 0,
+    [CurrentIndex] int NULL DEFAULT 0,
     [UserID] int NULL DEFAULT 0,
     [IsLocked] int NULL DEFAULT 0,
     [PhoneType] int NULL DEFAULT 0,
@@ -2678,6 +2681,7 @@ GO
 
 CREATE TABLE [tbl_call202512] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2699,6 +2703,7 @@ GO
 
 CREATE TABLE [tbl_call202601] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2720,6 +2725,7 @@ GO
 
 CREATE TABLE [tbl_call202602] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2741,6 +2747,7 @@ GO
 
 CREATE TABLE [tbl_call202603] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2762,6 +2769,7 @@ GO
 
 CREATE TABLE [tbl_call202604] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2783,6 +2791,7 @@ GO
 
 CREATE TABLE [tbl_call202605] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2804,6 +2813,7 @@ GO
 
 CREATE TABLE [tbl_call202606] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2825,6 +2835,7 @@ GO
 
 CREATE TABLE [tbl_call202607] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2846,6 +2857,7 @@ GO
 
 CREATE TABLE [tbl_call202608] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2867,6 +2879,7 @@ GO
 
 CREATE TABLE [tbl_call202609] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2888,6 +2901,7 @@ GO
 
 CREATE TABLE [tbl_call202610] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2909,6 +2923,7 @@ GO
 
 CREATE TABLE [tbl_call202611] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2930,6 +2945,7 @@ GO
 
 CREATE TABLE [tbl_call202612] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -2951,6 +2967,7 @@ GO
 
 CREATE TABLE [tbl_call202701] (
     [LOGID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [LOG_ID] int NULL,
     [id] varchar(64) NULL,
     [WeekIndex] int NULL,
     [InterfaceID] int NULL DEFAULT 0,
@@ -3089,7 +3106,8 @@ GO
 -- smscreatetime/mmscreatetime). ismms: 0 SMS, 1 MMS, 2 voice.
 CREATE VIEW [user_sms_voucher] AS
 SELECT v.id, u.userid, u.account, u.company, u.realname, s.account AS serviceaccount, f.account AS financialaccount,
-  b.account AS businessaccount, v.voucher AS smsvoucher, v.money AS smsmoney, v.createtime AS smscreatetime
+  b.account AS businessaccount, v.voucher AS smsvoucher, v.money AS smsmoney, v.createtime AS smscreatetime, v.optuserid AS smsoptuserid,
+  u.businessuserid, u.financialuserid, u.serviceuserid, u.manageruserid, u.usertype
 FROM tbl_voucher v INNER JOIN tbl_user u ON v.userid = u.userid
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
 LEFT JOIN tbl_user f ON u.financialuserid = f.userid
@@ -3099,7 +3117,8 @@ GO
 
 CREATE VIEW [user_mms_voucher] AS
 SELECT v.id, u.userid, u.account, u.company, u.realname, s.account AS serviceaccount, f.account AS financialaccount,
-  b.account AS businessaccount, v.voucher AS mmsvoucher, v.money AS mmsmoney, v.createtime AS mmscreatetime
+  b.account AS businessaccount, v.voucher AS mmsvoucher, v.money AS mmsmoney, v.createtime AS mmscreatetime, v.optuserid AS mmsoptuserid,
+  u.businessuserid, u.financialuserid, u.serviceuserid, u.manageruserid, u.usertype
 FROM tbl_voucher v INNER JOIN tbl_user u ON v.userid = u.userid
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
 LEFT JOIN tbl_user f ON u.financialuserid = f.userid
@@ -3110,7 +3129,8 @@ GO
 -- Voice recharges; TaskDao.GetVmsVoucherCountList reads them under the mms* names.
 CREATE VIEW [user_vms_voucher] AS
 SELECT v.id, u.userid, u.account, u.company, u.realname, s.account AS serviceaccount, f.account AS financialaccount,
-  b.account AS businessaccount, v.voucher AS mmsvoucher, v.money AS mmsmoney, v.createtime AS mmscreatetime
+  b.account AS businessaccount, v.voucher AS mmsvoucher, v.money AS mmsmoney, v.createtime AS mmscreatetime, v.optuserid AS mmsoptuserid,
+  u.businessuserid, u.financialuserid, u.serviceuserid, u.manageruserid, u.usertype
 FROM tbl_voucher v INNER JOIN tbl_user u ON v.userid = u.userid
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
 LEFT JOIN tbl_user f ON u.financialuserid = f.userid
@@ -3127,7 +3147,7 @@ SELECT v.id, u.userid, u.account, u.company, u.realname, s.account AS serviceacc
   CAST(CASE WHEN v.ismms = 0 THEN v.voucher ELSE 0 END AS int) AS smsallvoucher,
   CAST(CASE WHEN v.ismms = 1 THEN v.money ELSE 0 END AS decimal(18,4)) AS mmsallmoney,
   CAST(CASE WHEN v.ismms = 0 THEN v.money ELSE 0 END AS decimal(18,4)) AS smsallmoney,
-  v.createtime
+  v.createtime, v.optuserid, u.businessuserid, u.financialuserid, u.serviceuserid, u.manageruserid, u.usertype
 FROM tbl_voucher v INNER JOIN tbl_user u ON v.userid = u.userid
 LEFT JOIN tbl_user s ON u.serviceuserid = s.userid
 LEFT JOIN tbl_user f ON u.financialuserid = f.userid
@@ -3226,7 +3246,7 @@ CREATE PROCEDURE [getdataset]
     @RecordCount int OUTPUT
 AS
 BEGIN
-    DECLARE @where varchar(4010), @and varchar(4010), @order varchar(220), @sql nvarchar(4000), @first int, @last int
+    DECLARE @where varchar(4010), @and varchar(4010), @order varchar(220), @sql nvarchar(max), @first int, @last int
     IF @TableList IS NULL OR LTRIM(RTRIM(@TableList)) = ''
         SET @TableList = '*'
     SET @where = ''
@@ -3261,8 +3281,8 @@ GO
 
 -- Stop a parent SMS task (the Stop buttons of parentzztask/parentdftaskmy/parentdstask/setstopall):
 -- its sub tasks that have not finished (status -1 waiting for a channel, 0 waiting, 1 sending) are set
--- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (@num, the task's units, for the share of
--- its numbers not reached) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
+-- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (numbers not reached times @num,
+-- the units per message) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
 -- task is marked isrestore=1 (returned). @interface: the channel of the sub task that was sending.
 CREATE PROCEDURE [StopZZTask]
     @taskid int,
@@ -3292,10 +3312,7 @@ BEGIN
         SELECT @interface = ISNULL(MAX(interfaceid), 0) FROM tbl_sms_sub_task WHERE parenttaskid = @taskid AND status IN (-1, 0)
     IF @num IS NULL OR @num < 1
         SET @num = 1
-    IF @msgcount > 0
-        SET @point = @unsent * @num / @msgcount
-    ELSE
-        SET @point = @unsent
+    SET @point = @unsent * @num
 
     BEGIN TRAN
     UPDATE tbl_sms_sub_task SET status = 4 WHERE parenttaskid = @taskid AND status IN (-1, 0, 1)

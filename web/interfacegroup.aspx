@@ -85,6 +85,9 @@
 		}
 	}
 
+    function edituserGroupId(groupid) {
+        frames['dlg'].location = "interfacegrouptransRelation.aspx?action=tranto&IsMms=<%=IsMms %>&interfaceGroupId=" + groupid + "&" + '<%=HttpUtility.JavaScriptStringEncode(param) %>';
+    }
 </script>
 <iframe name="dlg" width="700" height="400" frameborder="0"></iframe>
 </body>

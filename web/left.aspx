@@ -51,8 +51,45 @@
 <% } %>
 <h4>Data</h4>
 <!-- area: contacts -->
+<a href="customer.aspx" target="main">通讯录</a><br/>
+<a href="group.aspx" target="main">通讯录组</a><br/>
+<a href="usergroups.aspx" target="main">通讯录群组</a><br/>
+<a href="cgroups.aspx" target="main">联系人列表</a><br/>
+<a href="congroups.aspx" target="main">通讯录组管理</a><br/>
+<a href="constacts.aspx" target="main">社区联系人</a><br/>
+<a href="consgroups.aspx" target="main">社区群组</a><br/>
+<a href="birthday.aspx" target="main">生日祝福</a><br/>
+<a href="constactsupload.aspx" target="main">导入通讯录</a><br/>
+<a href="clientdownload.aspx" target="main">导出通讯录</a><br/>
+<a href="customergroup.aspx" target="main">客户群组</a><br/>
+<a href="customergroupadd.aspx" target="main">添加客户群组</a><br/>
+<a href="memberclient.aspx" target="main">会员客户</a><br/>
+<a href="memberclientadd.aspx" target="main">添加会员客户</a><br/>
+<a href="memberclientimpexcel.aspx" target="main">导入会员客户</a><br/>
+<a href="membergroup.aspx" target="main">会员群组</a><br/>
+<a href="membergroupadd.aspx" target="main">添加会员群组</a><br/>
+<a href="zmobiledata.aspx" target="main">号码数据</a><br/>
+<a href="zmobiledataadd.aspx" target="main">添加号码数据</a><br/>
+<a href="zmobiledatagroup.aspx" target="main">数据分组</a><br/>
+<a href="mobilelib.aspx" target="main">号码库</a><br/>
+<a href="fileresource.aspx" target="main">资源文件</a><br/>
+<a href="fileresourceadd.aspx" target="main">添加资源文件</a><br/>
 <!-- /area -->
 <!-- area: black-white -->
+<a href="black.aspx" target="main">黑名单</a><br/>
+<a href="blackphones.aspx" target="main">号码黑名单</a><br/>
+<a href="blackuser.aspx" target="main">客户黑名单</a><br/>
+<a href="blackSeg.aspx" target="main">屏蔽号段</a><br/>
+<a href="blackFile.aspx" target="main">黑名单文件</a><br/>
+<a href="largeBlack.aspx" target="main">大黑名单</a><br/>
+<a href="blackword.aspx" target="main">回复关键词加黑</a><br/>
+<a href="checkPhone.aspx" target="main">号码检查</a><br/>
+<a href="white.aspx" target="main">白名单</a><br/>
+<a href="largeWhite.aspx" target="main">大白名单</a><br/>
+<a href="whiteContent.aspx" target="main">免审报备内容</a><br/>
+<a href="keyword.aspx" target="main">屏蔽词</a><br/>
+<a href="keywordForSort.aspx" target="main">分包屏蔽词</a><br/>
+<a href="checkkeyword.aspx" target="main">屏蔽词检查</a><br/>
 <!-- /area -->
 <h4>Accounts</h4>
 <!-- area: accounts -->
@@ -69,6 +106,20 @@
 <a href="manageradd.aspx" target="main">添加员工</a><br/>
 <!-- /area -->
 <!-- area: recharge -->
+<a href="vouchers.aspx" target="main">充值消费记录</a><br/>
+<a href="voucher.aspx" target="main">我的消费记录</a><br/>
+<a href="voucherscount.aspx" target="main">消费统计</a><br/>
+<a href="uservouchersms.aspx" target="main">短信充值汇总</a><br/>
+<a href="uservoucherday.aspx" target="main">充值日统计</a><br/>
+<a href="uservouchersmsday.aspx" target="main">短信充值日统计</a><br/>
+<a href="uservouchermmsday.aspx" target="main">彩信充值日统计</a><br/>
+<a href="uservouchersmsmonth.aspx" target="main">短信充值月统计</a><br/>
+<a href="zuservoucher.aspx" target="main">号码下载量充值</a><br/>
+<a href="setBalance.aspx" target="main">设置余额</a><br/>
+<a href="getremain.aspx" target="main">查询余额</a><br/>
+<a href="paysstepons.aspx" target="main">在线充值</a><br/>
+<a href="payconfig.aspx" target="main">支付配置</a><br/>
+<a href="payconfiglog.aspx" target="main">支付记录</a><br/>
 <!-- /area -->
 <h4>Platform</h4>
 <!-- area: interfaces -->
@@ -92,6 +143,12 @@
 <!-- area: statistics -->
 <!-- /area -->
 <!-- area: news -->
+<a href="news.aspx" target="main">公告管理</a><br/>
+<a href="newsadd.aspx" target="main">添加公告</a><br/>
+<a href="newstips.aspx" target="main">提醒管理</a><br/>
+<a href="newstipsadd.aspx" target="main">添加提醒</a><br/>
+<a href="guestbook.aspx" target="main">留言/建议/意见</a><br/>
+<a href="userNoticeSend.aspx" target="main">通知发送</a><br/>
 <!-- /area -->
 <!-- area: school -->
 <!-- /area -->

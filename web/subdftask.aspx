@@ -1,7 +1,7 @@
 <%@ Page Language="C#" validateRequest="true"  AutoEventWireup="true" Inherits="_subdftask" Debug="true" %>
 
 <div class="content-box-header">
-		<h3>号百能量-子任务管理[<a href="<%= Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") %>">返回</a>]</h3>
+		<h3>号百能量-子任务管理[<a href="<%= (Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&") %>">返回</a>]</h3>
 		<div class="clear"></div>
 	</div>
     <div class="content-box-content">

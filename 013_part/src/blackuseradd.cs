@@ -145,7 +145,7 @@ public class blackuseradd : Common.Base
         }
         else
         { 
-            Response.Write("<script type='text/javascript'>alert('所有用户已经存在了黑名单');location.href='Blackuser.aspx';</script>");
+            Response.Write("<script type='text/javascript'>alert('所有用户已经存在了黑名单');location.href='blackuser.aspx';</script>");
             Response.End();
         }
         strsql.Append("</select>");

@@ -96,7 +96,6 @@ public partial class constactsupload : Common.Base, System.Web.SessionState.IReq
         else
         {
             WriteJs("alert('请选择txt或excel文件');location.href='constactsupload.aspx?groupid=" + groupid + "';");
-            return;
         }
         int count = 0;
         BLL.ClientBLL bll = new BLL.ClientBLL();
@@ -123,11 +122,12 @@ public partial class constactsupload : Common.Base, System.Web.SessionState.IReq
         log.content = "导入联系人" + count + "个";
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
-        WriteJs("alert('导入联系人成功：" + count + "个');location.href='constacts.aspx?groupid=" + Request["groupid"] + "';");
+        WriteJs("alert('导入联系人成功：" + count + "个');location.href='contacts.aspx?groupid=" + Request["groupid"] + "';");
     }
 
     protected void WriteJs(string jsContent)
     {
         Response.Write("<script type='text/javascript'>" + jsContent + "</script>");
+        Response.End();
     }
 }

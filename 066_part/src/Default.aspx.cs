@@ -99,7 +99,7 @@ public class _Default : Common.Base, System.Web.SessionState.IRequiresSessionSta
         {
             foreach (TblNewsTips model in list)
             {
-                str += "<li style=\"color:Red;\"><a href=\"newstipsshow.aspx?newid=" + model.newid + "\"><font color='red'>" + model.createtime.ToString("yyyy-MM-dd") + " &nbsp;&nbsp; " + HttpUtility.HtmlEncode(model.title) + "</font> </a></li>";
+                str += "<li style=\"color:Red;\"><a href=\"newstipsedit.aspx?newid=" + model.newid + "\"><font color='red'>" + model.createtime.ToString("yyyy-MM-dd") + " &nbsp;&nbsp; " + HttpUtility.HtmlEncode(model.title) + "</font> </a></li>";
             }
         }
         else

@@ -10,6 +10,7 @@ using System.IO;
 
 public partial class importblank : Common.Base
 {
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
 
     public string taskName = "";
     public string startTime = "";

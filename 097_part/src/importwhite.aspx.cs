@@ -9,6 +9,7 @@ using System.IO;
 
 public partial class importwhite : Common.Base
 {
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
     public string taskName = "";
     public string startTime = "";
     public string msgcontent = "";

@@ -132,7 +132,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
                 sb.Append("<TR><td style='padding-left:5px;'>").Append(interfaceName).Append("</td>");
                 sb.Append("<td>").Append(HttpUtility.HtmlEncode(keywordinfo)).Append("</td>");
                 sb.Append("<td>").Append(HttpUtility.HtmlEncode(keywordz)).Append("</td>");
-                sb.Append("<td><a href='keywordForSortview.aspx?keywordid=")
+                sb.Append("<td><a href='keywordForSortedit.aspx?keywordid=")
                     .Append(kk.keywordid).Append("'>查看</a><a href='keywordForSortedit.aspx?keywordid=")
                     .Append(kk.keywordid).Append("'>|编辑</a><a href='#' onclick='isclearkeyw(")
                     .Append(kk.keywordid).Append(",").Append(kk.InterfaceID).Append(");'>|清除</a></td>");

@@ -17,6 +17,7 @@ using System.Data.SqlClient;
 
 public partial class _largeBlack : Common.Base, IRequiresSessionState
 {
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
     //pageIndex指当前页索引,recordCount指总记录数
     private int pageSize = 30;
     private int pageIndex = 1;

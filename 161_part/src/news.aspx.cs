@@ -150,7 +150,7 @@ public partial class _news : Base,IRequiresSessionState
         NewsBLL bll = new NewsBLL();
         //得到分页的数据
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.news> list = bll.GetPageList(pageSize, PageIndex, where, column,ref totalcount ,orderby);
+        List<Model.news> list = bll.GetPageList(pageSize, PageIndex, where, column,out totalcount ,orderby);
         //判断是否有记录
         if (list != null && list.Count > 0)
         {

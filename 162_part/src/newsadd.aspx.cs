@@ -118,7 +118,7 @@ public class _newsadd : Common.Base
                 int recordCount = 0;
                 BLL.UserBLL userBll = new BLL.UserBLL();
                 // A page size of 100000 with page 1 fetches all matching users in one call.
-                List<Model.user> list = userBll.GetPageList(100000, 1, strWhere, "*", ref recordCount, "order by userid desc");
+                List<Model.user> list = userBll.GetPageList(100000, 1, strWhere, "*", out recordCount, "order by userid desc");
                 if (list != null && list.Count > 0)
                 {
                     foreach (Model.user item in list)

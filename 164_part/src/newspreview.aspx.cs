@@ -106,7 +106,7 @@ public partial class _newspreview : Common.Base
         // The page comes from the query string and defaults to 1. With pageSize 1000, page 2
         // covers rows 1001–2000.
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<user> list = bll.GetPageList(pageSize, PageIndex, strWhere, fldName, ref count, ordbyName);
+        List<user> list = bll.GetPageList(pageSize, PageIndex, strWhere, fldName, out count, ordbyName);
         if (list != null && list.Count > 0)
         {
             //读取通知用户

@@ -300,7 +300,7 @@ public class _payconfiglog : Common.Base, IRequiresSessionState
         // A missing or non-numeric page falls back to 1.
         PageIndex = Common.DataConverter.StrToInt((object)Request["page"], 1);
         BLL.TblPayalipayLogBLL logBll = new BLL.TblPayalipayLogBLL();
-        List<Model.TblPayalipayLog> logs = logBll.GetPageList(pageSize, PageIndex, where, fields, ref totalCount, order);
+        List<Model.TblPayalipayLog> logs = logBll.GetPageList(pageSize, PageIndex, where, fields, out totalCount, order);
         RecordCount = totalCount;
         // The same page value is read again for the pager and for param.
         int page = Common.DataConverter.StrToInt((object)Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);

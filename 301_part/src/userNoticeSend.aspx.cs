@@ -210,6 +210,27 @@ public partial class userNoticeSend : Common.Base
         int newID = new TaskBLL().AddParent(p);
         return newID;
     }
+    // 添加子任务到指定通道
+    private bool addtask(string sendTime, string phones, string taskname, string content, Model.user u, int phonelength, int romdom, int parenttaskid, string isbad, string iscall, int number, int priority, string interfaceid)
+    {
+        string fileNameNo = writePhone(phones, romdom + parenttaskid);
+        Model.task t = new Model.task();
+        t.startTime = String.IsNullOrEmpty(sendTime) ? DateTime.Now.ToString() : sendTime;
+        t.mobiles = phones;
+        t.interfaceID = int.Parse(interfaceid);
+        t.taskName = taskname;
+        t.filepath = Common.PubConstant.Url + "sendfile/" + fileNameNo;
+        t.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\" + fileNameNo;
+        t.msgContent = content;
+        t.msgCount = phonelength * number;
+        t.num = phonelength;
+        t.userid = u.userid;
+        t.priority = priority;
+        t.parenttaskid = parenttaskid;
+        t.iscall = int.Parse(iscall);
+        t.status = 0;
+        return new TaskBLL().Add(t) > 0;
+    }
     private string writePhone(String phones, int rondom)
     {
         string path = Common.PubConstant.Path + "clientsite\\sendfile\\";

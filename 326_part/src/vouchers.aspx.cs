@@ -185,7 +185,7 @@ public partial class _vouchers : Common.Base {
        
          PageIndex = DataConverter.StrToInt(Request["page"], 1);
 
-         List<Voucher> ulist = bll.GetPageList(pageSize, PageIndex, strwhere, strfield, ref total, strorder);
+         List<Voucher> ulist = bll.GetPageList(pageSize, PageIndex, strwhere, strfield, out total, strorder);
         #endregion
         #region 构造结果数据
 

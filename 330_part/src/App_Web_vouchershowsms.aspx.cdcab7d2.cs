@@ -162,7 +162,7 @@ public class vouchershowsms : Common.Base,System.Web.SessionState.IRequiresSessi
         String filedOrder = "order by id desc";
         BLL.VoucherBLL voucherBLL = new BLL.VoucherBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.Voucher> voucherList = voucherBLL.GetPageList(pageSize, PageIndex, strWhere, fldName, ref totalCount, filedOrder);
+        List<Model.Voucher> voucherList = voucherBLL.GetPageList(pageSize, PageIndex, strWhere, fldName, out totalCount, filedOrder);
         List<Model.user> ulist = new BLL.UserBLL().GetUserForAccountUsernameList(" 1=1 ");
         Dictionary<int, string> userdic = getUserdicidaccount(ulist);
         if (voucherList != null && voucherList.Count > 0)

@@ -150,7 +150,7 @@ public class _zuservoucher : Base, System.Web.SessionState.IRequiresSessionState
         string order = "order by usertype, userid desc";
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
         BLL.UserBLL blluser = new BLL.UserBLL();
-        List<user> ulist = blluser.GetPageList(pageSize, PageIndex, wherestr, column, ref recordCount, order);
+        List<user> ulist = blluser.GetPageList(pageSize, PageIndex, wherestr, column, out recordCount, order);
         RecordCount = recordCount;
         int currentPage = DataConverter.StrToInt(StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         string parmstr = "account=" + account + "&mobile=" + mobile + "&realname=" + realname + "&company=" + company + "&suserid=" + suserid + "&page=" + currentPage;

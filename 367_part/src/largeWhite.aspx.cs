@@ -15,6 +15,7 @@ using BLL;
 
 public partial class _largeWhite : Base, IRequiresSessionState
 {
+    protected System.Web.UI.HtmlControls.HtmlInputFile file1;
     private int recordCount;
     public user u;
 
@@ -248,7 +249,7 @@ public partial class _largeWhite : Base, IRequiresSessionState
         string order = " order by id desc ";
         LargeWhiteBLL largeWhiteBLL = new LargeWhiteBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<largeWhite> listNoticeModel = largeWhiteBLL.GetPageList(pageSize, PageIndex, strwhere, fields, ref totalCount, order);
+        List<largeWhite> listNoticeModel = largeWhiteBLL.GetPageList(pageSize, PageIndex, strwhere, fields, out totalCount, order);
         if (listNoticeModel != null && listNoticeModel.Count > 0)
         {
 

@@ -66,7 +66,7 @@ public class _blackuseredit : Base, System.Web.SessionState.IRequiresSessionStat
             }
             else
             {
-                Response.Redirect("Blackuser.aspx");
+                Response.Redirect("blackuser.aspx");
                 Response.End();
             }
             if (!string.IsNullOrEmpty(Request["action"]))

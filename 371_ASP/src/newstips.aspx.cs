@@ -75,7 +75,7 @@ public class _newstips : Common.Base, IRequiresSessionState
         string order = "order by newid desc";
         TblNewsTipsBLL newsBll = new TblNewsTipsBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<TblNewsTips> newsList = newsBll.GetPageList(pageSize, PageIndex, where, fields, ref count, order);
+        List<TblNewsTips> newsList = newsBll.GetPageList(pageSize, PageIndex, where, fields, out count, order);
         if (newsList != null && newsList.Count > 0)
         {
             List<Model.user> users = new UserBLL().GetModelList(" 1=1 ");
@@ -105,7 +105,7 @@ public class _newstips : Common.Base, IRequiresSessionState
                 {
                     html = html + "<a href='#' onclick='delcs(" + news.newid + ")'>删除</a>|<a href='newstipsedit.aspx?newid=" + news.newid + "'>编辑</a>|";
                 }
-                html = html + "<a href='newstipsshow.aspx?newid=" + news.newid + "'>查看</a>";
+                html = html + "<a href='newstipsedit.aspx?newid=" + news.newid + "'>查看</a>";
                 html += "</td></TR>";
             }
         }

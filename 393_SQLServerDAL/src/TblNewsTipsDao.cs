@@ -57,27 +57,15 @@ namespace SQLServerDAL
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("update tbl_news_tips set ");
 			strSql.Append("title=@title,");
-			strSql.Append("content=@content,");
-			strSql.Append("issees=@issees,");
-			strSql.Append("userid=@userid,");
-			strSql.Append("optuserid=@optuserid,");
-			strSql.Append("createtime=@createtime");
+			strSql.Append("content=@content");
 			strSql.Append(" where newid=@newid ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@title", SqlDbType.VarChar,200),
 					new SqlParameter("@content", SqlDbType.Text),
-					new SqlParameter("@issees", SqlDbType.Int,4),
-					new SqlParameter("@userid", SqlDbType.Int,4),
-					new SqlParameter("@optuserid", SqlDbType.Int,4),
-					new SqlParameter("@createtime", SqlDbType.DateTime),
 					new SqlParameter("@newid", SqlDbType.Int,4)};
 			parameters[0].Value = (object)model.title ?? DBNull.Value;
 			parameters[1].Value = (object)model.content ?? DBNull.Value;
-			parameters[2].Value = model.issees;
-			parameters[3].Value = (object)model.userid ?? DBNull.Value;
-			parameters[4].Value = (object)model.optuserid ?? DBNull.Value;
-			parameters[5].Value = model.createtime;
-			parameters[6].Value = model.newid;
+			parameters[2].Value = model.newid;
 
 			return DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
 		}

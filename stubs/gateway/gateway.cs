@@ -1,6 +1,7 @@
 // Stands in for the SMS gateway: the separate sending program (not in this repository) that takes the SMS tasks
 // the site writes into the database and sends them, then writes back what the status and reply pages read.
-// It talks to the database through System.Data.SqlClient (Mono's, as the site does) and, every second:
+// It talks to the database through System.Data.SqlClient (Mono's, as the site does). On start, when tbl_interface (the
+// channels, the gateway's own settings) is empty, it registers its one channel "网关通道". Then, every second, it:
 //  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
 //     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
 //     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0);
@@ -11,7 +12,8 @@
 //       MK:0001);  any other -> Status 10 发送成功 (DELIVRD);  and a number ending in 8 also replies "TD" (unsubscribe),
 //       a row in tbl_mo_log.
 //     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM, the counts to tbl_sms_task_stat; the sub
-//     task gets status 2 (已完成), the task issend=2 (发送完成);
+//     task gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
+//     again into tbl_repeatmobiles;
 //  4. moves finished tasks (issend 2 or 4) with their sub tasks into tbl_sms_task_log / tbl_sms_sub_task_log.
 // Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
 using System;
@@ -35,8 +37,21 @@ class Gateway
         }
         cs = "Data Source=127.0.0.1," + port + ";Initial Catalog=smsdb;User ID=sa;Password=sa;Encrypt=false";
         Console.WriteLine("gateway: polling 127.0.0.1," + port + " every " + interval + "s");
+        bool registered = false;
         while (true)
         {
+            // The channel this gateway serves: channels are the gateway's own settings in tbl_interface
+            // (its classname names the sender); with none set up, it registers itself as the one channel.
+            if (!registered)
+            {
+                try
+                {
+                    Exec("if not exists (select 1 from tbl_interface) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
+                        + "values('网关通道','gateway','SMS gateway stand-in (stubs/gateway)',0,1,70,50,1)");
+                    registered = true;
+                }
+                catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
+            }
             try { Split(); Report(); Send(); Archive(); }
             catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             Thread.Sleep(interval * 1000);
@@ -140,6 +155,7 @@ class Gateway
                     Exec("insert into tbl_mo_log(id,WeekIndex,InterfaceID,mobile,userid,taskid,mid,content,ExtNo,DeliverTime,updatetime,dealStatus,isdel) "
                         + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p0,'TD',@p6,getdate(),getdate(),0,0)",
                         DateTime.Now.ToString("yyyyMMddHHmmss") + r["ID"], DateTime.Now.DayOfYear / 7, s["interfaceid"], mobile, s["userid"], s["parenttaskid"], r["ExtNo"]);
+                    Exec("update tbl_mo_log set LOG_ID=LOGID where LOG_ID is null");
                 }
             }
             int total = count[10] + count[20] + count[2];
@@ -147,7 +163,27 @@ class Gateway
                 s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
             Exec("update tbl_sms_sub_task set status=2,success=@p1 where taskid=@p0", s["taskid"], total);
             Exec("update tbl_sms_task set issend=2,success=msgcount where issend=1 and taskid=@p0 and taskid not in (select parenttaskid from tbl_sms_sub_task where status in (-1,0,1))", s["parenttaskid"]);
+            RepeatStats(s["userid"]);
             Console.WriteLine("gateway: task " + s["parenttaskid"] + " reported: " + count[10] + " delivered, " + count[20] + " undelivered, " + count[2] + " rejected");
+        }
+    }
+
+    // The day's repeated numbers of a customer (tbl_repeatmobiles): per repeat count, the numbers sent to that often today.
+    static void RepeatStats(object userid)
+    {
+        Dictionary<int, List<string>> byCount = new Dictionary<int, List<string>>();
+        foreach (DataRow r in Query("select Mobile,count(*) as c from tbl_sms_log where Userid=@p0 and AddTime>=@p1 group by Mobile having count(*)>1",
+            userid, DateTime.Today).Rows)
+        {
+            int c = Int(r["c"]);
+            if (!byCount.ContainsKey(c)) byCount[c] = new List<string>();
+            byCount[c].Add(Convert.ToString(r["Mobile"]));
+        }
+        Exec("delete from tbl_repeatmobiles where UserID=@p0 and StatTime>=@p1", userid, DateTime.Today);
+        foreach (KeyValuePair<int, List<string>> kv in byCount)
+        {
+            Exec("insert into tbl_repeatmobiles(phonenumber,sums,Count,UserID,mobiles,StatTime) values(@p0,@p1,@p2,@p3,@p4,getdate())",
+                kv.Value.Count, kv.Value.Count * kv.Key, kv.Key, userid, string.Join(",", kv.Value.ToArray()));
         }
     }
 

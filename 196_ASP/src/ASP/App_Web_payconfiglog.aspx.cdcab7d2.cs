@@ -24,7 +24,7 @@ namespace ASP {
             // every later instance.
             if ((global::ASP.payconfiglog_aspx.@__initialized == false)) {
                 global::ASP.payconfiglog_aspx.@__stringResource = this.ReadStringResource();
-                global::ASP.payconfiglog_aspx.@__fileDependencies = ((global::System.Web.UI.Page)(this)).GetWrappedFileDependencies(new string[] {
+                global::ASP.payconfiglog_aspx.@__fileDependencies = this.GetWrappedFileDependencies(new string[] {
                         "~/payconfiglog.aspx",
                         "~/payconfiglog.aspx.cs"});
                 global::ASP.payconfiglog_aspx.@__initialized = true;

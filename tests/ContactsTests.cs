@@ -1,0 +1,212 @@
+using System.Text;
+using System.Text.RegularExpressions;
+
+// Contacts, groups and number data (issue 14).
+[Collection("program")]
+public class ContactsTests(ProgramFixture program)
+{
+    static async Task<string> Post(HttpClient client, string page, params (string, string)[] form) =>
+        await (await client.PostAsync(page, new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+
+    static string Tag() => Guid.NewGuid().ToString("N")[..6];
+
+    // A mobile number unique to this run: 139 + 8 digits.
+    static string Mobile() => "139" + Random.Shared.Next(10000000, 99999999);
+
+    // The address-book group (tbl_group) named name, added through group.aspx.
+    static async Task<string> AddGroup(HttpClient client, string name)
+    {
+        Assert.Contains("添加建立群组成功", await Post(client, "group.aspx?action=add", ("groupname", name)));
+        return Regex.Match(await client.GetStringAsync("group.aspx"), @"d\.add\((\d+),0,'" + name + "'").Groups[1].Value;
+    }
+
+    // Posts a file to a page whose file input is a server control: the page's own form, with its view state, as a browser sends it.
+    static async Task<string> Upload(HttpClient client, string page, string action, string groupid, string fileName, byte[] content)
+    {
+        var viewState = Regex.Match(await client.GetStringAsync(page), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        var form = new MultipartFormDataContent
+        {
+            { new StringContent(viewState), "__VIEWSTATE" },
+            { new StringContent(groupid), "groupid" },
+            { new ByteArrayContent(content), "file1", fileName },
+        };
+        return await (await client.PostAsync(page + "?action=" + action, form)).Content.ReadAsStringAsync();
+    }
+
+    [Fact]
+    public async Task AddressBookGroupsAndContactsAreAddedEditedSearchedAndDeleted()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        var friends = await AddGroup(client, "朋友" + t);
+        var work = await AddGroup(client, "同事" + t);
+        string m1 = Mobile(), m2 = Mobile();
+        Assert.Contains("添加联系人成功", await Post(client, "customeradd.aspx?action=addcustomer", ("groupid", friends), ("clientname", "张三" + t), ("mobile", m1), ("birthday", "5.20"), ("company", "ACME")));
+        Assert.Contains("添加联系人成功", await Post(client, "customeradd.aspx?action=addcustomer", ("groupid", work), ("clientname", "李四" + t), ("mobile", m2)));
+
+        var list = await client.GetStringAsync("customer.aspx?groupid=" + friends);
+        Assert.Contains("<td>张三" + t + "</td><td>朋友" + t + "</td><td>" + m1 + "</td><td>05-20</td><td>ACME</td>", list);
+        Assert.DoesNotContain(m2, list);
+        Assert.Contains(m2, await client.GetStringAsync("customer.aspx?clientname=" + Uri.EscapeDataString("李四" + t)));
+        var id = Regex.Match(list, "value='(\\d+)\\|" + m1).Groups[1].Value;
+
+        Assert.Contains("value=\"张三" + t + "\"", await client.GetStringAsync("customeredit.aspx?clientid=" + id));
+        Assert.Contains("编辑联系人成功", await Post(client, "customeredit.aspx?action=editcustomer", ("clientid", id), ("groupid", work), ("clientname", "张三丰" + t), ("mobile", m1), ("birthday", "06-01")));
+        Assert.Contains("<td>张三丰" + t + "</td><td>同事" + t + "</td><td>" + m1 + "</td><td>06-01</td>", await client.GetStringAsync("customer.aspx?groupid=" + work));
+
+        Assert.Contains("删除联系人成功", await Post(client, "customer.aspx?action=dels", ("myarray", id)));
+        list = await client.GetStringAsync("customer.aspx?groupid=" + work);
+        Assert.DoesNotContain(m1, list);
+        Assert.Contains(m2, list);
+
+        await client.GetStringAsync("group.aspx?action=del&groupid=" + friends);
+        Assert.DoesNotContain("'朋友" + t + "'", await client.GetStringAsync("group.aspx"));
+        Assert.Contains("<option value=\"" + work + "\">同事" + t + "</option>", await client.GetStringAsync("customeradd.aspx"));
+    }
+
+    [Fact]
+    public async Task CommunityContactsAndBirthdayGreetingsAreKept()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        Assert.Contains("添加建立群组成功", await Post(client, "constacts.aspx?action=addgroup", ("groupname", "一号楼" + t)));
+        var gid = Regex.Match(await client.GetStringAsync("constacts.aspx"), @"d\.add\((\d+), 0, \d+, '一号楼" + t + "'").Groups[1].Value;
+        string m = Mobile();
+        Assert.Contains("添加联系人成功", await Post(client, "constactsadd.aspx?action=addcustomer", ("groupid", gid), ("familyid", m), ("familynames", "赵一" + t)));
+        var list = await client.GetStringAsync("constacts.aspx?groupid=" + gid);
+        var id = Regex.Match(list, "value='(\\d+)\\|'").Groups[1].Value;
+        Assert.Contains("<td>" + m + "</td>", list);
+
+        string m2 = Mobile();
+        Assert.Contains("编辑联系人成功", await Post(client, "constactsedit.aspx?action=editcustomer", ("id", id), ("groupid", gid), ("familyid", m2), ("familynames", "赵二" + t)));
+        Assert.Contains("value=\"" + m2 + "\"", await client.GetStringAsync("constactsedit.aspx?id=" + id));
+        Assert.Contains("<td>" + m2 + "</td>", await client.GetStringAsync("constacts.aspx?groupid=" + gid));
+        Assert.Contains("删除联系人成功", await Post(client, "constacts.aspx?action=delsclients&groupid=" + gid, ("myarray", id)));
+        Assert.Contains("暂无联系人", await client.GetStringAsync("constacts.aspx?groupid=" + gid));
+
+        Assert.Contains("设置成功", await Post(client, "birthday.aspx?action=config", ("isauto", "1"), ("birthcontent", "{name}生日快乐" + t), ("birthtime", "09:30")));
+        var birthday = await client.GetStringAsync("birthday.aspx");
+        Assert.Contains("{name}生日快乐" + t + "</textarea>", birthday);
+        Assert.Contains("value=\"09:30\"", birthday);
+    }
+
+    [Fact]
+    public async Task ContactsAreImportedFromTextAndExportedAsCsv()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        var gid = await AddGroup(client, "导入" + t);
+        string m1 = Mobile(), m2 = Mobile();
+        var txt = Encoding.UTF8.GetBytes("孙七" + t + "," + m1 + "\n" + m2 + "\nbadline,123\n");
+        Assert.Contains("导入联系人成功：2个", await Upload(client, "constactsupload.aspx", "upload", gid, "c.txt", txt));
+        var list = await client.GetStringAsync("customer.aspx?groupid=" + gid);
+        Assert.Contains("<td>孙七" + t + "</td><td>导入" + t + "</td><td>" + m1 + "</td>", list);
+        Assert.Contains("<td></td><td>导入" + t + "</td><td>" + m2 + "</td>", list);
+
+        var csv = await client.GetAsync("clientdownload.aspx?action=downloadcustomer&groupid=" + gid + "&names=mobile,clientname");
+        Assert.Matches("^client\\d+\\.csv$", csv.Content.Headers.ContentDisposition!.FileName);
+        var body = Encoding.Latin1.GetString(await csv.Content.ReadAsByteArrayAsync());
+        Assert.Contains("\n" + m1 + ",", body);
+        Assert.Contains("\n" + m2 + ",", body);
+        Assert.Contains("," + m2 + ",", Encoding.Latin1.GetString(await client.GetByteArrayAsync("excel/customerexcel.aspx?groupid=" + gid)));
+    }
+
+    [Fact]
+    public async Task ImportAndExportRefuseWhatTheyCannotTake()
+    {
+        var client = await program.SignedInClient();
+        Assert.Contains("请选择txt或excel文件", await Upload(client, "constactsupload.aspx", "upload", "0", "c.doc", Encoding.UTF8.GetBytes(Mobile())));
+        Assert.Contains("导出失败，导出的列不允许为空", await client.GetStringAsync("clientdownload.aspx?action=downloadcustomer&groupid=all"));
+        // The operator's manager is no address-book customer: the customer-only group pages turn it away.
+        Assert.Contains("无访问权限", await client.GetStringAsync("congroups.aspx"));
+        Assert.Contains("无访问权限", await client.GetStringAsync("consgroups.aspx"));
+    }
+
+    [Fact]
+    public async Task MemberGroupsAndClientsAreKeptImportedFromExcelAndExported()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        Assert.Contains("添加会员群组成功", await Post(client, "membergroupadd.aspx?action=add", ("custgroupname", "金卡" + t), ("custgroupdesc", "gold")));
+        var gid = Regex.Match(await client.GetStringAsync("membergroup.aspx"), "value='(\\d+)' />\\d+</td><td>金卡" + t + "<").Groups[1].Value;
+        Assert.Contains("value=\"gold\"", await client.GetStringAsync("membergroupedit.aspx?action=init&custgroupid=" + gid));
+        Assert.Contains("编辑会员群组成功", await Post(client, "membergroupedit.aspx?action=edit", ("custgroupid", gid), ("custgroupname", "钻石" + t), ("custgroupdesc", "d")));
+
+        string m1 = Mobile(), m2 = Mobile();
+        Assert.Contains("添加客户成功", await Post(client, "memberclientadd.aspx?action=add", ("groupid", gid), ("clientname", "会员甲" + t), ("mobile", m1), ("birthday", "1990.01.02")));
+        var list = await client.GetStringAsync("memberclient.aspx?phones=" + m1);
+        Assert.Contains("<td>钻石" + t + "</td><td>会员甲" + t + "</td><td>1990-01-02</td><td>" + m1 + "</td>", list);
+        var id = Regex.Match(list, "value='(\\d+)' />").Groups[1].Value;
+        Assert.Contains("编辑客户成功", await Post(client, "memberclientedit.aspx?action=add", ("clientid", id), ("groupid", gid), ("clientname", "会员乙" + t), ("mobile", m2)));
+        Assert.Contains("value=\"会员乙" + t + "\"", await client.GetStringAsync("memberclientedit.aspx?action=init&clientid=" + id));
+
+        var xlsx = Xlsx(["会员丙" + t, "1988-03-04", m1, "123"]);
+        Assert.Contains("导入会员客户成功", await Upload(client, "memberclientimpexcel.aspx", "upload", gid, "m.xlsx", xlsx));
+        Assert.Contains("<td>会员丙" + t + "</td><td>1988-03-04</td><td>" + m1 + "</td><td>123</td>", await client.GetStringAsync("memberclient.aspx?phones=" + m1));
+        Assert.Contains("," + m2 + ",", Encoding.Latin1.GetString(await client.GetByteArrayAsync("memberclientdexcel.aspx?action=excel")));
+
+        Assert.Contains("删除客户群组成功", await client.GetStringAsync("memberclient.aspx?action=dels&custgroupid=" + id));
+        Assert.DoesNotContain("<td>" + m2 + "</td>", await client.GetStringAsync("memberclient.aspx?phones=" + m2));
+    }
+
+    [Fact]
+    public async Task CustomerGroupsAndAddressBookGroupsAreKept()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        Assert.Contains("添加客户群组成功", await Post(client, "customergroupadd.aspx?action=add", ("custgroupname", "VIP" + t), ("custgroupdesc", "重要")));
+        var id = Regex.Match(await client.GetStringAsync("customergroup.aspx"), "value='(\\d+)' />\\d+</td><td>VIP" + t + "<").Groups[1].Value;
+        Assert.Contains("编辑客户群组成功", await Post(client, "customergroupedit.aspx?action=edit", ("custgroupid", id), ("custgroupname", "VIP2" + t), ("custgroupdesc", "x")));
+        Assert.Contains("<p>名称：VIP2" + t + "</p>", await client.GetStringAsync("customergroupshow.aspx?action=init&custgroupid=" + id));
+        Assert.Contains("编辑客户群组通道成功", await Post(client, "customergroupuseredit.aspx?action=edit", ("custgroupid", id), ("interfaceGroupIdsms", "0"), ("interfaceGroupIdmms", "0"), ("interfaceGroupIdvms", "0")));
+        Assert.Contains("删除客户群组成功", await client.GetStringAsync("customergroup.aspx?action=dels&custgroupid=" + id));
+        Assert.DoesNotContain("VIP2" + t, await client.GetStringAsync("customergroup.aspx"));
+
+        Assert.Contains("添加建立群组成功", await Post(client, "usergroups.aspx?action=add", ("groupname", "家人" + t), ("groupgreet", "hi")));
+        var gid = Regex.Match(await client.GetStringAsync("usergroups.aspx"), "家人" + t + "</td><td></td><td><a href='#' onclick='delgroup\\((\\d+)\\)").Groups[1].Value;
+        Assert.Contains("编辑通讯录群组成功", await Post(client, "usergroupedit.aspx?action=editgroup", ("groupid", gid), ("groupname", "亲人" + t), ("groupgreet", "hello")));
+        Assert.Contains("亲人" + t, await client.GetStringAsync("usergroups.aspx"));
+        Assert.DoesNotContain("亲人" + t, await client.GetStringAsync("usergroups.aspx?action=del&groupid=" + gid));
+    }
+
+    [Fact]
+    public async Task FileResourcesAndNumberDataAreKeptAndCheckTheirFields()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        Assert.Contains("添加数据成功", await Post(client, "fileresourceadd.aspx?action=add", ("filename", "名单" + t), ("phones", "13800000001\r\n13800000002")));
+        var id = Regex.Match(await client.GetStringAsync("fileresource.aspx"), "名单" + t + "</td>.*?action=del&id=(\\d+)'").Groups[1].Value;
+        Assert.Contains(">13800000001,13800000002</textarea>", await client.GetStringAsync("fileresourceedit.aspx?id=" + id));
+        Assert.Contains("编辑数据成功", await Post(client, "fileresourceedit.aspx?action=edit", ("id", id), ("filename", "名单2" + t), ("phones", "13900000001")));
+        Assert.Contains("名单2" + t, await client.GetStringAsync("fileresource.aspx"));
+        Assert.DoesNotContain("名单2" + t, await client.GetStringAsync("fileresource.aspx?action=del&id=" + id));
+        Assert.Contains("数据名称不能为空", await Post(client, "fileresourceadd.aspx?action=add", ("filename", ""), ("phones", "1")));
+        Assert.Contains("号码不能为空", await Post(client, "fileresourceadd.aspx?action=add", ("filename", "x"), ("phones", "")));
+
+        Assert.Contains("数据名称不能为空", await Post(client, "zmobiledataadd.aspx?action=add", ("zmname", ""), ("phones", "1")));
+        Assert.Contains("<th>名称</th>", await client.GetStringAsync("zmobiledata.aspx"));
+        Assert.Contains("暂无数据分组", await client.GetStringAsync("zmobiledatagroup.aspx?zmobiledataGroupName=none" + t));
+        Assert.Contains("请重新操作或联系系统维护人员", await client.GetStringAsync("zmobiledatauser.aspx"));
+        var all = "&area=&park=&address=&age1=&age2=&amount1=&amount2=&isp=&sex=&prefix=&ext1=&ext2=&ext3=&ext4=&ext5=&ext6=&ext7=&ext8=&ext9=&ext10=";
+        Assert.Equal("0", await client.GetStringAsync("mobilelib.aspx?action=count&city=1" + all));
+        Assert.Equal("[]", await client.GetStringAsync("mobilelib.aspx?action=cities"));
+    }
+
+    // A one-sheet .xlsx with one row of inline strings, as EPPlus reads it.
+    static byte[] Xlsx(string[] row)
+    {
+        var ms = new MemoryStream();
+        using (var zip = new System.IO.Compression.ZipArchive(ms, System.IO.Compression.ZipArchiveMode.Create, true))
+        {
+            void Put(string name, string xml) { using var w = new StreamWriter(zip.CreateEntry(name).Open()); w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + xml); }
+            const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+            Put("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+            Put("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+            Put("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>");
+            Put("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+            Put("xl/worksheets/sheet1.xml", "<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData><row r=\"1\">"
+                + string.Concat(row.Select((c, i) => "<c r=\"" + (char)('A' + i) + "1\" t=\"inlineStr\"><is><t>" + c + "</t></is></c>")) + "</row></sheetData></worksheet>");
+        }
+        return ms.ToArray();
+    }
+}

@@ -1,0 +1,227 @@
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+
+// Sending SMS (issue 10): send.aspx and the pages it posts to (submitsms.aspx hands the task to the platform's send
+// interface smsapis.aspx through ClientSms), numbers from files, personalised (p2p) sending and loop sending.
+[Collection("program")]
+public class SendSmsTests(ProgramFixture program)
+{
+    static int serial;
+
+    // A signed-in browser; a page that finds the session gone ("登陆失效") is asked again after signing in anew.
+    sealed class User(HttpClient client, string query)
+    {
+        public async Task SignIn() => Assert.Contains("Index.aspx", await client.GetStringAsync("chklogin.aspx?action=houtailogin&" + query));
+        public Task<string> Get(string url) => Retry(() => client.GetStringAsync(url));
+        public Task<string> Post(string url, params (string Key, string Value)[] form) =>
+            Retry(async () => await (await client.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Key, f.Value))))).Content.ReadAsStringAsync());
+
+        // Posts a file through the page's server form as a browser does: its view state, its fields and the input file1.
+        public Task<string> Upload(string page, string fileName, byte[] data, params (string Key, string Value)[] fields) => Retry(async () =>
+        {
+            var html = await client.GetStringAsync(page);
+            var content = new MultipartFormDataContent
+            {
+                { new StringContent(Regex.Match(html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value), "__VIEWSTATE" },
+            };
+            foreach (var (k, v) in fields) content.Add(new StringContent(v), k);
+            content.Add(new ByteArrayContent(data), "file1", fileName);
+            var action = WebUtility.HtmlDecode(Regex.Match(html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+            return await (await client.PostAsync(action, content)).Content.ReadAsStringAsync();
+        });
+
+        async Task<string> Retry(Func<Task<string>> send)
+        {
+            var body = await send();
+            if (!body.Contains("登陆失效")) return body;
+            await SignIn();
+            return await send();
+        }
+    }
+
+    async Task<User> Admin()
+    {
+        var user = new User(program.NewClient(), "account=admin&password=admin123&userid=10");
+        await user.SignIn();
+        return user;
+    }
+
+    static string Unique(string text) => text + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
+
+    static async Task<string> Until(User user, string url, Func<string, bool> done)
+    {
+        string body = "";
+        for (int i = 0; i < 40 && !done(body = await user.Get(url)); i++) await Task.Delay(500);
+        return body;
+    }
+
+    // A one-sheet .xlsx with the given rows (numbers as numbers, text inline).
+    static byte[] Xlsx(params object[][] rows)
+    {
+        static string Cell(int r, int c, object v) => v is string s
+            ? $"<c r=\"{(char)('A' + c)}{r + 1}\" t=\"inlineStr\"><is><t>{WebUtility.HtmlEncode(s)}</t></is></c>"
+            : $"<c r=\"{(char)('A' + c)}{r + 1}\"><v>{v}</v></c>";
+        var sheet = string.Concat(rows.Select((row, r) => $"<row r=\"{r + 1}\">" + string.Concat(row.Select((v, c) => Cell(r, c, v))) + "</row>"));
+        const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+        var parts = new Dictionary<string, string>
+        {
+            ["[Content_Types].xml"] = "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>",
+            ["_rels/.rels"] = $"<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>",
+            ["xl/workbook.xml"] = $"<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"{rel}\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
+            ["xl/_rels/workbook.xml.rels"] = $"<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"{rel}/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
+            ["xl/worksheets/sheet1.xml"] = $"<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>{sheet}</sheetData></worksheet>",
+        };
+        using var ms = new MemoryStream();
+        using (var zip = new ZipArchive(ms, ZipArchiveMode.Create))
+            foreach (var (name, xml) in parts)
+                using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>" + xml);
+        return ms.ToArray();
+    }
+
+    [Fact]
+    public async Task SendWritesTheTaskWithItsNumbersAndContent()
+    {
+        var admin = await Admin();
+        var page = await admin.Get("send.aspx");
+        Assert.Contains("action=\"submitsms.aspx\"", page);
+        Assert.Contains("uploadtxt.aspx?uploadtypes=1", page);
+        var content = Unique("您的验证码是");
+        // Numbers typed one a line; separators inside a number are taken out.
+        var left = await admin.Post("submitsms.aspx", ("taskName", "t"), ("startTime", ""), ("msgcontent", content),
+            ("mobile", "13800138010\r\n139-0013-9010\r\n13700137010"), ("iscall", "0"), ("checkcontent", "0"), ("telephonenumber", "0"));
+        Assert.Matches(@"^-?\d+$", left.Trim());
+        // The gateway sends it; the status list names the task, and resend.aspx takes its content and numbers back.
+        var status = await Until(admin, "statustask.aspx", b => Regex.Matches(b, Regex.Escape(content)).Count >= 3);
+        var task = Regex.Match(status, @"padding-left:5px;'>(\d+)</td>(?:(?!</TR>).)*?<td>13800138010</td>(?:(?!</TR>).)*</TR><tr><td colspan='20'[^>]*>" + Regex.Escape(content)).Groups[1].Value;
+        Assert.NotEqual("", task);
+        var resend = await admin.Get($"resend.aspx?action=resend&taskid={task}&status=");
+        Assert.Contains(content, resend);
+        foreach (var n in new[] { "13800138010", "13900139010", "13700137010" }) Assert.Contains(n, resend);
+    }
+
+    [Fact]
+    public async Task BadContentNumbersAndBalanceAreTurnedAway()
+    {
+        var admin = await Admin();
+        Assert.Contains("短信内容不能为空", await admin.Post("submitsms.aspx", ("msgcontent", ""), ("mobile", "13800138000")));
+        // checkMobile.aspx counts right, wrong and repeated numbers and hands the wrong ones back for the error box.
+        var check = await admin.Post("checkMobile.aspx", ("mobiles", "13800138000\r\n13800138000\r\nabc\r\n13900139000"), ("errmobile", ""));
+        Assert.Contains("正确号码：2,错误号码：1,重复号码：1", check);
+        Assert.Contains("document.getElementById('errmobile').value = 'abc';", check);
+        Assert.Contains("提交任务成功-共计3条", await admin.Post("checkvalidate.aspx", ("checkmobile", "13800138000\r\n139-0013-9000,137 0013 7000,")));
+        // A prepaid account (manageradd.aspx, payinfo 0) with nothing left is refused.
+        var account = "pre" + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 10000;
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", ("account", account), ("password", "t123456"), ("realname", "预付"),
+            ("usertype", "0"), ("payinfo", "0"), ("deduct", "0"), ("deductstart", "50"), ("mobile", "13900000011")));
+        var id = Regex.Match(await admin.Get("manager.aspx"), account + @"</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
+        var prepaid = new User(program.NewClient(), $"account={account}&password=t123456&userid={id}");
+        await prepaid.SignIn();
+        Assert.Contains("账户余额不足", await prepaid.Post("submitsms.aspx", ("msgcontent", "hi"), ("mobile", "13800138000")));
+    }
+
+    // The settings form as config.aspx shows it.
+    static Dictionary<string, string> Form(string html)
+    {
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(html, "<input type=\"(?:text|hidden)\" name=\"(\\w+)\" value=\"([^\"]*)\""))
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        foreach (Match m in Regex.Matches(html, "<textarea name=\"(\\w+)\"[^>]*>([^<]*)</textarea>"))
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        return form;
+    }
+
+    // Saves config.aspx and waits until the site's checker has reloaded Application["config"] (every ~10 s).
+    async Task SaveConfig(User admin, Dictionary<string, string> form)
+    {
+        var log = Path.Combine(program.RunDir, "site", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
+        int before = Reloads();
+        Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form.Select(f => (f.Key, f.Value)).ToArray()));
+        for (int i = 0; i < 60 && Reloads() == before; i++) await Task.Delay(500);
+    }
+
+    [Fact]
+    public async Task AHeldTaskWaitsForAuditAndTheOperatorIsMailed()
+    {
+        var admin = await Admin();
+        var smtp = Regex.Match(program.Output, @"smtp: 127\.0\.0\.1:(\d+) mail into (\S+)");
+        Assert.Contains("设置告警信息成功", await admin.Post("alarmConfig.aspx", ("action", "config"), ("IsUse", "1"), ("FormEmail", "ops@sms.example"),
+            ("FromName", "Ops"), ("SmtpName", "ops@sms.example"), ("SmtpPwd", "pw"), ("SmtpHost", "127.0.0.1"), ("SmtpPort", smtp.Groups[1].Value),
+            ("UseSSL", "0"), ("SendAsync", "0"), ("mobile", ""), ("email", "audit@sms.example")));
+        var saved = Form(await admin.Get("config.aspx"));
+        saved["timesWhiteStartNum"] = "2";
+        // A text without one of the listed words waits for review.
+        await SaveConfig(admin, new(saved) { ["containstextused"] = "1", ["containstextsends"] = "1", ["containstextusedtext"] = "退订" });
+        try
+        {
+            var dir = smtp.Groups[2].Value;
+            int mails = Directory.Exists(dir) ? Directory.GetFiles(dir).Length : 0;
+            var held = Unique("新品上市");
+            Assert.Matches(@"^-?\d+$", (await admin.Post("submitsms.aspx", ("msgcontent", held), ("mobile", "13800138040\r\n13900139040"))).Trim());
+            Assert.Matches(@"<td>2/2</td>(?:(?!value=').)*?" + Regex.Escape(held), await admin.Get("parentdftaskneedcheck.aspx"));
+            string mail = "";
+            for (int i = 0; i < 20 && (!Directory.Exists(dir) || Directory.GetFiles(dir).Length == mails); i++) await Task.Delay(250);
+            mail = File.ReadAllText(Directory.GetFiles(dir).OrderBy(File.GetLastWriteTimeUtc).Last());
+            Assert.Contains("X-Rcpt-To: <audit@sms.example>", mail);
+            Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes(held)), mail);
+            // With the word the task goes out without review.
+            var passed = Unique("新品上市，回T退订");
+            await admin.Post("submitsms.aspx", ("msgcontent", passed), ("mobile", "13800138041"));
+            Assert.DoesNotContain(passed, await admin.Get("parentdftaskneedcheck.aspx"));
+        }
+        finally
+        {
+            await SaveConfig(admin, saved);
+        }
+    }
+
+    [Fact]
+    public async Task NumbersComeFromTxtAndExcelFiles()
+    {
+        var admin = await Admin();
+        var txt = Encoding.UTF8.GetBytes("13800138000\r\n13900139000\r\n123\r\n13800138000\r\n");
+        const string picked = "alert('共计导入2个接受号码','');parent.setPhone('13800138000,13900139000', '1', '1');";
+        const string uploadtxt = "uploadtxt.aspx?uploadtypes=1&retsstatus=1";
+        Assert.Contains(picked, await admin.Upload(uploadtxt, "n.txt", txt, ("uploadtypes", "1"), ("retsstatus", "1")));
+        Assert.Contains("导入号码失败", await admin.Upload(uploadtxt, "n.csv", txt, ("uploadtypes", "1"), ("retsstatus", "1")));
+        Assert.Contains("数据丢失", await admin.Upload(uploadtxt, "n.txt", txt));
+        var xlsx = Xlsx(["13800138000"], [13900139000L], ["bad"], ["13800138000"]);
+        Assert.Contains(picked, await admin.Upload("uploadexcel.aspx?uploadtypes=1&retsstatus=1", "n.xlsx", xlsx, ("uploadtypes", "1"), ("retsstatus", "1")));
+        // upload.aspx keeps every distinct entry of ten characters or more, unchecked.
+        Assert.Contains("共计导入3个接受号码", await admin.Upload("upload.aspx", "n.txt", Encoding.UTF8.GetBytes("13800138000\r\nabcdefghijk\r\n123\r\n13900139000")));
+    }
+
+    [Fact]
+    public async Task PersonalisedSendingTakesOneTextPerNumber()
+    {
+        var admin = await Admin();
+        Assert.Contains("p2pupload.aspx", await admin.Get("p2psend_2.aspx"));
+        var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes("13800138020,张先生您好\r\n13900139020 李女士您好\r\n12\r\n"));
+        var m = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','(\d+)','(\d+)','[^']*','([^']+)','1'\)");
+        Assert.Equal(("2", "2"), (m.Groups[1].Value, m.Groups[2].Value));
+        Assert.Equal("2", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", m.Groups[3].Value))).Trim());
+        Assert.Contains("短信内容不能为空", await admin.Post("p2psubmit2sms.aspx", ("uploadsfilesnames", "")));
+        // A sheet with a header row and a template: [(A)] takes the row's column A.
+        var sheet = Xlsx(["姓名", "手机", "金额"], ["张三", "13800138021", "100"], ["李四", "13900139021", "200"]);
+        var filled = Regex.Match(await admin.Upload("p2pimpexcel3.aspx", "p.xlsx", sheet, ("phoneRow", "1"), ("content", "[(A)]您好，金额[(C)]")),
+            @"parent\.setChildMsg\('([^']*)','(\d+)'");
+        Assert.Equal("13800138021\t张三您好，金额100\r\n13900139021\t李四您好，金额200", Uri.UnescapeDataString(filled.Groups[1].Value.Replace('+', ' ')));
+        Assert.Contains("指定的号码列超出范围", await admin.Upload("p2pimpexcel3.aspx", "p.xlsx", sheet, ("phoneRow", "5"), ("content", "x")));
+    }
+
+    [Fact]
+    public async Task LoopSendingIsSavedAndListed()
+    {
+        var admin = await Admin();
+        var content = Unique("每周提醒");
+        Assert.Contains("添加循环短信成功", await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每周"), ("week", "周一"), ("hour", "9"),
+            ("minute", "30"), ("msgcontent", content), ("mobile", "13800138030\r\n139-0013-9030"), ("starttime", ""), ("endtime", "")));
+        Assert.Matches("<td>周一9时30分</td>(?:(?!</TR>).)*13800138030,13900139030(?:(?!</TR>).)*" + content, await admin.Get("looptask.aspx"));
+        Assert.Contains("程序异常，上传失败", await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每日"), ("hour", "9"), ("minute", "0"),
+            ("msgcontent", "x"), ("mobile", "13800138000"), ("starttime", "not a date")));
+        // csmssend.aspx hands the numbers to nothing (its ReadStringPhones returns null) and reports the failure.
+        Assert.Contains("程序异常，上传失败", await admin.Post("csmssend.aspx", ("action", "send"), ("msgcontent", "hi"), ("mobile", "13800138000")));
+    }
+}

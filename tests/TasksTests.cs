@@ -1,0 +1,257 @@
+using System.Net;
+using System.Text.RegularExpressions;
+
+// SMS tasks and delivery status (issue 11). Tasks are written through the send path (submitsms.aspx for a signed-in
+// sender, smsapis.aspx for a customer's program); the gateway stand-in that start.sh runs (stubs/gateway) sends them
+// and reports each number by its last digit: 4 undelivered, 7 rejected, any other delivered, 8 also replies "TD".
+[Collection("program")]
+public class TasksTests(ProgramFixture program)
+{
+    // A staff sender (manageradd.aspx) and a customer whose tasks of more than one number wait for review (useraddFast.aspx).
+    record Accounts(string SenderId, string CustomerId);
+    static Task<Accounts>? accounts;
+    static readonly object gate = new();
+    static int serial;
+
+    // A signed-in browser; pages that find the session gone ("登陆失效") are asked again after signing in anew.
+    sealed class User(HttpClient client, string account, string password, string userid)
+    {
+        public async Task SignIn() =>
+            Assert.Contains("Index.aspx", await client.GetStringAsync($"chklogin.aspx?action=houtailogin&account={account}&password={password}&userid={userid}"));
+
+        public async Task<string> Get(string url) => await Retry(() => client.GetStringAsync(url));
+
+        public async Task<string> Post(string url, Dictionary<string, string> form) =>
+            await Retry(async () => await (await client.PostAsync(url, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync());
+
+        async Task<string> Retry(Func<Task<string>> send)
+        {
+            var body = await send();
+            if (!body.Contains("登陆失效")) return body;
+            await SignIn();
+            return await send();
+        }
+    }
+
+    async Task<User> SignIn(string account, string password, string userid)
+    {
+        var user = new User(program.NewClient(), account, password, userid);
+        await user.SignIn();
+        return user;
+    }
+
+    Task<User> Admin() => SignIn("admin", "admin123", "10");
+
+    static Dictionary<string, string> Form(string html)
+    {
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(html, "name=\"(\\w+)\" value=\"([^\"]*)\""))
+            form.TryAdd(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+        return form;
+    }
+
+    Task<Accounts> Setup()
+    {
+        lock (gate) return accounts ??= CreateAccounts();
+    }
+
+    async Task<Accounts> CreateAccounts()
+    {
+        var admin = await Admin();
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new()
+        {
+            ["account"] = "tsend", ["password"] = "t123456", ["realname"] = "发送员", ["usertype"] = "0", ["payinfo"] = "1",
+            ["deduct"] = "0", ["deductstart"] = "50", ["mobile"] = "13900000001",
+        }));
+        var form = Form(await admin.Get("useraddFast.aspx"));
+        form["account"] = "tcust"; form["password"] = "t123456"; form["realname"] = "客户"; form["company"] = "任务测试公司";
+        form["payinfo"] = "1"; form["isaudit"] = "1"; form["auditnum"] = "1"; form["mobile"] = "13900000002";
+        Assert.Contains("添加客户成功", await admin.Post("useraddFast.aspx?action=add", form));
+        var sender = Regex.Match(await admin.Get("manager.aspx"), @"tsend</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
+        var customer = Regex.Match(await admin.Get("user.aspx"), @"value='(\d+)' />\d+</td><td><a title='查看' href='usershow.aspx\?userid=\d+'>tcust<").Groups[1].Value;
+        Assert.NotEqual("", sender);
+        Assert.NotEqual("", customer);
+        return new Accounts(sender, customer);
+    }
+
+    // The sender's task through the send page; returns its id as the pending list shows it.
+    async Task<string> SendAsSender(User sender, User admin, string content, string numbers, string startTime)
+    {
+        Assert.Matches(@"^-?\d+$", (await sender.Post("submitsms.aspx", new()
+        {
+            ["mobile"] = numbers.Replace(",", "\r\n"), ["msgcontent"] = content, ["taskName"] = "t", ["startTime"] = startTime, ["iscall"] = "0",
+            ["mobilenumber"] = "", ["countnumber"] = "", ["telephonenumber"] = "0", ["checkcontent"] = "",
+        })).Trim());
+        var m = Regex.Match(await admin.Get("parentdftaskmy.aspx"), @"value='(\d+)\|\d+' />\d+</td>(?:(?!value=').)*?" + Regex.Escape(content), RegexOptions.Singleline);
+        Assert.True(m.Success, content);
+        return m.Groups[1].Value;
+    }
+
+    // A customer's program sending through the platform's send interface; returns the task id it answers.
+    async Task<string> SendAsCustomer(string customerId, string content, string numbers)
+    {
+        var body = await (await program.NewClient().PostAsync("smsapis.aspx", new FormUrlEncodedContent(new Dictionary<string, string>
+        {
+            ["action"] = "send", ["userid"] = customerId, ["account"] = "tcust", ["password"] = "t123456", ["mobile"] = numbers,
+            ["content"] = content, ["sendTime"] = "",
+        }))).Content.ReadAsStringAsync();
+        Assert.Contains("<returnstatus>Success</returnstatus>", body);
+        return Regex.Match(body, @"<taskID>(\d+)</taskID>").Groups[1].Value;
+    }
+
+    // Asks for a page until it shows what is awaited (the gateway works once a second).
+    static async Task<string> Until(User user, string url, Func<string, bool> done)
+    {
+        string body = "";
+        for (int i = 0; i < 40 && !done(body = await user.Get(url)); i++) await Task.Delay(500);
+        return body;
+    }
+
+    static string Unique(string text) => text + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000 + "【测试】";
+
+    [Fact]
+    public async Task MyTasks_ListShowNumbersEditAndStopWithRefund()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        var sender = await SignIn("tsend", "t123456", ids.SenderId);
+        var content = Unique("定时任务");
+        var later = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
+        var task = await SendAsSender(sender, admin, content, "13800138101,13800138102", later);
+
+        // its numbers, through the sub task the gateway split it into
+        var subs = await Until(admin, $"subdftask.aspx?parenttaskid={task}", b => b.Contains("getMobiles.aspx?getType=task&isSub=1&taskid="));
+        var sub = Regex.Match(subs, @"getMobiles\.aspx\?getType=task&isSub=1&taskid=(\d+)").Groups[1].Value;
+        var numbers = await admin.Get($"getMobiles.aspx?getType=task&isSub=1&taskid={sub}");
+        Assert.Contains("13800138101", numbers);
+        Assert.Contains("13800138102", numbers);
+
+        var edited = Unique("改过的内容");
+        Assert.Contains("修改内容成功", await admin.Post("updateTaskContent.aspx", new()
+        {
+            ["action"] = "set", ["ids"] = task, ["dealpage"] = "0", ["cylaniastr"] = "", ["msgcontent"] = edited,
+        }));
+        Assert.Contains(edited, await admin.Get("parentdftaskmy.aspx"));
+
+        // the staff list shows the sender's SMS balance as used/remaining: the two units not sent come back
+        var before = Balance(await admin.Get("manager.aspx"));
+        Assert.Contains("操作成功", await sender.Get($"parentdftaskmy.aspx?action=stop&taskid={task}"));
+        Assert.DoesNotContain(edited, await admin.Get("parentdftaskmy.aspx"));
+        var after = Balance(await admin.Get("manager.aspx"));
+        Assert.Equal(before.Remaining + 2, after.Remaining);
+    }
+
+    static (int Used, int Remaining) Balance(string managers)
+    {
+        var m = Regex.Match(managers, @"tsend</td><td>[^<]*</td><td>.*?</td><td>(-?\d+)/(-?\d+)</td>");
+        Assert.True(m.Success);
+        return (int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value));
+    }
+
+    [Fact]
+    public async Task TaskDesk_PassAndRefuseTasksAwaitingReviewAndSetPriority()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        await SetReview(admin, "0");
+        try
+        {
+            var passed = Unique("待审甲");
+            var refused = Unique("待审乙");
+            var passedId = await SendAsCustomer(ids.CustomerId, passed, "13800138201,13800138204");
+            var refusedId = await SendAsCustomer(ids.CustomerId, refused, "13800138211,13800138212");
+            Assert.Contains("tips_pop(", await admin.Get("checknewtask.aspx"));
+            var desk = await admin.Get("parentdftaskneedcheck.aspx");
+            Assert.Contains(passed, desk);
+            Assert.Contains(refused, desk);
+
+            Assert.DoesNotContain(passed, await admin.Get($"parentdftaskneedcheck.aspx?action=send&ids={passedId}"));
+            Assert.DoesNotContain(refused, await admin.Get($"parentshtask.aspx?action=nosend&ids={refusedId}"));
+            // the passed task goes out; the refused one stays unsent with its sub task, whose priority the operator sets
+            Assert.Contains("13800138204", await Until(admin, $"statustask.aspx?taskid={passedId}", b => b.Contains("发送失败")));
+            var sub = Regex.Match(await Until(admin, $"subdftask.aspx?parenttaskid={refusedId}", b => b.Contains("等待发送")), @"value='(\d+)' />").Groups[1].Value;
+            Assert.Contains("设置优先级成功", await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "7" }));
+            Assert.Contains("<td>7</td><td>等待发送</td>", await admin.Get($"subdftask.aspx?parenttaskid={refusedId}"));
+            Assert.Contains("设置优先级失败", await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "abc" }));
+        }
+        finally
+        {
+            await SetReview(admin, "1");
+        }
+    }
+
+    // config.aspx's status: 0 sends the tasks of reviewed customers to the desk, 1 lets every task out; the site
+    // takes the settings in again within about ten seconds (its log says "重新加载获取config").
+    async Task SetReview(User admin, string status)
+    {
+        var form = Form(await admin.Get("config.aspx"));
+        foreach (Match m in Regex.Matches(await admin.Get("config.aspx"), "<textarea name=\"(\\w+)\"[^>]*>([^<]*)</textarea>"))
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        form["status"] = status;
+        if (form.TryGetValue("timesWhiteStartNum", out var n) && int.TryParse(n, out var v) && v < 2) form["timesWhiteStartNum"] = "2";
+        var log = Path.Combine(program.RunDir, "site", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
+        int before = Reloads();
+        Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form));
+        for (int i = 0; i < 60 && Reloads() == before; i++) await Task.Delay(500);
+    }
+
+    [Fact]
+    public async Task DeliveryStatus_PerTaskAndPerNumberFromTheGatewaysReports()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        var task = await SendAsCustomer(ids.CustomerId, Unique("状态"), "13800138301");
+        var status = await Until(admin, $"statustask.aspx?taskid={task}", b => b.Contains("13800138301") && b.Contains("发送成功"));
+        Assert.Contains("发送成功", status);
+        foreach (var page in new[] { $"taskstatus.aspx?taskid={task}", $"status.aspx?taskid={task}", $"substatustask.aspx?taskid={task}" })
+            Assert.Contains("发送成功", await admin.Get(page));
+        Assert.Contains("13800138301", await admin.Get($"getAllMobiles.aspx?taskid={task}"));
+        Assert.Contains($"<td style='padding-left:5px;'>{task}</td><td>tcust", await admin.Get($"parenttaskEdit.aspx?taskid={task}"));
+    }
+
+    [Fact]
+    public async Task DeliveryStatus_EachNumbersResultAndTheFailuresFilter()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        var task = await SendAsCustomer(ids.CustomerId, Unique("结果"), "13800138401,13800138404,13800138407");
+        var all = await Until(admin, $"status.aspx?taskid={task}", b => b.Contains("提交失败"));
+        Assert.Matches("13800138401</td>.*?发送成功", all);
+        Assert.Matches("13800138404</td>.*?发送失败", all);
+        Assert.Matches("13800138407</td>.*?提交失败", all);
+        var failures = await admin.Get($"status.aspx?taskid={task}&action=e");
+        Assert.DoesNotContain("13800138401", failures);
+        Assert.Contains("13800138404", failures);
+    }
+
+    [Fact]
+    public async Task RepliesAndRepeatedNumbers()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        await SendAsCustomer(ids.CustomerId, Unique("回复"), "13800138508,13800138501");
+        await SendAsCustomer(ids.CustomerId, Unique("重复"), "13800138501");
+        Assert.Contains("13800138508", await Until(admin, "calltask.aspx", b => b.Contains("13800138508")));
+        Assert.Contains("13800138508", await admin.Get("calltasknew.aspx"));
+        var today = DateTime.Now.ToString("yyyy-MM-dd");
+        var query = $"?action=repeatsub&starttime={today}&endtime={today}&repeatst=2&repeatet=100&account=tcust";
+        Assert.Matches("号码重复2次.*13800138501", await Until(admin, "repeatmobiles.aspx" + query, b => b.Contains("13800138501")));
+        Assert.Contains("13800138501", await Until(admin, "repeatmobilesLarge.aspx" + query, b => b.Contains("13800138501")));
+    }
+
+    [Fact]
+    public async Task OnlyTheOwnerStopsATaskAndOnlyPendingTasksTakeNewText()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        var sender = await SignIn("tsend", "t123456", ids.SenderId);
+        var task = await SendAsSender(sender, admin, Unique("他人任务"), "13800138601", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss"));
+        Assert.Contains("操作错误", await admin.Get($"parentdftaskmy.aspx?action=stop&taskid={task}"));
+        Assert.Contains("操作成功", await sender.Get($"parentdftaskmy.aspx?action=stop&taskid={task}"));
+        Assert.Contains("内容修改失败", await admin.Post("updateTaskContent.aspx", new()
+        {
+            ["action"] = "set", ["ids"] = task, ["dealpage"] = "0", ["cylaniastr"] = "", ["msgcontent"] = "停了之后",
+        }));
+    }
+}

@@ -1,0 +1,27 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_news" %>
+<html>
+<head><meta charset="utf-8" /><title>公告管理</title>
+<script type="text/javascript">
+function delcs(id) { if (confirm('确定删除？')) location.href = 'news.aspx?action=del&newid=' + id; }
+function shownewuser(id) { location.href = 'newspreview.aspx?action=show&newid=' + id; }
+function delcheck() {
+  var ids = [], boxes = document.getElementsByName('checkbox');
+  for (var i = 0; i < boxes.length; i++) if (boxes[i].checked) ids.push(boxes[i].value);
+  if (ids.length > 0 && confirm('确定删除选中的公告？')) location.href = 'news.aspx?action=delcheck&newid=' + ids.join(',');
+}
+</script>
+</head>
+<body>
+<form method="get" action="news.aspx">
+<label>发布账号：</label><input name="account" value="<%= HttpUtility.HtmlAttributeEncode(account) %>" type="text" />
+<label>查看账号：</label><input name="seeaccount" value="<%= HttpUtility.HtmlAttributeEncode(seeaccount) %>" type="text" />
+<input type="submit" value=" 查询 " /> <a href="newsadd.aspx">添加公告</a>
+</form>
+<table border="1">
+<tr><th>标题</th><th>发布人</th><th>类型</th><th>用户</th><th>操作</th></tr>
+<%= ViewState["newsList"] %>
+</table>
+<p><input type="button" value="删除选中" onclick="delcheck()" /></p>
+<p><%= pageStr %></p>
+</body>
+</html>
