@@ -7,7 +7,8 @@
 -- Sign in at login.aspx (chklogin.aspx: UserDao.GetModel compares account and password as stored,
 -- in plain text, for usertype 0,1,2,3,6). usertype 0 with parentuserid 0 is the 系统管理员 of
 -- manager.aspx; userid 10 is the administrator id the code names (SMS_SYS_USER_ADMINS, the
--- "userid != 10" rules). ismms 0 opens both SMS and MMS, Isvms 1 voice. Its rights are every
+-- "userid != 10" rules). ismms 0 opens both SMS and MMS, Isvms 1 voice. smslong 70: characters of one SMS
+-- (the default useraddFast/useredit give new accounts; no page edits the administrator's own). Its rights are every
 -- menu id the pages check with checkright(...) (tbl_usermenu, read by Base.checkright).
 -- ============================================================================================
 
@@ -15,10 +16,10 @@ SET IDENTITY_INSERT tbl_user ON
 GO
 INSERT INTO tbl_user (userid, account, password, realname, company, usertype, parentuserid, isdelete, ismms, Isvms,
     payinfo, charge, price, mmsprice, Vmsprice, point, isusedpoint, remainpoint, mmspoint, mmsisusedpoint, mmsremainpoint,
-    Vmspoint, Vmsisusedpoint, Vmsremainpoint, iscall, isuse, Createtime)
+    Vmspoint, Vmsisusedpoint, Vmsremainpoint, iscall, isuse, Createtime, smslong)
 VALUES (10, 'admin', 'admin123', '系统管理员', '', 0, 0, 0, 0, 1,
     1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0,
-    0, 0, 0, '0', 1, getdate())
+    0, 0, 0, '0', 1, getdate(), 70)
 GO
 SET IDENTITY_INSERT tbl_user OFF
 GO
@@ -47,6 +48,8 @@ GO
 -- that check it, the parent the longest id it starts with (managerpower.aspx shows them by level).
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (101, 'vmsparentdftask/zmobiledata/zmobiledataadd', 0, 1)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (10103, 'largeWhite', 101, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (1010301, 'largeWhite', 10103, 3)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (1010302, 'largeWhite', 10103, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (1010303, 'largeWhite', 10103, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (10105, '_agents', 101, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (1010501, 'agentsadd', 10105, 3)
@@ -138,6 +141,11 @@ INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41004, 
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41005, 'subuseredit/subusershow/usershow', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41007, 'subuseredit', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4101, 'subusereditFast', 410, 3)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4112, 'user: 后台登录', 41, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4113, 'user: 编辑极简模式', 41, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4114, 'user: 语音充值', 41, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (4115, 'user: 发送余额提醒', 41, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41092, 'user: 同步权限', 4109, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41081, 'subuseredit/subusershow/usershow', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41082, 'subuseredit/subusershow/usershow', 410, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (41091, 'userclientpower', 410, 3)
@@ -197,6 +205,7 @@ INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (62, 'bl
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (621, 'blackSeg', 62, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (622, '_blackFile', 62, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6222, '_blackFile', 622, 3)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6221, 'largeBlack', 622, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6223, 'largeBlack', 622, 3)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (63, 'blackphones/white/whitebak', 0, 1)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (631, 'whiteadd', 63, 2)
@@ -260,6 +269,72 @@ INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (
 INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (40101, 'parentdftaskmy', 0, 1)
 GO
 
+-- The administrator's reply-keyword black list (blackword.aspx reads it by userid and saves with an update
+-- where userid=..., adding no row of its own).
+INSERT INTO tbl_blackword (isalls, userid, blackkeyword) VALUES (0, 10, '')
+GO
+
 -- The administrator holds every back-office right.
 INSERT INTO tbl_usermenu (userid, menuid) SELECT 10, menuid FROM tbl_menu
+GO
+
+-- The site's init row (TblConfigInitsBLL.GetUModel, select top 1): localip is the server address the pay steps
+-- (payssteptwo/payssteptws) send to the payment service as exter_invoke_ip; clienturl/siteurl stay empty, so
+-- user.aspx's login link falls back to Web.config's Url.
+INSERT INTO tbl_config_inits (localip) VALUES ('127.0.0.1')
+GO
+
+-- The status-report/MO handling settings (mtmoconfig.aspx loads select top 1 and saves with update where id=...,
+-- adding no row of its own), with the values Model.mtmoconfig starts with.
+INSERT INTO tbl_mtmoconfig (IsUsed, dealsttime, dealettime, reportstarttime, reportendestime, Delivered, UNDelivered, SUDelivered,
+    NOStatus, DeliveredStr, UNDeliveredStr, SUDeliveredStr, RandomStart, RandomBig, TaskNum, MobileRepeatSleepTime, UserID, TaskID,
+    InterfaceID, submitfailed, reportsuccess, reportfailed)
+VALUES (0, '60', '4320', '', '', 0, 0, 0, 0, 'DELIVRD', 'UNDELIV', 'REJECT', 60000, 125000, 2000, 0, '', '', '', 85, 30, 70)
+GO
+
+-- The number depository's extension columns Ext1..Ext10 (numberfield.aspx lists them and numberfieldedit.aspx
+-- names and enables them; no page adds one).
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext1', '扩展1', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext2', '扩展2', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext3', '扩展3', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext4', '扩展4', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext5', '扩展5', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext6', '扩展6', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext7', '扩展7', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext8', '扩展8', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext9', '扩展9', 0)
+INSERT INTO ml_fieldmapping (Name, CNName, IsEnable) VALUES ('Ext10', '扩展10', 0)
+GO
+
+-- Types of the common phrases (add.aspx, getmodelstemplate.aspx): the four categories (smslevel 1) and their
+-- sub-types (smslevel 2, smsptype = the category), as commonedit.aspx lists them.
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('纪念日祝福', NULL, 1)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('生 日', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('母亲节', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('父亲节', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('结 婚', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('光棍节', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('情人节', '纪念日祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('传统节日', NULL, 1)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('春 节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('清明节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('端午节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('元旦', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('中秋节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('重阳节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('七夕节', '传统节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('宗教节日', NULL, 1)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('圣诞节', '宗教节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('万圣节', '宗教节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('感恩节', '宗教节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('复活节', '宗教节日', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('节假祝福', NULL, 1)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('妇女节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('植树节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('愚人节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('青年节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('劳动节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('儿童节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('教师节', '节假祝福', 2)
+INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('国庆节', '节假祝福', 2)
 GO

@@ -2193,12 +2193,6 @@ CREATE TABLE [ml_numberhistory] (
 )
 GO
 
-CREATE TABLE [ml_numberassignlog] (
-    [Id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [AddDate] datetime NULL DEFAULT getdate()
-)
-GO
-
 CREATE TABLE [tbl_template] (
     [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [moname] varchar(200) NULL,
@@ -2285,14 +2279,6 @@ CREATE TABLE [tbl_sms_task_resend] (
     [status] int NULL DEFAULT 0,
     [isdeals] int NULL DEFAULT 0,
     [CreateTime] datetime NULL DEFAULT getdate()
-)
-GO
-
-CREATE TABLE [tbl_system_config] (
-    [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [userid] int NULL DEFAULT 0,
-    [isused] int NULL DEFAULT 0,
-    [createtime] datetime NULL DEFAULT getdate()
 )
 GO
 
@@ -3281,8 +3267,8 @@ GO
 
 -- Stop a parent SMS task (the Stop buttons of parentzztask/parentdftaskmy/parentdstask/setstopall):
 -- its sub tasks that have not finished (status -1 waiting for a channel, 0 waiting, 1 sending) are set
--- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (numbers not reached times @num,
--- the units per message) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
+-- to 4 (stopped), the task to issend=3 (终止发送); the units not sent (@num, the task's units, for the share of
+-- its numbers not reached) go back to the owner's balance with a tbl_voucher row '任务终止返还', and the
 -- task is marked isrestore=1 (returned). @interface: the channel of the sub task that was sending.
 CREATE PROCEDURE [StopZZTask]
     @taskid int,
@@ -3312,7 +3298,10 @@ BEGIN
         SELECT @interface = ISNULL(MAX(interfaceid), 0) FROM tbl_sms_sub_task WHERE parenttaskid = @taskid AND status IN (-1, 0)
     IF @num IS NULL OR @num < 1
         SET @num = 1
-    SET @point = @unsent * @num
+    IF @msgcount > 0
+        SET @point = @unsent * @num / @msgcount
+    ELSE
+        SET @point = @unsent
 
     BEGIN TRAN
     UPDATE tbl_sms_sub_task SET status = 4 WHERE parenttaskid = @taskid AND status IN (-1, 0, 1)

@@ -200,6 +200,7 @@ public class SendSmsTests(ProgramFixture program)
         Assert.Contains("p2pupload.aspx", await admin.Get("p2psend_2.aspx"));
         var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes("13800138020,张先生您好\r\n13900139020 李女士您好\r\n12\r\n"));
         var m = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','(\d+)','(\d+)','[^']*','([^']+)','1'\)");
+        Assert.True(m.Success, upload);
         Assert.Equal(("2", "2"), (m.Groups[1].Value, m.Groups[2].Value));
         Assert.Equal("2", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", m.Groups[3].Value))).Trim());
         Assert.Contains("短信内容不能为空", await admin.Post("p2psubmit2sms.aspx", ("uploadsfilesnames", "")));

@@ -139,6 +139,13 @@
 <a href="excelUserInterface.aspx" target="main">导出客户通道</a><br/>
 <!-- /area -->
 <!-- area: numbers -->
+<a href="numbercity.aspx" target="main">地区管理</a><br/>
+<a href="numbercityadd.aspx" target="main">添加地区</a><br/>
+<a href="numberdepository.aspx" target="main">号码库</a><br/>
+<a href="numberfield.aspx" target="main">号码扩展字段</a><br/>
+<a href="configsegsorts.aspx" target="main">号段强制分流</a><br/>
+<a href="mtmoconfig.aspx" target="main">处理参数设置</a><br/>
+<a href="smslogrepushs.aspx" target="main">手动重推状态</a><br/>
 <!-- /area -->
 <!-- area: statistics -->
 <!-- /area -->

@@ -155,6 +155,13 @@ public partial class _curmmstask : Common.Base
         Response.End();
     }
 
+    public void stopTask(string taskid)
+    {
+        new BLL.InterfaceBLL().Update("update tbl_mms_sub_task set status=4 where SubTaskID=" + int.Parse(taskid));
+        Response.Write("<script language='javascript'>alert('终止子任务！');location.href='curmmstask.aspx?taskid=" + Common.DataConverter.StrToInt(Request["taskid"], 0) + "'</script>");
+        Response.End();
+    }
+
     /// <summary>
     /// 查找任务
     /// </summary>
@@ -178,7 +185,7 @@ public partial class _curmmstask : Common.Base
         string orderby = "order by subtaskid desc";
         MMSTaskBLL bll = new MMSTaskBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.mmstask> listpage = bll.GetPageList(pageSize, PageIndex, strWhere, field, ref recordCount, orderby);
+        List<Model.mmstask> listpage = bll.GetPageList(pageSize, PageIndex, strWhere, field, out recordCount, orderby);
         if (listpage != null && listpage.Count > 0)
         {
             foreach (Model.mmstask l in listpage)

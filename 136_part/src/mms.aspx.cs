@@ -91,7 +91,7 @@ public class CommonSmsPage : Common.Base
         string orderby = "order by smsid desc";
         BLL.SmsBLL obj = new BLL.SmsBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model._sms> list = obj.GetPageList(pageSize, PageIndex, strWhere, columns, ref recordCount, orderby);
+        List<Model._sms> list = obj.GetPageList(pageSize, PageIndex, strWhere, columns, out recordCount, orderby);
         if (list != null && list.Count > 0)
         {
             foreach (var model in list)

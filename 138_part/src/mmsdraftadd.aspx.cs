@@ -526,15 +526,15 @@ public partial class mmsdraftadd : Common.Base
             smsgroup = 1;
         }
         BLL.InterfaceBLL infBLL = new BLL.InterfaceBLL();
-        routeid = infBLL.GetMMSInterface("", "", userid, smsgroup, phonelength, interfacetype, ref routeid);
+        routeid = infBLL.GetMMSInterface("", "", userid, smsgroup, phonelength, interfacetype, out routeid);
         if (interfacetype == 2 || interfacetype == 3)
         {
             if (routeid == 0)
             {
-                routeid = infBLL.GetMMSInterface("", "", userid, smsgroup, phonelength, 1, ref routeid);
+                routeid = infBLL.GetMMSInterface("", "", userid, smsgroup, phonelength, 1, out routeid);
                 if (routeid == 0)
                 {
-                    routeid = infBLL.GetActiveMMSInterface(ref routeid);
+                    routeid = infBLL.GetActiveMMSInterface(out routeid);
                 }
             }
         }
@@ -542,7 +542,7 @@ public partial class mmsdraftadd : Common.Base
         {
             if (routeid == 0)
             {
-                routeid = infBLL.GetActiveMMSInterface(ref routeid);
+                routeid = infBLL.GetActiveMMSInterface(out routeid);
             }
         }
         string phonepath = writePhone(phones, romdom + parentmmstaskid);
@@ -574,7 +574,7 @@ public partial class mmsdraftadd : Common.Base
     {
         int routeid = 0;
         BLL.InterfaceBLL infBLL = new BLL.InterfaceBLL();
-        routeid = infBLL.GetActiveInterface(ref routeid);
+        routeid = infBLL.GetActiveInterface(out routeid);
         if (routeid == 0)
         {
             return false;
@@ -649,57 +649,57 @@ public partial class mmsdraftadd : Common.Base
     {
         if (imgtype == "gif")
         {
-            return Mime.gif;
+            return Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return Mime.png;
+            return Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return Mime.jpg;
+            return Mime.IMAGE_Jpg;
         }
         else
         {
-            return Mime.bmp;
+            return Mime.IMAGE_Default;
         }
     }
     private Mime getAudioType(string imgtype)
     {
         if (imgtype == "mp3")
         {
-            return Mime.mp3;
+            return Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return Mime.midi;
+            return Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return Mime.waw;
+            return Mime.AUDIO_Wav;
         }
         else
         {
-            return Mime.amr;
+            return Mime.AUDIO_Default;
         }
     }
     private Mime getTextType(string imgtype)
     {
         if (imgtype == "xml")
         {
-            return Mime.xml_text;
+            return Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return Mime.plain_text;
+            return Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return Mime.richtext_text;
+            return Mime.TEXT_RichText;
         }
         else
         {
-            return Mime.sms_text;
+            return Mime.TEXT_Plain;
         }
     }
 }

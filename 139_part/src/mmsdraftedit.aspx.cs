@@ -345,15 +345,15 @@ public partial class mmsdraftedit : Common.Base
                 return "";
             }
 
-            if (me == SeldeVan.MMs.MMLib.Mime.GIF)
+            if (me == SeldeVan.MMs.MMLib.Mime.IMAGE_Gif)
             {
                 type = "gif";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.PNG)
+            else if (me == SeldeVan.MMs.MMLib.Mime.IMAGE_Png)
             {
                 type = "png";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.JPEG)
+            else if (me == SeldeVan.MMs.MMLib.Mime.IMAGE_Jpg)
             {
                 type = "jpg";
             }
@@ -391,15 +391,15 @@ public partial class mmsdraftedit : Common.Base
             {
                 return "";
             }
-            if (me == SeldeVan.MMs.MMLib.Mime.MP3)
+            if (me == SeldeVan.MMs.MMLib.Mime.AUDIO_Mp3)
             {
                 md = "mp3";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.MIDI)
+            else if (me == SeldeVan.MMs.MMLib.Mime.AUDIO_Midi)
             {
                 md = "midi";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.WAV)
+            else if (me == SeldeVan.MMs.MMLib.Mime.AUDIO_Wav)
             {
                 md = "wav";
             }
@@ -440,19 +440,19 @@ public partial class mmsdraftedit : Common.Base
                 return "";
             }
 
-            if (me == SeldeVan.MMs.MMLib.Mime.HTML)
+            if (me == SeldeVan.MMs.MMLib.Mime.TEXT_Html)
             {
                 type = "html";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.MMS_XML)
+            else if (me == SeldeVan.MMs.MMLib.Mime.TEXT_Xml)
             {
                 type = "xml";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.PLAIN)
+            else if (me == SeldeVan.MMs.MMLib.Mime.TEXT_Plain)
             {
                 type = "plain";
             }
-            else if (me == SeldeVan.MMs.MMLib.Mime.RICHTEXT)
+            else if (me == SeldeVan.MMs.MMLib.Mime.TEXT_RichText)
             {
                 return "richtext";
             }
@@ -1034,34 +1034,34 @@ public partial class mmsdraftedit : Common.Base
     private SeldeVan.MMs.MMLib.Mime getImgType(string imgtype)
     {
         if (imgtype == "gif")
-            return SeldeVan.MMs.MMLib.Mime.GIF;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Gif;
         else if (imgtype == "png")
-            return SeldeVan.MMs.MMLib.Mime.PNG;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Png;
         else if (imgtype == "jpg")
-            return SeldeVan.MMs.MMLib.Mime.JPEG;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Jpg;
         else
-            return SeldeVan.MMs.MMLib.Mime.UNKNOW;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Default;
     }
     private SeldeVan.MMs.MMLib.Mime getAudioType(string imgtype)
     {
         if (imgtype == "mp3")
-            return SeldeVan.MMs.MMLib.Mime.MP3;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Mp3;
         else if (imgtype == "midi")
-            return SeldeVan.MMs.MMLib.Mime.MIDI;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Midi;
         else if (imgtype == "wav")
-            return SeldeVan.MMs.MMLib.Mime.WAV;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Wav;
         else
-            return SeldeVan.MMs.MMLib.Mime.VND_3GPP_IUFP;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Default;
     }
     private SeldeVan.MMs.MMLib.Mime getTextType(string imgtype)
     {
         if (imgtype == "xml")
-            return SeldeVan.MMs.MMLib.Mime.MMS_XML;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Xml;
         else if (imgtype == "plain")
-            return SeldeVan.MMs.MMLib.Mime.PLAIN;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Plain;
         else if (imgtype == "richtext")
-            return SeldeVan.MMs.MMLib.Mime.RICHTEXT;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_RichText;
         else
-            return SeldeVan.MMs.MMLib.Mime.HTML;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Html;
     }
 }

@@ -716,21 +716,21 @@ public partial class mmssend : Base
             ipsarea = 1;
         }
         InterfaceBLL interfaceBLL = new InterfaceBLL();
-        interfaceid = interfaceBLL.GetMMSInterface("", "", userid, ipsarea, phonelength, interfacetype, ref interfaceid);
+        interfaceid = interfaceBLL.GetMMSInterface("", "", userid, ipsarea, phonelength, interfacetype, out interfaceid);
         if (interfacetype == 2 || interfacetype == 3)
         {
             if (interfaceid == 0)
             {
-                interfaceid = interfaceBLL.GetMMSInterface("","", userid, ipsarea, phonelength, 1, ref interfaceid);
+                interfaceid = interfaceBLL.GetMMSInterface("","", userid, ipsarea, phonelength, 1, out interfaceid);
                 if (interfaceid == 0)
                 {
-                    interfaceid = interfaceBLL.GetActiveMMSInterface(ref interfaceid);
+                    interfaceid = interfaceBLL.GetActiveMMSInterface(out interfaceid);
                 }
             }
         }
         else if(interfaceid==0)
         {
-            interfaceid = interfaceBLL.GetActiveMMSInterface(ref interfaceid);
+            interfaceid = interfaceBLL.GetActiveMMSInterface(out interfaceid);
         }
         string content = writePhone(phones, romdom + parentmmstaskid);
         string wwwneturl = PubConstant.WwwneUrl ?? "";
@@ -768,7 +768,7 @@ public partial class mmssend : Base
     {
         int interfaceid = 0;
         InterfaceBLL interfaceBLL = new InterfaceBLL();
-        interfaceid = interfaceBLL.GetActiveInterface(ref interfaceid);
+        interfaceid = interfaceBLL.GetActiveInterface(out interfaceid);
         if (interfaceid == 0)
         {
             return false;
@@ -851,57 +851,57 @@ public partial class mmssend : Base
     {
         if (imgtype == "gif")
         {
-            return Mime.image_gif;
+            return Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return Mime.image_png;
+            return Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return Mime.image_jpeg;
+            return Mime.IMAGE_Jpg;
         }
         else
         {
-            return Mime.image_wbmp;
+            return Mime.IMAGE_Default;
         }
     }
     private SeldeVan.MMs.MMLib.Mime getAudioType(string imgtype)
     {
         if (imgtype == "mp3")
         {
-            return Mime.audio_mpeg;
+            return Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return Mime.audio_midi;
+            return Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return Mime.audio_x_wav;
+            return Mime.AUDIO_Wav;
         }
         else
         {
-            return Mime.audio_aac;
+            return Mime.AUDIO_Default;
         }
     }
     private SeldeVan.MMs.MMLib.Mime getTextType(string imgtype)
     {
         if (imgtype == "xml")
         {
-            return Mime.text_xml;
+            return Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return Mime.text_plain;
+            return Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return Mime.text_vnd_wap_wml;
+            return Mime.TEXT_Plain;
         }
         else
         {
-            return Mime.text_html;
+            return Mime.TEXT_Html;
         }
     }
     //彩信图片转成图片文件
@@ -913,15 +913,15 @@ public partial class mmssend : Base
             int imgLengh = imgs.Length;
             if (imgLengh == 0)
                 return "";
-            if (me == Mime.image_gif)
+            if (me == Mime.IMAGE_Gif)
             {
                 strImgType = "gif";
             }
-            else if (me == Mime.image_png)
+            else if (me == Mime.IMAGE_Png)
             {
                 strImgType = "png";
             }
-            else if (me == Mime.image_jpeg)
+            else if (me == Mime.IMAGE_Jpg)
             {
                 strImgType = "jpg";
             }
@@ -956,15 +956,15 @@ public partial class mmssend : Base
             int mLengh = m.Length;
             if (mLengh == 0)
                 return "";
-            if (me == Mime.audio_mpeg)
+            if (me == Mime.AUDIO_Mp3)
             {
                 strAudioType = "mp3";
             }
-            else if (me == Mime.audio_midi)
+            else if (me == Mime.AUDIO_Midi)
             {
                 strAudioType = "midi";
             }
-            else if (me == Mime.audio_x_wav)
+            else if (me == Mime.AUDIO_Wav)
             {
                 strAudioType = "wav";
             }
@@ -1002,19 +1002,19 @@ public partial class mmssend : Base
             int Textleng = Textbytes.Length;
             if (Textleng == 0)
                 return "";
-            if (Textbs == Mime.text_html)
+            if (Textbs == Mime.TEXT_Html)
             {
                 Texttype = "html";
             }
-            else if (Textbs == Mime.text_xml)
+            else if (Textbs == Mime.TEXT_Xml)
             {
                 Texttype = "xml";
             }
-            else if (Textbs == Mime.text_plain)
+            else if (Textbs == Mime.TEXT_Plain)
             {
                 Texttype = "plain";
             }
-            else if (Textbs == Mime.text_vnd_wap_wml)
+            else if (Textbs == Mime.TEXT_Plain)
             {
                 return "richtext";
             }

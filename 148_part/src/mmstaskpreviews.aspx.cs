@@ -187,19 +187,19 @@ public partial class mmstaskpreviews : Common.Base
             {
                 return "";
             }
-            if (me == Mime.Image_gif)
+            if (me == Mime.IMAGE_Gif)
             {
                 imgtype = "gif";
             }
-            else if (me == Mime.Image_png)
+            else if (me == Mime.IMAGE_Png)
             {
                 imgtype = "png";
             }
-            else if (me == Mime.Image_jpg)
+            else if (me == Mime.IMAGE_Jpg)
             {
                 imgtype = "jpg";
             }
-            else if (me == Mime.Image_bmp)
+            else if (me == Mime.IMAGE_Default)
             {
                 imgtype = "bmp";
             }
@@ -232,15 +232,15 @@ public partial class mmstaskpreviews : Common.Base
             {
                 return "";
             }
-            if (imgtype == Mime.Audio_mp3)
+            if (imgtype == Mime.AUDIO_Mp3)
             {
                 audiotype = "mp3";
             }
-            else if (imgtype == Mime.Audio_midi)
+            else if (imgtype == Mime.AUDIO_Midi)
             {
                 audiotype = "midi";
             }
-            else if (imgtype == Mime.Audio_wav)
+            else if (imgtype == Mime.AUDIO_Wav)
             {
                 audiotype = "wav";
             }
@@ -287,19 +287,19 @@ public partial class mmstaskpreviews : Common.Base
             {
                 return "";
             }
-            if (imgtype == Mime.Text_html)
+            if (imgtype == Mime.TEXT_Html)
             {
                 mimetype = "html";
             }
-            else if (imgtype == Mime.Text_xml)
+            else if (imgtype == Mime.TEXT_Xml)
             {
                 mimetype = "xml";
             }
-            else if (imgtype == Mime.Text_plain)
+            else if (imgtype == Mime.TEXT_Plain)
             {
                 mimetype = "plain";
             }
-            else if (imgtype == Mime.Text_richtext)
+            else if (imgtype == Mime.TEXT_RichText)
             {
                 mimetype = "richtext";
                 return "richtext";
@@ -449,19 +449,19 @@ public partial class mmstaskpreviews : Common.Base
     {
         if (imgtype == "gif")
         {
-            return Mime.Image_gif;
+            return Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return Mime.Image_png;
+            return Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return Mime.Image_jpg;
+            return Mime.IMAGE_Jpg;
         }
         else
         {
-            return Mime.Image_bmp;
+            return Mime.IMAGE_Default;
         }
     }
     /// <summary>
@@ -473,19 +473,19 @@ public partial class mmstaskpreviews : Common.Base
     {
         if (imgtype == "mp3")
         {
-            return Mime.Audio_mp3;
+            return Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return Mime.Audio_midi;
+            return Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return Mime.Audio_wav;
+            return Mime.AUDIO_Wav;
         }
         else
         {
-            return Mime.Audio_amr;
+            return Mime.AUDIO_Default;
         }
     }
     /// <summary>
@@ -497,19 +497,19 @@ public partial class mmstaskpreviews : Common.Base
     {
         if (imgtype == "xml")
         {
-            return Mime.Text_xml;
+            return Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return Mime.Text_plain;
+            return Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return Mime.Text_richtext;
+            return Mime.TEXT_RichText;
         }
         else
         {
-            return Mime.Text_html;
+            return Mime.TEXT_Html;
         }
     }
     #endregion
@@ -825,16 +825,16 @@ public partial class mmstaskpreviews : Common.Base
         }
 
         BLL.InterfaceBLL bllinterface = new BLL.InterfaceBLL();
-        interfaceid = bllinterface.GetMMSInterface("", "", userid, ismms, phonelength, interfacetype, ref interfaceid);
+        interfaceid = bllinterface.GetMMSInterface("", "", userid, ismms, phonelength, interfacetype, out interfaceid);
         
         if (interfacetype == 2 || interfacetype == 3)
         {
             if (interfaceid == 0)
             {
-                interfaceid = bllinterface.GetMMSInterface("", "", userid, ismms, phonelength, 1, ref interfaceid);
+                interfaceid = bllinterface.GetMMSInterface("", "", userid, ismms, phonelength, 1, out interfaceid);
                 if (interfaceid == 0)
                 {
-                    interfaceid = bllinterface.GetActiveMMSInterface(ref interfaceid);
+                    interfaceid = bllinterface.GetActiveMMSInterface(out interfaceid);
                 }
             }
         }
@@ -842,7 +842,7 @@ public partial class mmstaskpreviews : Common.Base
         {
             if (interfaceid == 0)
             {
-                interfaceid = bllinterface.GetActiveMMSInterface(ref interfaceid);
+                interfaceid = bllinterface.GetActiveMMSInterface(out interfaceid);
             }
         }
         string filename = writePhone(phones, romdom + parentmmstaskid);
@@ -883,7 +883,7 @@ public partial class mmstaskpreviews : Common.Base
     {
         int interfaceid = 0;
         BLL.InterfaceBLL bllinterface = new BLL.InterfaceBLL();
-        interfaceid = bllinterface.GetActiveInterface(ref interfaceid);
+        interfaceid = bllinterface.GetActiveInterface(out interfaceid);
         if (interfaceid == 0)
         {
             return false;

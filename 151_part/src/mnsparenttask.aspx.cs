@@ -220,7 +220,7 @@ public partial class mnsparenttask : Base, IRequiresSessionState
         string order = "order by taskid desc";
         ParentMMSTaskBLL cmddal = new ParentMMSTaskBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<parentmmstask> ul = cmddal.GetPageParentList(pageSize, PageIndex, where, cloumns, ref count, order);
+        List<parentmmstask> ul = cmddal.GetPageParentList(pageSize, PageIndex, where, cloumns, out count, order);
         if (ul != null && ul.Count > 0)
         {
             foreach (parentmmstask cmd in ul)

@@ -56,7 +56,7 @@ public partial class mnsresource : Common.Base
         int ownCount = 0;
         // Delete only proceeds if this user owns a draft with this id; a page of one row is enough
         // to prove ownership.
-        List<mms> own = new MMSBLL().GetPageList(1, 1, " userid=" + u.userid + " and mmsid=" + mmsid, "*", ref ownCount, "order by mmsid desc");
+        List<mms> own = new MMSBLL().GetPageList(1, 1, " userid=" + u.userid + " and mmsid=" + mmsid, "*", out ownCount, "order by mmsid desc");
         // An id that does not match one of this user's drafts does nothing and writes no log
         // entry.
         if (own == null || own.Count == 0)
@@ -114,7 +114,7 @@ public partial class mnsresource : Common.Base
         // A missing or unreadable page value falls back to page 1.
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
 
-        List<mms> mmsList = bll.GetPageList(pageSize, PageIndex, where, strFeilds, ref count, strOrder);
+        List<mms> mmsList = bll.GetPageList(pageSize, PageIndex, where, strFeilds, out count, strOrder);
 
         if (mmsList != null && mmsList.Count > 0)
         {

@@ -228,19 +228,19 @@ public partial class mnsresourceadd : Common.Base
     {
         if (imgtype == "gif")
         {
-            return Mime.ImageGif;
+            return Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return Mime.ImagePng;
+            return Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return Mime.ImageJpeg;
+            return Mime.IMAGE_Jpg;
         }
         else
         {
-            return Mime.ImageBmp;
+            return Mime.IMAGE_Default;
         }
     }
 
@@ -253,19 +253,19 @@ public partial class mnsresourceadd : Common.Base
     {
         if (imgtype == "mp3")
         {
-            return Mime.AudioMPEG3;
+            return Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return Mime.AudioMIDI;
+            return Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return Mime.AudioWAV;
+            return Mime.AUDIO_Wav;
         }
         else
         {
-            return Mime.AudioMP3;
+            return Mime.AUDIO_Mp3;
         }
     }
 
@@ -278,19 +278,19 @@ public partial class mnsresourceadd : Common.Base
     {
         if (imgtype == "xml")
         {
-            return Mime.TextXml;
+            return Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return Mime.TextPlain;
+            return Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return Mime.TextRichText;
+            return Mime.TEXT_RichText;
         }
         else
         {
-            return Mime.TextHtml;
+            return Mime.TEXT_Html;
         }
     }
 

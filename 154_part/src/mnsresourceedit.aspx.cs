@@ -222,13 +222,13 @@ public partial class mnsresourceedit : Base
             switch (type)
             {
 
-                case Mime.IMAGE_GIF:
+                case Mime.IMAGE_Gif:
                     fileExtnamess = "gif";
                     break;
-                case Mime.IMAGE_PNG:
+                case Mime.IMAGE_Png:
                     fileExtnamess = "png";
                     break;
-                case Mime.IMAGE_JPEG:
+                case Mime.IMAGE_Jpg:
                     fileExtnamess = "jpg";
                     break;
                 default:
@@ -273,14 +273,14 @@ public partial class mnsresourceedit : Base
             if (size == 0) return "";
             switch (type)
             {
-                case Mime.AUDIO_MP3:
+                case Mime.AUDIO_Mp3:
 
                     fileExtnamess = "mp3";
                     break;
-                case Mime.AUDIO_MIDI:
+                case Mime.AUDIO_Midi:
                     fileExtnamess = "midi";
                     break;
-                case Mime.AUDIO_WAV:
+                case Mime.AUDIO_Wav:
                     fileExtnamess = "wav";
                     break;
                 default: return "";
@@ -322,16 +322,16 @@ public partial class mnsresourceedit : Base
 
             switch (type)
             {
-                case Mime.TEXT_HTML:
+                case Mime.TEXT_Html:
                     subType = "html";
                     break;
-                case Mime.TEXT_XML:
+                case Mime.TEXT_Xml:
                     subType = "xml";
                     break;
-                case Mime.TEXT_PLAIN:
+                case Mime.TEXT_Plain:
                     subType = "plain";
                     break;
-                case Mime.TEXT_RICHTEXT:
+                case Mime.TEXT_RichText:
                     subType = "richtext";
                     return "richtext";
 
@@ -541,13 +541,13 @@ public partial class mnsresourceedit : Base
     private Mime getImgType(string imgtype)
     {
         if (imgtype == "gif")
-            return Mime.IMAGE_GIF;
+            return Mime.IMAGE_Gif;
         else if (imgtype == "png")
-            return Mime.IMAGE_PNG;
+            return Mime.IMAGE_Png;
         else if (imgtype == "jpg")
-            return Mime.IMAGE_JPEG;
+            return Mime.IMAGE_Jpg;
         else
-            return Mime.IMAGE_RGB;
+            return Mime.IMAGE_Default;
 
 
     }
@@ -555,13 +555,13 @@ public partial class mnsresourceedit : Base
     private Mime getAudioType(string imgtype)
     {
         if (imgtype == "mp3")
-            return Mime.AUDIO_MP3;
+            return Mime.AUDIO_Mp3;
         else if (imgtype == "midi")
-            return Mime.AUDIO_MIDI;
+            return Mime.AUDIO_Midi;
         else if (imgtype == "wav")
-            return Mime.AUDIO_WAV;
+            return Mime.AUDIO_Wav;
         else
-            return Mime.AUDIO_AAC;
+            return Mime.AUDIO_Default;
 
 
     }
@@ -569,13 +569,13 @@ public partial class mnsresourceedit : Base
     private Mime getTextType(string imgtype)
     {
         if (imgtype == "xml")
-            return Mime.TEXT_XML;
+            return Mime.TEXT_Xml;
         else if (imgtype == "plain")
-            return Mime.TEXT_PLAIN;
+            return Mime.TEXT_Plain;
         else if (imgtype == "richtext")
-            return Mime.TEXT_RICHTEXT;
+            return Mime.TEXT_RichText;
         else
-            return Mime.TEXT_HTML;
+            return Mime.TEXT_Html;
 
 
     }

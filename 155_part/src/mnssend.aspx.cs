@@ -637,15 +637,15 @@ public partial class mnssend : Base
         }
 
         InterfaceBLL ibll = new InterfaceBLL();
-        interfaceID = ibll.GetMMSInterface("", "", userid, ismms, phonelength, interfacetype, ref interfaceID);
+        interfaceID = ibll.GetMMSInterface("", "", userid, ismms, phonelength, interfacetype, out interfaceID);
         if (interfacetype == 2 || interfacetype == 3)
         {
             if (interfaceID == 0)
             {
-                interfaceID = ibll.GetMMSInterface("", "", userid, ismms, phonelength, 1, ref interfaceID);
+                interfaceID = ibll.GetMMSInterface("", "", userid, ismms, phonelength, 1, out interfaceID);
                 if (interfaceID == 0)
                 {
-                    interfaceID = ibll.GetActiveMMSInterface(ref interfaceID);
+                    interfaceID = ibll.GetActiveMMSInterface(out interfaceID);
                 }
             }
         }
@@ -653,7 +653,7 @@ public partial class mnssend : Base
         {
             if (interfaceID == 0)
             {
-                interfaceID = ibll.GetActiveMMSInterface(ref interfaceID);
+                interfaceID = ibll.GetActiveMMSInterface(out interfaceID);
             }
         }
         string phoneresult = writePhone(phones, romdom + parentmmstaskid);//生成文件路径
@@ -690,7 +690,7 @@ public partial class mnssend : Base
     {
         int interfaceID = 0;
         InterfaceBLL ibll = new InterfaceBLL();
-        interfaceID = ibll.GetActiveInterface(ref interfaceID);
+        interfaceID = ibll.GetActiveInterface(out interfaceID);
         if (interfaceID == 0)
         {
             return false;
@@ -775,19 +775,19 @@ public partial class mnssend : Base
     {
         if (imgtype == "gif")
         {
-            return Mime.Image_GIF;
+            return Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return Mime.Image_PNG;
+            return Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return Mime.Image_JPEG;
+            return Mime.IMAGE_Jpg;
         }
         else
         {
-            return Mime.Image_JPG;
+            return Mime.IMAGE_Jpg;
         }
     }
 
@@ -795,19 +795,19 @@ public partial class mnssend : Base
     {
         if (imgtype == "mp3")
         {
-            return Mime.Audio_MP3;
+            return Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return Mime.Audio_MIDI;
+            return Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return Mime.Audio_WAV;
+            return Mime.AUDIO_Wav;
         }
         else
         {
-            return Mime.Audio_OGG;
+            return Mime.AUDIO_Default;
         }
     }
 
@@ -815,19 +815,19 @@ public partial class mnssend : Base
     {
         if (imgtype == "xml")
         {
-            return Mime.Text_XML;
+            return Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return Mime.Text_PLAIN;
+            return Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return Mime.Text_RICHTEXT;
+            return Mime.TEXT_RichText;
         }
         else
         {
-            return Mime.Text_HTML;
+            return Mime.TEXT_Html;
         }
     }
 
@@ -842,15 +842,15 @@ public partial class mnssend : Base
             {
                 return "";
             }
-            if (me == Mime.Image_GIF)
+            if (me == Mime.IMAGE_Gif)
             {
                 type = "gif";
             }
-            else if (me == Mime.Image_PNG)
+            else if (me == Mime.IMAGE_Png)
             {
                 type = "png";
             }
-            else if (me == Mime.Image_JPEG)
+            else if (me == Mime.IMAGE_Jpg)
             {
                 type = "jpg";
             }
@@ -888,15 +888,15 @@ public partial class mnssend : Base
             {
                 return "";
             }
-            if (me == Mime.Audio_MP3)
+            if (me == Mime.AUDIO_Mp3)
             {
                 type = "mp3";
             }
-            else if (me == Mime.Audio_MIDI)
+            else if (me == Mime.AUDIO_Midi)
             {
                 type = "midi";
             }
-            else if (me == Mime.Audio_WAV)
+            else if (me == Mime.AUDIO_Wav)
             {
                 type = "wav";
             }
@@ -938,19 +938,19 @@ public partial class mnssend : Base
                 return "";
             }
 
-            if (type == Mime.Text_HTML)
+            if (type == Mime.TEXT_Html)
             {
                 texttype = "html";
             }
-            else if (type == Mime.Text_XML)
+            else if (type == Mime.TEXT_Xml)
             {
                 texttype = "xml";
             }
-            else if (type == Mime.Text_PLAIN)
+            else if (type == Mime.TEXT_Plain)
             {
                 texttype = "plain";
             }
-            else if (type == Mime.Text_RICHTEXT)
+            else if (type == Mime.TEXT_RichText)
             {
                 return "richtext";
             }

@@ -259,7 +259,7 @@ public partial class numberdepository : Base
         NumberCityBLL cityBll = new NumberCityBLL();
         this.PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
 
-        List<NumberDepository> deList = bll.GetPageList(_pageSize, this.PageIndex, strWhere, field, ref recordCount, orderby);
+        List<NumberDepository> deList = bll.GetPageList(_pageSize, this.PageIndex, strWhere, field, out recordCount, orderby);
         int colspan = 0;
         if ((deList != null) && (deList.Count > 0))
         {

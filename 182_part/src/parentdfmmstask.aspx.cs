@@ -482,7 +482,7 @@ public partial class _parentdfmmstask : Common.Base
             {
                 parentmmstask tm = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 int count = 0;
-                new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), tm.UserID, ref count);
+                new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), tm.UserID, out count);
             }
         }
 
@@ -537,7 +537,7 @@ public partial class _parentdfmmstask : Common.Base
         string order = "order by priority desc,taskid desc";
         ParentMMSTaskBLL b = new ParentMMSTaskBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<parentmmstask> data = b.GetPageParentList(pageSize, PageIndex, where, field, ref recordCount, order);
+        List<parentmmstask> data = b.GetPageParentList(pageSize, PageIndex, where, field, out recordCount, order);
         RecordCount = recordCount;
         int currentIndex = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         if (data != null && data.Count > 0)

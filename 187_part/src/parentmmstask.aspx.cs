@@ -318,7 +318,7 @@ public partial class _parentmmstask:Common.Base
         PageIndex = DataConverter.StrToInt(Request["page"],1);
 
         int count = 0;
-        List<Model.parentmmstask> list = tbll.GetPageParentList(pageSize, PageIndex, where, colnm, ref count, order);
+        List<Model.parentmmstask> list = tbll.GetPageParentList(pageSize, PageIndex, where, colnm, out count, order);
 
         if (list != null && list.Count > 0)
         {

@@ -225,7 +225,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                 {
                     parentmmstask pmt = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                     int status = 0;
-                    new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), pmt.UserID, ref status);
+                    new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), pmt.UserID, out status);
                 }
 
             }
@@ -341,7 +341,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
           ParentMMSTaskBLL tbll = new ParentMMSTaskBLL();
 
           PageIndex =Common.DataConverter.StrToInt(Request["page"], 1);
-          List<parentmmstask> tlist = tbll.GetPageParentList(pageSize, PageIndex, where, filedOrder, ref recordCount, order);
+          List<parentmmstask> tlist = tbll.GetPageParentList(pageSize, PageIndex, where, filedOrder, out recordCount, order);
 
           if (tlist != null && tlist.Count > 0)
           {

@@ -193,6 +193,12 @@ public partial class _subdfmmstask : Common.Base
 
         Response.End();
     }
+    public void stopTask(string taskid)
+    {
+        new BLL.InterfaceBLL().Update("update tbl_mms_sub_task set status=4 where SubTaskID=" + int.Parse(Request["subtaskid"]));
+        Response.Write("<script language='javascript'>alert('终止子任务成功！');location.href='subdfmmstask.aspx?taskid=" + int.Parse(taskid) + "'</script>");
+        Response.End();
+    }
     public string getList()
     {
         //获取列表sqlmap
@@ -211,7 +217,7 @@ public partial class _subdfmmstask : Common.Base
         string recordorderby = "order by subtaskid desc";
         BLL.MMSTaskBLL bll = new BLL.MMSTaskBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.mmstask> li = bll.GetPageList(pageSize, PageIndex, recordNumberWhere, recordColumns, ref recordCount, recordorderby);
+        List<Model.mmstask> li = bll.GetPageList(pageSize, PageIndex, recordNumberWhere, recordColumns, out recordCount, recordorderby);
         if ((li != null) && (li.Count > 0))
         {
             foreach (Model.mmstask model in li)

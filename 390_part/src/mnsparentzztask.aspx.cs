@@ -138,7 +138,7 @@ public partial class mnsparentzztask : Common.Base
 
         Model.parentmmstask model = new BLL.ParentMMSTaskBLL().GetModel(int.Parse(taskid));//查询父任务
         int tatol = 0;
-        new BLL.ParentMMSTaskBLL().StopZZMMSTask(int.Parse(taskid), model.UserID, ref tatol);
+        new BLL.ParentMMSTaskBLL().StopZZMMSTask(int.Parse(taskid), model.UserID, out tatol);
     }
 
     //查询用户
@@ -246,7 +246,7 @@ public partial class mnsparentzztask : Common.Base
         ParentMMSTaskBLL parentMmsTaskBLL = new ParentMMSTaskBLL();
         //used to trim the results for a specific page
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.parentmmstask> list = parentMmsTaskBLL.GetPageParentList(pageSize, PageIndex, strWhere, strFild, ref pages, strOrder);
+        List<Model.parentmmstask> list = parentMmsTaskBLL.GetPageParentList(pageSize, PageIndex, strWhere, strFild, out pages, strOrder);
         if (list != null && list.Count > 0)
         {
             foreach (Model.parentmmstask row in list)
