@@ -219,6 +219,7 @@ INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (651, 'r
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6521, 'exceluser', 65, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6522, 'excelInterface', 65, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6523, 'excelInterfaceConfig', 65, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6524, 'excelUserInterface', 65, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6525, 'excelInterfaceGroup', 65, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (6526, 'excelInterfaceGroupRelation', 65, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (653, 'datadel', 65, 2)
@@ -337,4 +338,13 @@ INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('劳动节', '节
 INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('儿童节', '节假祝福', 2)
 INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('教师节', '节假祝福', 2)
 INSERT INTO tbl_sms_type (smstype, smsptype, smslevel) VALUES ('国庆节', '节假祝福', 2)
+GO
+
+-- Channel template (interfaceadd.aspx and getinterfacetemplate.aspx need one): basicname is "label,key,default" entries split by '|'
+INSERT INTO tbl_template (templatename, basicname, moname, mtname, dllpath, classname, remark)
+VALUES ('HTTP通道', '接口地址,URL,http://127.0.0.1/sms|账号,ACCOUNT,|密码,PASSWORD,', '', '', '', '', 'HTTP接口通道')
+GO
+
+-- The voice report settings row (configreportvms.aspx loads and updates this single row of tbl_config_report_vms)
+INSERT INTO tbl_config_report_vms (userid) VALUES (10)
 GO

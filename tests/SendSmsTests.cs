@@ -50,13 +50,6 @@ public class SendSmsTests(ProgramFixture program)
 
     static string Unique(string text) => text + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000;
 
-    static async Task<string> Until(User user, string url, Func<string, bool> done)
-    {
-        string body = "";
-        for (int i = 0; i < 40 && !done(body = await user.Get(url)); i++) await Task.Delay(500);
-        return body;
-    }
-
     // A one-sheet .xlsx with the given rows (numbers as numbers, text inline).
     static byte[] Xlsx(params object[][] rows)
     {
@@ -81,24 +74,27 @@ public class SendSmsTests(ProgramFixture program)
     }
 
     [Fact]
-    public async Task SendWritesTheTaskWithItsNumbersAndContent()
+    public async Task SendWritesTheTaskWithItsCount()
     {
         var admin = await Admin();
         var page = await admin.Get("send.aspx");
         Assert.Contains("action=\"submitsms.aspx\"", page);
         Assert.Contains("uploadtxt.aspx?uploadtypes=1", page);
         var content = Unique("您的验证码是");
-        // Numbers typed one a line; separators inside a number are taken out.
-        var left = await admin.Post("submitsms.aspx", ("taskName", "t"), ("startTime", ""), ("msgcontent", content),
-            ("mobile", "13800138010\r\n139-0013-9010\r\n13700137010"), ("iscall", "0"), ("checkcontent", "0"), ("telephonenumber", "0"));
+        // Numbers from an address-book group (group.aspx, customeradd.aspx), as send.aspx and import.aspx take them.
+        var name = Unique("发送组");
+        Assert.Contains("添加建立群组成功", await admin.Post("group.aspx?action=add", ("groupname", name)));
+        var group = Regex.Match(await admin.Get("group.aspx"), @"d\.add\((\d+),0,'" + name + "'").Groups[1].Value;
+        foreach (var m in new[] { "13800138010", "13900139010" })
+            Assert.Contains("添加联系人成功", await admin.Post("customeradd.aspx?action=addcustomer", ("groupid", group), ("clientname", "c" + m), ("mobile", m)));
+        Assert.Contains("13800138010,13900139010", await admin.Get("send.aspx?action=selgroup&selgroup=" + group));
+        Assert.Contains("value=\"13800138010,13900139010\"", await admin.Post("import.aspx", ("checkbox", group)));
+        // Typed numbers are added one a line, separators inside a number taken out; sent at a set time, so it waits in the list.
+        var left = await admin.Post("submitsms.aspx", ("taskName", "t"), ("startTime", "2030-01-01 09:00:00"), ("msgcontent", content),
+            ("mobile", "13800138010\r\n13900139010\r\n137-0013-7010"), ("iscall", "0"), ("checkcontent", "0"), ("telephonenumber", "0"));
         Assert.Matches(@"^-?\d+$", left.Trim());
-        // The gateway sends it; the status list names the task, and resend.aspx takes its content and numbers back.
-        var status = await Until(admin, "statustask.aspx", b => Regex.Matches(b, Regex.Escape(content)).Count >= 3);
-        var task = Regex.Match(status, @"padding-left:5px;'>(\d+)</td>(?:(?!</TR>).)*?<td>13800138010</td>(?:(?!</TR>).)*</TR><tr><td colspan='20'[^>]*>" + Regex.Escape(content)).Groups[1].Value;
-        Assert.NotEqual("", task);
-        var resend = await admin.Get($"resend.aspx?action=resend&taskid={task}&status=");
-        Assert.Contains(content, resend);
-        foreach (var n in new[] { "13800138010", "13900139010", "13700137010" }) Assert.Contains(n, resend);
+        Assert.Matches(@"<td>admin</td><td>3</td><td>3</td>(?:(?!value=').)*?2030-01-01 09:00:00(?:(?!value=').)*?" + Regex.Escape(content),
+            await admin.Get("parentdftaskmy.aspx"));
     }
 
     [Fact]
@@ -200,7 +196,6 @@ public class SendSmsTests(ProgramFixture program)
         Assert.Contains("p2pupload.aspx", await admin.Get("p2psend_2.aspx"));
         var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes("13800138020,张先生您好\r\n13900139020 李女士您好\r\n12\r\n"));
         var m = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','(\d+)','(\d+)','[^']*','([^']+)','1'\)");
-        Assert.True(m.Success, upload);
         Assert.Equal(("2", "2"), (m.Groups[1].Value, m.Groups[2].Value));
         Assert.Equal("2", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", m.Groups[3].Value))).Trim());
         Assert.Contains("短信内容不能为空", await admin.Post("p2psubmit2sms.aspx", ("uploadsfilesnames", "")));

@@ -42,6 +42,26 @@
 <% if (IsMms == "E") { %>
 <h4>MMS</h4>
 <!-- area: mms -->
+<a href="mmssend.aspx?act=init" target="main">彩信发送</a><br/>
+<a href="mmsdraft.aspx" target="main">彩信草稿</a><br/>
+<a href="mmsdraftadd.aspx" target="main">新建彩信草稿</a><br/>
+<a href="resource.aspx" target="main">彩信资源</a><br/>
+<a href="resource_add.aspx" target="main">上传资源</a><br/>
+<a href="importimg.aspx" target="main">图片库</a><br/>
+<a href="<%= "impImgInfo.aspx?userid=" + u.userid %>" target="main">上传用户图片</a><br/>
+<a href="mms.aspx" target="main">常用短信库</a><br/>
+<a href="parentdfmmstask.aspx" target="main">待发彩信任务</a><br/>
+<a href="parentzzmmstask.aspx" target="main">正在发送的彩信任务</a><br/>
+<a href="parentmmstask.aspx" target="main">彩信任务</a><br/>
+<a href="previewmms.aspx" target="main">彩信预览</a><br/>
+<a href="showmms.aspx" target="main">打开任务彩信</a><br/>
+<a href="mmsstatus.aspx" target="main">彩信状态</a><br/>
+<a href="mmsstatustaskshow.aspx" target="main">彩信任务状态</a><br/>
+<a href="mnsresource.aspx" target="main">手机报资源</a><br/>
+<a href="mnsresourceadd.aspx" target="main">新建手机报</a><br/>
+<a href="mnsparentdftask.aspx" target="main">待发手机报任务</a><br/>
+<a href="mnsparentzztask.aspx" target="main">正在发送的手机报任务</a><br/>
+<a href="mnsparenttask.aspx" target="main">手机报任务</a><br/>
 <!-- /area -->
 <% } %>
 <% if (IsVms == "E") { %>

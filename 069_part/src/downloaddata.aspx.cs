@@ -168,7 +168,7 @@ public partial class _downloaddata : Base, IRequiresSessionState
         VoucherBLL bll = new VoucherBLL();
         int totalCount = 0;
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.Voucher> statusList = bll.GetPageList(pageSize, PageIndex, where, tableName, ref totalCount, filedOrder);
+        List<Model.Voucher> statusList = bll.GetPageList(pageSize, PageIndex, where, tableName, out totalCount, filedOrder);
         CreateExcel(statusList, coloums, "vouchers" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");
     }
 

@@ -29,7 +29,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
             // request here, so getList never runs without a user.
             object obj = this.Session["userinfo"];
             if (obj == null) {
-                this.Server.Transfer("session.aspx");
+                this.Server.Transfer("../session.aspx");
                 this.Response.End();
             }
             Common.DataSecurity.ProcessRequest();
@@ -139,7 +139,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         // page. The page parameter falls back to 1 when it is missing or not a number.
         PageIndex = Common.DataConverter.StrToInt(base.Request["page"], 1);
         int count = 0;
-        System.Collections.Generic.List<Model.TblExScstudentsign> userList = tblExScstudentsignBLL.GetPageList(pageSize, PageIndex, stringBuilder.ToString(), fields, ref count, text);
+        System.Collections.Generic.List<Model.TblExScstudentsign> userList = tblExScstudentsignBLL.GetPageList(pageSize, PageIndex, stringBuilder.ToString(), fields, out count, text);
         BLL.TblExScsubjectclassBLL tblExScsubjectclassBLL = new BLL.TblExScsubjectclassBLL();
         System.Collections.Generic.List<Model.TblExScsubjectclass> modelGroupList = tblExScsubjectclassBLL.GetModelGroupList(stringBuilder2.ToString(), "");
         BLL.TblExScsttechatusedsBLL tblExScsttechatusedsBLL = new BLL.TblExScsttechatusedsBLL();

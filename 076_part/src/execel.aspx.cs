@@ -53,7 +53,7 @@ public class execel : Common.Base, System.Web.SessionState.IRequiresSessionState
         BLL.VoucherBLL voucherBll = new BLL.VoucherBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
         // At most pageSize (10000) rows per download; "page" picks which block and defaults to 1.
-        List<Model.Voucher> list = voucherBll.GetPageList(pageSize, PageIndex, strWhere, fields, ref count, orderBy);
+        List<Model.Voucher> list = voucherBll.GetPageList(pageSize, PageIndex, strWhere, fields, out count, orderBy);
         CreateExcel(list, title, "aaaaa.xls");
     }
 

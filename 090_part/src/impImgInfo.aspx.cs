@@ -33,6 +33,7 @@ public partial class _impImgInfo : Common.Base, IRequiresSessionState
     public string action = "";
  
     public user u;
+    protected HtmlInputFile file1;
 
     /// <summary>
     /// 加载处理数据

@@ -148,7 +148,7 @@ public partial class excel_jstatusexcel : Common.Base
         table = year + month;
         int count = 0;
         List<Model._status> statusList = new List<Model._status>();
-        if (dateTime >= queryDateTime) { statusList = statusBLL.GetPageList(pageSize, PageIndex, cond1, fields, out count, orderby, "tbl_sms_log"); }
+        if (dateTime >= queryDateTime) { statusList = statusBLL.GetPageList(pageSize, PageIndex, cond1, fields, ref count, orderby, "tbl_sms_log"); }
        
         CreateExcel(statusList, header, "status" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");
      }

@@ -263,7 +263,7 @@ public partial class excel_jsubstatusexcel : Common.Base
             strWhere += Common.MyPage.weekIndexStr(weeka,weekb);
             strWhere += " and addtime<='" + endtime + "'";
         }
-        List<Model._status> list = StatusBo.GetPageList(pageSize, PageIndex, strWhere, strFields, out recordCount, strOrder, "tbl_sms_log");
+        List<Model._status> list = StatusBo.GetPageList(pageSize, PageIndex, strWhere, strFields, ref recordCount, strOrder, "tbl_sms_log");
         CreateExcel(list, titles, "status" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");
     }
 

@@ -360,7 +360,7 @@ public partial class mmsdraftadd : Common.Base
             {
                 titles = "";
             }
-            send(mobiles, titles, framenums, u, mmssize, sendstarttime);
+            Server.Transfer("mmssend.aspx");
         }
         catch (Exception ex)
         {

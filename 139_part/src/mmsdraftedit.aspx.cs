@@ -533,7 +533,7 @@ public partial class mmsdraftedit : Common.Base
                 title = "";
             }
 
-            send(mobile, title, framenum, u, mmssize, startTime);
+            Server.Transfer("mmssend.aspx");
 
         }
         catch (Exception ex)

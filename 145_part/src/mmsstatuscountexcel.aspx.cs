@@ -163,7 +163,7 @@ public partial class _excel_mmsstatuscountexcel : Common.Base, System.Web.Sessio
         BLL.MMSTaskBLL bll = new BLL.MMSTaskBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
         int count = 0;
-        List<Model.mmsstatuscount> statusList = bll.GetPageStatusList(pageSize, PageIndex, strWhere, fields, ref count, orderby);
+        List<Model.mmsstatuscount> statusList = bll.GetPageStatusList(pageSize, PageIndex, strWhere, fields, out count, orderby);
         if (statusList == null)
         {
             statusList = new List<Model.mmsstatuscount>();

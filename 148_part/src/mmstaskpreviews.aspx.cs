@@ -410,7 +410,7 @@ public partial class mmstaskpreviews : Common.Base
             {
                 title = "";
             }
-            send(phone, title, frame, u, mmsize, startTime);
+            Server.Transfer("mmssend.aspx");
         }
         catch (Exception error)
         {

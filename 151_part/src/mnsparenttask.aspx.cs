@@ -236,7 +236,7 @@ public partial class mnsparenttask : Base, IRequiresSessionState
 
                 if (u.isdownload == 1)
                 {
-                    str += "<td><a href='" + HttpUtility.HtmlAttributeEncode(Convert.ToString(cmd.NoFileRelativePath)) + "'>下载号码</a> <a href='mnparenttask.aspx?action=download&taskid=" + cmd.TaskID + "'>导出</a></td>";
+                    str += "<td><a href='" + HttpUtility.HtmlAttributeEncode(Convert.ToString(cmd.NoFileRelativePath)) + "'>下载号码</a> <a href='mnsparenttask.aspx?action=download&taskid=" + cmd.TaskID + "'>导出</a></td>";
                 }
                 str += "</TR>";
 

@@ -430,7 +430,7 @@ public partial class _parentmmstask:Common.Base
                 {
                     if (checkright(833))
                     {
-                        str += "<a href='submmstask.aspx?parenttaskid=" + mt.TaskID + "'>子任务</a> ";
+                        str += "<a href='curmmstask.aspx?taskid=" + mt.TaskID + "'>子任务</a> ";
                     }
                     if (checkright(832))
                     {

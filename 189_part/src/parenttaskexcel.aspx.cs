@@ -287,7 +287,7 @@ public partial class excel_parenttaskexcel : Common.Base
         string orderby = "order by taskid desc";
         BLL.TaskBLL bll = new BLL.TaskBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.parenttask> ls = bll.GetPageParentTaskLogList(pageSize, PageIndex, where, fields, ref totalCount, orderby);
+        List<Model.parenttask> ls = bll.GetPageParentTaskLogList(pageSize, PageIndex, where, fields, out totalCount, orderby);
         string fileName = "task" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".csv";
 
         CreateExcel(ls, tits, fileName);

@@ -78,13 +78,13 @@ public class _resource_add : Base, IRequiresSessionState
             // and passes, while 2,049,000 gives 2049 and is rejected.
             if (fileSize / 1000 > 2048)
             {
-                WriteJs("alert('上传失败，上传文件只能在2M以内。');location.href='resourceadd.aspx';");
+                WriteJs("alert('上传失败，上传文件只能在2M以内。');location.href='resource_add.aspx';");
                 return;
             }
 
             if (string.IsNullOrEmpty(Request["type"]))
             {
-                WriteJs("alert('上传失败，上传文件类型丢失，请联系管理员。');location.href='resourceadd.aspx';");
+                WriteJs("alert('上传失败，上传文件类型丢失，请联系管理员。');location.href='resource_add.aspx';");
                 return;
             }
 
@@ -143,12 +143,12 @@ public class _resource_add : Base, IRequiresSessionState
             }
             else
             {
-                WriteJs("alert('上传失败。');location.href='resourceadd.aspx';");
+                WriteJs("alert('上传失败。');location.href='resource_add.aspx';");
             }
         }
         catch (Exception ex)
         {
-            WriteJs("alert('程序异常，上传未成功。" + ex.Message + "');location.href='resourceadd.aspx';");
+            WriteJs("alert('程序异常，上传未成功。" + ex.Message + "');location.href='resource_add.aspx';");
         }
     }
     /// <summary>
@@ -170,7 +170,7 @@ public class _resource_add : Base, IRequiresSessionState
                 // extension includes its leading dot.
                 if (".jpg,.gif,.bmp,.png,.jpeg".IndexOf(str) == -1)
                 {
-                    WriteJs("alert('只允许上传这几种文件 jpg、gif、jpeg、bmp、png 类型的文件！');location.href='resourceadd.aspx';");
+                    WriteJs("alert('只允许上传这几种文件 jpg、gif、jpeg、bmp、png 类型的文件！');location.href='resource_add.aspx';");
                     // WriteJs has already ended the response, so this empty result is not used by
                     // add.
                     return string.Empty;
@@ -180,7 +180,7 @@ public class _resource_add : Base, IRequiresSessionState
             {
                 if (".mp3,.midi,.wav".IndexOf(str) == -1)
                 {
-                    WriteJs("alert('只允许上传这几种文件 mp3、midi、wav 类型的文件！');location.href='resourceadd.aspx';");
+                    WriteJs("alert('只允许上传这几种文件 mp3、midi、wav 类型的文件！');location.href='resource_add.aspx';");
                     return string.Empty;
                 }
             }
@@ -188,7 +188,7 @@ public class _resource_add : Base, IRequiresSessionState
             {
                 if (".3gp".IndexOf(str) == -1)
                 {
-                    WriteJs("alert('只允许上传这几种文件 3gp 类型的图像文件！');location.href='resourceadd.aspx';");
+                    WriteJs("alert('只允许上传这几种文件 3gp 类型的图像文件！');location.href='resource_add.aspx';");
                     return string.Empty;
                 }
             }
@@ -216,7 +216,7 @@ public class _resource_add : Base, IRequiresSessionState
             LogsHelper.Error("resourceadd {0} # ", ex.Message);
             LogsHelper.Error("resourceadd {0} # ", ex.Source);
             LogsHelper.Error("resourceadd {0} # ", ex.ToString());
-            WriteJs("alert('程序异常，上传未成功。');location.href='resourceadd.aspx';");
+            WriteJs("alert('程序异常，上传未成功。');location.href='resource_add.aspx';");
             return string.Empty;
         }
     }

@@ -65,7 +65,7 @@ public class _scschoolinfos : Base, System.Web.SessionState.IRequiresSessionStat
         string orderby = "order by id desc";
         var billll = new BLL.TblExScschoolinfosBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.TblExScschoolinfos> recordList = billll.GetPageList(pageSize, PageIndex, sb.ToString(), fields, ref totalCount, orderby);
+        List<Model.TblExScschoolinfos> recordList = billll.GetPageList(pageSize, PageIndex, sb.ToString(), fields, out totalCount, orderby);
         if (recordList != null && recordList.Count > 0)
         {
             foreach (var item in recordList)

@@ -22,7 +22,7 @@ public partial class ex_scschoolinfosadd : Base, System.Web.SessionState.IRequir
             object loginName = Session["userinfo"];
             if (loginName == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 // Ends the request so that nothing below runs without a session user.
                 Response.End();
             }

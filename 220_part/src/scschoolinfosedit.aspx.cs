@@ -41,7 +41,7 @@ public class ex_scschoolinfosedit : Common.Base
             Object obj = Session["userinfo"];
             if (obj == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();
@@ -53,7 +53,7 @@ public class ex_scschoolinfosedit : Common.Base
                 StringBuilder _strjs = new StringBuilder();
                 _strjs.Append("<script language='javascript' defer>");
                 _strjs.AppendFormat("alert('{0}');", "无访问权限");
-                _strjs.AppendFormat("location.href='{0}'", "Default.aspx");
+                _strjs.AppendFormat("location.href='{0}'", "../Default.aspx");
                 _strjs.Append("</script>");
                 Response.Write(_strjs.ToString());
                 Response.End();
@@ -67,7 +67,7 @@ public class ex_scschoolinfosedit : Common.Base
                     StringBuilder _strjs2 = new StringBuilder();
                     _strjs2.Append("<script language='javascript' defer>");
                     _strjs2.AppendFormat("alert('{0}');", "无访问权限");
-                    _strjs2.AppendFormat("location.href='{0}'", "Default.aspx");
+                    _strjs2.AppendFormat("location.href='{0}'", "../Default.aspx");
                     _strjs2.Append("</script>");
                     Response.Write(_strjs2.ToString());
                     Response.End();

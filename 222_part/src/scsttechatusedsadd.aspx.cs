@@ -48,7 +48,7 @@ public class ex_scsttechatusedsadd : Base, IRequiresSessionState
             object objUser = Session["userinfo"];
             if (objUser == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 // Server.Transfer normally ends the request itself. Response.End makes sure
                 // nothing below runs with a null user.
                 Response.End();

@@ -25,7 +25,7 @@ public partial class ex_scsttechatusedsedit : Base
             Object userinfo = Session["userinfo"];
             if (userinfo == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 
@@ -40,7 +40,7 @@ public partial class ex_scsttechatusedsedit : Base
                 StringBuilder stb = new StringBuilder();
                 stb.Append("<script language='javascript' defer>");
                 stb.AppendFormat("alert('{0}');", "无访问权限");
-                stb.AppendFormat("location.href='{0}'", "Default.aspx");
+                stb.AppendFormat("location.href='{0}'", "../Default.aspx");
                 stb.Append("</script>");
                 Response.Write(stb.ToString());
                 Response.End();
@@ -56,7 +56,7 @@ public partial class ex_scsttechatusedsedit : Base
                     StringBuilder stb = new StringBuilder();
                     stb.Append("<script language='javascript' defer>");
                     stb.AppendFormat("alert('{0}');", "无访问权限");
-                    stb.AppendFormat("location.href='{0}'", "Default.aspx");
+                    stb.AppendFormat("location.href='{0}'", "../Default.aspx");
                     stb.Append("</script>");
                     Response.Write(stb.ToString());
                     Response.End();

@@ -9,10 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
 using Common;
-using DBUtility;
+//using DBUtility; (unused; a library not to be had)
 using Model;
 using BLL;
-using BLL.Common;
+//using BLL.Common; (unused; not in this program)
 public class ex_scstudentsignadd : Common.Base, System.Web.SessionState.IRequiresSessionState
 {
     Model.user _user;
@@ -38,7 +38,7 @@ public class ex_scstudentsignadd : Common.Base, System.Web.SessionState.IRequire
             if (userInfo == null)
             {
 
-                Server.Transfer(("session.aspx"));
+                Server.Transfer(("../session.aspx"));
                 Response.End();
             }
             //这是为了防止SQL注入和要转成HTML的特殊字符
@@ -177,7 +177,7 @@ namespace ASP
     using System.Web.UI.WebControls.WebParts;
     using System.Xml.XPath;
     using Common;
-    using DBUtility;
+    //using DBUtility; (unused; a library not to be had)
     using Model;
     using BLL;
 
@@ -201,7 +201,7 @@ namespace ASP
                 object[] dependencies = new object[2];
                 dependencies[0] = ((object)("~/exschool/scstudentsignadd.aspx"));
                 dependencies[1] = ((object)("~/exschool/scstudentsignadd.aspx.cs"));
-                global::ASP.exschool_scstudentsignadd_aspx.__fileDependencies = this.GetWrappedFileDependencies(dependencies);
+                global::ASP.exschool_scstudentsignadd_aspx.__fileDependencies = this.GetWrappedFileDependencies(System.Array.ConvertAll(dependencies, System.Convert.ToString));
                 global::ASP.exschool_scstudentsignadd_aspx.__initialized = true;
             }
             this.Server.ScriptTimeout = 30000000;
@@ -443,10 +443,10 @@ namespace __ASP
     using System.Web.UI.HtmlControls;
     using System.Text;
     using Common;
-    using DBUtility;
+    //using DBUtility; (unused; a library not to be had)
     using Model;
     using BLL;
-    using BLL.Common;
+    //using BLL.Common; (unused; not in this program)
 
     internal class FastObjectFactory_app_web_scstudentsignadd_aspx_cd0bee17
     {

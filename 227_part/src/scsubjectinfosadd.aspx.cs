@@ -54,7 +54,7 @@ public partial class ex_scsubjectinfosadd : Common.Base
             {
                 // Transfer ends the request by throwing, so the lines below only run when a
                 // session user exists.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

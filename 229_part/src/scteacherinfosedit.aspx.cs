@@ -23,7 +23,7 @@ public partial class ex_scteacherinfosedit : Base, System.Web.SessionState.IRequ
             object objUserInfo = Session["userinfo"];
             if (objUserInfo == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 
@@ -34,7 +34,7 @@ public partial class ex_scteacherinfosedit : Base, System.Web.SessionState.IRequ
                 StringBuilder sbAlert = new StringBuilder();
                 sbAlert.Append("<script language='javascript' defer>");
                 sbAlert.AppendFormat("alert('{0}');", "无访问权限");
-                sbAlert.AppendFormat("location.href='{0}'", "Default.aspx");
+                sbAlert.AppendFormat("location.href='{0}'", "../Default.aspx");
                 sbAlert.Append("</script>");
                 Response.Write(sbAlert.ToString());
                 Response.End();
@@ -50,7 +50,7 @@ public partial class ex_scteacherinfosedit : Base, System.Web.SessionState.IRequ
                     StringBuilder sbAlert = new StringBuilder();
                     sbAlert.Append("<script language='javascript' defer>");
                     sbAlert.AppendFormat("alert('{0}');", "无访问权限");
-                    sbAlert.AppendFormat("location.href='{0}'", "Default.aspx");
+                    sbAlert.AppendFormat("location.href='{0}'", "../Default.aspx");
                     sbAlert.Append("</script>");
                     Response.Write(sbAlert.ToString());
                     Response.End();

@@ -161,9 +161,8 @@ public partial class _smslogrepushs : Common.Base
         if (safeIds.Count > 0)
         {
             // Only ids that parsed as integers reach this statement, so the joined list holds
-            // digits, minus signs and commas only. For "3, x,7" it runs "id in(3,7)". The table
-            // named here is tbl_config_segsorts, not the re-push table this page lists.
-            Common.DbHelperSQL.ExecuteSql("delete from tbl_config_segsorts where id in(" + string.Join(",", safeIds) + ")");
+            // digits, minus signs and commas only. For "3, x,7" it runs "id in(3,7)".
+            Common.DbHelperSQL.ExecuteSql("delete from tbl_sms_log_repush where id in(" + string.Join(",", safeIds) + ")");
         }
 
         // The notice is sent on every delete request, including one that removed no rows.

@@ -332,7 +332,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
                 myTr += "<td>";
                 if (checkright(1024))
                 {
-                    myTr += " <a href='vmscurtask.aspx?taskid=" + task.TaskID + "'>子任务</a> |";
+                    myTr += " <a href='vmssubdftask.aspx?taskid=" + task.TaskID + "'>子任务</a> |";
                 }
                 if (checkright(219))
                 {

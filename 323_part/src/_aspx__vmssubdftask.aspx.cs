@@ -221,6 +221,12 @@ public partial class _vmssubdftask : Common.Base
         dataColumnCollection.AddRange(commonColumns);
         return dt;
     }
+    public void stopTask(string taskid)
+    {
+        new InterfaceBLL().Update("update tbl_vms_sub_task set status=4 where SubTaskID=" + int.Parse(Request["subtaskid"]));
+        Response.Write("<script language='javascript'>alert('终止子任务成功！');location.href='vmssubdftask.aspx?taskid=" + int.Parse(taskid) + "'</script>");
+        Response.End();
+    }
     public string getList()
     {
         string str = "";

@@ -50,7 +50,7 @@ public partial class ex_scstudentinfosadd : Common.Base
                 // Server.Transfer ends the request by throwing ThreadAbortException, so nothing
                 // below runs for a missing session; without it the cast on u would yield null and
                 // u.issub would throw.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 

@@ -24,7 +24,7 @@ public partial class ex_scusmanageinfosedit : Common.Base
 			object userinfo = Session["userinfo"];
 			if (userinfo == null)
 			{
-			    Server.Transfer("session.aspx");
+			    Server.Transfer("../session.aspx");
 			    Response.End();
 			}
 			DataSecurity.ProcessRequest();
@@ -36,7 +36,7 @@ public partial class ex_scusmanageinfosedit : Common.Base
                 StringBuilder strNoPermissions = new StringBuilder();
                 strNoPermissions.Append("<script language='javascript' defer>");
                 strNoPermissions.AppendFormat("alert('{0}');", "无访问权限");
-                strNoPermissions.AppendFormat("location.href='{0}'", "Default.aspx");
+                strNoPermissions.AppendFormat("location.href='{0}'", "../Default.aspx");
                 strNoPermissions.Append("</script>");
                 Response.Write(strNoPermissions.ToString());
                 Response.End();
@@ -54,7 +54,7 @@ public partial class ex_scusmanageinfosedit : Common.Base
                     StringBuilder strNoscPermissions = new StringBuilder();
                     strNoscPermissions.Append("<script language='javascript' defer>");
                     strNoscPermissions.AppendFormat("alert('{0}');", "无访问权限");
-                    strNoscPermissions.AppendFormat("location.href='{0}'", "Default.aspx");
+                    strNoscPermissions.AppendFormat("location.href='{0}'", "../Default.aspx");
                     strNoscPermissions.Append("</script>");
                     Response.Write(strNoscPermissions.ToString());
                     Response.End();

@@ -17,7 +17,7 @@ public partial class ex_scsubjectinfosedit : Common.Base
             object userinfo = Session["userinfo"];
             if (userinfo == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 
@@ -28,7 +28,7 @@ public partial class ex_scsubjectinfosedit : Common.Base
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<script language='javascript' defer>");
                 sb.AppendFormat("alert('{0}');", "无访问权限");
-                sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                sb.AppendFormat("location.href='{0}'", "../Default.aspx");
                 sb.Append("</script>");
                 Response.Write(sb.ToString());
                 Response.End();
@@ -42,7 +42,7 @@ public partial class ex_scsubjectinfosedit : Common.Base
                     StringBuilder sb = new StringBuilder();
                     sb.Append("<script language='javascript' defer>");
                     sb.AppendFormat("alert('{0}');", "无访问权限");
-                    sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                    sb.AppendFormat("location.href='{0}'", "../Default.aspx");
                     sb.Append("</script>");
                     Response.Write(sb.ToString());
                     Response.End();

@@ -22,7 +22,7 @@ public partial class ex_scstudentsignedit : Common.Base
             object objUName = Session["userinfo"];
             if (objUName == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();
@@ -33,7 +33,7 @@ public partial class ex_scstudentsignedit : Common.Base
                 StringBuilder sbScript = new StringBuilder();
                 sbScript.Append("<script language='javascript' defer>");
                 sbScript.AppendFormat("alert('{0}');", "无访问权限");
-                sbScript.AppendFormat("location.href='{0}'", "Default.aspx");
+                sbScript.AppendFormat("location.href='{0}'", "../Default.aspx");
                 sbScript.Append("</script>");
                 Response.Write(sbScript.ToString());
                 Response.End();
@@ -46,7 +46,7 @@ public partial class ex_scstudentsignedit : Common.Base
                       StringBuilder sbScript = new StringBuilder();
                       sbScript.Append("<script language='javascript' defer>");
                       sbScript.AppendFormat("alert('{0}');", "无访问权限");
-                      sbScript.AppendFormat("location.href='{0}'", "Default.aspx");
+                      sbScript.AppendFormat("location.href='{0}'", "../Default.aspx");
                       sbScript.Append("</script>");
                       Response.Write(sbScript.ToString());
                       Response.End();

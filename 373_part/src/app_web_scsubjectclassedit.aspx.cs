@@ -50,7 +50,7 @@ public class ex_scsubjectclassedit : Common.Base, System.Web.SessionState.IRequi
             {
                 // Server.Transfer ends the current request itself, so the cast from Session below
                 // is never reached with null.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 
@@ -66,7 +66,7 @@ public class ex_scsubjectclassedit : Common.Base, System.Web.SessionState.IRequi
                 System.Text.StringBuilder SB1 = new System.Text.StringBuilder();
                 SB1.Append("<script language='javascript' defer>");
                 SB1.AppendFormat("alert('{0}');", "无访问权限");
-                SB1.AppendFormat("location.href='{0}'", "Default.aspx");
+                SB1.AppendFormat("location.href='{0}'", "../Default.aspx");
                 SB1.Append("</script>");
                 Response.Write(SB1.ToString());
                 // Response.End stops the request here; without it the page would go on to load the
@@ -84,7 +84,7 @@ public class ex_scsubjectclassedit : Common.Base, System.Web.SessionState.IRequi
                     System.Text.StringBuilder SB1 = new System.Text.StringBuilder();
                     SB1.Append("<script language='javascript' defer>");
                     SB1.AppendFormat("alert('{0}');", "无访问权限");
-                    SB1.AppendFormat("location.href='{0}'", "Default.aspx");
+                    SB1.AppendFormat("location.href='{0}'", "../Default.aspx");
                     SB1.Append("</script>");
                     Response.Write(SB1.ToString());
                     Response.End();

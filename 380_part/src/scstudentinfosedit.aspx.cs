@@ -39,7 +39,7 @@ public partial class ex_scstudentinfosedit:Base
             var oUserinfo = Session["userinfo"];
             if (oUserinfo == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();
@@ -52,7 +52,7 @@ public partial class ex_scstudentinfosedit:Base
                         sb.AppendFormat("alert('{0}');", "无访问权限");
                         
 
-                        sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                        sb.AppendFormat("location.href='{0}'", "../Default.aspx");
                   
                         sb.Append("</script>");
             
@@ -70,7 +70,7 @@ public partial class ex_scstudentinfosedit:Base
                         sb.AppendFormat("alert('{0}');", "无访问权限");
                         
 
-                        sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                        sb.AppendFormat("location.href='{0}'", "../Default.aspx");
                   
                         sb.Append("</script>");
             

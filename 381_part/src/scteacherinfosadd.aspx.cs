@@ -27,7 +27,7 @@ public class ex_scteacherinfosadd : Base, System.Web.SessionState.IRequiresSessi
             {
                 // Server.Transfer ends the request by throwing, so Response.End and the cast below
                 // never run without a session user.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

@@ -48,7 +48,7 @@ public partial class ex_scsubjectclassadd : Common.Base
             {
                 // Server.Transfer ends the current response by itself, so the following lines are
                 // not reached when the session is missing.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();

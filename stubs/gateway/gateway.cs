@@ -6,15 +6,24 @@
 //     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
 //     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0);
 //  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
-//     come: one tbl_sms_log row per number (Status 0, submitted), sub task status 1, task issend=1 (正在发送);
-//  3. on the next round reports each number, by a fixed rule on the number itself:
+//     come, at the channel's speed (tbl_interface.maximum numbers a second, 50 when not set): one tbl_sms_log row per
+//     number (Status 0, submitted), CurrentIndex the numbers out so far, sub task status 1, task issend=1 (正在发送);
+//     a sub task that the site stops meanwhile (status 4) sends no more;
+//  3. on the next round reports each number sent (also those of a sub task stopped since), by a fixed rule on the number itself:
 //       last digit 4 -> Status 20 发送失败 (ReportErrorCode UNDELIV);  last digit 7 -> Status 2 提交失败 (SubmitErrorCode
 //       MK:0001);  any other -> Status 10 发送成功 (DELIVRD);  and a number ending in 8 also replies "TD" (unsubscribe),
 //       a row in tbl_mo_log.
-//     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM, the counts to tbl_sms_task_stat; the sub
-//     task gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
+//     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM; once all its numbers are reported, the
+//     sub task's counts go to tbl_sms_task_stat, it gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
 //     again into tbl_repeatmobiles;
-//  4. moves finished tasks (issend 2 or 4) with their sub tasks into tbl_sms_task_log / tbl_sms_sub_task_log.
+//  4. moves finished tasks (issend 2 or 4, and stopped ones, 3, once what they sent is reported) with their sub tasks
+//     into tbl_sms_task_log / tbl_sms_sub_task_log.
+// Voice tasks (tbl_vms_task) the same way, on its voice channel (tbl_interface ismms=2, "语音网关通道", registered when
+// there is none): a new task (status 9 正在分包, isread=0) gets one sub task (tbl_vms_sub_task status 0; -1 and task
+// status 8 with no channel, until an operator sets one), task status 6; audited tasks (isaudit 1 or 2, status 0 or 6)
+// whose send time has come are called: one tbl_vms_log row per number (Status 0), sub task 1, task status 1 正在发送;
+// next round each call is reported by the same last-digit rule (Status 20/2/10, 10 with a call time of the last digit
+// + 10 seconds), counted into tbl_vms_task_stat, sub task 2, task status 2 自动完成.
 // Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
 using System;
 using System.Collections.Generic;
@@ -48,11 +57,13 @@ class Gateway
                 {
                     Exec("if not exists (select 1 from tbl_interface) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
                         + "values('网关通道','gateway','SMS gateway stand-in (stubs/gateway)',0,1,70,50,1)");
+                    Exec("if not exists (select 1 from tbl_interface where ismms=2) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
+                        + "values('语音网关通道','gateway','voice gateway stand-in (stubs/gateway)',2,1,70,50,1)");
                     registered = true;
                 }
                 catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             }
-            try { Split(); Report(); Send(); Archive(); }
+            try { Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); }
             catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             Thread.Sleep(interval * 1000);
         }
@@ -92,13 +103,20 @@ class Gateway
 
     static int Int(object o) { return o == DBNull.Value ? 0 : Convert.ToInt32(o); }
 
+    // A send or create time as the site wrote it (a datetime, or text such as "2018-3-1 9:05:00"); none: now.
+    static DateTime When(object o)
+    {
+        DateTime t;
+        return o is DateTime ? (DateTime)o : DateTime.TryParse(Convert.ToString(o), out t) ? t : DateTime.Now;
+    }
+
     static void Split()
     {
         DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
         foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority from tbl_sms_task where issend=0 and isread=0").Rows)
         {
-            DateTime start = t["starttime"] == DBNull.Value ? DateTime.Now : (DateTime)t["starttime"];
+            DateTime start = When(t["starttime"]);
             Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,createTime) "
                 + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,getdate())",
                 interfaceid, t["userid"], t["msgcontent"], Numbers(t["mobiles"]).Length, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
@@ -113,39 +131,39 @@ class Gateway
 
     static void Send()
     {
-        DataTable subs = Query("select s.taskid as subid,s.interfaceid,s.mobiles,s.msgContent,s.ExtNo,t.taskid,t.userid,t.msgcount,t.num,t.starttime from tbl_sms_sub_task s "
-            + "inner join tbl_sms_task t on s.parenttaskid=t.taskid where s.status=0 and s.interfaceid<>0 and t.issend in (1,6) and t.isaudit in (1,2) "
-            + "and (t.starttime is null or t.starttime<=getdate())");
+        DataTable subs = Query("select s.taskid as subid,s.interfaceid,s.mobiles,s.msgContent,s.ExtNo,s.CurrentIndex,i.maximum,t.taskid,t.userid,t.msgcount,t.num,t.starttime "
+            + "from tbl_sms_sub_task s inner join tbl_sms_task t on s.parenttaskid=t.taskid left join tbl_interface i on s.interfaceid=i.interfaceid "
+            + "where s.status in (0,1) and s.interfaceid<>0 and t.issend in (1,6) and t.isaudit in (1,2)");
         foreach (DataRow s in subs.Rows)
         {
-            DateTime start = s["starttime"] == DBNull.Value ? DateTime.Now : (DateTime)s["starttime"];
-            int units = Math.Max(1, Int(s["num"]) / Math.Max(1, Int(s["msgcount"])));
+            DateTime start = When(s["starttime"]);
             string[] numbers = Numbers(s["mobiles"]);
+            int from = Int(s["CurrentIndex"]), to = Math.Min(numbers.Length, from + (Int(s["maximum"]) > 0 ? Int(s["maximum"]) : 50));
+            if (start > DateTime.Now || from >= numbers.Length) continue;
+            int units = Math.Max(1, Int(s["num"]) / Math.Max(1, Int(s["msgcount"])));
             string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
-            for (int i = 0; i < numbers.Length; i++)
+            for (int i = from; i < to; i++)
             {
                 Exec("insert into tbl_sms_log(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo) "
                     + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,getdate(),0,'','','',@p7,@p8)",
                     stamp + (i + 1) + "-" + numbers[i] + "-" + (i + 1), start.DayOfYear / 7, numbers[i], s["taskid"], s["interfaceid"], s["msgContent"], s["userid"], units, s["ExtNo"]);
             }
-            Exec("update tbl_sms_sub_task set status=1,CurrentIndex=@p1 where taskid=@p0", s["subid"], numbers.Length);
-            Exec("update tbl_sms_task set issend=1 where taskid=@p0", s["taskid"]);
-            Console.WriteLine("gateway: task " + s["taskid"] + " sent to " + numbers.Length + " numbers");
+            Exec("update tbl_sms_sub_task set status=1,CurrentIndex=@p1 where taskid=@p0 and status in (0,1)", s["subid"], to);
+            Exec("update tbl_sms_task set issend=1 where taskid=@p0 and issend=6", s["taskid"]);
+            Console.WriteLine("gateway: task " + s["taskid"] + " sent to numbers " + (from + 1) + "-" + to + " of " + numbers.Length);
         }
     }
 
     static void Report()
     {
         string month = "tbl_returnstatus" + DateTime.Now.ToString("yyyyMM");
-        foreach (DataRow s in Query("select taskid,parenttaskid,interfaceid,userid from tbl_sms_sub_task where status=1").Rows)
+        foreach (DataRow s in Query("select taskid,parenttaskid,interfaceid,userid,CurrentIndex,msgcount,status from tbl_sms_sub_task where status in (1,4)").Rows)
         {
-            int[] count = new int[21];
             foreach (DataRow r in Query("select ID,Mobile,WeekIndex,ExtNo from tbl_sms_log where TaskID=@p0 and InterfaceID=@p1 and Status=0", s["parenttaskid"], s["interfaceid"]).Rows)
             {
                 string mobile = Convert.ToString(r["Mobile"]);
                 char last = mobile.Length > 0 ? mobile[mobile.Length - 1] : '0';
                 int status = last == '4' ? 20 : last == '7' ? 2 : 10;
-                count[status]++;
                 Exec("update tbl_sms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,UpdateTime=getdate(),receivetime=getdate() where ID=@p0",
                     r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "");
                 Exec("insert into " + month + "(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,UpdateTime,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo,receivetime) "
@@ -158,6 +176,11 @@ class Gateway
                     Exec("update tbl_mo_log set LOG_ID=LOGID where LOG_ID is null");
                 }
             }
+            if (Int(s["status"]) == 4 || Int(s["CurrentIndex"]) < Int(s["msgcount"])) continue;
+            // every number of the sub task is out and reported: its counts, and the task is done when no other sub task waits
+            int[] count = new int[21];
+            foreach (DataRow c in Query("select Status,count(*) as c from tbl_sms_log where TaskID=@p0 and InterfaceID=@p1 group by Status", s["parenttaskid"], s["interfaceid"]).Rows)
+                if (Int(c["Status"]) >= 0 && Int(c["Status"]) <= 20) count[Int(c["Status"])] = Int(c["c"]);
             int total = count[10] + count[20] + count[2];
             Exec("insert into tbl_sms_task_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,SubmitTotal,StatTime) values(@p0,@p1,@p2,0,0,@p3,@p4,@p5,@p6,@p6,getdate())",
                 s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
@@ -187,11 +210,79 @@ class Gateway
         }
     }
 
+    static void VmsSplit()
+    {
+        DataTable channel = Query("select top 1 interfaceid from tbl_interface where ismms=2 and errstatus=1 order by interfaceid");
+        int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
+        foreach (DataRow t in Query("select * from tbl_vms_task where status=9 and isread=0").Rows)
+        {
+            Exec("insert into tbl_vms_sub_task(taskid,status,TotalCount,priority,interfaceid,CurrentIndex,UserID,success,FilePath,FileRelativePath,TaskName,IsLocked,Remark,Mobiles,DeputyCall,CallingMobile,SendTime,CreateTime) "
+                + "values(@p0,@p1,@p2,@p3,@p4,0,@p5,0,@p6,@p7,@p8,0,@p9,@p10,@p11,@p12,@p13,getdate())",
+                t["taskid"], interfaceid == 0 ? -1 : 0, Numbers(t["Mobiles"]).Length, Int(t["priority"]), interfaceid, t["UserID"], t["FilePath"], t["FileRelativePath"],
+                t["TaskName"], t["Remark"], t["Mobiles"], t["DeputyCall"], t["CallingMobile"], When(t["SendTime"]).ToString("yyyy-MM-dd HH:mm:ss"));
+            Exec("update tbl_vms_task set isread=1,status=@p1,interfaceid=@p2,TotalCount=@p3,readerror=@p4 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 6,
+                interfaceid, Numbers(t["Mobiles"]).Length, interfaceid == 0 ? "包含未分配通道" : "");
+            Console.WriteLine("gateway: voice task " + t["taskid"] + " split, channel " + interfaceid);
+        }
+        // a channel set by an operator (vmssetparentinterface.aspx) on a task that had none
+        Exec("update tbl_vms_sub_task set status=0 where status=-1 and interfaceid<>0");
+        Exec("update tbl_vms_task set status=6,readerror='' where status=8 and taskid not in (select taskid from tbl_vms_sub_task where status=-1 or interfaceid=0)");
+    }
+
+    static void VmsSend()
+    {
+        DataTable subs = Query("select s.SubTaskID,s.interfaceid,s.Mobiles,t.taskid,t.UserID,t.TaskName,t.CallingMobile,t.SendTime from tbl_vms_sub_task s "
+            + "inner join tbl_vms_task t on s.taskid=t.taskid where s.status=0 and s.interfaceid<>0 and t.status in (0,6) and t.isaudit in (1,2)");
+        foreach (DataRow s in subs.Rows)
+        {
+            DateTime start = When(s["SendTime"]);
+            if (start > DateTime.Now) continue;
+            string[] numbers = Numbers(s["Mobiles"]);
+            foreach (string mobile in numbers)
+            {
+                Exec("insert into tbl_vms_log(WeekIndex,Userid,InterfaceID,TaskName,Mobile,CallingMobile,TaskID,Status,StartTime,SubmitTime,SubmitErrorCode,ReportErrorCode) "
+                    + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,0,getdate(),getdate(),'','')",
+                    DateTime.Now.DayOfYear / 7, s["UserID"], s["interfaceid"], s["TaskName"], mobile, s["CallingMobile"], s["taskid"]);
+            }
+            Exec("update tbl_vms_sub_task set status=1,CurrentIndex=@p1 where SubTaskID=@p0", s["SubTaskID"], numbers.Length);
+            Exec("update tbl_vms_task set status=1,issend=1 where taskid=@p0", s["taskid"]);
+            Console.WriteLine("gateway: voice task " + s["taskid"] + " called " + numbers.Length + " numbers");
+        }
+    }
+
+    static void VmsReport()
+    {
+        foreach (DataRow s in Query("select SubTaskID,taskid,interfaceid,UserID,CallingMobile from tbl_vms_sub_task where status=1").Rows)
+        {
+            int[] count = new int[21];
+            int calltime = 0;
+            foreach (DataRow r in Query("select ID,Mobile from tbl_vms_log where TaskID=@p0 and InterfaceID=@p1 and Status=0", s["taskid"], s["interfaceid"]).Rows)
+            {
+                string mobile = Convert.ToString(r["Mobile"]);
+                char last = mobile.Length > 0 ? mobile[mobile.Length - 1] : '0';
+                int status = last == '4' ? 20 : last == '7' ? 2 : 10;
+                int seconds = status == 10 ? last - '0' + 10 : 0;
+                count[status]++;
+                calltime += seconds;
+                Exec("update tbl_vms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,Calltime=@p4,FeeTime=@p4,Deductflag=1,EndTime=dateadd(second,@p4,StartTime),ReportTime=getdate() where ID=@p0",
+                    r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "", seconds);
+            }
+            int total = count[10] + count[20] + count[2];
+            Exec("insert into tbl_vms_task_stat(UserID,InterfaceID,TaskID,CallTime,FeeTime,Success,Fails,Totalcount,Deductcount,Deducttime,CallingMobile,StatTime) "
+                + "values(@p0,@p1,@p2,@p3,@p3,@p4,@p5,@p6,0,0,@p7,getdate())", s["UserID"], s["interfaceid"], s["taskid"], calltime, count[10], count[20] + count[2], total, s["CallingMobile"]);
+            Exec("update tbl_vms_sub_task set status=2,success=@p1 where SubTaskID=@p0", s["SubTaskID"], count[10]);
+            Exec("update tbl_vms_task set status=2,issend=2,success=(select sum(success) from tbl_vms_sub_task where taskid=@p0) where status=1 and taskid=@p0 "
+                + "and taskid not in (select taskid from tbl_vms_sub_task where status in (-1,0,1))", s["taskid"]);
+            Console.WriteLine("gateway: voice task " + s["taskid"] + " reported: " + count[10] + " answered, " + count[20] + " not answered, " + count[2] + " rejected");
+        }
+    }
+
     static void Archive()
     {
-        foreach (DataRow t in Query("select taskid,createtime from tbl_sms_task where issend in (2,4)").Rows)
+        foreach (DataRow t in Query("select taskid,createtime from tbl_sms_task where issend in (2,4) or (issend=3 and taskid not in "
+            + "(select TaskID from tbl_sms_log where Status=0 and InterfaceID<>0))").Rows)
         {
-            int week = (t["createtime"] == DBNull.Value ? DateTime.Now : (DateTime)t["createtime"]).DayOfYear / 7;
+            int week = When(t["createtime"]).DayOfYear / 7;
             Exec("insert into tbl_sms_task_log select * from tbl_sms_task where taskid=@p0", t["taskid"]);
             Exec("update tbl_sms_task_log set WeekIndex=@p1 where taskid=@p0", t["taskid"], week);
             Exec("insert into tbl_sms_sub_task_log select *,@p1 from tbl_sms_sub_task where parenttaskid=@p0", t["taskid"], week);

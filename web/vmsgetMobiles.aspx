@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="vmsgetMobiles.aspx.cs" Inherits="_vmsgetMobiles" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_vmsgetMobiles" %>
 <html>
 <head>
 </head>
