@@ -519,6 +519,28 @@ CREATE TABLE [tbl_voucher] (
 )
 GO
 
+-- Sending charges first ("首先扣费"): the send pages only write a tbl_voucher row (voucher = -units,
+-- vouchertype '消费', '彩信消费' or '语音消费'); this takes the units from the owner's balance of that kind
+-- (isusedpoint up, remainpoint down). Recharges, deductions and refunds ('短信充值', '任务终止返还', ...)
+-- update tbl_user themselves and are left alone here.
+CREATE TRIGGER [tr_tbl_voucher_consume] ON [tbl_voucher] AFTER INSERT AS
+BEGIN
+    SET NOCOUNT ON
+    UPDATE tbl_user SET
+        isusedpoint = isusedpoint - (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '消费'),
+        remainpoint = remainpoint + (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '消费')
+    WHERE userid IN (SELECT userid FROM inserted WHERE vouchertype = '消费')
+    UPDATE tbl_user SET
+        mmsisusedpoint = mmsisusedpoint - (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '彩信消费'),
+        mmsremainpoint = mmsremainpoint + (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '彩信消费')
+    WHERE userid IN (SELECT userid FROM inserted WHERE vouchertype = '彩信消费')
+    UPDATE tbl_user SET
+        Vmsisusedpoint = Vmsisusedpoint - (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '语音消费'),
+        Vmsremainpoint = Vmsremainpoint + (SELECT SUM(voucher) FROM inserted i WHERE i.userid = tbl_user.userid AND i.vouchertype = '语音消费')
+    WHERE userid IN (SELECT userid FROM inserted WHERE vouchertype = '语音消费')
+END
+GO
+
 CREATE TABLE [tbl_zvoucher] (
     [id] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [voucher] int NULL DEFAULT 0,
@@ -930,7 +952,8 @@ CREATE TABLE [tbl_mms_task] (
     [BMDNum] int NULL DEFAULT 0,
     [BMDMobile] varchar(max) NULL,
     [DesignIsused] int NULL DEFAULT 0,
-    [DesignMsgId] varchar(64) NULL
+    [DesignMsgId] varchar(64) NULL,
+    [ismms] int NULL DEFAULT 0
 )
 GO
 
@@ -3003,9 +3026,9 @@ FROM tbl_sms_sub_task_log s LEFT JOIN tbl_user u ON s.userid = u.userid
 LEFT JOIN tbl_interface i ON s.interfaceid = i.interfaceid
 GO
 
--- Parent MMS tasks with their owner (DataTablesHelper.getParentmmstasks reads RealName, account, ismms).
+-- Parent MMS tasks with their owner (DataTablesHelper.getParentmmstasks reads RealName, account and the task's ismms: 1 MMS, 2 mobile paper).
 CREATE VIEW [user_mms_view] AS
-SELECT t.*, u.RealName, u.account, u.Company, u.ismms
+SELECT t.*, u.RealName, u.account, u.Company
 FROM tbl_mms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
 GO
 
@@ -3031,7 +3054,7 @@ GO
 
 -- Per voice sub task rows summed per channel by VMSTaskDao.GetInterfaceCountList.
 CREATE VIEW [interface_vmstask_count_view] AS
-SELECT s.SubTaskID, s.taskid AS taskID, s.TotalCount, s.success, s.UserID AS userid, s.CreateTime AS createtime,
+SELECT s.SubTaskID, s.taskid AS taskID, s.status, s.TotalCount, s.success, s.UserID AS userid, s.CreateTime AS createtime,
   s.interfaceid AS interfaceID, i.InterfaceName AS interfaceName
 FROM tbl_vms_sub_task s LEFT JOIN tbl_interface i ON s.interfaceid = i.interfaceid
 GO
@@ -3059,11 +3082,14 @@ SELECT t.taskid AS TaskID, t.TaskName, t.status AS Status, t.UserID, t.TotalCoun
 FROM tbl_vms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
 GO
 
--- Per SMS task rows summed per user by TaskDao.GetCountList.
+-- Per SMS task rows, current and archived (tbl_sms_task_log), summed per user by TaskDao.GetCountList.
 CREATE VIEW [count_task_view] AS
 SELECT t.taskid AS taskID, t.msgcount AS msgCount, t.success, t.num, t.userid, t.createtime, t.starttime,
   u.realname, u.company, u.account
 FROM tbl_sms_task t LEFT JOIN tbl_user u ON t.userid = u.userid
+UNION ALL
+SELECT t.taskid, t.msgcount, t.success, t.num, t.userid, t.createtime, t.starttime, u.realname, u.company, u.account
+FROM tbl_sms_task_log t LEFT JOIN tbl_user u ON t.userid = u.userid
 GO
 
 -- Per MMS task rows summed per user by MMSTaskDao.

@@ -71,12 +71,13 @@ public class InterfacesTests(ProgramFixture program)
 
         string content = Name("move");
         await Post(client, "testSend.aspx", new() { ["action"] = "send", ["interfaceid"] = id, ["mobile"] = "13800000003", ["msgcontent"] = content });
-        var task = Regex.Match(await client.GetStringAsync("curtask.aspx"), "setinterface\\('设置通道','(\\d+)','" + id + "'\\)(?:(?!</TR>).)*</TR><TR>(?:(?!</TR>).)*" + content).Groups[1].Value;
+        var m = Regex.Match(await client.GetStringAsync("curtask.aspx"), "parenttaskid=(\\d+)&taskid=(\\d+)'>完成</a>(?:(?!</TR>).)*setinterface\\('设置通道','\\d+','" + id + "'\\)(?:(?!</TR>).)*</TR><TR>(?:(?!</TR>).)*" + content);
+        string parent = m.Groups[1].Value, task = m.Groups[2].Value;
         Assert.NotEmpty(task);
-        var choose = await client.GetStringAsync("setinterface.aspx?taskid=" + task + "&parenttaskid=" + task);
+        var choose = await client.GetStringAsync("setinterface.aspx?taskid=" + task + "&parenttaskid=" + parent);
         Assert.Contains("<option value=\"" + other + "\">", choose);
-        Assert.Contains("设置接口失败", await Post(client, "setinterface.aspx", new() { ["action"] = "set", ["taskid"] = task, ["parenttaskid"] = task, ["interfaceid"] = "abc" }));
-        Assert.Contains("设置接口成功", await Post(client, "setparentzzinterface.aspx", new() { ["action"] = "set", ["taskid"] = task, ["interfaceid"] = other, ["cylaniastr"] = "" }));
+        Assert.Contains("设置接口失败", await Post(client, "setinterface.aspx", new() { ["action"] = "set", ["taskid"] = task, ["parenttaskid"] = parent, ["interfaceid"] = "abc" }));
+        Assert.Contains("设置接口成功", await Post(client, "setparentzzinterface.aspx", new() { ["action"] = "set", ["taskid"] = parent, ["interfaceid"] = other, ["cylaniastr"] = "" }));
         Assert.Contains("setinterface('设置通道','" + task + "','" + other + "')", await client.GetStringAsync("curtask.aspx"));
 
         await client.GetStringAsync("interface.aspx?action=stused&stused=2&interfaceIDes=" + other);

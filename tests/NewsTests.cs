@@ -125,11 +125,13 @@ public class NewsTests(ProgramFixture program)
     public async Task NoticesGoOutOnAChannelAndAnEmptyNumberListIsAnError()
     {
         var admin = await program.SignedInClient();
-        string name = "通知" + Run;
+        string name = "notice" + Run;
         Assert.Contains("添加通道成功", await Post(admin, "interfaceadd.aspx", ("action", "add"), ("template", "1"), ("interfaceName", name), ("ismms", "0"),
             ("interfacetype", "1"), ("manageuserid", "10"), ("payinfo", "1"), ("point", "1000"), ("priority", "3"), ("bc_URL", "http://127.0.0.1/sms")));
-        var id = Regex.Match(await admin.GetStringAsync("userNoticeSend.aspx"), "<option value=\"(\\d+)\" >" + name + "<").Groups[1].Value;
-        Assert.NotEqual("", id);
+        var id = Regex.Match(System.Text.Encoding.Latin1.GetString(await admin.GetByteArrayAsync("excelInterface.aspx")), "^(\\d+)," + name + ",", RegexOptions.Multiline).Groups[1].Value;
+        Assert.DoesNotContain("value=\"" + id + "\"", await admin.GetStringAsync("userNoticeSend.aspx"));
+        await admin.GetStringAsync("interface.aspx?action=use&interfaceid=" + id);
+        Assert.Contains("<option value=\"" + id + "\" >" + name + "<", await admin.GetStringAsync("userNoticeSend.aspx"));
         Assert.Contains("发送成功", await Post(admin, "userNoticeSend.aspx", ("action", "send"), ("interfaceid", id), ("mobile", "13800000001\r\n13800000002"), ("msgcontent", "通知内容" + Run)));
         // The task waits in curtask.aspx until the gateway has sent it; then statustask.aspx shows it.
         Assert.Contains("通知内容" + Run, await admin.GetStringAsync("curtask.aspx") + await admin.GetStringAsync("statustask.aspx"));

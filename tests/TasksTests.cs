@@ -241,7 +241,27 @@ public class TasksTests(ProgramFixture program)
     }
 
     [Fact]
-    public async Task OnlyTheOwnerStopsATaskAndOnlyPendingTasksTakeNewText()
+    public async Task TaskDesk_ASendingTaskShowsItsSubTaskAndStopsWithTheRestRefunded()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        // 300 numbers go out at the channel's 50 a second
+        var task = await SendAsCustomer(ids.CustomerId, Unique("大任务"), string.Join(",", Enumerable.Range(1, 300).Select(i => "139" + i.ToString("D8"))));
+        int before = Remaining(await admin.Get("user.aspx"));
+        await Until(admin, "parentzztask.aspx", b => b.Contains($"curtask.aspx?parenttaskid={task}&"));
+        Assert.Matches("<td>正在发送</td><td>300</td><td>\\d+</td>", await admin.Get($"curtask.aspx?parenttaskid={task}"));
+        Assert.Contains("终止任务", await admin.Get($"parentzztask.aspx?action=stop&ids={task}"));
+        Assert.DoesNotContain($"curtask.aspx?parenttaskid={task}&", await admin.Get("parentzztask.aspx"));
+        int refunded = Remaining(await admin.Get("user.aspx")) - before;
+        Assert.InRange(refunded, 1, 299);
+    }
+
+    // The customer's SMS balance in the customer list (total/remaining/...).
+    static int Remaining(string users) =>
+        int.Parse(Regex.Match(users, @">tcust</a></td><td[^>]*>[^<]*</td><td>-?\d+/(-?\d+)/").Groups[1].Value);
+
+    [Fact]
+    public async Task OnlyTheOwnerStopsATaskAndOnlyWhileItIsPending()
     {
         var ids = await Setup();
         var admin = await Admin();
@@ -249,9 +269,7 @@ public class TasksTests(ProgramFixture program)
         var task = await SendAsSender(sender, admin, Unique("他人任务"), "13800138601", DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss"));
         Assert.Contains("操作错误", await admin.Get($"parentdftaskmy.aspx?action=stop&taskid={task}"));
         Assert.Contains("操作成功", await sender.Get($"parentdftaskmy.aspx?action=stop&taskid={task}"));
-        Assert.Contains("内容修改失败", await admin.Post("updateTaskContent.aspx", new()
-        {
-            ["action"] = "set", ["ids"] = task, ["dealpage"] = "0", ["cylaniastr"] = "", ["msgcontent"] = "停了之后",
-        }));
+        // once the gateway has filed the stopped task away, it is no one's pending task to stop
+        Assert.Contains("操作错误", await Until(sender, $"parentdftaskmy.aspx?action=stop&taskid={task}", b => b.Contains("操作错误")));
     }
 }

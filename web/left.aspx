@@ -67,6 +67,12 @@
 <% if (IsVms == "E") { %>
 <h4>Voice</h4>
 <!-- area: vms -->
+<a href="importaud.aspx" target="main">语音文件</a><br/>
+<a href="vmsparentdftask.aspx" target="main">待发语音任务</a><br/>
+<a href="vmsparentzztask.aspx" target="main">正在发送的语音任务</a><br/>
+<a href="vmsparenttask.aspx" target="main">已完成的语音任务</a><br/>
+<a href="vmsstatustask.aspx" target="main">语音状态查询</a><br/>
+<a href="configreportvms.aspx" target="main">VMS降级处理</a><br/>
 <!-- /area -->
 <% } %>
 <h4>Data</h4>
@@ -168,6 +174,31 @@
 <a href="smslogrepushs.aspx" target="main">手动重推状态</a><br/>
 <!-- /area -->
 <!-- area: statistics -->
+<a href="managerBFcount.aspx" target="main">账户统计</a><br/>
+<a href="managerUsercount.aspx" target="main">地市开户统计</a><br/>
+<a href="subusercount.aspx" target="main">下级客户统计</a><br/>
+<a href="statustaskcount.aspx" target="main">短信任务统计</a><br/>
+<a href="parenttasksendday.aspx" target="main">客户每日对账单</a><br/>
+<% if (IsMms == "E") { %><a href="mmsusercount.aspx" target="main">彩信客户统计</a><br/>
+<a href="parenttaskmmsmonth.aspx" target="main">彩信月统计</a><br/><% } %>
+<% if (IsVms == "E") { %><a href="vmsstatustaskcount.aspx" target="main">语音任务统计</a><br/>
+<a href="vmsinterfacecount.aspx" target="main">语音通道统计</a><br/><% } %>
+<a href="excel/interfacecountexcel.aspx?action=excel" target="main">导出通道统计(今日)</a><br/>
+<a href="excel/taskstatexcel.aspx?action=downsmsall" target="main">导出客户提交统计(今日)</a><br/>
+<a href="excel/statusexcel.aspx?action=excel" target="main">导出短信状态(今日)</a><br/>
+<a href="excel/substatusexcel.aspx?action=excel" target="main">导出子账号短信状态</a><br/>
+<a href="excel/jstatusexcel.aspx?action=excel" target="main">导出短信状态(简)</a><br/>
+<a href="excel/jsubstatusexcel.aspx?action=excel" target="main">导出子账号短信状态(简)</a><br/>
+<a href="excel/callexcel.aspx?action=excel" target="main">导出上行回复</a><br/>
+<a href="excel/callnewexcel.aspx?action=excel" target="main">导出上行回复(新)</a><br/>
+<a href="excel/parenttaskexcel.aspx?action=excel" target="main">导出短信任务(今日)</a><br/>
+<a href="parentdftaskexcel.aspx?action=downall" target="main">导出待发任务</a><br/>
+<% if (IsMms == "E") { %><a href="mmsstatustaskexcel.aspx?action=excel" target="main">导出彩信状态</a><br/>
+<a href="excel/mmsstatuscountexcel.aspx?action=excel" target="main">导出彩信任务统计</a><br/><% } %>
+<a href="execel.aspx" target="main">导出充值记录</a><br/>
+<a href="log.aspx" target="main">操作日志</a><br/>
+<a href="dataBak.aspx" target="main">数据备份</a><br/>
+<a href="dataDel.aspx" target="main">数据清理</a><br/>
 <!-- /area -->
 <!-- area: news -->
 <a href="news.aspx" target="main">公告管理</a><br/>
@@ -178,6 +209,15 @@
 <a href="userNoticeSend.aspx" target="main">通知发送</a><br/>
 <!-- /area -->
 <!-- area: school -->
+<a href="exschool/scschoolinfos.aspx" target="main">校区信息</a><br/>
+<a href="exschool/scteacherinfos.aspx" target="main">教师信息</a><br/>
+<a href="exschool/scstudentinfos.aspx" target="main">学生信息</a><br/>
+<a href="exschool/scusmanageinfos.aspx" target="main">员工信息</a><br/>
+<a href="exschool/scsubjectinfos.aspx" target="main">课程信息</a><br/>
+<a href="exschool/scsubjectclass.aspx" target="main">课消明细</a><br/>
+<a href="exschool/scstudentsignadd.aspx" target="main">添加签单明细</a><br/>
+<a href="exschool/scsttechatuseds.aspx" target="main">上月余量</a><br/>
+<a href="excel/scsttechatrates.aspx" target="main">导出消耗提成报表</a><br/>
 <!-- /area -->
 <!-- area: settings -->
 <a href="config.aspx" target="main">系统设置</a><br/>

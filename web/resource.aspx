@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="ASP.resource_aspx" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_resource" %>
 <html>
 <head><meta charset="utf-8" /><title>我的资源</title>
 <script type="text/javascript">

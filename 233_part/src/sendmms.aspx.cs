@@ -492,7 +492,7 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
         List<Model.userinterface> u = new BLL.UserBLL().GetInterfaceList(" ismms=1 and userid=" + userid);
         if (u.Count > 0) hasparent = 1;
         BLL.InterfaceBLL cbll = new BLL.InterfaceBLL();
-        interfaceid = cbll.GetMMSInterface("", "", userid, hasparent, phonelength, interfacetype, ref interfaceid);
+        interfaceid = cbll.GetMMSInterface("", "", userid, hasparent, phonelength, interfacetype, out interfaceid);
 
         if (interfacetype == 2 || interfacetype == 3)
         {
@@ -500,10 +500,10 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
             if (interfaceid == 0)
             {
 
-                interfaceid = cbll.GetMMSInterface("", "", userid, hasparent, phonelength, 1, ref interfaceid);
+                interfaceid = cbll.GetMMSInterface("", "", userid, hasparent, phonelength, 1, out interfaceid);
                 if (interfaceid == 0)
                 {
-                    interfaceid = cbll.GetActiveMMSInterface(ref interfaceid);
+                    interfaceid = cbll.GetActiveMMSInterface(out interfaceid);
                 }
             }
         }
@@ -511,7 +511,7 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
         {//默认的通道
             if (interfaceid == 0)
             {
-                interfaceid = cbll.GetActiveMMSInterface(ref interfaceid);
+                interfaceid = cbll.GetActiveMMSInterface(out interfaceid);
             }
         }
 

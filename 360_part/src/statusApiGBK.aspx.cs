@@ -215,7 +215,7 @@ public partial class statusApiGBK : Common.Base, System.Web.SessionState.IRequir
 
 
                 int recordCount = 0;
-                List<_status> statuslist = statusbll.GetPageList(20000, 1, where.ToString(), " * ", out recordCount, "order by mid desc", "tbl_sms_log");
+                List<_status> statuslist = statusbll.GetPageList(20000, 1, where.ToString(), " * ", ref recordCount, "order by mid desc", "tbl_sms_log");
                 retval = CreateResponseXml.getCustomStatusXml(statuslist);
 
                 if (statuslist != null && statuslist.Count > 0)

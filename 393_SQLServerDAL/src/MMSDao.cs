@@ -23,17 +23,18 @@ namespace SQLServerDAL
         {
             StringBuilder builder = new StringBuilder();
             builder.Append("insert into tbl_mms(");
-            builder.Append("MmsName,MMFilePath,MMFileRelativePath,MMSSize,UserID,MmsFrame)");
+            builder.Append("MmsName,MMFilePath,MMFileRelativePath,MMSSize,UserID,MmsFrame,ismms)");
             builder.Append(" values (");
-            builder.Append("@MmsName,@MMFilePath,@MMFileRelativePath,@MMSSize,@UserID,@MmsFrame)");
+            builder.Append("@MmsName,@MMFilePath,@MMFileRelativePath,@MMSSize,@UserID,@MmsFrame,@ismms)");
             builder.Append(";select SCOPE_IDENTITY() as id");
-            SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@MmsName", SqlDbType.NVarChar, 50), new SqlParameter("@MMFilePath", SqlDbType.VarChar, 200), new SqlParameter("@MMFileRelativePath", SqlDbType.VarChar, 200), new SqlParameter("@MMSSize", SqlDbType.Int, 4), new SqlParameter("@UserID", SqlDbType.Int, 4), new SqlParameter("@MmsFrame", SqlDbType.SmallInt, 2) };
+            SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@MmsName", SqlDbType.NVarChar, 50), new SqlParameter("@MMFilePath", SqlDbType.VarChar, 200), new SqlParameter("@MMFileRelativePath", SqlDbType.VarChar, 200), new SqlParameter("@MMSSize", SqlDbType.Int, 4), new SqlParameter("@UserID", SqlDbType.Int, 4), new SqlParameter("@MmsFrame", SqlDbType.SmallInt, 2), new SqlParameter("@ismms", SqlDbType.Int, 4) };
             parameters[0].Value = model.MmsName;
             parameters[1].Value = model.MMFilePath;
             parameters[2].Value = model.MMFileRelativePath;
             parameters[3].Value = model.MMSSize;
             parameters[4].Value = model.UserID;
             parameters[5].Value = model.MmsFrame;
+            parameters[6].Value = model.ismms;
             object single = DbHelperSQL.GetSingle(builder.ToString(), parameters);
             if (single == null)
             {

@@ -39,9 +39,9 @@ namespace SQLServerDAL
 		{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("insert into tbl_mms_task(");
-			strSql.Append("TaskName,NoFilePath,MMFilePath,TotalCount,AtTime,MMFileRelativePath,NoFileRelativePath,MMSSize,UserID)");
+			strSql.Append("TaskName,NoFilePath,MMFilePath,TotalCount,AtTime,MMFileRelativePath,NoFileRelativePath,MMSSize,UserID,IsAudit,ismms)");
 			strSql.Append(" values (");
-			strSql.Append("@TaskName,@NoFilePath,@MMFilePath,@TotalCount,@AtTime,@MMFileRelativePath,@NoFileRelativePath,@MMSSize,@UserID)");
+			strSql.Append("@TaskName,@NoFilePath,@MMFilePath,@TotalCount,@AtTime,@MMFileRelativePath,@NoFileRelativePath,@MMSSize,@UserID,@IsAudit,@ismms)");
             strSql.Append(";select SCOPE_IDENTITY() as id");
 			SqlParameter[] parameters = {
 					new SqlParameter("@TaskName", SqlDbType.NVarChar,50),
@@ -52,7 +52,9 @@ namespace SQLServerDAL
 					new SqlParameter("@MMFileRelativePath", SqlDbType.VarChar,200),
 					new SqlParameter("@NoFileRelativePath", SqlDbType.VarChar,200),
 					new SqlParameter("@MMSSize", SqlDbType.Int,4),
-					new SqlParameter("@UserID", SqlDbType.Int,4)};
+					new SqlParameter("@UserID", SqlDbType.Int,4),
+					new SqlParameter("@IsAudit", SqlDbType.Int,4),
+					new SqlParameter("@ismms", SqlDbType.Int,4)};
 			parameters[0].Value = model.TaskName;
 			parameters[1].Value = model.NoFilePath;
 			parameters[2].Value = model.MMFilePath;
@@ -62,6 +64,8 @@ namespace SQLServerDAL
 			parameters[6].Value = model.NoFileRelativePath;
 			parameters[7].Value = model.MMSSize;
 			parameters[8].Value = model.UserID;
+			parameters[9].Value = model.IsAudit;
+			parameters[10].Value = model.ismms;
 
             object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             if (obj == null)

@@ -24,6 +24,13 @@
 // whose send time has come are called: one tbl_vms_log row per number (Status 0), sub task 1, task status 1 正在发送;
 // next round each call is reported by the same last-digit rule (Status 20/2/10, 10 with a call time of the last digit
 // + 10 seconds), counted into tbl_vms_task_stat, sub task 2, task status 2 自动完成.
+// MMS and the mobile paper (tbl_mms_task, ismms 1 / 2) go the same way on the first MMS channel (tbl_interface ismms=1,
+// registered as "彩信网关通道" when there is none): a new task (status 0, isread 0) gets one sub task (tbl_mms_sub_task, with
+// the task's numbers, or those of its numbers file NoFilePath;
+// with no channel it keeps interfaceid 0 and the task status 8 until mmssetparentinterface.aspx sets one), isread=1,
+// issend=6; an audited task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub
+// task status 1, task status 1 (正在发送); the next round reports each number by the same last-digit rule into
+// tbl_mms_log, the sub task gets status 2 with its delivered count, the task status 2 (已完成).
 // Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
 using System;
 using System.Collections.Generic;
@@ -59,11 +66,13 @@ class Gateway
                         + "values('网关通道','gateway','SMS gateway stand-in (stubs/gateway)',0,1,70,50,1)");
                     Exec("if not exists (select 1 from tbl_interface where ismms=2) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
                         + "values('语音网关通道','gateway','voice gateway stand-in (stubs/gateway)',2,1,70,50,1)");
+                    Exec("if not exists (select 1 from tbl_interface where ismms=1) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
+                        + "values('彩信网关通道','gateway','MMS gateway stand-in (stubs/gateway)',1,1,70,50,1)");
                     registered = true;
                 }
                 catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             }
-            try { Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); }
+            try { Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); MmsSplit(); MmsReport(); MmsSend(); }
             catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             Thread.Sleep(interval * 1000);
         }
@@ -274,6 +283,70 @@ class Gateway
             Exec("update tbl_vms_task set status=2,issend=2,success=(select sum(success) from tbl_vms_sub_task where taskid=@p0) where status=1 and taskid=@p0 "
                 + "and taskid not in (select taskid from tbl_vms_sub_task where status in (-1,0,1))", s["taskid"]);
             Console.WriteLine("gateway: voice task " + s["taskid"] + " reported: " + count[10] + " answered, " + count[20] + " not answered, " + count[2] + " rejected");
+        }
+    }
+
+    static void MmsSplit()
+    {
+        DataTable channel = Query("select top 1 interfaceid from tbl_interface where ismms=1 and errstatus=1 order by interfaceid");
+        int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
+        foreach (DataRow t in Query("select * from tbl_mms_task where status=0 and isread=0 and issend=0").Rows)
+        {
+            // the numbers: the task's Mobiles, else the numbers file the send page wrote (NoFilePath, with Windows separators)
+            string numbersFile = Convert.ToString(t["NoFilePath"]).Replace('\\', '/');
+            string[] numbers = Numbers(Convert.ToString(t["Mobiles"]) != "" || !System.IO.File.Exists(numbersFile) ? t["Mobiles"] : System.IO.File.ReadAllText(numbersFile));
+            Exec("insert into tbl_mms_sub_task(taskid,status,success,TotalCount,interfaceid,UserId,priority,islocked,MMFilePath,NoFilePath,MMFileRelativePath,NoFileRelativePath,TaskName,AtTime,Mobiles,CurrentIndex,createtime) "
+                + "values(@p0,0,0,@p1,@p2,@p3,@p4,0,@p5,@p6,@p7,@p8,@p9,@p10,@p11,0,getdate())",
+                t["taskid"], numbers.Length, interfaceid, t["UserID"], Int(t["priority"]), t["MMFilePath"], t["NoFilePath"], t["MMFileRelativePath"],
+                t["NoFileRelativePath"], t["TaskName"], When(t["AtTime"]).ToString("yyyy-MM-dd HH:mm:ss"), string.Join(",", numbers));
+            Exec("update tbl_mms_task set isread=1,issend=6,status=@p1,Remark=@p2 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 0,
+                interfaceid == 0 ? "包含未分配通道" : "分包完成，待发送");
+            Console.WriteLine("gateway: mms task " + t["taskid"] + " split, channel " + interfaceid);
+        }
+        // a channel set by an operator (mmssetparentinterface.aspx) on a task that had none
+        Exec("update tbl_mms_task set status=0,Remark='分包完成，待发送' where status=8 and taskid not in (select taskid from tbl_mms_sub_task where interfaceid=0)");
+    }
+
+    static void MmsSend()
+    {
+        DataTable subs = Query("select s.SubTaskID,s.interfaceid,s.Mobiles,t.taskid,t.UserID,t.TaskName,t.AtTime from tbl_mms_sub_task s inner join tbl_mms_task t on s.taskid=t.taskid "
+            + "where s.status=0 and s.interfaceid<>0 and t.status in (0,1) and t.isread=1 and t.isaudit in (1,2)");
+        foreach (DataRow s in subs.Rows)
+        {
+            DateTime start = When(s["AtTime"]);
+            if (start > DateTime.Now) continue;
+            string[] numbers = Numbers(s["Mobiles"]);
+            string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
+            for (int i = 0; i < numbers.Length; i++)
+            {
+                Exec("insert into tbl_mms_log(MMsID,WeekIndex,Mobile,TaskID,TaskName,UserID,InterfaceID,Status,SendTime,SubmitErrorCode,ReportErrorCode) "
+                    + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,0,getdate(),'','')",
+                    stamp + s["SubTaskID"] + "-" + (i + 1), start.DayOfYear / 7, numbers[i], s["taskid"], s["TaskName"], s["UserID"], s["interfaceid"]);
+            }
+            Exec("update tbl_mms_sub_task set status=1,CurrentIndex=@p1 where SubTaskID=@p0", s["SubTaskID"], numbers.Length);
+            Exec("update tbl_mms_task set status=1,issend=1 where taskid=@p0", s["taskid"]);
+            Console.WriteLine("gateway: mms task " + s["taskid"] + " sent to " + numbers.Length + " numbers");
+        }
+    }
+
+    static void MmsReport()
+    {
+        foreach (DataRow s in Query("select SubTaskID,taskid,interfaceid from tbl_mms_sub_task where status=1").Rows)
+        {
+            int[] count = new int[21];
+            foreach (DataRow r in Query("select ID,Mobile from tbl_mms_log where TaskID=@p0 and InterfaceID=@p1 and Status=0", s["taskid"], s["interfaceid"]).Rows)
+            {
+                string mobile = Convert.ToString(r["Mobile"]);
+                char last = mobile.Length > 0 ? mobile[mobile.Length - 1] : '0';
+                int status = last == '4' ? 20 : last == '7' ? 2 : 10;
+                count[status]++;
+                Exec("update tbl_mms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,DeliverTime=getdate() where ID=@p0",
+                    r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "");
+            }
+            Exec("update tbl_mms_sub_task set status=2,success=@p1 where SubTaskID=@p0", s["SubTaskID"], count[10]);
+            Exec("update tbl_mms_task set status=2,issend=2,success=(select sum(success) from tbl_mms_sub_task where taskid=@p0) where status=1 and taskid=@p0 "
+                + "and taskid not in (select taskid from tbl_mms_sub_task where status in (0,1))", s["taskid"]);
+            Console.WriteLine("gateway: mms task " + s["taskid"] + " reported: " + count[10] + " delivered, " + count[20] + " undelivered, " + count[2] + " rejected");
         }
     }
 

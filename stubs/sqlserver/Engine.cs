@@ -220,7 +220,7 @@ class Engine
                 var dv = Convert.ToDouble(o is bool b2 ? (b2 ? 1 : 0) : o, Inv); return t.Kind == 'd' ? Math.Round(dv, t.S) : dv;
             case 't':
                 if (o is DateTime dt) return dt.ToString("yyyy-MM-dd HH:mm:ss", Inv);
-                return o is string s3 ? TSql.NormDate(s3) : o;
+                return o is string s3 ? (s3.Trim() == "" ? "1900-01-01 00:00:00" : TSql.NormDate(s3)) : o;
             case 'g': return o.ToString();
             case 'x': return o is string s4 ? Encoding.UTF8.GetBytes(s4) : o;
             default:
@@ -312,7 +312,7 @@ class Engine
             cols.Add(new Col { Name = name });
             try { decl[i] = r.GetDataTypeName(i); } catch { }
         }
-        var rows = new List<object[]>();
+        var rows = new List<object[]>(); SqlT[] hints = null;
         if (!FmtOnly) while (r.Read()) { var row = new object[r.FieldCount]; for (int i = 0; i < row.Length; i++) row[i] = r.IsDBNull(i) ? null : r.GetValue(i); rows.Add(row); }
         for (int i = 0; i < cols.Count; i++)
         {
@@ -322,13 +322,16 @@ class Engine
                 bool s = false, f = false, x = false, big = false, any = false;
                 foreach (var row in rows)
                     switch (row[i]) { case null: break; case string: s = true; any = true; break; case double: f = true; any = true; break; case byte[]: x = true; any = true; break; case long l: any = true; if (l > int.MaxValue || l < int.MinValue) big = true; break; }
+                bool ident = d == "INTEGER";   // only an IDENTITY key is declared INTEGER (PRIMARY KEY AUTOINCREMENT)
                 if (d == "INT") d = "INTEGER"; else if (d == "NUM") d = null;
-                if (!any && d == "INTEGER" && FmtOnly) { cols[i].T = SqlT.Parse("int"); cols[i].Flags = 0x11; continue; }
+                if (!any && ident && FmtOnly) { cols[i].T = SqlT.Parse("int"); cols[i].Flags = 0x11; continue; }
                 if (!any && d != null && d != "BLOB") s = d == "TEXT"; else if (!any) s = d == null || d == "BLOB";
                 if (!any && d == "REAL") f = true;
                 bool dt = s && any && rows.All(row => row[i] == null || row[i] is string z && z.Length == 19 && TSql.TryDate(z, out _));
                 cols[i].T = SqlT.Parse(x ? "varbinary(max)" : dt ? "datetime" : s ? "nvarchar" : f ? "float" : big ? "bigint" : "int");
                 if (!any && d == "INTEGER") cols[i].T = SqlT.Parse("int");
+                var h = (hints ??= Hints(sql, cols.Count))[i];
+                if (h != null && (h.Kind is 'd' or 'f' ? rows.All(row => row[i] is null or long or double) : !any && h.Kind is 'i' or 't')) cols[i].T = h;
             }
             else cols[i].T = SqlT.Parse(d);
             if (cols[i].T.Kind == 's' && cols[i].T.Len != -1 && rows.Any(row => row[i] is string z && z.Length > 4000)) cols[i].T.Len = -1;
@@ -431,6 +434,84 @@ class Engine
         Out.Add(new Ev { T = 'R', Cols = cols, Rows = rows }); Out.Add(new Ev { T = 'D', Count = rows.Count, InProc = true });
     }
 
+    // The types SQL Server gives CAST/CONVERT, COUNT, SUM/AVG/MIN/MAX and ISNULL, which SQLite declares for none of them (an empty
+    // result would come back as text, a sum of decimals as a plain number): read from the statement and the views it reads.
+    SqlT[] Hints(string sql, int n)
+    {
+        var r = new SqlT[n];
+        try { var (items, src) = SelectList(TSql.Lex(sql)); if (items.Count == n) for (int i = 0; i < n; i++) r[i] = Infer(items[i].E, src, 0); } catch (Exception) { } // no hint: the type comes from the values as before
+        return r;
+    }
+    (List<(string N, List<Tok> E)>, List<(string N, string A)>) SelectList(List<Tok> t)
+    {
+        int d = 0, sel = -1, from = t.Count;
+        for (int i = 0; i < t.Count; i++)
+        {
+            if (t[i].Is("(")) d++; else if (t[i].Is(")")) d--;
+            else if (d == 0 && sel < 0 && t[i].Is("SELECT")) sel = i + (i + 1 < t.Count && t[i + 1].Is("DISTINCT") ? 2 : 1);
+            else if (d == 0 && sel >= 0 && t[i].Is("FROM")) { from = i; break; }
+        }
+        var src = new List<(string N, string A)>(); var items = new List<(string, List<Tok>)>();
+        for (int i = from; i + 1 < t.Count; i++)
+        {
+            if (t[i].Is("(")) d++; else if (t[i].Is(")")) d--;
+            if (d < 0 || d == 0 && (t[i].Is("WHERE") || t[i].Is("GROUP") || t[i].Is("ORDER") || t[i].Is("UNION") || t[i].Is("LIMIT"))) break;
+            if (d != 0 || !(t[i].Is("FROM") || t[i].Is("JOIN") || t[i].Is(",")) || !(t[i + 1].K is K.Word or K.QId)) continue;
+            int a = i + 2 < t.Count && t[i + 2].Is("AS") ? i + 3 : i + 2;
+            src.Add((t[i + 1].S, a < t.Count && t[a].K is K.Word or K.QId && !TSql.Reserved.Contains(t[a].S) && !t[a].Is("LEFT") && !t[a].Is("RIGHT") ? t[a].S : t[i + 1].S));
+        }
+        if (sel < 0) return (items, src);
+        foreach (var e in TSql.Args(t, sel, from))
+        {
+            if (e.Count > 0 && e[^1].Is("*"))
+            {
+                foreach (var s in src.Where(s => e.Count == 1 || s.A.Equals(e[0].S, StringComparison.OrdinalIgnoreCase)))
+                    foreach (var c in Columns(s.N)) items.Add((c.N, new List<Tok> { new(K.QId, s.A), new(K.Op, "."), new(K.QId, c.N) }));
+                continue;
+            }
+            bool al = e.Count > 1 && e[^1].K is K.Word or K.QId && !e[^2].Is(".") && (e[^2].Is("AS") || e[^2].K is K.Word or K.QId || e[^2].Is(")"));
+            var x = al ? e.Take(e.Count - (e[^2].Is("AS") ? 2 : 1)).ToList() : e;
+            items.Add((al ? e[^1].S : x[^1].S, x));
+        }
+        return (items, src);
+    }
+    SqlT Infer(List<Tok> e, List<(string N, string A)> src, int depth)
+    {
+        if (e.Count == 0 || depth > 4) return null;
+        if (e.Count > 2 && e[0].K == K.Word && e[1].Is("("))
+        {
+            int d = 0, close = 1; for (; close < e.Count; close++) { if (e[close].Is("(")) d++; else if (e[close].Is(")") && --d == 0) break; }
+            var args = TSql.Args(e, 2, close); var a = args.Count > 0 ? args[0] : new List<Tok>();
+            switch (e[0].S.ToLowerInvariant())
+            {
+                case "tsql_convert": return a.Count == 1 && a[0].K == K.Str ? SqlT.Parse(a[0].S) : null;
+                case "count": return SqlT.Parse("int");
+                case "ifnull": case "min": case "max": return Infer(a, src, depth);
+                case "sum": case "avg":
+                    var t = Infer(a, src, depth);
+                    return t?.Kind == 'd' ? SqlT.Parse("decimal(38," + (e[0].Is("avg") ? Math.Max(6, t.S) : t.S) + ")") : t?.Kind == 'i' && e[0].Is("sum") ? t : null;
+            }
+            return null;
+        }
+        if (e[0].Is("(") && e.Count > 2 && e[1].Is("SELECT") && e[^1].Is(")"))
+        {
+            var (items, s2) = SelectList(e.GetRange(1, e.Count - 2)); return items.Count > 0 ? Infer(items[0].E, s2, depth + 1) : null;
+        }
+        if (!(e.Count == 1 || e.Count == 3 && e[1].Is(".")) || !(e[^1].K is K.Word or K.QId)) return null;
+        foreach (var s in src.Where(s => e.Count == 1 || s.A.Equals(e[0].S, StringComparison.OrdinalIgnoreCase)))
+        {
+            var c = Columns(s.N).FirstOrDefault(c => c.N.Equals(e[^1].S, StringComparison.OrdinalIgnoreCase));
+            if (c.N == null) continue;
+            if (!(c.T is "" or "INT" or "INTEGER" or "NUM" or "NUMERIC" or "REAL" or "TEXT" or "BLOB")) return SqlT.Parse(c.T);
+            using var q = Con.CreateCommand(); q.CommandText = "SELECT sql FROM sqlite_master WHERE type='view' AND name=$n COLLATE NOCASE"; q.Parameters.AddWithValue("$n", s.N);
+            if (q.ExecuteScalar() is not string v) return null;
+            var vt = TSql.Lex(v); var (items, vs) = SelectList(vt.Skip(vt.FindIndex(x => x.Is("AS")) + 1).ToList());
+            var it = items.FirstOrDefault(x => x.N.Equals(c.N, StringComparison.OrdinalIgnoreCase));
+            return it.E == null ? null : Infer(it.E, vs, depth + 1);
+        }
+        return null;
+    }
+
     public List<(string N, string T, bool Pk)> Columns(string table)
     {
         var r = new List<(string, string, bool)>();
@@ -470,7 +551,8 @@ class Engine
             Parts[c[3].S] = (c.Any(x => x.Is("RIGHT")), vals);
             Sql("CREATE TABLE IF NOT EXISTS __tsql(name TEXT PRIMARY KEY COLLATE NOCASE, kind TEXT, body TEXT)"); Save(c[3].S, "F", text ?? string.Join(" ", t)); return;
         }
-        if (what == "PARTITION" || what is "FUNCTION" or "TRIGGER" or "SCHEMA" || what == "STATISTICS") return;
+        if (what == "TRIGGER" && !t[0].Is("DROP")) { Trigger(c, t[0].Is("ALTER")); return; }
+        if (what == "PARTITION" || what is "FUNCTION" or "SCHEMA" || what == "STATISTICS") return;
         if (t[0].Is("CREATE") && what == "TABLE") { Sql(CreateTable(c)); return; }
         if (t[0].Is("CREATE") && (what is "INDEX" or "UNIQUE" or "CLUSTERED" or "NONCLUSTERED"))
         {
@@ -483,7 +565,7 @@ class Engine
         {
             bool ie = c.Count > 3 && c[2].Is("IF"); var n = c[ie ? 4 : 2];
             if (what is "PROC" or "PROCEDURE") { Procs.Remove(n.S); Sql("DELETE FROM __tsql WHERE name='" + n.S.Replace("'", "''") + "'"); return; }
-            if (what is "TABLE" or "VIEW" or "INDEX") { Sql("DROP " + what + " IF EXISTS " + n); return; }
+            if (what is "TABLE" or "VIEW" or "INDEX" or "TRIGGER") { Sql("DROP " + what + " IF EXISTS " + n); return; }
             return;
         }
         if (t[0].Is("ALTER") && what == "TABLE")
@@ -494,6 +576,42 @@ class Engine
             return;
         }
         throw new SqlErr("The stand-in does not support " + t[0].S + " " + t[1].S, 102);
+    }
+    // CREATE TRIGGER name ON table AFTER|FOR INSERT, UPDATE, DELETE AS statements: a SQLite trigger FOR EACH ROW per event, in which
+    // the tables inserted and deleted are the row's NEW / OLD columns (a set-based body comes to the same, row by row).
+    void Trigger(List<Tok> c, bool alter)
+    {
+        int on = c.FindIndex(x => x.Is("ON")), asAt = c.FindIndex(on, x => x.Is("AS"));
+        var head = c.GetRange(on + 2, asAt - on - 2);
+        if (head.Any(x => x.Is("INSTEAD"))) throw new SqlErr("INSTEAD OF triggers are not supported by the stand-in");
+        var evs = head.Where(x => x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE")).Select(x => x.U).ToList();
+        var cols = Columns(c[on + 1].S).Select(x => "\"" + x.N + "\"").ToList();
+        var body = new List<Stmt>();
+        void Flat(Stmt s) { if (s.T == 'B') s.Body.ForEach(Flat); else if (s.T == 'S') body.Add(s); else throw new SqlErr("IF/WHILE in a trigger are not supported by the stand-in"); }
+        Parse(c.Skip(asAt + 1).ToList()).ForEach(Flat);
+        foreach (var ev in evs)
+        {
+            string Rows(string w) => "(SELECT " + string.Join(", ", cols.Select(n => (w == null ? "NULL" : w + "." + n) + " AS " + n)) + (w == null ? " LIMIT 0)" : ")");
+            string ins = Rows(ev == "DELETE" ? null : "NEW"), del = Rows(ev == "INSERT" ? null : "OLD"), name = evs.Count == 1 ? c[2].ToString() : "\"" + c[2].S + "_" + ev.ToLowerInvariant() + "\"";
+            var sb = new StringBuilder();
+            foreach (var s in body.Where(s => !s.Toks[0].Is("SET") && !s.Toks[0].Is("PRINT"))) // SET NOCOUNT ON: the trigger's counts are not reported here
+            {
+                var ts = new List<Tok>();
+                for (int j = 0; j < s.Toks.Count; j++)
+                {
+                    var x = s.Toks[j]; var nx = j + 1 < s.Toks.Count ? s.Toks[j + 1] : new Tok(K.Op, ";");
+                    if (x.K != K.Word || !(x.Is("inserted") || x.Is("deleted")) || nx.Is(".")) { ts.Add(x); continue; }
+                    ts.Add(new Tok(K.Word, x.Is("inserted") ? ins : del));
+                    if (!(nx.Is("AS") || nx.K == K.QId || nx.K == K.Word && !TSql.Reserved.Contains(nx.S) && !nx.Is("LEFT") && !nx.Is("RIGHT"))) ts.Add(x);
+                }
+                if (ts[0].Is("INSERT") && !ts[1].Is("INTO")) ts.Insert(1, new Tok(K.Word, "INTO"));
+                if (ts[0].Is("DELETE") && !ts[1].Is("FROM")) ts.Insert(1, new Tok(K.Word, "FROM"));
+                var cx = Ctx(null); sb.Append(TSql.Tr(ts, cx)).Append("; ");
+                if (cx.Vars.Count > 0) throw new SqlErr("variables in a trigger are not supported by the stand-in");
+            }
+            if (alter) Sql("DROP TRIGGER IF EXISTS " + name);
+            Sql("CREATE TRIGGER " + name + " AFTER " + ev + " ON " + c[on + 1] + " FOR EACH ROW BEGIN " + sb + "END");
+        }
     }
     void Save(string n, string k, string body)
     {

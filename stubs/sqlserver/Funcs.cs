@@ -69,7 +69,7 @@ static class Funcs
                         103 => d.ToString("dd/MM/yyyy", Inv), 104 => d.ToString("dd.MM.yyyy", Inv), 126 => d.ToString("yyyy-MM-ddTHH:mm:ss.fff", Inv), _ => Fmt(d) };
                 else s = Str(x);
                 return t.Len > 0 && s.Length > t.Len && type.Contains('(') ? s[..t.Len] : s;
-            case 't': return Dt(x, out var d2) ? Fmt(d2) : x is string ? throw new SqlErr("Conversion failed when converting date and/or time from character string.", 241) : Fmt(D(x));
+            case 't': return Dt(x, out var d2) ? Fmt(d2) : x is string sx && sx.Trim() == "" ? "1900-01-01 00:00:00" : x is string ? throw new SqlErr("Conversion failed when converting date and/or time from character string.", 241) : Fmt(D(x));
             default: return Engine.Coerce(x, t);
         }
     }

@@ -121,7 +121,7 @@ static class TSql
     // the date strings the code writes ('2018-3-1', '2018/3/1 9:05:00') are stored and compared as ISO text
     public static string NormDate(string s) => s != null && s.Length >= 8 && s.Length <= 30 && DateLike.IsMatch(s) && TryDate(s, out var d) ? (s.Contains(':') ? d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : Iso(d)) : s;
 
-    static readonly HashSet<string> Reserved = new(StringComparer.OrdinalIgnoreCase) {
+    public static readonly HashSet<string> Reserved = new(StringComparer.OrdinalIgnoreCase) {
         "SELECT","FROM","WHERE","AND","OR","NOT","LIKE","IS","IN","BETWEEN","THEN","ELSE","WHEN","END","AS","ON","BY","ORDER","GROUP","HAVING",
         "ASC","DESC","UNION","ALL","DISTINCT","TOP","LIMIT","JOIN","INNER","OUTER","CROSS","FULL","SET","VALUES","INTO","INSERT","UPDATE","DELETE",
         "EXISTS","ESCAPE","COLLATE","OFFSET","OVER","PARTITION","EXCEPT","INTERSECT","RETURN","IF","WHILE","DECLARE","PRINT","EXEC","EXECUTE","CASE","NOCASE" };

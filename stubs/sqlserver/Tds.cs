@@ -403,7 +403,7 @@ class Tds
                 case 'i': case 'b': return (long)Engine.Coerce(v, t);
                 case 'f': return Convert.ToDouble(Engine.Coerce(v, t), Inv);
                 case 'd': return v is string s ? decimal.Parse(s.Trim(), NumberStyles.Float, Inv) : Convert.ToDecimal(v, Inv);
-                case 't': return v is DateTime d ? d : v is string s2 && TSql.TryDate(s2, out var d2) ? d2 : v is string s3 && DateTime.TryParse(s3, Inv, DateTimeStyles.None, out var d3) ? d3 : null;
+                case 't': return v is DateTime d ? d : v is string s1 && s1.Trim() == "" ? Base : v is string s2 && TSql.TryDate(s2, out var d2) ? d2 : v is string s3 && DateTime.TryParse(s3, Inv, DateTimeStyles.None, out var d3) ? d3 : null;
                 case 'g': return v is byte[] gb ? new Guid(gb) : Guid.Parse(v.ToString());
                 case 'x': return v is byte[] ? v : Encoding.UTF8.GetBytes(Convert.ToString(v, Inv));
                 default: return (string)Engine.Coerce(v, t);

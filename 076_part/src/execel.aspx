@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="execel.aspx.cs" Inherits="execel" %>

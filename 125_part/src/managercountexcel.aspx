@@ -1,1 +1,0 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeFile="managercountexcel.aspx.cs" Inherits="excel_managercountexcel" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" ResponseEncoding="gb2312" Inherits="callApiGBK" %>
