@@ -3347,7 +3347,7 @@ GO
 
 -- The MMS counterpart (parentzzmmstask, parentdfmmstask, mnsparentzztask): one unit per number,
 -- refunded to mmsisusedpoint/mmsremainpoint with a tbl_voucher row of ismms=1; the task gets
--- Status=4 and issend=3.
+-- Status=3 (终止发送 in parentmmstask; 4 is 手动完成) and issend=3.
 CREATE PROCEDURE [StopZZMMSTask]
     @taskid int,
     @userid int,
@@ -3376,7 +3376,7 @@ BEGIN
 
     BEGIN TRAN
     UPDATE tbl_mms_sub_task SET status = 4 WHERE taskid = @taskid AND status IN (-1, 0, 1)
-    UPDATE tbl_mms_task SET Status = 4, issend = 3, isread = 1, Success = TotalCount - @unsent WHERE TaskID = @taskid
+    UPDATE tbl_mms_task SET Status = 3, issend = 3, isread = 1, Success = TotalCount - @unsent WHERE TaskID = @taskid
     IF @unsent > 0
     BEGIN
         UPDATE tbl_user SET mmsisusedpoint = mmsisusedpoint - @unsent, mmsremainpoint = mmsremainpoint + @unsent WHERE userid = @userid

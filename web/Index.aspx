@@ -2,8 +2,8 @@
 <html>
 <head><meta charset="utf-8" /><title><%= cons.sitetitle %></title></head>
 <frameset cols="200,8,*">
-<frame src="left.aspx" name="left" />
+<frame src="left.aspx" name="leftFrame" />
 <frame src="middle.aspx" name="middle" />
-<frame src="Default.aspx" name="main" />
+<frame src="Default.aspx" name="mainFrame" />
 </frameset>
 </html>

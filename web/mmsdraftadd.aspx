@@ -20,7 +20,7 @@ function showupload(type,id,url,size){document.getElementById((type=='img'?'img'
 <img id="yl<%= i %>" width="50" /> <span id="txtyl<%= i %>"></span> <embed id="audyl<%= i %>" style="display:none" /> <input id="fream<%= i %>" size="3" /><input type="hidden" id="hfream<%= i %>" /></p>
 <% } %>
 
-<p><input type="submit" value="保存草稿" onclick="document.getElementById('act').value='draft'" />
+<p><input type="submit" value="保存草稿" onclick="document.getElementById('mblockalls').value=document.getElementById('framenum').value;document.getElementById('act').value='draft'" />
 <input type="submit" value="保存并去发送" onclick="document.getElementById('mblock').value=document.getElementById('framenum').value;document.getElementById('act').value='gosendmms'" />
 <input type="submit" value="发送" onclick="document.getElementById('act').value='save'" /></p>
 </form>

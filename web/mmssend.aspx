@@ -21,7 +21,7 @@ function showupload(type,id,url,size){document.getElementById((type=='img'?'img'
 <img id="yl<%= i %>" width="50" /> <span id="txtyl<%= i %>"></span> <embed id="audyl<%= i %>" style="display:none" /> <input id="fream<%= i %>" size="3" /><input type="hidden" id="hfream<%= i %>" /></p>
 <% } %>
 
-<p><input type="submit" value="保存草稿" onclick="document.getElementById('act').value='draft'" />
+<p><input type="submit" value="保存草稿" onclick="document.getElementById('mblockalls').value=document.getElementById('framenum').value;document.getElementById('act').value='draft'" />
 <input type="submit" value="发送" onclick="document.getElementById('act').value='save'" /></p>
 </form>
 <p><a href="mmsdraft.aspx">彩信草稿</a> | <a href="resource.aspx">我的资源</a> | <a href="resource_add.aspx">上传资源</a></p>

@@ -10,6 +10,10 @@ function ids() {
 }
 function opt(url) { var s = ids(); if (s == '') { alert('请选择客户'); return; } location.href = url + s + '&' + query; }
 function optdel(url) { if (confirm('确定删除所选客户吗？')) opt(url); }
+function send(title, payinfo, parentpayinfo, remainpoint, subremainpoint, userid, parentuserid, url) {
+    frames['dlg'].location = url + '?payinfo=' + payinfo + '&parentpayinfo=' + parentpayinfo + '&remainpoint=' + remainpoint
+        + '&subremainpoint=' + subremainpoint + '&userid=' + userid + '&parentuserid=' + parentuserid;
+}
 function transtips(title, userid) { frames['dlg'].location = 'usertranssub.aspx?transType=2&userid=' + userid; }
 function transparenttips(title, userid) { frames['dlg'].location = 'usertransparentsub.aspx?transType=2&userid=' + userid; }
 function setchilduserrights(cuserid) {

@@ -44,7 +44,7 @@ public class excel_callexcel : Common.Base, IRequiresSessionState
         {
             if (Session["userinfo"] == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

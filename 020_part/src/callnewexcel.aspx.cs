@@ -19,7 +19,7 @@ public partial class excel_callnewexcel : Common.Base
             object obj = Session["userinfo"];
             if (obj == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 

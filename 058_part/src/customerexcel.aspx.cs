@@ -80,7 +80,7 @@ public partial class excel_customerexcel : Common.Base
             object ss = Session["userinfo"];
             if (ss == null)
             {  //转跳统一URL
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
 
             }

@@ -36,7 +36,7 @@ public partial class excel_interfacecountexcel : Common.Base
             {
                 // The transfer happens before the session user is read, so u is never taken from
                 // an empty session.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

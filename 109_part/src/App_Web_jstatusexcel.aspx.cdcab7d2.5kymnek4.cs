@@ -37,7 +37,7 @@ public partial class excel_jstatusexcel : Common.Base
             object userinfo = Session["userinfo"];
             if (userinfo == null)                        //判断用户是否已经登录
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();  //防止SQL注入

@@ -108,7 +108,7 @@ public partial class excel_jsubstatusexcel : Common.Base
         if (!IsPostBack)
         {
             object userinfo = Session["userinfo"];
-            if (userinfo == null) { Server.Transfer("session.aspx"); Response.End();  }
+            if (userinfo == null) { Server.Transfer("../session.aspx"); Response.End();  }
             Common.DataSecurity.ProcessRequest();
             u = (Model.user)Session["userinfo"];
             if (u.isstatus != 1 || u.issub != 1)

@@ -19,7 +19,7 @@ public partial class excel_managercountexcel : Common.Base
             {
                 // A missing session sends the request to the login-expiry page, and nothing after
                 // this point runs for it.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 

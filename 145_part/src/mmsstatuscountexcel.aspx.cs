@@ -82,7 +82,7 @@ public partial class _excel_mmsstatuscountexcel : Common.Base, System.Web.Sessio
             object userinfo = this.Session["userinfo"];
             if (userinfo == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();

@@ -190,7 +190,7 @@ public partial class excel_parenttaskexcel : Common.Base
             object user = Session["userinfo"];
             if (user == null)
             {//如果为空跳转到登录页
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();

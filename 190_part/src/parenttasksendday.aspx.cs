@@ -275,7 +275,7 @@ public partial class _parenttasksendday : Common.Base
                     // Text fields are HTML-encoded because the markup writes this string
                     // unescaped. Link parameters are URL-encoded, and the link carries the same
                     // time range so the detail page matches this row.
-                    strReturn += "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(item.account) + "</td><td>" + HttpUtility.HtmlEncode(item.serviceaccount) + "</td><td>" + HttpUtility.HtmlEncode(item.financialaccount) + "</td><td>" + HttpUtility.HtmlEncode(item.businessaccount) + "</td><td>" + smsresult + "</td><td>" + mmsresult + "</td><td></td><td></td><td><a href='vouchershow.aspx?userid=" + HttpUtility.UrlEncode(Convert.ToString(item.userid)) + "&account=" + HttpUtility.UrlEncode(item.account) + "&starttime=" + HttpUtility.UrlEncode(starttime) + "&endtime=" + HttpUtility.UrlEncode(endtime) + "'>查看详情</a></td></TR>";
+                    strReturn += "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(item.account) + "</td><td>" + HttpUtility.HtmlEncode(item.serviceaccount) + "</td><td>" + HttpUtility.HtmlEncode(item.financialaccount) + "</td><td>" + HttpUtility.HtmlEncode(item.businessaccount) + "</td><td>" + smsresult + "</td><td>" + mmsresult + "</td><td></td><td></td><td><a href='vouchershowsms.aspx?showtype=sms&vouvherType=1&userid=" + HttpUtility.UrlEncode(Convert.ToString(item.userid)) + "&account=" + HttpUtility.UrlEncode(item.account) + "&starttime=" + HttpUtility.UrlEncode(starttime) + "&endtime=" + HttpUtility.UrlEncode(endtime) + "'>查看详情</a></td></TR>";
                 
             }
             // The grand average is total money divided by total count, not a mean of the per-row

@@ -37,8 +37,8 @@ public partial class _previewmms : Common.Base
             string mmsfile = model.MMFilePath;
             MMFile m = MMFile.Open(model.MMFilePath);
             int frames = m.FrameCount;
-            // Frames are numbered from 1, so the loop runs from 1 to FrameCount inclusive.
-            for (int i = 1; i <= frames; i++)
+            // GetFrame takes a 0-based index, so the loop runs from 0 to FrameCount - 1.
+            for (int i = 0; i < frames; i++)
             {
                 m.GetFrame(i);
                 html += "<div id='mmsbox1'  style='display:none'>" +

@@ -37,7 +37,7 @@ public partial class excel_statuscountexcel : Base
             {
                 // Server.Transfer ends the current request, so the code below does not run without
                 // a session.
-                this.Server.Transfer("session.aspx");
+                this.Server.Transfer("../session.aspx");
                 Response.End();
             }
 

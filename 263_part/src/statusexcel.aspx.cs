@@ -127,7 +127,7 @@ public partial class excel_statusexcel : Common.Base
             object obj = Session["userinfo"];
             if (obj == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             Common.DataSecurity.ProcessRequest();

@@ -16,7 +16,7 @@ public partial class excel_substatusexcel : Base
         {
             if (Session["userinfo"] == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

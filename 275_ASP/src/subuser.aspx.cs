@@ -142,6 +142,13 @@ public partial class _subuser : Base
                     ops.Add("<a href='#' onclick=\"transtips('转移" + m.account + "下级','" + m.userid + "');return false;\">转移下级</a>");
                     ops.Add("<a href='#' onclick=\"transparenttips('切换" + m.account + "上级','" + m.userid + "');return false;\">切换上级</a>");
                 }
+                if (userinfo != null)
+                {
+                    string rc = "<a href='#' onclick=\"send('{0}','" + m.payinfo + "','" + userinfo.payinfo + "','{1}','{2}','" + m.userid + "','" + userinfo.userid + "','{3}');return false;\">{0}</a>";
+                    if (checkright(421) && IsSms == "E") ops.Add(string.Format(rc, "短信充值", userinfo.point - userinfo.isusedpoint, m.point - m.isusedpoint, "subrecharge.aspx"));
+                    if (checkright(422) && IsMms == "E") ops.Add(string.Format(rc, "彩信充值", userinfo.mmspoint - userinfo.mmsisusedpoint, m.mmspoint - m.mmsisusedpoint, "submmsrecharge.aspx"));
+                    if (checkright(422) && IsVms == "E") ops.Add(string.Format(rc, "语音充值", userinfo.Vmspoint - userinfo.Vmsisusedpoint, m.Vmspoint - m.Vmsisusedpoint, "vmssubrecharge.aspx"));
+                }
                 if (checkright((int)EN_Rights.客户管理_编辑权限)) ops.Add("<a href='userclientpower.aspx?usertype=5&userid=" + m.userid + "'>编辑权限</a>");
                 if (checkright((int)EN_Rights.客户管理_同步权限)) ops.Add("<a href='javascript:void(0);' onclick='setchilduserrights(" + m.userid + ")'>同步权限</a>");
                 sb.Append(string.Join(" | ", ops.ToArray()) + "</td></tr>");

@@ -48,7 +48,7 @@ public partial class excel_taskstatexcel : Common.Base
             object Obj_uid = Session["userinfo"];
             if (Obj_uid == null)                                                     //不存在Session值
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 

@@ -44,7 +44,7 @@ public partial class excel_usercountexcel : Common.Base, System.Web.SessionState
             {
                 // Server.Transfer ends the current request, so the statements below do not run
                 // without a session.
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

@@ -54,7 +54,7 @@ public partial class excel_userexcel : Base
         {
                  if(this.Session["userinfo"]==null)
             {
-             Server.Transfer("session.aspx");
+             Server.Transfer("../session.aspx");
              Response.End();
             }
           

@@ -56,7 +56,7 @@ public class _excel_usermmscountexcel : Common.Base, System.Web.SessionState.IRe
             if (userObj == null)
             {
 
-                this.Server.Transfer("session.aspx"); ;
+                this.Server.Transfer("../session.aspx"); ;
 
                 this.Response.End();
             }

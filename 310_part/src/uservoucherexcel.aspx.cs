@@ -40,7 +40,7 @@ public partial class excel_uservoucherexcel : Common.Base
 			object user = Session["userinfo"];
 			if (user == null)
 			{
-				Server.Transfer("session.aspx"); Response.End();
+				Server.Transfer("../session.aspx"); Response.End();
 			}
 			Common.DataSecurity.ProcessRequest();
 			u = (Model.user)Session["userinfo"];

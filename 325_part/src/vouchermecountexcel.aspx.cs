@@ -38,7 +38,7 @@ public partial class excel_vouchermecountexcel : Common.Base, System.Web.Session
           {
               // Without a user in the session there is nothing to filter on, so the request is
               // handed to the session page before any data access.
-              Server.Transfer("session.aspx");
+              Server.Transfer("../session.aspx");
               Response.End();
           }
           DataSecurity.ProcessRequest();

@@ -119,7 +119,7 @@ public partial class excel_voucherscountexcel : Base
             object obj = Session["userinfo"];
             if (obj == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
             DataSecurity.ProcessRequest();

@@ -80,7 +80,7 @@ public class excel_vouchersexcel : Common.Base, System.Web.SessionState.IRequire
             object obj = Session["userinfo"];
             if (obj == null)
             {
-                Server.Transfer("session.aspx");
+                Server.Transfer("../session.aspx");
                 Response.End();
             }
 

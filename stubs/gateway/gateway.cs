@@ -12,7 +12,8 @@
 //  3. on the next round reports each number sent (also those of a sub task stopped since), by a fixed rule on the number itself:
 //       last digit 4 -> Status 20 发送失败 (ReportErrorCode UNDELIV);  last digit 7 -> Status 2 提交失败 (SubmitErrorCode
 //       MK:0001);  any other -> Status 10 发送成功 (DELIVRD);  and a number ending in 8 also replies "TD" (unsubscribe),
-//       a row in tbl_mo_log.
+//       a row in tbl_mo_log; each report and reply also goes to the queues the customers' APIs hand out
+//       (tbl_sms_status_temp, tbl_sms_call_temp; MMS reports to tbl_mms_statues_temp).
 //     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM; once all its numbers are reported, the
 //     sub task's counts go to tbl_sms_task_stat, it gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
 //     again into tbl_repeatmobiles;
@@ -175,6 +176,9 @@ class Gateway
                 int status = last == '4' ? 20 : last == '7' ? 2 : 10;
                 Exec("update tbl_sms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,UpdateTime=getdate(),receivetime=getdate() where ID=@p0",
                     r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "");
+                // the report also goes to the queue that the customers' status APIs hand out (statusApi.aspx and the web services)
+                Exec("insert into tbl_sms_status_temp(interfaceid,ErrorCode,mobile,userid,taskid,ReportTime,status,Extno) values(@p0,@p1,@p2,@p3,@p4,getdate(),@p5,@p6)",
+                    s["interfaceid"], status == 2 ? "MK:0001" : status == 20 ? "UNDELIV" : "DELIVRD", mobile, s["userid"], s["parenttaskid"], status, r["ExtNo"]);
                 Exec("insert into " + month + "(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,UpdateTime,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo,receivetime) "
                     + "select MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,UpdateTime,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo,receivetime from tbl_sms_log where ID=@p0", r["ID"]);
                 if (last == '8')
@@ -183,6 +187,9 @@ class Gateway
                         + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p0,'TD',@p6,getdate(),getdate(),0,0)",
                         DateTime.Now.ToString("yyyyMMddHHmmss") + r["ID"], DateTime.Now.DayOfYear / 7, s["interfaceid"], mobile, s["userid"], s["parenttaskid"], r["ExtNo"]);
                     Exec("update tbl_mo_log set LOG_ID=LOGID where LOG_ID is null");
+                    // and to the queue of replies that the customers' reply APIs hand out (call_api.aspx and the web services)
+                    Exec("insert into tbl_sms_call_temp(interfaceid,userid,taskid,isread,status,Extno,mid,mobile,content,updatetime,addtime) values(@p0,@p1,@p2,0,0,@p3,@p4,@p5,'TD',getdate(),getdate())",
+                        s["interfaceid"], s["userid"], s["parenttaskid"], r["ExtNo"], r["ID"], mobile);
                 }
             }
             if (Int(s["status"]) == 4 || Int(s["CurrentIndex"]) < Int(s["msgcount"])) continue;
@@ -342,6 +349,8 @@ class Gateway
                 count[status]++;
                 Exec("update tbl_mms_log set Status=@p1,SubmitErrorCode=@p2,ReportErrorCode=@p3,DeliverTime=getdate() where ID=@p0",
                     r["ID"], status, status == 2 ? "MK:0001" : "", status == 20 ? "UNDELIV" : status == 10 ? "DELIVRD" : "");
+                Exec("insert into tbl_mms_statues_temp(interfaceid,ErrorCode,mobile,userid,taskid,ReportTime,status) select InterfaceID,@p1,Mobile,UserID,TaskID,getdate(),@p2 from tbl_mms_log where ID=@p0",
+                    r["ID"], status == 2 ? "MK:0001" : status == 20 ? "UNDELIV" : "DELIVRD", status);
             }
             Exec("update tbl_mms_sub_task set status=2,success=@p1 where SubTaskID=@p0", s["SubTaskID"], count[10]);
             Exec("update tbl_mms_task set status=2,issend=2,success=(select sum(success) from tbl_mms_sub_task where taskid=@p0) where status=1 and taskid=@p0 "

@@ -1,0 +1,133 @@
+using System.Net.Http.Headers;
+using System.Text.RegularExpressions;
+
+// MMS and the mobile paper (MNS): content, sending, tasks and delivery status (issue 12).
+[Collection("program")]
+public class MmsTests(ProgramFixture program)
+{
+    static readonly string Run = Guid.NewGuid().ToString("N")[..5];
+
+    // An 8x8 PNG: the smallest picture the upload pages take.
+    static readonly byte[] Png = Convert.FromBase64String(
+        "iVBORw0KGgoAAAANSUhEUgAAAAgAAAAICAIAAABLbSncAAAAEklEQVR4nGP4z8CAFWEXHbQSACj/P8Fu7N9hAAAAAElFTkSuQmCC");
+
+    static async Task<string> Post(HttpClient client, string page, params (string, string)[] form) =>
+        await (await client.PostAsync(page, new FormUrlEncodedContent(form.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+
+    // A file post from a server form: Mono fills HtmlInputFile only on a postback, so the form's __VIEWSTATE goes along.
+    static async Task<string> Upload(HttpClient client, string page, string action, string fileName, byte[] data, params (string, string)[] fields)
+    {
+        var viewState = Regex.Match(await client.GetStringAsync(page), "name=\"__VIEWSTATE\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
+        var form = new MultipartFormDataContent { { new StringContent(viewState), "__VIEWSTATE" } };
+        foreach (var (k, v) in fields) form.Add(new StringContent(v), k);
+        var file = new ByteArrayContent(data);
+        file.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
+        form.Add(file, "file1", fileName);
+        return await (await client.PostAsync(page.Split('?')[0] + "?action=" + action, form)).Content.ReadAsStringAsync();
+    }
+
+    static (string, string)[] Frame(int i, string img, string text) =>
+        [("img" + i, img), ("aud" + i, ""), ("txt" + i, text), ("time" + i, "3")];
+
+    async Task<string> Picture(HttpClient admin, string title)
+    {
+        Assert.Contains("上传成功", await Upload(admin, "resource_add.aspx", "upload", "p.png", Png, ("type", "0"), ("upfilenames", title)));
+        return Regex.Match(await admin.GetStringAsync("resource.aspx"), "title='" + title + ".png'>[^<]*</td><td><a target='_blank' href='([^']+)'").Groups[1].Value;
+    }
+
+    async Task<string> SendMms(HttpClient admin, string title, string mobiles, string startTime = "")
+    {
+        var img = await Picture(admin, "s" + title);
+        var reply = await Post(admin, "mmssend.aspx", [("act", "save"), ("title", title), ("mobile", mobiles), ("startTime", startTime), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "hi")]);
+        Assert.Contains("提交任务成功-共计" + mobiles.Split(',').Length + "条", reply);
+        return title;
+    }
+
+    static async Task<string> Until(Func<Task<string>> page, string expected)
+    {
+        string text = "";
+        for (int i = 0; i < 60 && !text.Contains(expected); i++) { if (i > 0) await Task.Delay(250); text = await page(); }
+        return text;
+    }
+
+    [Fact]
+    public async Task PicturesAndFramesMakeADraftThatIsEditedAndLoadedForSending()
+    {
+        var admin = await program.SignedInClient();
+        Assert.Contains("href=\"mmsdraft.aspx\"", await admin.GetStringAsync("left.aspx"));
+        string title = "草稿" + Run, img = await Picture(admin, "图" + Run);
+        Assert.StartsWith("mmsfile/res/images/", img);
+        Assert.Contains(img, await admin.GetStringAsync("importimg.aspx?frameid=1"));
+
+        Assert.Contains("保存成功", await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "2"), .. Frame(1, img, "one"), .. Frame(2, "", "two")]));
+        var id = Regex.Match(await admin.GetStringAsync("mmsdraft.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
+        Assert.Contains("document.getElementById('txt2').value=UrlDecode('two')", await admin.GetStringAsync("mmssend.aspx?act=importmms&mmsid=" + id));
+
+        Assert.Contains("编辑彩信草稿成功", await Post(admin, "mmsdraftedit.aspx?mmsid=" + id, [("act", "draft"), ("title", title + "改"), ("mmssize", "1"), ("mblockalls", "1"), .. Frame(1, img, "三")]));
+        var edited = await admin.GetStringAsync("mmsdraftedit.aspx?mmsid=" + id);
+        Assert.Contains("mmstitle').value='" + title + "改'", edited);
+        Assert.Matches("img1'\\)\\.value='mmsfile/temp/[^']+\\.png'", edited);
+    }
+
+    [Fact]
+    public async Task SentMmsIsSplitAndReportedPerNumber()
+    {
+        var admin = await program.SignedInClient();
+        var title = await SendMms(admin, "发" + Run, "13800000001,13800000004,13800000007");
+        var done = await Until(() => admin.GetStringAsync("parentmmstask.aspx?taskName=" + title), "自动完成");
+        var id = Regex.Match(done, "<TR><td style='padding-left:5px;'>(\\d+)</td><td>admin</td><td>自动完成</td><td>3 ").Groups[1].Value;
+        Assert.NotEqual("", id);
+
+        var status = await Until(() => admin.GetStringAsync("mmsstatus.aspx?taskid=" + id), "下发失败");
+        Assert.Matches("13800000001</td>.*发送成功", status);
+        Assert.Matches("13800000004</td>.*发送失败", status);
+        Assert.Contains("UNDELIV", await admin.GetStringAsync("mmsstatustaskshow.aspx?taskid=" + id + "&status=20"));
+        Assert.Contains("<div id='txtyl1'>hi</div>", await admin.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
+    }
+
+    [Fact]
+    public async Task WaitingTaskIsRoutedPrioritisedAndStoppedWithItsSubTasks()
+    {
+        var admin = await program.SignedInClient();
+        var title = await SendMms(admin, "定时" + Run, "13900000001,13900000002", "2030-1-1 9:00:00");
+        var waiting = await Until(() => admin.GetStringAsync("parentdfmmstask.aspx?titles=" + title), "分包完成，待发送");
+        var id = Regex.Match(waiting, "value='(\\d+)' /> \\d+</td><td>admin</td>").Groups[1].Value;
+        var sub = Regex.Match(await admin.GetStringAsync("subdfmmstask.aspx?taskid=" + id), "subtaskid=(\\d+)").Groups[1].Value;
+
+        Assert.Contains("设置优先级成功", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "5")));
+        Assert.Contains("设置优先级失败", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "x")));
+        var channel = Regex.Match(await admin.GetStringAsync("setmmsinterface.aspx?taskid=" + sub), "<option value=\"(\\d+)\">彩信网关通道").Groups[1].Value;
+        Assert.Contains("设置接口成功", await Post(admin, "setmmsinterface.aspx?action=set", ("taskid", sub), ("file", "curmmstask.aspx"), ("interfaceid", channel)));
+        Assert.Contains("设置优先级成功", await Post(admin, "mmsrepriority.aspx?action=set", ("taskid", id), ("priority", "3")));
+        Assert.Contains("<td>3</td><td>等待发送</td>", await admin.GetStringAsync("curmmstask.aspx?taskid=" + id));
+
+        Assert.Contains("终止任务", await admin.GetStringAsync("parentdfmmstask.aspx?action=stop&taskid=" + id));
+        Assert.Contains("<td>终止发送</td>", await admin.GetStringAsync("parentmmstask.aspx?taskName=" + title));
+        Assert.Contains("<td>终止</td>", await admin.GetStringAsync("subdfmmstask.aspx?taskid=" + id));
+    }
+
+    [Fact]
+    public async Task MobilePaperIsMadeSentAndListedApartFromMms()
+    {
+        var admin = await program.SignedInClient();
+        string title = "手机报" + Run, img = await Picture(admin, "报" + Run);
+        Assert.Contains("新增手机报草稿成功", await Post(admin, "mnsresourceadd.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "头条"), .. Frame(16, "", "完")]));
+        var id = Regex.Match(await admin.GetStringAsync("mnsresource.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
+        Assert.DoesNotContain(title, await admin.GetStringAsync("mmsdraft.aspx"));
+        Assert.Contains("<div id='txtyl1'>头条</div>", await admin.GetStringAsync("mnssend.aspx?act=importmms&mmsid=" + id));
+
+        Assert.Contains("短信号码不能为空", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("mobile", "")));
+        Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000001,13700000003")));
+        Assert.Contains(title, await Until(() => admin.GetStringAsync("mnsparenttask.aspx"), title));
+    }
+
+    [Fact]
+    public async Task UploadsAndFormsRejectWhatTheCodeChecks()
+    {
+        var admin = await program.SignedInClient();
+        Assert.Contains("只允许上传这几种文件", await Upload(admin, "resource_add.aspx", "upload", "a.txt", "text"u8.ToArray(), ("type", "0"), ("upfilenames", "t")));
+        Assert.Contains("短信号码不能为空", await Post(admin, "mmssend.aspx", ("act", "save"), ("mobile", ""), ("framenum", "1")));
+        Assert.Contains("Input string was not in a correct format", await Post(admin, "mmsdraftadd.aspx", ("act", "gosendmms"), ("mblock", "x")));
+        Assert.Contains("设置失败。数据丢失或号码为空", await Post(admin, "taskstatusuploadesmms.aspx?action=repeatees", ("taskid", "1")));
+    }
+}
