@@ -181,7 +181,7 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
                         if (ct.Length == 2 && ct[0] != "" && imgbase64 != "" && getImgBool(ct[0]))
                         {
                             mmssize = mmssize + Image.Length;
-                            f.Image = new MMFrameContent(Mime.ImageJPEG, Image);
+                            f.Image = new MMFrameContent(Mime.IMAGE_Jpg, Image);
                         }
 
                         else if (ct.Length == 2 && ct[0] != "" && imgbase64 != "" && getHtmlBool(ct[0]))
@@ -192,7 +192,7 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
                         else if (ct.Length == 2 && ct[0] != "" && imgbase64 != "" && getAudioBool(ct[0]))
                         {
                             mmssize = mmssize + Image.Length;
-                            f.Audio = new MMFrameContent(Mime.AudioWAV, Image);
+                            f.Audio = new MMFrameContent(Mime.AUDIO_Wav, Image);
                         }
                     }
                     string dv = "0";
@@ -546,19 +546,19 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
     {
         if (imgtype == "mp3")
         {
-            return SeldeVan.MMs.MMLib.Mime.AudioMPEG;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Mp3;
         }
         else if (imgtype == "midi")
         {
-            return SeldeVan.MMs.MMLib.Mime.AudioMIDI;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Midi;
         }
         else if (imgtype == "wav")
         {
-            return SeldeVan.MMs.MMLib.Mime.AudioWAV;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Wav;
         }
         else
         {
-            return SeldeVan.MMs.MMLib.Mime.AudioAMR;
+            return SeldeVan.MMs.MMLib.Mime.AUDIO_Default;
         }
     }
 
@@ -567,15 +567,15 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
     {
         if (imgtype == "gif")
         {
-            return SeldeVan.MMs.MMLib.Mime.ImageGIF;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Gif;
         }
         else if (imgtype == "png")
         {
-            return SeldeVan.MMs.MMLib.Mime.ImagePNG;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Png;
         }
         else if (imgtype == "jpg")
         {
-            return SeldeVan.MMs.MMLib.Mime.ImageJPEG;
+            return SeldeVan.MMs.MMLib.Mime.IMAGE_Jpg;
         }
         else
         {
@@ -587,23 +587,23 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
     {
         if (imgtype == "xml")
         {
-            return SeldeVan.MMs.MMLib.Mime.TextXML;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Xml;
         }
         else if (imgtype == "plain")
         {
-            return SeldeVan.MMs.MMLib.Mime.TextPlain;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Plain;
         }
         else if (imgtype == "txt")
         {
-            return SeldeVan.MMs.MMLib.Mime.TextPlain;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Plain;
         }
         else if (imgtype == "richtext")
         {
-            return SeldeVan.MMs.MMLib.Mime.TextRichtext;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_RichText;
         }
         else
         {
-            return SeldeVan.MMs.MMLib.Mime.TextHTML;
+            return SeldeVan.MMs.MMLib.Mime.TEXT_Html;
         }
     }
     private bool getHtmlBool(string imgtype)

@@ -20,9 +20,5 @@ namespace SeldeVan.MMs.MMLib
         AUDIO_Mp3,
         AUDIO_Midi,
         AUDIO_Wav,
-        // names the HTTP MMS interface (sendmms.aspx) uses
-        ImageJPEG = IMAGE_Jpg, ImageGIF = IMAGE_Gif, ImagePNG = IMAGE_Png,
-        TextHTML = TEXT_Html, TextXML = TEXT_Xml, TextPlain = TEXT_Plain, TextRichtext = TEXT_RichText,
-        AudioMPEG = AUDIO_Mp3, AudioMIDI = AUDIO_Midi, AudioWAV = AUDIO_Wav, AudioAMR = AUDIO_Default,
     }
 }
