@@ -188,8 +188,12 @@ public class ContactsTests(ProgramFixture program)
         Assert.Contains("暂无数据分组", await client.GetStringAsync("zmobiledatagroup.aspx?zmobiledataGroupName=none" + t));
         Assert.Contains("请重新操作或联系系统维护人员", await client.GetStringAsync("zmobiledatauser.aspx"));
         var all = "&area=&park=&address=&age1=&age2=&amount1=&amount2=&isp=&sex=&prefix=&ext1=&ext2=&ext3=&ext4=&ext5=&ext6=&ext7=&ext8=&ext9=&ext10=";
-        Assert.Equal("0", await client.GetStringAsync("mobilelib.aspx?action=count&city=1" + all));
-        Assert.Equal("[]", await client.GetStringAsync("mobilelib.aspx?action=cities"));
+        Assert.Contains("添加城市成功", await Post(client, "numbercityadd.aspx", ("action", "add"), ("Name", "省" + t), ("ParentId", "0")));
+        var city = Regex.Match(await client.GetStringAsync("numbercity.aspx"), "'>省" + t + "</td><td></td><td><a href='numbercityedit.aspx\\?id=(\\d+)'").Groups[1].Value;
+        Assert.Equal("0", await client.GetStringAsync("mobilelib.aspx?action=count&city=" + city + all));
+        Assert.Contains($"{{\"Id\":{city},\"Name\":\"省{t}\",\"ParentId\":0}}", await client.GetStringAsync("mobilelib.aspx?action=cities"));
+        Assert.Equal("[]", await client.GetStringAsync("mobilelib.aspx?action=areas&city=" + city));
+        Assert.DoesNotContain("省" + t, await client.GetStringAsync("numbercity.aspx?action=del&id=" + city));
     }
 
     // A one-sheet .xlsx with one row of inline strings, as EPPlus reads it.

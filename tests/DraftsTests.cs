@@ -55,7 +55,6 @@ public class DraftsTests(ProgramFixture program)
         Assert.Contains("href=\"send.aspx?sms=" + HttpUtility(text + " 感恩") + "\"", pick);
 
         Assert.DoesNotContain("smsid=" + id + "'", await client.GetStringAsync("common.aspx?action=del&smsid=" + id));
-        Assert.Contains("暂无手机报资源", await client.GetStringAsync("commonmns.aspx"));
     }
 
     // HttpUtility.UrlEncode as the page writes it: UTF-8, lower-case hex, space as '+'.

@@ -114,6 +114,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("新增手机报草稿成功", await Post(admin, "mnsresourceadd.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "头条"), .. Frame(16, "", "完")]));
         var id = Regex.Match(await admin.GetStringAsync("mnsresource.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
         Assert.DoesNotContain(title, await admin.GetStringAsync("mmsdraft.aspx"));
+        Assert.Contains($"loadingimport({id})' title='点击发送'>{title}</a>", await admin.GetStringAsync("commonmns.aspx"));
         Assert.Contains("<div id='txtyl1'>头条</div>", await admin.GetStringAsync("mnssend.aspx?act=importmms&mmsid=" + id));
 
         Assert.Contains("短信号码不能为空", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("mobile", "")));

@@ -49,7 +49,7 @@ public class SignInTests(ProgramFixture program)
         using var admin = await program.SignedInClient();
         var index = await admin.GetStringAsync("Index.aspx");
         Assert.Contains("<frame src=\"left.aspx\"", index);
-        Assert.Contains("<frame src=\"Default.aspx\" name=\"main\"", index);
+        Assert.Contains("<frame src=\"Default.aspx\" name=\"mainFrame\"", index);
         var left = await admin.GetStringAsync("left.aspx");
         Assert.Contains("admin 系统管理员", left);
         // CopyID EE-0-0-E, and the account has ismms 0 and Isvms 1: SMS, MMS and voice are all on.

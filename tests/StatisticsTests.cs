@@ -5,9 +5,9 @@ using Microsoft.Data.Sqlite;
 
 // Statistics, exports and data upkeep (issue 20). A city staff account (manageradd.aspx, right 410 from managerpower.aspx)
 // opens a customer (useraddFast.aspx), whose program sends two tasks (smsapis.aspx); the gateway stand-in reports each
-// number by its last digit (4 undelivered, 7 rejected, 8 also replies "TD"). What no page writes is inserted here as the
-// outside programs write it: the statistics job's rows (tbl_sms_task_damo_stat, tbl_mms_task_stat, istongji and the
-// report counts of a finished task) and a voice task (customers' programs write tbl_vms_task).
+// number by its last digit (4 undelivered, 7 rejected, 8 also replies "TD") and writes the statistics of what it finished
+// (tbl_sms_task_damo_stat, tbl_mms_task_stat, istongji and the report counts of an archived task). What no page writes is
+// inserted here as the outside programs write it: a voice task (customers' programs write tbl_vms_task).
 [Collection("program")]
 public class StatisticsTests(ProgramFixture program)
 {
@@ -95,14 +95,15 @@ public class StatisticsTests(ProgramFixture program)
         Assert.Contains($"<td>{Agent}</td><td><a href='usershow.aspx?userid={s.CustomerId}'>{Customer}</a> </td><td>1</td>", await admin.GetStringAsync("managerUsercount.aspx"));
         Assert.Contains("提交任务" + s.Task1 + "成功", await admin.GetStringAsync("log.aspx?account=" + Customer));
 
-        Sql($"update tbl_sms_task_log set istongji=1, returnsuccess=1, noreturn=0, returnfail=2 where taskid={s.Task1}");
+        // Task 1 (…201, …204, …207): 1 delivered, 2 failed, none unreported.
         Assert.Contains($"{s.Task1}(自动完成)</td><td><a href='status.aspx?taskid={s.Task1}'>3</a></td><td><a href='status.aspx?status=10&taskid={s.Task1}'>1</a>",
-            await admin.GetStringAsync($"statustaskcount.aspx?taskid={s.Task1}"));
-        Sql($"insert into tbl_sms_task_damo_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,deductnum,phoneNum,num,StatTime) values"
-            + $"({s.Task1},1,{s.AgentId},1,1,1,4,0,7,2,7,7,datetime('now','localtime')),({s.Task2},1,{s.AgentId},0,1,0,2,1,4,1,4,4,datetime('now','localtime'))");
-        var account = await admin.GetStringAsync("managerBFcount.aspx?account=" + Agent);
-        Assert.Matches($"rowspan='1'>{Agent}</td><td rowspan='1'>地市{Run}</td><td>[^<]*</td><td>11</td><td>11</td><td>3</td><td>6</td><td>1</td><td>1</td><td>3</td>", account);
-        Assert.Contains("<td style='padding-left:5px;' colspan='3'>总计</td><td>11</td>", account);
+            await Until(admin, $"statustaskcount.aspx?taskid={s.Task1}", b => b.Contains("(自动完成)")));
+        // Account statistics count the staff's own sending: the city staff account sends 4 numbers, 2 delivered, 1 rejected, 1 undelivered.
+        Assert.Contains("<taskID>", await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", s.AgentId), ("account", Agent), ("password", "t123456"),
+            ("mobile", "13800138221,13800138224,13800138227,13800138231"), ("content", "统计" + Run + "【测试】"), ("sendTime", "")));
+        var account = await Until(admin, "managerBFcount.aspx?account=" + Agent, b => b.Contains("总计"));
+        Assert.Matches($"rowspan='1'>{Agent}</td><td rowspan='1'>地市{Run}</td><td>[^<]*</td><td>4</td><td>4</td><td>0</td><td>2</td><td>1</td><td>1</td><td>0</td>", account);
+        Assert.Contains("<td style='padding-left:5px;' colspan='3'>总计</td><td>4</td>", account);
         Assert.Contains("暂无数据", await admin.GetStringAsync("managerBFcount.aspx?account=nobody" + Run));
     }
 
@@ -117,10 +118,12 @@ public class StatisticsTests(ProgramFixture program)
             await Until(admin, $"vmsstatustaskcount.aspx?taskid={voice}", b => b.Contains("(自动完成)")));
         Assert.Contains("语音网关通道</td><td>", await admin.GetStringAsync("vmsinterfacecount.aspx"));
 
-        Sql($"insert into tbl_mms_task_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,deductnum,StatTime) values(1,3,{s.CustomerId},0,0,1,4,0,5,5,datetime('now','localtime'))");
-        Assert.Contains($"<td>{Customer}</td><td>客户{Run}</td><td>5</td><td>5</td><td>0</td><td>4</td><td>1</td><td>0</td><td>5</td>",
-            await admin.GetStringAsync("parenttaskmmsmonth.aspx?account=" + Customer));
-        Assert.Contains($",{Customer},客户{Run},5,5,0,4,1,0,5", await Csv(admin, "excel/taskstatexcel.aspx?action=downmmsmonth&account=" + Customer));
+        // An MMS to 5 numbers (sendmms.aspx): 4 delivered, 1 rejected.
+        await Post(program.NewClient(), "sendmms.aspx", ("action", "send"), ("userid", s.CustomerId), ("account", Customer), ("password", "t123456"),
+            ("mobile", "13800000301,13800000302,13800000303,13800000305,13800000307"), ("title", "T"), ("content", "3,txt|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("你好"))));
+        Assert.Contains($"<td>{Customer}</td><td>客户{Run}</td><td>5</td><td>5</td><td>0</td><td>4</td><td>1</td><td>0</td><td>0</td>",
+            await Until(admin, "parenttaskmmsmonth.aspx?account=" + Customer, b => b.Contains($"<td>{Customer}</td>")));
+        Assert.Contains($",{Customer},客户{Run},5,5,0,4,1,0,0", await Csv(admin, "excel/taskstatexcel.aspx?action=downmmsmonth&account=" + Customer));
 
         var page = $"recharge.aspx?payinfo=0&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={s.CustomerId}&parentuserid=10&cylaniastr=";
         Assert.Contains("充值成功", await Post(admin, "recharge.aspx", await Form(admin, page, ("point", "500"), ("money", "25"), ("price", "0.05"), ("chargeType", "充值"))));

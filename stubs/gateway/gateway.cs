@@ -15,10 +15,12 @@
 //       a row in tbl_mo_log; each report and reply also goes to the queues the customers' APIs hand out
 //       (tbl_sms_status_temp, tbl_sms_call_temp; MMS reports to tbl_mms_statues_temp).
 //     The reports go to tbl_sms_log and to the month's tbl_returnstatusYYYYMM; once all its numbers are reported, the
-//     sub task's counts go to tbl_sms_task_stat, it gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
+//     sub task's counts go to tbl_sms_task_stat and tbl_sms_task_damo_stat (with its numbers, billed units and the task's
+//     klnum as deductnum), it gets status 2 (已完成), the task issend=2 (发送完成); the day's repeated numbers of the customer are counted
 //     again into tbl_repeatmobiles;
 //  4. moves finished tasks (issend 2 or 4, and stopped ones, 3, once what they sent is reported) with their sub tasks
-//     into tbl_sms_task_log / tbl_sms_sub_task_log.
+//     into tbl_sms_task_log / tbl_sms_sub_task_log, and closes their statistics there (the schema's FinishStatusTask:
+//     returnsuccess, returnfail, noreturn from tbl_sms_log, istongji=1).
 // Voice tasks (tbl_vms_task) the same way, on its voice channel (tbl_interface ismms=2, "语音网关通道", registered when
 // there is none): a new task (status 9 正在分包, isread=0) gets one sub task (tbl_vms_sub_task status 0; -1 and task
 // status 8 with no channel, until an operator sets one), task status 6; audited tasks (isaudit 1 or 2, status 0 or 6)
@@ -31,7 +33,8 @@
 // with no channel it keeps interfaceid 0 and the task status 8 until mmssetparentinterface.aspx sets one), isread=1,
 // issend=6; an audited task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub
 // task status 1, task status 1 (正在发送); the next round reports each number by the same last-digit rule into
-// tbl_mms_log, the sub task gets status 2 with its delivered count, the task status 2 (已完成).
+// tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
+// task's DeductNum), the task status 2 (已完成).
 // Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
 using System;
 using System.Collections.Generic;
@@ -200,6 +203,9 @@ class Gateway
             int total = count[10] + count[20] + count[2];
             Exec("insert into tbl_sms_task_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,SubmitTotal,StatTime) values(@p0,@p1,@p2,0,0,@p3,@p4,@p5,@p6,@p6,getdate())",
                 s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
+            Exec("insert into tbl_sms_task_damo_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,deductnum,phoneNum,num,StatTime) select @p0,@p1,@p2,0,0,@p3,@p4,@p5,@p6,"
+                + "(select isnull(klnum,0) from tbl_sms_task where taskid=@p0),count(*),sum(ActualCount),getdate() from tbl_sms_log where TaskID=@p0 and InterfaceID=@p1",
+                s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
             Exec("update tbl_sms_sub_task set status=2,success=@p1 where taskid=@p0", s["taskid"], total);
             Exec("update tbl_sms_task set issend=2,success=msgcount where issend=1 and taskid=@p0 and taskid not in (select parenttaskid from tbl_sms_sub_task where status in (-1,0,1))", s["parenttaskid"]);
             RepeatStats(s["userid"]);
@@ -353,6 +359,9 @@ class Gateway
                     r["ID"], status == 2 ? "MK:0001" : status == 20 ? "UNDELIV" : "DELIVRD", status);
             }
             Exec("update tbl_mms_sub_task set status=2,success=@p1 where SubTaskID=@p0", s["SubTaskID"], count[10]);
+            Exec("insert into tbl_mms_task_stat(TaskID,InterfaceID,UserID,Count0,Count1,Count2,Count10,Count20,CountTotal,deductnum,StatTime) "
+                + "select taskid,@p1,UserID,0,0,@p2,@p3,@p4,@p5,isnull(DeductNum,0),getdate() from tbl_mms_task where taskid=@p0",
+                s["taskid"], s["interfaceid"], count[2], count[10], count[20], count[2] + count[10] + count[20]);
             Exec("update tbl_mms_task set status=2,issend=2,success=(select sum(success) from tbl_mms_sub_task where taskid=@p0) where status=1 and taskid=@p0 "
                 + "and taskid not in (select taskid from tbl_mms_sub_task where status in (0,1))", s["taskid"]);
             Console.WriteLine("gateway: mms task " + s["taskid"] + " reported: " + count[10] + " delivered, " + count[20] + " undelivered, " + count[2] + " rejected");
@@ -370,6 +379,7 @@ class Gateway
             Exec("insert into tbl_sms_sub_task_log select *,@p1 from tbl_sms_sub_task where parenttaskid=@p0", t["taskid"], week);
             Exec("delete from tbl_sms_sub_task where parenttaskid=@p0", t["taskid"]);
             Exec("delete from tbl_sms_task where taskid=@p0", t["taskid"]);
+            Exec("declare @interface int exec FinishStatusTask @p0,'tbl_sms_log',@interface output", t["taskid"]);
         }
     }
 }
