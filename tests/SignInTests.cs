@@ -56,7 +56,7 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("<h4>SMS</h4>", left);
         Assert.Contains("<h4>MMS</h4>", left);
         Assert.Contains("<h4>Voice</h4>", left);
-        Assert.Contains("href=\"myinfo.aspx\" target=\"main\"", left);
+        Assert.Contains("href=\"myinfo.aspx\" target=\"mainFrame\"", left);
         Assert.Contains("最新公告", await admin.GetStringAsync("Default.aspx"));
         Assert.Contains("可用配额", await admin.GetStringAsync("Default_Blank.aspx"));
         Assert.Contains("<td>admin</td>", await admin.GetStringAsync("myinfo.aspx"));

@@ -227,7 +227,7 @@ public partial class keywordview : Common.Base
     {
         string strwhere = "keywordid=" + keywordid;
         KeyWordBLL keywordsBLL = new KeyWordBLL();
-        Model.keyword keywords = keywordsBLL.GetModel();
+        Model.keyword keywords = keywordsBLL.GetModel(strwhere);
         return keywords;
     }
 
