@@ -51,6 +51,37 @@ public class ListsTests(ProgramFixture program)
     }
 
     [Fact]
+    public async Task NumbersOnABlackListAreRefusedWhenSending()
+    {
+        using var admin = await program.SignedInClient();
+        // a customer whose sends are checked against the black lists (useBlack 1)
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(await admin.GetStringAsync("useraddFast.aspx"), "name=\"(\\w+)\" value=\"([^\"]*)\""))
+            form.TryAdd(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+        var account = "blk" + Rnd.Next(100000);
+        foreach (var (k, v) in new[] { ("account", account), ("password", "t123456"), ("realname", "黑名单"), ("company", "黑名单公司"), ("payinfo", "1"), ("isaudit", "0"), ("mobile", Mobile()), ("useBlack", "1") }) form[k] = v;
+        Assert.Contains("添加客户成功", await Post(admin, "useraddFast.aspx?action=add", form.Select(f => (f.Key, f.Value)).ToArray()));
+        var userid = Regex.Match(await admin.GetStringAsync("user.aspx"), $"value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>{account}<").Groups[1].Value;
+        string own = Mobile(), large = Mobile(), other = Mobile()[..10] + "1";
+        await Post(admin, "black.aspx?action=add", ("edituserid", userid), ("mobile", own));
+        await Post(admin, "largeBlack.aspx", ("action", "add"), ("phone", large));
+        var sent = await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", userid), ("account", account), ("password", "t123456"),
+            ("mobile", $"{own},{large},{other}"), ("content", "黑名单测试【测试】"), ("sendTime", ""));
+        var task = Regex.Match(sent, "<taskID>(\\d+)</taskID>").Groups[1].Value;
+        string status = "";
+        for (int i = 0; i < 40 && !status.Contains("发送成功"); i++)
+        {
+            if (i > 0) await Task.Delay(500);
+            status = await (await admin.GetAsync($"status.aspx?taskid={task}")).Content.ReadAsStringAsync();
+        }
+        Assert.Matches($"{other}</td>.*?发送成功", status);
+        Assert.DoesNotContain(own, status);
+        Assert.DoesNotContain(large, status);
+        Assert.Contains("name='BlackNum_1' value='2'", await admin.GetStringAsync($"parenttaskEdit.aspx?taskid={task}"));
+        Assert.Contains($">{own}\r\n{large}</textarea>", await admin.GetStringAsync($"getMobiles.aspx?action=black&getType=log&taskid={task}"));
+    }
+
+    [Fact]
     public async Task NumberSegmentFileAndLargeBlackListsAreKept()
     {
         using var admin = await program.SignedInClient();

@@ -4,7 +4,11 @@
 // channels, the gateway's own settings) is empty, it registers its one channel "网关通道". Then, every second, it:
 //  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
 //     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
-//     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0);
+//     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0); when the task owner's
+//     useBlack is 1 (useredit.aspx "黑名单验证"), numbers on its black list or the platform's (tbl_black of the user and of
+//     userid 10, as mmssend.aspx takes them) or on the large black list (tbl_largeBlack) are not sent: they stay out of the
+//     sub task and go to the task's blackMobile (comma-separated) and blackNum, which the task pages show as 黑名单
+//     (getMobiles.aspx?action=black lists them); they get no tbl_sms_log row, as the stop pages write none for them;
 //  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
 //     come, at the channel's speed (tbl_interface.maximum numbers a second, 50 when not set): one tbl_sms_log row per
 //     number (Status 0, submitted), CurrentIndex the numbers out so far, sub task status 1, task issend=1 (正在发送);
@@ -127,15 +131,22 @@ class Gateway
     {
         DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
-        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority from tbl_sms_task where issend=0 and isread=0").Rows)
+        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
+            + "from tbl_sms_task where issend=0 and isread=0").Rows)
         {
             DateTime start = When(t["starttime"]);
+            // the black lists, when the owner's useBlack is 1: its own and the platform's (userid 10) tbl_black, and tbl_largeBlack
+            HashSet<string> blacks = new HashSet<string>();
+            if (Int(t["useBlack"]) == 1)
+                foreach (DataRow b in Query("select mobile from tbl_black where userid in (@p0,10) union all select PHONE from tbl_largeBlack", t["userid"]).Rows) blacks.UnionWith(Numbers(b[0]));
+            List<string> send = new List<string>(), black = new List<string>();
+            foreach (string n in Numbers(t["mobiles"])) (blacks.Contains(n) ? black : send).Add(n);
             Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,createTime) "
                 + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,getdate())",
-                interfaceid, t["userid"], t["msgcontent"], Numbers(t["mobiles"]).Length, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
-                start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], t["mobiles"], t["Extno"]);
-            Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 6,
-                interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送");
+                interfaceid, t["userid"], t["msgcontent"], send.Count, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
+                start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], string.Join(",", send.ToArray()), t["Extno"]);
+            Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2,blackNum=@p3,blackMobile=@p4 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 6,
+                interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送", black.Count, string.Join(",", black.ToArray()));
             Console.WriteLine("gateway: task " + t["taskid"] + " split, channel " + interfaceid);
         }
         // a channel set by an operator on a task that had none
@@ -152,7 +163,7 @@ class Gateway
             DateTime start = When(s["starttime"]);
             string[] numbers = Numbers(s["mobiles"]);
             int from = Int(s["CurrentIndex"]), to = Math.Min(numbers.Length, from + (Int(s["maximum"]) > 0 ? Int(s["maximum"]) : 50));
-            if (start > DateTime.Now || from >= numbers.Length) continue;
+            if (start > DateTime.Now || from >= numbers.Length && from > 0) continue;
             int units = Math.Max(1, Int(s["num"]) / Math.Max(1, Int(s["msgcount"])));
             string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
             for (int i = from; i < to; i++)
