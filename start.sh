@@ -20,9 +20,9 @@ fi
 
 # The site runs from a copy, so that its settings, uploads and logs stay out of the checkout
 # and the host never sees bin/ or Web.config change under it.
-rm -rf "$RUN_DIR/site" && cp -r web "$RUN_DIR/site"
-[ -z "${WEB_BIN:-}" ] || cp "$WEB_BIN"/*.dll "$RUN_DIR/site/bin/"
-sed -i -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127\.0\.0\.1:8080/127.0.0.1:$WEB_PORT/" "$RUN_DIR/site/Web.config"
+rm -rf "$RUN_DIR/clientsite" && cp -r web "$RUN_DIR/clientsite"
+[ -z "${WEB_BIN:-}" ] || cp "$WEB_BIN"/*.dll "$RUN_DIR/clientsite/bin/"
+sed -i -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127\.0\.0\.1:8080/127.0.0.1:$WEB_PORT/" "$RUN_DIR/clientsite/Web.config"
 
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null; wait 2>/dev/null' EXIT INT TERM
@@ -45,7 +45,7 @@ mcs -nologo -out:"$RUN_DIR/gateway.exe" -r:System.Data.dll stubs/gateway/gateway
 mono "$RUN_DIR/gateway.exe" --port "$SQL_PORT" > "$RUN_DIR/gateway.log" 2>&1 &
 pids+=($!)
 
-MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN_DIR/site" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
+MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN_DIR/clientsite" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   > "$RUN_DIR/host.log" 2>&1 &
 pids+=($!)
 

@@ -196,6 +196,31 @@ public class ContactsTests(ProgramFixture program)
         Assert.DoesNotContain("省" + t, await client.GetStringAsync("numbercity.aspx?action=del&id=" + city));
     }
 
+    [Fact]
+    public async Task NumberDataIsAddedWithItsFileAndDownloaded()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        var zip = new byte[] { 0x50, 0x4B, 5, 6, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+        async Task<string> Add(string num, string fileName) => await (await client.PostAsync("zmobiledataadd.aspx?action=add", new MultipartFormDataContent
+        {
+            { new StringContent("数据" + t), "zmname" }, { new StringContent("13800000001"), "phones" }, { new StringContent("说明"), "zmdocs" },
+            { new StringContent(num), "num" }, { new StringContent("5"), "voucher" }, { new ByteArrayContent(zip), "file1", fileName },
+        })).Content.ReadAsStringAsync();
+        Assert.Contains("只允许上传zip或rar类型的文件", await Add("2", "n.txt"));
+        Assert.Contains("号码数量不能为空且必须为整数", await Add("x", "n.zip"));
+        Assert.Contains("添加数据成功", await Add("2", "n.zip"));
+        var id = Regex.Match(await client.GetStringAsync("zmobiledata.aspx"), "数据" + t + "</td><td>2</td><td>5</td>.*?downsm\\((\\d+)\\)").Groups[1].Value;
+        Assert.Equal(zip, await client.GetByteArrayAsync("zmobiledata.aspx?action=downsm&id=" + id));
+
+        // A download through zmobiledata_down needs the user's relation row and a voucher row: recharging a customer gives
+        // the administrator its own row (zmobile_payinfo 1).
+        var customer = await RechargeTests.AddCustomer(client, "zd" + t);
+        Assert.Contains("充值成功", await Post(client, "zuserrecharge.aspx", ("action", "charge"), ("userid", customer), ("chargeType", "充值"), ("point", "100"), ("money", "10"), ("price", "0.1"), ("remark", "")));
+        Assert.Contains("添加数据下载权限成功", await client.GetStringAsync($"zmobiledatauser.aspx?zid={id}&action=add&userid=10"));
+        Assert.Equal(zip, await client.GetByteArrayAsync("zmobiledata_down.aspx?action=down_zdata&id=" + id));
+    }
+
     // A one-sheet .xlsx with one row of inline strings, as EPPlus reads it.
     static byte[] Xlsx(string[] row)
     {

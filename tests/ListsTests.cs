@@ -98,7 +98,9 @@ public class ListsTests(ProgramFixture program)
 
         var name = "bl" + Rnd.Next(100000) + ".txt";
         Assert.Equal(HttpStatusCode.Found, (await Upload(admin, "blackFile.aspx", "blackFile.aspx", name, a + "\r\n", ("action", "add"))).StatusCode);
-        Assert.Contains($"delblack(\"{name}\")", await admin.GetStringAsync("blackFile.aspx"));
+        var files = await admin.GetStringAsync("blackFile.aspx");
+        Assert.Contains($"delblack(\"{name}\")", files);
+        Assert.Equal(a + "\r\n", await admin.GetStringAsync(Regex.Match(files, "href='([^']*black/black/" + name + ")'").Groups[1].Value));
         await admin.GetAsync("blackFile.aspx?action=del&FileName=" + name);
         Assert.DoesNotContain(name, await admin.GetStringAsync("blackFile.aspx"));
 

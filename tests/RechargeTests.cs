@@ -35,7 +35,7 @@ public class RechargeTests(ProgramFixture program)
         return await (await client.PostAsync(action, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync();
     }
 
-    static async Task<string> AddCustomer(HttpClient admin, string account)
+    internal static async Task<string> AddCustomer(HttpClient admin, string account)
     {
         Assert.Contains("添加客户成功", await Submit(admin, "useraddFast.aspx", "useraddFast.aspx?action=add", ("account", account),
             ("password", "pw" + account), ("realname", "R" + account), ("company", "Co" + account), ("mobile", "13800000000")));

@@ -131,7 +131,7 @@ public class SendSmsTests(ProgramFixture program)
     // Saves config.aspx and waits until the site's checker has reloaded Application["config"] (every ~10 s).
     async Task SaveConfig(User admin, Dictionary<string, string> form)
     {
-        var log = Path.Combine(program.RunDir, "site", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        var log = Path.Combine(program.RunDir, "clientsite", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
         int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
         int before = Reloads();
         Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form.Select(f => (f.Key, f.Value)).ToArray()));

@@ -37,7 +37,7 @@ public class SettingsTests(ProgramFixture program)
 
     int ConfigReloads()
     {
-        var log = Path.Combine(program.RunDir, "site", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        var log = Path.Combine(program.RunDir, "clientsite", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
         return File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
     }
 

@@ -189,7 +189,7 @@ public class TasksTests(ProgramFixture program)
             form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
         form["status"] = status;
         if (form.TryGetValue("timesWhiteStartNum", out var n) && int.TryParse(n, out var v) && v < 2) form["timesWhiteStartNum"] = "2";
-        var log = Path.Combine(program.RunDir, "site", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        var log = Path.Combine(program.RunDir, "clientsite", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
         int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
         int before = Reloads();
         Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form));

@@ -143,7 +143,7 @@ public partial class _zmobiledata : Common.Base
         Model.zmobiledata model = new BLL.ZmobiledataBLL().GetModel(id);
        
         string filename = model.zmname;      
-        string s = Server.MapPath(model.urlpath);
+        string s = model.filepath;
         System.IO.FileInfo fi = new System.IO.FileInfo(s);
         // All earlier buffered output and headers are dropped so the file bytes are the whole
         // body.
@@ -151,8 +151,8 @@ public partial class _zmobiledata : Common.Base
         Response.ClearContent();
         Response.ClearHeaders();
         Response.AddHeader("Content-Disposition", "attachment;filename=" + filename);
-        // Content-Length comes from the file on disk; FileInfo.Length throws if the mapped path
-        // does not exist.
+        // Content-Length comes from the file on disk; FileInfo.Length throws if the file does
+        // not exist.
         Response.AddHeader("Content-Length", fi.Length.ToString());
         Response.AddHeader("Content-Transfer-Encoding", "binary");
         Response.ContentType = "application/octet-stream";

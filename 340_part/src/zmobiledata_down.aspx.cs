@@ -139,7 +139,7 @@ public class zmobiledata_down : Common.Base, System.Web.SessionState.IRequiresSe
             if (downflag)
             {
                 string filename = model.zmname;
-                string fullname = Server.MapPath(model.urlpath);
+                string fullname = model.filepath;
                 FileInfo info = new System.IO.FileInfo(fullname);
                 // Everything buffered so far is dropped, so the attachment is the only thing the
                 // response carries.
@@ -148,7 +148,7 @@ public class zmobiledata_down : Common.Base, System.Web.SessionState.IRequiresSe
                 Response.ClearHeaders();
                 Response.AddHeader("Content-Disposition", "attachment;filename=" + filename);
                 // The Content-Length header is taken from the file on disk. FileInfo.Length throws
-                // if the file at urlpath does not exist.
+                // if the file at filepath does not exist.
                 Response.AddHeader("Content-Length", info.Length.ToString());
                 Response.AddHeader("Content-Transfer-Encoding", "binary");
                 Response.ContentType = "application/octet-stream";

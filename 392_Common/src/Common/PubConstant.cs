@@ -24,14 +24,15 @@ namespace Common
         }
 
         /// <summary>
-        /// 站点文件根目录(物理路径，以分隔符结尾)：appSettings 的 Path，未配置时为站点根目录
+        /// 站点所在的目录(物理路径，以分隔符结尾；站点目录即其下的 clientsite，Url 是它的地址)：appSettings 的 Path，
+        /// 未配置时为站点根目录的上级目录
         /// </summary>
         public static string Path
         {
             get
             {
                 string path = ConfigurationManager.AppSettings["Path"];
-                return string.IsNullOrEmpty(path) ? AppDomain.CurrentDomain.BaseDirectory : path;
+                return string.IsNullOrEmpty(path) ? Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\')).FullName + System.IO.Path.DirectorySeparatorChar : path;
             }
         }
 
