@@ -44,6 +44,7 @@ else echo "smtp stand-in did not start (port $SMTP_PORT):"; cat "$RUN_DIR/smtp.l
 mcs -nologo -out:"$RUN_DIR/gateway.exe" -r:System.Data.dll stubs/gateway/gateway.cs
 mono "$RUN_DIR/gateway.exe" --port "$SQL_PORT" > "$RUN_DIR/gateway.log" 2>&1 &
 pids+=($!)
+for _ in $(seq 1 100); do grep -q "month tables" "$RUN_DIR/gateway.log" && break; sleep 0.2; done
 
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$RUN_DIR/clientsite" /socket=tcp:127.0.0.1:"$FCGI_PORT" \
   > "$RUN_DIR/host.log" 2>&1 &

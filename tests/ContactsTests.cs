@@ -183,7 +183,6 @@ public class ContactsTests(ProgramFixture program)
         Assert.Contains("数据名称不能为空", await Post(client, "fileresourceadd.aspx?action=add", ("filename", ""), ("phones", "1")));
         Assert.Contains("号码不能为空", await Post(client, "fileresourceadd.aspx?action=add", ("filename", "x"), ("phones", "")));
 
-        Assert.Contains("数据名称不能为空", await Post(client, "zmobiledataadd.aspx?action=add", ("zmname", ""), ("phones", "1")));
         Assert.Contains("<th>名称</th>", await client.GetStringAsync("zmobiledata.aspx"));
         Assert.Contains("暂无数据分组", await client.GetStringAsync("zmobiledatagroup.aspx?zmobiledataGroupName=none" + t));
         Assert.Contains("请重新操作或联系系统维护人员", await client.GetStringAsync("zmobiledatauser.aspx"));
@@ -207,6 +206,7 @@ public class ContactsTests(ProgramFixture program)
             { new StringContent("数据" + t), "zmname" }, { new StringContent("13800000001"), "phones" }, { new StringContent("说明"), "zmdocs" },
             { new StringContent(num), "num" }, { new StringContent("5"), "voucher" }, { new ByteArrayContent(zip), "file1", fileName },
         })).Content.ReadAsStringAsync();
+        Assert.Contains("数据名称不能为空", await Post(client, "zmobiledataadd.aspx?action=add", ("zmname", ""), ("phones", "1")));
         Assert.Contains("只允许上传zip或rar类型的文件", await Add("2", "n.txt"));
         Assert.Contains("号码数量不能为空且必须为整数", await Add("x", "n.zip"));
         Assert.Contains("添加数据成功", await Add("2", "n.zip"));

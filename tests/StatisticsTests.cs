@@ -177,10 +177,11 @@ public class StatisticsTests(ProgramFixture program)
         Assert.StartsWith("客户ID,客户账号,客户名称", await Csv(admin, "excel/userexcel.aspx?action=excel"));
 
         // An empty month clears nothing; a range over the year's turn clears each month's table.
-        Assert.DoesNotContain("alert(", await Post(admin, "dataDel.aspx?action=detasks", ("styear", "2025"), ("stmonth", "12"), ("etyear", "2026"), ("etmonth", "")));
-        Sql("insert into tbl_returnstatus202601(Mobile,Status) values('13800000001',10)");
-        Assert.Contains("状态报告数据清理成功", await Post(admin, "dataDel.aspx?action=detasks", ("styear", "2025"), ("stmonth", "12"), ("etyear", "2026"), ("etmonth", "1")));
-        Assert.Equal(0L, Sql("select count(*) from tbl_returnstatus202601"));
+        string year = DateTime.Now.Year.ToString(), last = (DateTime.Now.Year - 1).ToString();
+        Assert.DoesNotContain("alert(", await Post(admin, "dataDel.aspx?action=detasks", ("styear", last), ("stmonth", "12"), ("etyear", year), ("etmonth", "")));
+        Sql($"insert into tbl_returnstatus{year}01(Mobile,Status) values('13800000001',10)");
+        Assert.Contains("状态报告数据清理成功", await Post(admin, "dataDel.aspx?action=detasks", ("styear", last), ("stmonth", "12"), ("etyear", year), ("etmonth", "1")));
+        Assert.Equal(0L, Sql($"select count(*) from tbl_returnstatus{year}01"));
         Assert.Contains("状态报告数据清理成功", await admin.GetStringAsync("log.aspx?content=" + Uri.EscapeDataString("状态报告数据清理")));
     }
 }

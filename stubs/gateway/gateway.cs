@@ -39,6 +39,8 @@
 // task status 1, task status 1 (正在发送); the next round reports each number by the same last-digit rule into
 // tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
 // task's DeductNum), the task status 2 (已完成).
+// The month tables that the status pages read, tbl_returnstatusYYYYMM (the layout of tbl_sms_log) and tbl_callYYYYMM
+// (that of tbl_mo_log), it makes on start and when the month turns, for the last twelve months, this one and the next.
 // Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
 using System;
 using System.Collections.Generic;
@@ -80,10 +82,35 @@ class Gateway
                 }
                 catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             }
-            try { Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); MmsSplit(); MmsReport(); MmsSend(); }
+            try { MonthTables(); Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); MmsSplit(); MmsReport(); MmsSend(); }
             catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
             Thread.Sleep(interval * 1000);
         }
+    }
+
+    static string monthsMade;
+
+    static void MonthTables()
+    {
+        string now = DateTime.Now.ToString("yyyyMM");
+        if (monthsMade == now) return;
+        for (int i = -12; i <= 1; i++)
+        {
+            string m = DateTime.Now.AddMonths(i).ToString("yyyyMM");
+            Exec("if object_id('tbl_returnstatus" + m + "') is null create table tbl_returnstatus" + m + "(ID int IDENTITY(1,1) NOT NULL PRIMARY KEY, "
+                + "MID varchar(64) NULL, WeekIndex int NULL, Mobile varchar(30) NULL, TaskID int NULL DEFAULT 0, InterfaceID int NULL DEFAULT 0, "
+                + "Content varchar(1000) NULL, Userid int NULL DEFAULT 0, UpdateTime datetime NULL, AddTime datetime NULL DEFAULT getdate(), "
+                + "Status int NULL DEFAULT 0, SubmitErrorCode varchar(64) NULL, ReportErrorCode varchar(64) NULL, mobilearea varchar(64) NULL, "
+                + "ActualCount int NULL DEFAULT 0, ExtNo varchar(32) NULL, AccessCode varchar(32) NULL, dealStatus int NULL DEFAULT 0, "
+                + "oldinterface int NULL DEFAULT 0, isdeal int NULL DEFAULT 0, dealflags int NULL DEFAULT 0, receivetime datetime NULL)");
+            Exec("if object_id('tbl_call" + m + "') is null create table tbl_call" + m + "(LOGID int IDENTITY(1,1) NOT NULL PRIMARY KEY, "
+                + "LOG_ID int NULL, id varchar(64) NULL, WeekIndex int NULL, InterfaceID int NULL DEFAULT 0, mobile varchar(30) NULL, "
+                + "userid int NULL DEFAULT 0, taskid int NULL DEFAULT 0, mid varchar(64) NULL, content varchar(1000) NULL, MtContent varchar(1000) NULL, "
+                + "AccessCode varchar(32) NULL, ExtNo varchar(32) NULL, DeliverTime datetime NULL, updatetime datetime NULL, "
+                + "dealStatus int NULL DEFAULT 0, dealflags int NULL DEFAULT 0, isdel int NULL DEFAULT 0)");
+        }
+        monthsMade = now;
+        Console.WriteLine("gateway: month tables made up to " + DateTime.Now.AddMonths(1).ToString("yyyyMM"));
     }
 
     static DataTable Query(string sql, params object[] args)
