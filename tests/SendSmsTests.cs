@@ -220,4 +220,20 @@ public class SendSmsTests(ProgramFixture program)
         // csmssend.aspx hands the numbers to nothing (its ReadStringPhones returns null) and reports the failure.
         Assert.Contains("程序异常，上传失败", await admin.Post("csmssend.aspx", ("action", "send"), ("msgcontent", "hi"), ("mobile", "13800138000")));
     }
+
+    // The Excel 2003 import (impexcel.aspx) reads the first sheet through OleDb, its first row being the column names.
+    [Fact]
+    public async Task Excel2003NumbersComeThroughOleDb()
+    {
+        var admin = await Admin();
+        var book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+        var sheet = book.CreateSheet("号码");
+        sheet.CreateRow(0).CreateCell(0).SetCellValue("手机");
+        sheet.CreateRow(1).CreateCell(0).SetCellValue(13800138050d);
+        sheet.CreateRow(2).CreateCell(0).SetCellValue("13900139050");
+        var xls = new MemoryStream();
+        book.Write(xls);
+        Assert.Contains("alert('共计导入2个接受号码','');parent.setPhone('13800138050,13900139050');", await admin.Upload("impexcel.aspx", "n.xls", xls.ToArray()));
+        Assert.Contains("导入号码失败", await admin.Upload("impexcel.aspx", "n.xls", Encoding.UTF8.GetBytes("13800138050\r\n")));
+    }
 }
