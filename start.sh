@@ -2,8 +2,7 @@
 # Builds the site, then starts the SQL Server stand-in (a fresh database from db/ when there is none),
 # the Mono FastCGI host and nginx in front of it, all on 127.0.0.1, and stays in the foreground.
 # Settings (environment): WEB_PORT (8080), SQL_PORT (14330), FCGI_PORT (9000), RUN_DIR (./run),
-# SMTP_PORT (2525: the SMTP stand-in, stubs/smtp, which stores each mail in $RUN_DIR/mail);
-# WEB_BIN: a folder with an already built web.dll to run instead of building web/bin.
+# SMTP_PORT (2525: the SMTP stand-in, stubs/smtp, which stores each mail in $RUN_DIR/mail).
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -13,7 +12,7 @@ FCGI_PORT=${FCGI_PORT:-9000}
 SMTP_PORT=${SMTP_PORT:-2525}
 RUN_DIR=$(mkdir -p "${RUN_DIR:-run}" && cd "${RUN_DIR:-run}" && pwd)
 
-[ -n "${WEB_BIN:-}" ] || dotnet build Web.csproj -nologo -v q
+dotnet build Web.csproj -nologo -v q
 if [ ! -f stubs/sqlserver/bin/sqlserver.dll ] || [ -n "$(find stubs/sqlserver -name '*.cs*' -newer stubs/sqlserver/bin/sqlserver.dll -not -path '*/obj/*')" ]; then
   dotnet build stubs/sqlserver/sqlserver.csproj -nologo -v q
 fi
@@ -21,7 +20,6 @@ fi
 # The site runs from a copy, so that its settings, uploads and logs stay out of the checkout
 # and the host never sees bin/ or Web.config change under it.
 rm -rf "$RUN_DIR/clientsite" && cp -r web "$RUN_DIR/clientsite"
-[ -z "${WEB_BIN:-}" ] || cp "$WEB_BIN"/*.dll "$RUN_DIR/clientsite/bin/"
 sed -i -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127\.0\.0\.1:8080/127.0.0.1:$WEB_PORT/" "$RUN_DIR/clientsite/Web.config"
 
 pids=()

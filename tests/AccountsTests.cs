@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// Accounts (issue 16): customers, sub-users, agents, managers and their rights.
+// Accounts: customers, sub-users, agents, managers and their rights.
 [Collection("program")]
 public class AccountsTests(ProgramFixture program)
 {

@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 
-// HTTP APIs and web services for client programs (issue 25): a client program calls them with its userid, account and
+// HTTP APIs and web services for client programs: a client program calls them with its userid, account and
 // password; what it sends the gateway stand-in sends, and its reports and replies come back through the APIs.
 [Collection("program")]
 public class ApiTests(ProgramFixture program)

@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Contacts, groups and number data (issue 14).
+// Contacts, groups and number data.
 [Collection("program")]
 public class ContactsTests(ProgramFixture program)
 {

@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// SMS drafts, common phrases and the templates the send pages fetch (issue 21).
+// SMS drafts, common phrases and the templates the send pages fetch.
 [Collection("program")]
 public class DraftsTests(ProgramFixture program)
 {

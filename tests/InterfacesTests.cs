@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Interfaces (channels), interface groups, programs (packages) and their exports (issue 17).
+// Interfaces (channels), interface groups, programs (packages) and their exports.
 [Collection("program")]
 public class InterfacesTests(ProgramFixture program)
 {

@@ -2,7 +2,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Black lists, white lists and keywords (issue 15).
+// Black lists, white lists and keywords.
 [Collection("program")]
 public class ListsTests(ProgramFixture program)
 {

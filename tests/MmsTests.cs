@@ -1,7 +1,7 @@
 using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 
-// MMS and the mobile paper (MNS): content, sending, tasks and delivery status (issue 12).
+// MMS and the mobile paper (MNS): content, sending, tasks and delivery status.
 [Collection("program")]
 public class MmsTests(ProgramFixture program)
 {

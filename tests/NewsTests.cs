@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// News (announcements), tips, the guestbook and notices sent to users (issue 22).
+// News (announcements), tips, the guestbook and notices sent to users.
 [Collection("program")]
 public class NewsTests(ProgramFixture program)
 {

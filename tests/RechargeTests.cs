@@ -2,7 +2,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Recharge, vouchers and online payment (issue 19).
+// Recharge, vouchers and online payment.
 [Collection("program")]
 public class RechargeTests(ProgramFixture program)
 {

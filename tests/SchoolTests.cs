@@ -1,7 +1,7 @@
 using System.Text;
 using System.Text.RegularExpressions;
 
-// The school module (issue 23): schools, teachers, students, subjects, lesson records, sign-ups, last month's
+// The school module: schools, teachers, students, subjects, lesson records, sign-ups, last month's
 // balances and the consumption/commission export (exschool/, excel/scsttechatrates.aspx). Its add and edit pages
 // admit only accounts with issub 1, which manageradd.aspx gives a staff account.
 [Collection("program")]

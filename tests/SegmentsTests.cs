@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// Number cities and fields, routing by number segment, the MT/MO settings and status push-back (issue 18).
+// Number cities and fields, routing by number segment, the MT/MO settings and status push-back.
 [Collection("program")]
 public class SegmentsTests(ProgramFixture program)
 {

@@ -3,7 +3,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 
-// Sending SMS (issue 10): send.aspx and the pages it posts to (submitsms.aspx hands the task to the platform's send
+// Sending SMS: send.aspx and the pages it posts to (submitsms.aspx hands the task to the platform's send
 // interface smsapis.aspx through ClientSms), numbers from files, personalised (p2p) sending and loop sending.
 [Collection("program")]
 public class SendSmsTests(ProgramFixture program)

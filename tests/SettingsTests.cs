@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// Platform settings (issue 24): config.aspx, alarmConfig.aspx and its mail test smtpTest.aspx.
+// Platform settings: config.aspx, alarmConfig.aspx and its mail test smtpTest.aspx.
 [Collection("program")]
 public class SettingsTests(ProgramFixture program)
 {

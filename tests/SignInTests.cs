@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// Sign in, the main frame and the menu (issue 9): login/chklogin/logout, Index/left/Default, my account, registration.
+// Sign in, the main frame and the menu: login/chklogin/logout, Index/left/Default, my account, registration.
 [Collection("program")]
 public class SignInTests(ProgramFixture program)
 {

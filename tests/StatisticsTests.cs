@@ -3,7 +3,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
-// Statistics, exports and data upkeep (issue 20). A city staff account (manageradd.aspx, right 410 from managerpower.aspx)
+// Statistics, exports and data upkeep. A city staff account (manageradd.aspx, right 410 from managerpower.aspx)
 // opens a customer (useraddFast.aspx), whose program sends two tasks (smsapis.aspx); the gateway stand-in reports each
 // number by its last digit (4 undelivered, 7 rejected, 8 also replies "TD") and writes the statistics of what it finished
 // (tbl_sms_task_damo_stat, tbl_mms_task_stat, istongji and the report counts of an archived task). What no page writes is

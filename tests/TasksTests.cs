@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// SMS tasks and delivery status (issue 11). Tasks are written through the send path (submitsms.aspx for a signed-in
+// SMS tasks and delivery status. Tasks are written through the send path (submitsms.aspx for a signed-in
 // sender, smsapis.aspx for a customer's program); the gateway stand-in that start.sh runs (stubs/gateway) sends them
 // and reports each number by its last digit: 4 undelivered, 7 rejected, any other delivered, 8 also replies "TD".
 [Collection("program")]

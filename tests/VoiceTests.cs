@@ -2,7 +2,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
-// Voice tasks (issue 13). No page of the site writes a voice task (tbl_vms_task): the customers' programs do, so each
+// Voice tasks. No page of the site writes a voice task (tbl_vms_task): the customers' programs do, so each
 // test writes its task into the database as they do (status 9 正在分包, not read). The gateway stand-in (stubs/gateway)
 // splits it onto its voice channel, calls the numbers of audited tasks and reports each by its last digit:
 // 4 not answered (Status 20), 7 rejected (2), others answered (10).

@@ -56,21 +56,6 @@ namespace Common
         {
             return userid + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + code;
         }
-
-        public static string GetFormValue(string name)
-        {
-            return HttpContext.Current.Request.Form[name] ?? "";
-        }
-
-        public static string GetQueryStringValue(string name)
-        {
-            return HttpContext.Current.Request.QueryString[name] ?? "";
-        }
-
-        public static void WriteIISLog(string message)
-        {
-            LogsHelper.Error("{0}", message);
-        }
     }
 
     /// <summary>
