@@ -49,13 +49,13 @@ public partial class constactsupload : Common.Base, System.Web.SessionState.IReq
     /// </summary>
     public string getGroup()
     {
-        string where = " (userid=" + u.userid + " )";
+        int userid = u.userid;
         if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
         {
-            where = " (userid=" + clientrights.contactsuserid + " )";
+            userid = clientrights.contactsuserid;
         }
         StringBuilder content = new StringBuilder("<select name=\"groupid\"><option value=\"0\">不归属组</option>");
-        DataSet ds = new BLL.GroupBLL().GetList(where);
+        DataSet ds = Common.DbHelperSQL.Query("select groupid,groupname from tbl_group where userid=@userid", new System.Data.SqlClient.SqlParameter("@userid", userid));
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
             content.Append("<option value=\"").Append(dr["groupid"]).Append("\"").Append(groupid.Equals(dr["groupid"].ToString()) ? " selected='selected'" : "").Append(">").Append(dr["groupname"]).Append("</option>");

@@ -157,7 +157,7 @@ public partial class _curmmstask : Common.Base
 
     public void stopTask(string taskid)
     {
-        new BLL.InterfaceBLL().Update("update tbl_mms_sub_task set status=4 where SubTaskID=" + int.Parse(taskid));
+        DbHelperSQL.ExecuteSql("update tbl_mms_sub_task set status=4 where SubTaskID=@subtaskid", new System.Data.SqlClient.SqlParameter("@subtaskid", int.Parse(taskid)));
         Response.Write("<script language='javascript'>alert('终止子任务！');location.href='curmmstask.aspx?taskid=" + Common.DataConverter.StrToInt(Request["taskid"], 0) + "'</script>");
         Response.End();
     }

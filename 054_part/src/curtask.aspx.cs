@@ -340,7 +340,7 @@ public partial class _curtask : Base,IRequiresSessionState
                 + "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values(@num,@userid,@opt,@company,@type,0,@remain,@opt)", ps);
             if (!new TaskBLL().isExistOtherTask(taskM.parenttaskid, taskM.taskID))
             {
-                new TaskBLL().UpdateSql("update tbl_sms_task set issend=2 where taskid=" + taskM.parenttaskid);
+                DbHelperSQL.ExecuteSql("update tbl_sms_task set issend=2 where taskid=@taskid", new SqlParameter("@taskid", taskM.parenttaskid));
             }
         }
         Model.Log logM = new Model.Log();

@@ -8,6 +8,7 @@ using Model;
 using System.Security.AccessControl;
 using Common;
 using BLL;
+using System.Data.SqlClient;
 
 public partial class setpriority : Base, System.Web.SessionState.IRequiresSessionState
 {
@@ -24,7 +25,10 @@ public partial class setpriority : Base, System.Web.SessionState.IRequiresSessio
             Response.Write("<script type='text/javascript'>alert('请选择客户并填写优先级！');history.back();</script>");
             Response.End();
         }
-        new UserBLL().ExecuteSql("update tbl_user set priority=" + p + " where userid in(" + userid + ")");
+        foreach (string id in userid.Split(','))
+        {
+            DbHelperSQL.ExecuteSql("update tbl_user set priority=@priority where userid=@userid", new SqlParameter("@priority", p), new SqlParameter("@userid", int.Parse(id)));
+        }
         Model.Log l = new Model.Log();
         l.ip = Utils.GetIp();
         l.content = "设置客户(" + userid + ")优先级为" + p;

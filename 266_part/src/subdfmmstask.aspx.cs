@@ -195,7 +195,7 @@ public partial class _subdfmmstask : Common.Base
     }
     public void stopTask(string taskid)
     {
-        new BLL.InterfaceBLL().Update("update tbl_mms_sub_task set status=4 where SubTaskID=" + int.Parse(Request["subtaskid"]));
+        Common.DbHelperSQL.ExecuteSql("update tbl_mms_sub_task set status=4 where SubTaskID=@subtaskid", new System.Data.SqlClient.SqlParameter("@subtaskid", int.Parse(Request["subtaskid"])));
         Response.Write("<script language='javascript'>alert('终止子任务成功！');location.href='subdfmmstask.aspx?taskid=" + int.Parse(taskid) + "'</script>");
         Response.End();
     }

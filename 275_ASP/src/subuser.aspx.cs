@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Text;
 using Model;
 using BLL;
@@ -21,6 +23,7 @@ public partial class _subuser : Base
     public string IsVms { get; set; }
     public string pageStr = "";
     public string param = "";
+    private List<SqlParameter> parameters = new List<SqlParameter>();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack)
@@ -60,59 +63,65 @@ public partial class _subuser : Base
         {
             if (!DataValidate.IsNumber(s)) continue;
             if (flag < 0) ubll.Delete(int.Parse(s));
-            else ubll.ExecuteSql("update tbl_user set isuse=" + flag + " where usertype=5 and userid=" + s);
+            else DbHelperSQL.ExecuteSql("update tbl_user set isuse=@isuse where usertype=5 and userid=@userid", new SqlParameter("@isuse", flag), new SqlParameter("@userid", int.Parse(s)));
         }
     }
     public void setchildrights()
     {
         string cuserid = Request["cuserid"];
         if (!DataValidate.IsNumber(cuserid)) return;
-        UserBLL ubll = new UserBLL();
-        ubll.ExecuteSql("delete from tbl_usermenu_client where userid in (select userid from tbl_user where parentuserid=" + cuserid + " and usertype=5)");
-        foreach (usermenuclient model in ubll.GetMenuUserclientList(" userid=" + cuserid))
-        {
-            ubll.ExecuteSql("insert into tbl_usermenu_client(userid,menuid) select b.userid," + model.menuid + " from tbl_user b where b.parentuserid=" + cuserid + " and b.usertype=5 ");
-        }
+        DbHelperSQL.ExecuteSql("delete from tbl_usermenu_client where userid in (select userid from tbl_user where parentuserid=@userid and usertype=5);"
+            + "insert into tbl_usermenu_client(userid,menuid) select b.userid,m.menuid from tbl_user b, tbl_usermenu_client m where b.parentuserid=@userid and b.usertype=5 and m.userid=@userid",
+            new SqlParameter("@userid", int.Parse(cuserid)));
     }
+    /// <summary>
+    /// 查询条件 name 的值(为空或 number 时不是数字则为空串)，作为参数 @name 传给列表的查询
+    /// </summary>
     private string Get(string name, bool number)
     {
         string v = Request[name];
         if (string.IsNullOrEmpty(v) || (number && !DataValidate.IsNumber(v))) return "";
-        return v.Replace("'", "''");
+        parameters.Add(new SqlParameter("@" + name, number ? (object)decimal.Parse(v) : v));
+        return v;
     }
     public string getList()
     {
         StringBuilder sb = new StringBuilder();
         string strWhere = " isdelete=0 and usertype=5 ";
-        if (userinfo != null) strWhere += " and parentuserid=" + userinfo.userid;
-        if (u.usertype == 1) strWhere += " and parentuserid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3) strWhere += " and parentuserid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2) strWhere += " and parentuserid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6) strWhere += " and parentuserid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
-        else if (u.usertype == 4 || u.usertype == 5) strWhere += " and parentuserid=" + u.userid;
-        if ((mobile = Get("mobile", false)) != "") strWhere += " and mobile like '%" + mobile + "%'";
-        if ((account = Get("account", false)) != "") strWhere += " and account like '%" + account + "%'";
-        if ((company = Get("company", false)) != "") strWhere += " and company like '%" + company + "%'";
-        if ((realname = Get("realname", false)) != "") strWhere += " and realname like '%" + realname + "%'";
-        if ((suserid = Get("suserid", true)) != "") strWhere += " and userid=" + suserid;
-        if ((paccount = Get("paccount", false)) != "") strWhere += " and parentuserid in (select userid from tbl_user where account like '%" + paccount + "%')";
-        if ((suisuse = Get("suisuse", true)) != "") strWhere += " and isuse=" + suisuse;
-        if ((sleavepoint = Get("sleavepoint", true)) != "") strWhere += " and (point - isusedpoint)>=" + sleavepoint;
-        if ((sleavemmspoint = Get("sleavemmspoint", true)) != "") strWhere += " and (mmspoint - mmsisusedpoint)>=" + sleavemmspoint;
-        if ((minsmspoint = Get("minsmspoint", true)) != "") strWhere += " and (point - isusedpoint)<=" + minsmspoint;
-        if ((minmmspoint = Get("minmmspoint", true)) != "") strWhere += " and (mmspoint - mmsisusedpoint)<=" + minmmspoint;
-        if ((businessaccount = Get("businessaccount", false)) != "") strWhere += " and businessuserid in (select userid from tbl_user where realname='" + businessaccount + "')";
-        if ((smsinterfacegroup = Get("smsinterfacegroup", true)) != "") strWhere += " and interfaceGroupId=" + smsinterfacegroup;
-        if ((mmsinterfacegroup = Get("mmsinterfacegroup", true)) != "") strWhere += " and interfaceMMSGroupId=" + mmsinterfacegroup;
-        if ((isaudit = Get("isaudit", true)) != "") strWhere += " and isaudit=" + isaudit;
-        if ((usergroupses = Get("usergroupses", true)) != "") strWhere += " and custgroupid=" + usergroupses;
-        if ((useForceInterface = Get("useForceInterface", true)) != "") strWhere += " and useForceInterface=" + useForceInterface;
-        if ((starttime = Get("starttime", false)) != "") strWhere += " and activetime<='" + starttime + " 23:59:59'";
-        if ((endtime = Get("endtime", false)) != "") strWhere += " and activetime>='" + endtime + " 00:00:00'";
+        parameters.Add(new SqlParameter("@myuserid", u.userid));
+        if (userinfo != null)
+        {
+            strWhere += " and parentuserid=@parentuserid";
+            parameters.Add(new SqlParameter("@parentuserid", userinfo.userid));
+        }
+        if (u.usertype == 1) strWhere += " and parentuserid in(select userid from tbl_user where businessuserid=@myuserid)";
+        else if (u.usertype == 3) strWhere += " and parentuserid in(select userid from tbl_user where financialuserid=@myuserid)";
+        else if (u.usertype == 2) strWhere += " and parentuserid in(select userid from tbl_user where serviceuserid=@myuserid)";
+        else if (u.usertype == 6) strWhere += " and parentuserid in(select userid from tbl_user where manageruserid=@myuserid)";
+        else if (u.usertype == 4 || u.usertype == 5) strWhere += " and parentuserid=@myuserid";
+        if ((mobile = Get("mobile", false)) != "") strWhere += " and mobile like '%'+@mobile+'%'";
+        if ((account = Get("account", false)) != "") strWhere += " and account like '%'+@account+'%'";
+        if ((company = Get("company", false)) != "") strWhere += " and company like '%'+@company+'%'";
+        if ((realname = Get("realname", false)) != "") strWhere += " and realname like '%'+@realname+'%'";
+        if ((suserid = Get("suserid", true)) != "") strWhere += " and userid=@suserid";
+        if ((paccount = Get("paccount", false)) != "") strWhere += " and parentuserid in (select userid from tbl_user where account like '%'+@paccount+'%')";
+        if ((suisuse = Get("suisuse", true)) != "") strWhere += " and isuse=@suisuse";
+        if ((sleavepoint = Get("sleavepoint", true)) != "") strWhere += " and (point - isusedpoint)>=@sleavepoint";
+        if ((sleavemmspoint = Get("sleavemmspoint", true)) != "") strWhere += " and (mmspoint - mmsisusedpoint)>=@sleavemmspoint";
+        if ((minsmspoint = Get("minsmspoint", true)) != "") strWhere += " and (point - isusedpoint)<=@minsmspoint";
+        if ((minmmspoint = Get("minmmspoint", true)) != "") strWhere += " and (mmspoint - mmsisusedpoint)<=@minmmspoint";
+        if ((businessaccount = Get("businessaccount", false)) != "") strWhere += " and businessuserid in (select userid from tbl_user where realname=@businessaccount)";
+        if ((smsinterfacegroup = Get("smsinterfacegroup", true)) != "") strWhere += " and interfaceGroupId=@smsinterfacegroup";
+        if ((mmsinterfacegroup = Get("mmsinterfacegroup", true)) != "") strWhere += " and interfaceMMSGroupId=@mmsinterfacegroup";
+        if ((isaudit = Get("isaudit", true)) != "") strWhere += " and isaudit=@isaudit";
+        if ((usergroupses = Get("usergroupses", true)) != "") strWhere += " and custgroupid=@usergroupses";
+        if ((useForceInterface = Get("useForceInterface", true)) != "") strWhere += " and useForceInterface=@useForceInterface";
+        if ((starttime = Get("starttime", false)) != "") strWhere += " and activetime<=@starttime+' 23:59:59'";
+        if ((endtime = Get("endtime", false)) != "") strWhere += " and activetime>=@endtime+' 00:00:00'";
         int pageIndex = DataConverter.StrToInt(Request["page"], 1);
         int recordCount;
         UserBLL ubll = new UserBLL();
-        List<Model.user> list = ubll.GetPageList(pageSize, pageIndex, strWhere, "*", out recordCount, "order by userid desc");
+        List<Model.user> list = ubll.DataTableToList(DbHelperSQL.QueryPage(pageSize, pageIndex, strWhere, "*", "tbl_user", "order by userid desc", out recordCount, parameters.ToArray()).Tables[0]);
         string query = "userid=" + userid + "&account=" + account + "&mobile=" + mobile + "&realname=" + realname + "&company=" + company + "&suserid=" + suserid
             + "&paccount=" + paccount + "&sleavepoint=" + sleavepoint + "&sleavemmspoint=" + sleavemmspoint + "&minsmspoint=" + minsmspoint + "&minmmspoint=" + minmmspoint
             + "&suisuse=" + suisuse + "&businessaccount=" + businessaccount + "&smsinterfacegroup=" + smsinterfacegroup + "&mmsinterfacegroup=" + mmsinterfacegroup
@@ -120,7 +129,9 @@ public partial class _subuser : Base
         param = "cylaniastr=" + (query + "&page=" + pageIndex).Replace("=", "rw10").Replace("&", "lornenix");
         if (list != null && list.Count > 0)
         {
-            Dictionary<int, string> pDic = ubll.GetModelDicIdAccount(" userid in (select parentuserid from tbl_user where " + strWhere + ")");
+            Dictionary<int, string> pDic = new Dictionary<int, string>();
+            foreach (DataRow r in DbHelperSQL.Query("select userid,account from tbl_user where userid in (select parentuserid from tbl_user where " + strWhere + ")", parameters.ToArray()).Tables[0].Rows)
+                pDic[Convert.ToInt32(r["userid"])] = r["account"].ToString();
             Dictionary<int, string> bDic = ubll.GetModelDicIdRealname(" usertype=0 or usertype=1");
             foreach (Model.user m in list)
             {
@@ -174,7 +185,7 @@ public partial class _subuser : Base
     {
         StringBuilder sb = new StringBuilder("<option value=\"\">全部</option>");
         string sv = smstype == 1 ? mmsinterfacegroup : smsinterfacegroup;
-        foreach (InterfaceGroup ig in new InterfaceGroupBLL().GetModelList("IsMms=" + smstype))
+        foreach (InterfaceGroup ig in new InterfaceGroupBLL().GetModelList(smstype == 1 ? "IsMms=1" : "IsMms=0"))
         {
             sb.Append("<option value=\"" + ig.interfaceGroupID + "\"" + (ig.interfaceGroupID.ToString() == sv ? " selected" : "") + ">" + ig.interfaceGroupName + "</option>");
         }

@@ -223,7 +223,7 @@ public partial class _vmssubdftask : Common.Base
     }
     public void stopTask(string taskid)
     {
-        new InterfaceBLL().Update("update tbl_vms_sub_task set status=4 where SubTaskID=" + int.Parse(Request["subtaskid"]));
+        DbHelperSQL.ExecuteSql("update tbl_vms_sub_task set status=4 where SubTaskID=@subtaskid", new SqlParameter("@subtaskid", int.Parse(Request["subtaskid"])));
         Response.Write("<script language='javascript'>alert('终止子任务成功！');location.href='vmssubdftask.aspx?taskid=" + int.Parse(taskid) + "'</script>");
         Response.End();
     }

@@ -642,7 +642,7 @@ namespace BLL
         /// </summary>
         public object InterfaceUserTips(int userid)
         {
-            return dal.GetStringName(" select top 1 g.userTips from tbl_interfaceGroup g, tbl_user u where g.interfaceGroupId=u.interfaceGroupId and u.userid=" + userid);
+            return Common.DbHelperSQL.GetSingle(" select top 1 g.userTips from tbl_interfaceGroup g, tbl_user u where g.interfaceGroupId=u.interfaceGroupId and u.userid=@userid", new System.Data.SqlClient.SqlParameter("@userid", userid));
         }
 
         /// <summary>

@@ -181,6 +181,21 @@ namespace Common
             }
         }
 
+        /// <summary>
+        /// 分页查询，同分页过程 getdataset，条件 strWhere 中的值以参数 cmdParms 传入；
+        /// SelectOrder 如 "order by userid desc"，recordcount 为符合条件的行数
+        /// </summary>
+        public static DataSet QueryPage(int PageSize, int PageIndex, string strWhere, string TableList, string TableName, string SelectOrder, out int recordcount, params SqlParameter[] cmdParms)
+        {
+            string where = strWhere.Trim() == "" ? "" : " where " + strWhere;
+            recordcount = Convert.ToInt32(GetSingle("select count(1) from " + TableName + where, cmdParms));
+            List<SqlParameter> parameters = new List<SqlParameter>(cmdParms);
+            parameters.Add(new SqlParameter("@pageFirst", (PageIndex - 1) * PageSize + 1));
+            parameters.Add(new SqlParameter("@pageLast", PageIndex * PageSize));
+            return Query("select * from (select " + TableList + ",row_number() over(" + SelectOrder + ") as pagerow from " + TableName + where
+                + ") pg where pagerow between @pageFirst and @pageLast order by pagerow", parameters.ToArray());
+        }
+
         private static void PrepareCommand(SqlCommand cmd, SqlConnection conn, SqlTransaction trans, string cmdText, SqlParameter[] cmdParms)
         {
             if (conn.State != ConnectionState.Open)
