@@ -120,8 +120,17 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("<td>Kid2</td>", show);
 
         Assert.Contains("转移成功", await Submit(admin, "usertranssub.aspx?transType=2&userid=" + pid, "usertranssub.aspx?action=send", ("account", q)));
-        Assert.Contains(">" + s + "</a></td><td>" + q + "</td>", await admin.GetStringAsync("subuser.aspx?account=" + s));
+        Assert.Contains(">" + s + "</a></td><td>" + q + "</td>", await admin.GetStringAsync("subuser.aspx?account=" + s + "&paccount=" + q));
+        Assert.Contains("暂无客户", await admin.GetStringAsync("subuser.aspx?account=" + s + "&paccount=" + p));
         Assert.Contains("<font color='green'>启用</font>", await admin.GetStringAsync("subuser.aspx?action=use&account=" + s + "&ids=" + sid));
+
+        // The rights sync gives the customer's client rights to its sub-users.
+        string qid = await CustomerId(admin, q);
+        Assert.Contains("编辑用户权限成功", await Submit(admin, $"userclientpower.aspx?usertype=4&userid={qid}", $"userclientpower.aspx?action=edit&userid={qid}&usertype=4", ("menuid", "110103,110105")));
+        await admin.GetStringAsync($"subuser.aspx?action=setchildrights&cuserid={qid}");
+        var rights = await admin.GetStringAsync($"userclientpower.aspx?usertype=5&userid={sid}");
+        Assert.Contains("value=\"110105\" checked", rights);
+        Assert.DoesNotContain("value=\"110106\" checked", rights);
     }
 
     [Fact]

@@ -86,6 +86,7 @@ public class DraftsTests(ProgramFixture program)
 
         var stranger = program.NewClient();
         var page = await stranger.GetStringAsync("draft.aspx");
+        Assert.Matches("登陆失效，请重新登陆!'\\);parent.location.href='[^']*login.aspx'", page);
         Assert.DoesNotContain("添加草稿", page);
     }
 }

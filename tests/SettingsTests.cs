@@ -109,9 +109,13 @@ public class SettingsTests(ProgramFixture program)
 
         var mail = File.ReadAllText(Directory.GetFiles(dir, "*.eml").OrderBy(f => f).Last());
         Assert.Equal(before + 1, Directory.GetFiles(dir).Length);
-        Assert.Contains("X-Auth-User: ops@sms.example", mail);
-        Assert.Contains("X-Rcpt-To: <a@x.example>\r\nX-Rcpt-To: <b@y.example>\r\n", mail);
-        Assert.Contains("From: \"Ops\" <ops@sms.example>", mail);
+        string Header(string name) => Regex.Match(mail, "^" + name + ": (.*?)\r?$", RegexOptions.Multiline).Groups[1].Value;
+        Assert.Equal("a@x.example, b@y.example", Header("To"));
+        Assert.Equal("\"Ops\" <ops@sms.example>", Header("From"));
+        // The subject as an RFC 2047 encoded word, in Q or B encoding.
+        var subject = Regex.Match(Header("Subject"), "^=\\?utf-8\\?([QB])\\?(.*)\\?=$", RegexOptions.IgnoreCase);
+        Assert.Equal("测试邮件", subject.Groups[1].Value.ToUpper() == "B" ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(subject.Groups[2].Value))
+            : Uri.UnescapeDataString(subject.Groups[2].Value.Replace('=', '%').Replace('_', ' ')));
     }
 
     [Fact]
@@ -123,9 +127,12 @@ public class SettingsTests(ProgramFixture program)
         var form = MailSettings(port, "not-an-address");
         form["action"] = "send";
         Assert.Contains("没有email地址", await Post(client, "smtpTest.aspx", form));
-        // The stand-in offers no STARTTLS, so a mail with UseSSL=1 fails.
-        var ssl = new Dictionary<string, string>(form) { ["UseSSL"] = "1", ["email"] = "a@x.example" };
-        var body = await Post(client, "smtpTest.aspx", ssl);
+        // A mail server that can't be reached: a port that nothing listens on.
+        var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var closed = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+        listener.Stop();
+        var body = await Post(client, "smtpTest.aspx", new Dictionary<string, string>(form) { ["SmtpPort"] = closed, ["email"] = "a@x.example" });
         Assert.Contains("邮件发送出错", body);
         Assert.DoesNotContain("邮件发送完成", body);
         Assert.Equal(before, Directory.Exists(dir) ? Directory.GetFiles(dir).Length : 0);

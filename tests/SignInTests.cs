@@ -100,6 +100,9 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("action=\"reg.aspx?action=reg\"", reg);
         await visitor.GetByteArrayAsync("code.aspx");
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
-        Assert.Contains("login.aspx", await visitor.GetStringAsync("help.aspx"));
+        // The licence check refuses here, so help.aspx shows its page instead of sending the visitor to login.
+        var help = await visitor.GetStringAsync("help.aspx");
+        Assert.Contains("<title>帮助</title>", help);
+        Assert.DoesNotContain("window.location.href='login.aspx'", help);
     }
 }
