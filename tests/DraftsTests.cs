@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// SMS drafts, common phrases and the templates the send pages fetch (issue 21).
+// SMS drafts, common phrases and the templates the send pages fetch.
 [Collection("program")]
 public class DraftsTests(ProgramFixture program)
 {
@@ -86,6 +86,7 @@ public class DraftsTests(ProgramFixture program)
 
         var stranger = program.NewClient();
         var page = await stranger.GetStringAsync("draft.aspx");
+        Assert.Matches("登陆失效，请重新登陆!'\\);parent.location.href='[^']*login.aspx'", page);
         Assert.DoesNotContain("添加草稿", page);
     }
 }

@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
 
-// Sign in, the main frame and the menu (issue 9): login/chklogin/logout, Index/left/Default, my account, registration.
+// Sign in, the main frame and the menu: login/chklogin/logout, Index/left/Default, my account, registration.
 [Collection("program")]
 public class SignInTests(ProgramFixture program)
 {
@@ -100,6 +100,9 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("action=\"reg.aspx?action=reg\"", reg);
         await visitor.GetByteArrayAsync("code.aspx");
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
-        Assert.Contains("login.aspx", await visitor.GetStringAsync("help.aspx"));
+        // The licence check refuses here, so help.aspx shows its page instead of sending the visitor to login.
+        var help = await visitor.GetStringAsync("help.aspx");
+        Assert.Contains("<title>帮助</title>", help);
+        Assert.DoesNotContain("window.location.href='login.aspx'", help);
     }
 }
