@@ -9,9 +9,16 @@
 //     userid 10, as mmssend.aspx takes them) or on the large black list (tbl_largeBlack) are not sent: they stay out of the
 //     sub task and go to the task's blackMobile (comma-separated) and blackNum, which the task pages show as 黑名单
 //     (getMobiles.aspx?action=black lists them); they get no tbl_sms_log row, as the stop pages write none for them;
+//     the numbers are the task's mobiles, or, for a P2P task (isP2p 1) or one written with none, the lines of its number
+//     file (fileurl); the others go by operator, from the number's prefix, into ydnum/ydmobile (移动), ltnum/ltmobile
+//     (联通), dxnum/dxmobile (电信), which the task pages show (getMobiles.aspx?action=yd/lt/dx, parenttaskEdit.aspx);
+//     a number of none of the three has no route: it is not sent and goes to klnum/klmobile (空白, action=kl);
 //  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
 //     come, at the channel's speed (tbl_interface.maximum numbers a second, 50 when not set): one tbl_sms_log row per
 //     number (Status 0, submitted), CurrentIndex the numbers out so far, sub task status 1, task issend=1 (正在发送);
+//     the numbers are the sub task's mobiles with its text, or those of its number file (absolutepath) where the site
+//     put them there: the sub tasks that the site splits itself with no mobiles (the registration code of reg.aspx and
+//     reg_api.aspx), and P2P tasks, each number with the text of its "number<TAB>text" line;
 //     a sub task that the site stops meanwhile (status 4) sends no more;
 //  3. on the next round reports each number sent (also those of a sub task stopped since), by a fixed rule on the number itself:
 //       last digit 4 -> Status 20 发送失败 (ReportErrorCode UNDELIV);  last digit 7 -> Status 2 提交失败 (SubmitErrorCode
@@ -35,17 +42,18 @@
 // registered as "彩信网关通道" when there is none): a new task (status 0, isread 0) gets one sub task (tbl_mms_sub_task, with
 // the task's numbers, or those of its numbers file NoFilePath;
 // with no channel it keeps interfaceid 0 and the task status 8 until mmssetparentinterface.aspx sets one), isread=1,
-// issend=6; an audited task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub
+// issend=6, and Cmnum/Cunum/Ctnum its numbers by operator as for SMS (unless the send page counted them); an audited task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub
 // task status 1, task status 1 (正在发送); the next round reports each number by the same last-digit rule into
 // tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
 // task's DeductNum), the task status 2 (已完成).
 // The month tables that the status pages read, tbl_returnstatusYYYYMM (the layout of tbl_sms_log) and tbl_callYYYYMM
 // (that of tbl_mo_log), it makes on start and when the month turns, for the last twelve months, this one and the next.
-// Usage: mono gateway.exe --port SQLPORT [--interval SECONDS]
+// Usage: mono gateway.exe --port SQLPORT
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Threading;
 
 class Gateway
@@ -55,14 +63,10 @@ class Gateway
     static void Main(string[] args)
     {
         string port = "14330";
-        int interval = 1;
         for (int i = 0; i + 1 < args.Length; i++)
-        {
             if (args[i] == "--port") port = args[i + 1];
-            if (args[i] == "--interval") interval = int.Parse(args[i + 1]);
-        }
         cs = "Data Source=127.0.0.1," + port + ";Initial Catalog=smsdb;User ID=sa;Password=sa;Encrypt=false";
-        Console.WriteLine("gateway: polling 127.0.0.1," + port + " every " + interval + "s");
+        Console.WriteLine("gateway: polling 127.0.0.1," + port + " every second");
         bool registered = false;
         while (true)
         {
@@ -84,7 +88,7 @@ class Gateway
             }
             try { MonthTables(); Split(); Report(); Send(); Archive(); VmsSplit(); VmsReport(); VmsSend(); MmsSplit(); MmsReport(); MmsSend(); }
             catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
-            Thread.Sleep(interval * 1000);
+            Thread.Sleep(1000);
         }
     }
 
@@ -145,6 +149,41 @@ class Gateway
         return Convert.ToString(mobiles).Split(new char[] { ',', '\r', '\n', ';' }, StringSplitOptions.RemoveEmptyEntries);
     }
 
+    // The numbers of a task, each with its text: its mobiles with its one text; or, where the site put them in the task's
+    // number file (fileurl, a sub task's absolutepath: a P2P task's "number<TAB>text" lines, or a task written with no
+    // mobiles), that file's lines, read as the site's own pages read it (subdftask.aspx, parentdstask.aspx).
+    static List<string[]> Messages(object mobiles, object text, object file, bool p2p)
+    {
+        string path = Convert.ToString(file).Replace('\\', '/');
+        List<string[]> list = new List<string[]>();
+        if ((p2p || Numbers(mobiles).Length == 0) && File.Exists(path))
+            foreach (string line in File.ReadAllText(path).Split(p2p ? new char[] { '\r', '\n' } : new char[] { ',', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] p = line.Split('\t');
+                list.Add(!p2p ? new string[] { line.Trim(), Convert.ToString(text) } : p.Length == 2 ? new string[] { p[0].Trim(), p[1] } : new string[] { line.Trim(), "" });
+            }
+        else
+            foreach (string n in Numbers(mobiles)) list.Add(new string[] { n, Convert.ToString(text) });
+        return list;
+    }
+
+    // The operator of a number, by the three operators' public number ranges: "yd" 移动, "lt" 联通, "dx" 电信 (fixed lines,
+    // starting with 0, as the site counts them); null: none of them.
+    static readonly string[][] Ranges = {
+        new string[] { "yd", " 1703 1705 1706 134 135 136 137 138 139 147 148 150 151 152 157 158 159 165 172 178 182 183 184 187 188 195 197 198 " },
+        new string[] { "lt", " 1704 1707 1708 1709 130 131 132 145 146 155 156 166 167 171 175 176 185 186 196 " },
+        new string[] { "dx", " 1349 1700 1701 1702 133 149 153 162 173 174 177 180 181 189 190 191 193 199 " } };
+
+    static string Carrier(string n)
+    {
+        if (n.StartsWith("0")) return "dx";
+        if (n.Length == 11)
+            foreach (int len in new int[] { 4, 3 })
+                foreach (string[] r in Ranges)
+                    if (r[1].Contains(" " + n.Substring(0, len) + " ")) return r[0];
+        return null;
+    }
+
     static int Int(object o) { return o == DBNull.Value ? 0 : Convert.ToInt32(o); }
 
     // A send or create time as the site wrote it (a datetime, or text such as "2018-3-1 9:05:00"); none: now.
@@ -158,7 +197,7 @@ class Gateway
     {
         DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
-        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
+        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority,isP2p,fileurl,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
             + "from tbl_sms_task where issend=0 and isread=0").Rows)
         {
             DateTime start = When(t["starttime"]);
@@ -166,14 +205,23 @@ class Gateway
             HashSet<string> blacks = new HashSet<string>();
             if (Int(t["useBlack"]) == 1)
                 foreach (DataRow b in Query("select mobile from tbl_black where userid in (@p0,10) union all select PHONE from tbl_largeBlack", t["userid"]).Rows) blacks.UnionWith(Numbers(b[0]));
-            List<string> send = new List<string>(), black = new List<string>();
-            foreach (string n in Numbers(t["mobiles"])) (blacks.Contains(n) ? black : send).Add(n);
-            Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,createTime) "
-                + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,getdate())",
-                interfaceid, t["userid"], t["msgcontent"], send.Count, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
-                start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], string.Join(",", send.ToArray()), t["Extno"]);
-            Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2,blackNum=@p3,blackMobile=@p4 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 6,
-                interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送", black.Count, string.Join(",", black.ToArray()));
+            // the numbers by operator: yd, lt, dx; kl a number of none of them, which has no route
+            Dictionary<string, List<string>> by = new Dictionary<string, List<string>>();
+            foreach (string c in new string[] { "send", "black", "yd", "lt", "dx", "kl" }) by[c] = new List<string>();
+            foreach (string[] m in Messages(t["mobiles"], t["msgcontent"], t["fileurl"], Int(t["isP2p"]) == 1))
+            {
+                string carrier = Carrier(m[0]);
+                by[blacks.Contains(m[0]) ? "black" : carrier ?? "kl"].Add(m[0]);
+                if (carrier != null && !blacks.Contains(m[0])) by["send"].Add(m[0]);
+            }
+            Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,absolutepath,createTime) "
+                + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,@p11,getdate())",
+                interfaceid, t["userid"], t["msgcontent"], by["send"].Count, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
+                start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], string.Join(",", by["send"].ToArray()), t["Extno"], Int(t["isP2p"]) == 1 ? t["fileurl"] : null);
+            Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2,blackNum=@p3,blackMobile=@p4,ydnum=@p5,ydmobile=@p6,ltnum=@p7,ltmobile=@p8,dxnum=@p9,dxmobile=@p10,klnum=@p11,klmobile=@p12 where taskid=@p0",
+                t["taskid"], interfaceid == 0 ? 8 : 6, interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送", by["black"].Count, string.Join(",", by["black"].ToArray()),
+                by["yd"].Count, string.Join(",", by["yd"].ToArray()), by["lt"].Count, string.Join(",", by["lt"].ToArray()),
+                by["dx"].Count, string.Join(",", by["dx"].ToArray()), by["kl"].Count, string.Join(",", by["kl"].ToArray()));
             Console.WriteLine("gateway: task " + t["taskid"] + " split, channel " + interfaceid);
         }
         // a channel set by an operator on a task that had none
@@ -182,26 +230,29 @@ class Gateway
 
     static void Send()
     {
-        DataTable subs = Query("select s.taskid as subid,s.interfaceid,s.mobiles,s.msgContent,s.ExtNo,s.CurrentIndex,i.maximum,t.taskid,t.userid,t.msgcount,t.num,t.starttime "
+        DataTable subs = Query("select s.taskid as subid,s.interfaceid,s.mobiles,s.msgContent,s.ExtNo,s.CurrentIndex,s.absolutepath,i.maximum,t.taskid,t.userid,t.msgcount,t.num,t.starttime,t.isP2p "
             + "from tbl_sms_sub_task s inner join tbl_sms_task t on s.parenttaskid=t.taskid left join tbl_interface i on s.interfaceid=i.interfaceid "
             + "where s.status in (0,1) and s.interfaceid<>0 and t.issend in (1,6) and t.isaudit in (1,2)");
         foreach (DataRow s in subs.Rows)
         {
             DateTime start = When(s["starttime"]);
-            string[] numbers = Numbers(s["mobiles"]);
-            int from = Int(s["CurrentIndex"]), to = Math.Min(numbers.Length, from + (Int(s["maximum"]) > 0 ? Int(s["maximum"]) : 50));
-            if (start > DateTime.Now || from >= numbers.Length && from > 0) continue;
+            // a P2P task's numbers and texts from its file, those of the numbers the split kept
+            HashSet<string> kept = new HashSet<string>(Numbers(s["mobiles"]));
+            List<string[]> numbers = Messages(s["mobiles"], s["msgContent"], s["absolutepath"], Int(s["isP2p"]) == 1);
+            if (Int(s["isP2p"]) == 1) numbers = numbers.FindAll(m => kept.Contains(m[0]));
+            int from = Int(s["CurrentIndex"]), to = Math.Min(numbers.Count, from + (Int(s["maximum"]) > 0 ? Int(s["maximum"]) : 50));
+            if (start > DateTime.Now || from >= numbers.Count && from > 0) continue;
             int units = Math.Max(1, Int(s["num"]) / Math.Max(1, Int(s["msgcount"])));
             string stamp = DateTime.Now.ToString("yyyyMMddHHmmss");
             for (int i = from; i < to; i++)
             {
                 Exec("insert into tbl_sms_log(MID,WeekIndex,Mobile,TaskID,InterfaceID,Content,Userid,AddTime,Status,SubmitErrorCode,ReportErrorCode,mobilearea,ActualCount,ExtNo) "
                     + "values(@p0,@p1,@p2,@p3,@p4,@p5,@p6,getdate(),0,'','','',@p7,@p8)",
-                    stamp + (i + 1) + "-" + numbers[i] + "-" + (i + 1), start.DayOfYear / 7, numbers[i], s["taskid"], s["interfaceid"], s["msgContent"], s["userid"], units, s["ExtNo"]);
+                    stamp + (i + 1) + "-" + numbers[i][0] + "-" + (i + 1), start.DayOfYear / 7, numbers[i][0], s["taskid"], s["interfaceid"], numbers[i][1], s["userid"], units, s["ExtNo"]);
             }
             Exec("update tbl_sms_sub_task set status=1,CurrentIndex=@p1 where taskid=@p0 and status in (0,1)", s["subid"], to);
             Exec("update tbl_sms_task set issend=1 where taskid=@p0 and issend=6", s["taskid"]);
-            Console.WriteLine("gateway: task " + s["taskid"] + " sent to numbers " + (from + 1) + "-" + to + " of " + numbers.Length);
+            Console.WriteLine("gateway: task " + s["taskid"] + " sent to numbers " + (from + 1) + "-" + to + " of " + numbers.Count);
         }
     }
 
@@ -350,8 +401,12 @@ class Gateway
                 + "values(@p0,0,0,@p1,@p2,@p3,@p4,0,@p5,@p6,@p7,@p8,@p9,@p10,@p11,0,getdate())",
                 t["taskid"], numbers.Length, interfaceid, t["UserID"], Int(t["priority"]), t["MMFilePath"], t["NoFilePath"], t["MMFileRelativePath"],
                 t["NoFileRelativePath"], t["TaskName"], When(t["AtTime"]).ToString("yyyy-MM-dd HH:mm:ss"), string.Join(",", numbers));
-            Exec("update tbl_mms_task set isread=1,issend=6,status=@p1,Remark=@p2 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 0,
-                interfaceid == 0 ? "包含未分配通道" : "分包完成，待发送");
+            // the task's numbers by operator (移动 Cmnum, 联通 Cunum, 电信 Ctnum), unless the send page counted them (mmssend.aspx)
+            Dictionary<string, int> by = new Dictionary<string, int> { { "yd", Int(t["Cmnum"]) }, { "lt", Int(t["Cunum"]) }, { "dx", Int(t["Ctnum"]) } };
+            if (by["yd"] + by["lt"] + by["dx"] == 0)
+                foreach (string n in numbers) if (Carrier(n) != null) by[Carrier(n)]++;
+            Exec("update tbl_mms_task set isread=1,issend=6,status=@p1,Remark=@p2,Cmnum=@p3,Cunum=@p4,Ctnum=@p5 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 0,
+                interfaceid == 0 ? "包含未分配通道" : "分包完成，待发送", by["yd"], by["lt"], by["dx"]);
             Console.WriteLine("gateway: mms task " + t["taskid"] + " split, channel " + interfaceid);
         }
         // a channel set by an operator (mmssetparentinterface.aspx) on a task that had none
