@@ -220,4 +220,31 @@ public class SendSmsTests(ProgramFixture program)
         // csmssend.aspx hands the numbers to nothing (its ReadStringPhones returns null) and reports the failure.
         Assert.Contains("程序异常，上传失败", await admin.Post("csmssend.aspx", ("action", "send"), ("msgcontent", "hi"), ("mobile", "13800138000")));
     }
+
+    [Fact]
+    public async Task APersonalisedTaskDeliversEachNumberItsOwnTextAndItsNumbersGoByOperator()
+    {
+        var admin = await Admin();
+        async Task<string> Until(string url, string text)
+        {
+            var body = "";
+            for (int i = 0; i < 40 && !(body = await admin.Get(url)).Contains(text); i++) await Task.Delay(500);
+            return body;
+        }
+        // one number of each operator (移动, 联通, 电信) and one of none, which has no route; the last digit sets the report
+        var u = (DateTime.Now.Ticks % 100000).ToString("D5");
+        string yd = "138" + u + "001", lt = "186" + u + "004", dx = "189" + u + "007", none = "192" + u + "001";
+        var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes($"{yd},甲{u}您好\r\n{lt},乙{u}您好\r\n{dx},丙{u}您好\r\n{none},丁{u}您好\r\n"));
+        var file = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','\d+','\d+','[^']*','([^']+)','1'\)").Groups[1].Value;
+        Assert.Equal("4", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", file))).Trim());
+
+        var task = Regex.Match(await Until("statustask.aspx?mobile=" + dx, "MK:0001"), $"padding-left:5px;'>(\\d+)</td>(?:(?!</TR>).)*<td>{dx}</td>").Groups[1].Value;
+        var status = await admin.Get("status.aspx?taskid=" + task);
+        Assert.Matches($"<td>{yd}</td>(?:(?!</TR>).)*发送成功(?:(?!</TR>).)*>甲{u}您好<", status);
+        Assert.Matches($"<td>{lt}</td>(?:(?!</TR>).)*发送失败(?:(?!</TR>).)*>乙{u}您好<", status);
+        Assert.Matches($"<td>{dx}</td>(?:(?!</TR>).)*提交失败(?:(?!</TR>).)*>丙{u}您好<", status);
+        Assert.DoesNotContain(none, status);
+        foreach (var (action, number) in new[] { ("yd", yd), ("lt", lt), ("dx", dx), ("kl", none) })
+            Assert.Contains($">{number}</textarea>", await Until($"getMobiles.aspx?action={action}&getType=log&taskid={task}", number));
+    }
 }

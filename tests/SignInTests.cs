@@ -102,4 +102,39 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
         Assert.Contains("login.aspx", await visitor.GetStringAsync("help.aspx"));
     }
+
+    [Fact]
+    public async Task TheRegistrationCodeGoesOutBySmsToTheNumber()
+    {
+        using var admin = await program.SignedInClient();
+        // the code goes out on an enabled SMS channel of type 1 (interfaceadd.aspx, then interface.aspx "use")
+        var channel = "regcode" + DateTime.Now.Ticks % 100000;
+        Assert.Contains("添加通道成功", await Post(admin, "interfaceadd.aspx", ("action", "add"), ("template", "1"), ("interfaceName", channel), ("ismms", "0"),
+            ("interfacetype", "1"), ("manageuserid", "10"), ("payinfo", "1"), ("point", "1000"), ("priority", "3"), ("bc_URL", "http://127.0.0.1/sms"), ("bc_ACCOUNT", "a"), ("bc_PASSWORD", "p")));
+        var id = Regex.Match(System.Text.Encoding.Latin1.GetString(await admin.GetByteArrayAsync("excelInterface.aspx")), "^(\\d+)," + channel + ",", RegexOptions.Multiline).Groups[1].Value;
+        await admin.GetStringAsync("interface.aspx?action=use&interfaceid=" + id);
+        var html = await admin.GetStringAsync("regmodel.aspx");
+        var fields = Regex.Matches(html, "name=\"(\\w+)\" value=\"([^\"]*)\"").Select(m => (m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value)))
+            .Concat(Regex.Matches(html, "<select name=\"(\\w+)\">(?:<option value=\"(\\d*)\")?").Select(m => (m.Groups[1].Value, m.Groups[2].Value))).ToArray();
+        Assert.Contains("编辑注册模板成功", await Post(admin, "regmodel.aspx?action=edit", fields.Select(f => f.Item1 switch
+        {
+            "isopen" => ("isopen", "1"), "usephone" => ("usephone", "1"), "regvalicode" => ("regvalicode", "rc"), "regmsg" => ("regmsg", "注册验证码{code}【平台】"), _ => f,
+        }).ToArray()));
+        try
+        {
+            var mobile = "1390" + (DateTime.Now.Ticks % 1000000).ToString("D6") + "1";
+            await program.NewClient().GetStringAsync($"reg_api.aspx?action=reg_code&reg_mobile={mobile}&reg_valicode=rc");
+            var sent = "";
+            for (int i = 0; i < 40 && !sent.Contains("DELIVRD"); i++)
+            {
+                await Task.Delay(500);
+                sent = await admin.GetStringAsync("statustask.aspx?mobile=" + mobile);
+            }
+            Assert.Matches($"<td>{mobile}</td>.*?DELIVRD.*?</TR><tr><td[^>]*>注册验证码\\d{{6}}【平台】<", sent);
+        }
+        finally
+        {
+            await Post(admin, "regmodel.aspx?action=edit", fields);
+        }
+    }
 }
