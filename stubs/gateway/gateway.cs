@@ -42,8 +42,9 @@
 // registered as "彩信网关通道" when there is none): a new task (status 0, isread 0) gets one sub task (tbl_mms_sub_task, with
 // the task's numbers, or those of its numbers file NoFilePath;
 // with no channel it keeps interfaceid 0 and the task status 8 until mmssetparentinterface.aspx sets one), isread=1,
-// issend=6, and Cmnum/Cunum/Ctnum its numbers by operator as for SMS (unless the send page counted them); an audited task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub
-// task status 1, task status 1 (正在发送); the next round reports each number by the same last-digit rule into
+// issend=6, and Cmnum/Cunum/Ctnum its numbers by operator as for SMS (unless the send page counted them); an audited
+// task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub task status 1, task
+// status 1 (正在发送); the next round reports each number by the same last-digit rule into
 // tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
 // task's DeductNum), the task status 2 (已完成).
 // The month tables that the status pages read, tbl_returnstatusYYYYMM (the layout of tbl_sms_log) and tbl_callYYYYMM
@@ -151,7 +152,8 @@ class Gateway
 
     // The numbers of a task, each with its text: its mobiles with its one text; or, where the site put them in the task's
     // number file (fileurl, a sub task's absolutepath: a P2P task's "number<TAB>text" lines, or a task written with no
-    // mobiles), that file's lines, read as the site's own pages read it (subdftask.aspx, parentdstask.aspx).
+    // mobiles), that file's lines, read as the site's own pages read it (subdftask.aspx, parentdstask.aspx: a P2P line is
+    // the number and its text, split at the tab; a number file holds numbers by line or comma).
     static List<string[]> Messages(object mobiles, object text, object file, bool p2p)
     {
         string path = Convert.ToString(file).Replace('\\', '/');
