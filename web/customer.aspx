@@ -20,5 +20,7 @@ function dels(){var a=[],c=document.getElementsByName("mobile");for(var i=0;i<c.
 <input type="submit" value="删除所选" />
 </form>
 <p><%= pageStr %></p>
+<iframe name="addframe" width="600" height="700" frameborder="0"></iframe>
+<script type="text/javascript">for(var i=0,l=document.links;i<l.length;i++)if(/^customer(add|edit)\.aspx/.test(l[i].getAttribute('href')))l[i].target='addframe';</script>
 </body>
 </html>

@@ -4,15 +4,17 @@
 <script type="text/javascript">
 function post(url, data, done){var x=new XMLHttpRequest();x.open('POST',url,true);x.setRequestHeader('Content-Type','application/x-www-form-urlencoded');x.onload=function(){done(x.responseText);};x.send(data);}
 function setPhone(p){var m=document.getElementById('mobile');m.value=(m.value?m.value+'\r\n':'')+p.replace(/,/g,'\r\n');}
-function checkMobile(){post('checkMobile.aspx','mobiles='+encodeURIComponent(document.getElementById('mobile').value)+'&errmobile='+encodeURIComponent(document.getElementById('errmobile').value),function(t){eval(t);});}
-function checkCount(){post('checkvalidate.aspx','checkmobile='+encodeURIComponent(document.getElementById('mobile').value),function(t){document.getElementById('mobiletip').innerHTML=t;document.getElementById('mobiletip').style.display='';});}
+function lines(id){return encodeURIComponent(document.getElementById(id).value.replace(/\r?\n/g,'\r\n'));}
+function checkMobile(){post('checkMobile.aspx','mobiles='+lines('mobile')+'&errmobile='+lines('errmobile'),function(t){eval(t);});}
+function submitSms(f){post('submitsms.aspx',new URLSearchParams(new FormData(f)).toString(),function(t){alert(/^-?\d+$/.test(t.trim())?'提交成功，剩余短信条数：'+t:t);});return false;}
+function checkCount(){post('checkvalidate.aspx','checkmobile='+lines('mobile'),function(t){document.getElementById('mobiletip').innerHTML=t;document.getElementById('mobiletip').style.display='';});}
 </script>
 </head>
 <body>
 <form method="get" action="send.aspx">
 <input type="hidden" name="action" value="selgroup" />通讯录组号(逗号分隔，-2 为全部)：<input name="selgroup" /> <input type="submit" value="取组内号码" />
 </form>
-<form method="post" action="submitsms.aspx">
+<form method="post" action="submitsms.aspx" onsubmit="return submitSms(this)">
 任务名称：<input name="taskName" value="<%= HttpUtility.HtmlAttributeEncode(taskName) %>" /><br/>
 定时发送(空为立即发送)：<input name="startTime" value="<%= HttpUtility.HtmlAttributeEncode(startTime) %>" /><br/>
 通道：<%= getInterface() %><br/>
