@@ -131,4 +131,25 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("Input string was not in a correct format", await Post(admin, "mmsdraftadd.aspx", ("act", "gosendmms"), ("mblock", "x")));
         Assert.Contains("设置失败。数据丢失或号码为空", await Post(admin, "taskstatusuploadesmms.aspx?action=repeatees", ("taskid", "1")));
     }
+
+    // The edit and send views hold every field that their loaders fill, and post the byte count that the loaders put in
+    // hmmssize as mmssize (the code stores bytes).
+    [Fact]
+    public async Task EditViewsHoldEveryFieldTheirLoadersFill()
+    {
+        var admin = await program.SignedInClient();
+        string title = "载" + Run, img = await Picture(admin, "载" + Run);
+        Assert.Contains("新增手机报草稿成功", await Post(admin, "mnsresourceadd.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "头"), .. Frame(16, "", "尾")]));
+        Assert.Contains("保存成功", await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "1"), .. Frame(1, img, "一")]));
+        var mns = Regex.Match(await admin.GetStringAsync("mnsresource.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
+        var mms = Regex.Match(await admin.GetStringAsync("mmsdraft.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
+        foreach (var page in new[] { "mnsresourceedit.aspx?act=initmns&mmsid=" + mns, "mmsdraftedit.aspx?mmsid=" + mms, "mmssend.aspx?act=importmms&mmsid=" + mms })
+        {
+            var html = await admin.GetStringAsync(page);
+            Assert.Contains("document.getElementById('hmmssize').value=", html);
+            Assert.Contains("name=\"mmssize\" id=\"hmmssize\"", html);
+            foreach (Match m in Regex.Matches(html, "getElementById\\('(\\w+)'\\)\\.(?:value|src)="))
+                Assert.Contains("id=\"" + m.Groups[1].Value + "\"", html);
+        }
+    }
 }

@@ -5,13 +5,15 @@
 var mmsinfo={};var cur=1;
 function UrlDecode(s){try{return decodeURIComponent(s.replace(/\+/g,' '));}catch(e){return unescape(s);}}
 function addmms(){var f=document.getElementById('framenum');f.value=parseInt(f.value)+1;var m=document.getElementById('mblockalls');if(m)m.value=f.value;}
-function showupload(type,id,url,size){document.getElementById((type=='img'?'img':'aud')+cur).value=url;}
+function showupload(type,id,url,size){document.getElementById((type=='img'?'img':'aud')+cur).value=url;mmsinfo[type+cur]=size;}
+function val(id){var e=document.getElementById(id);return e?e.value:'';}
+function bytes(){var t=0,n=+val('framenum');for(var i=1;i<=16;i++)if(i<=n||i==16)t+=val('txt'+i).length+(val('img'+i)?+mmsinfo['img'+i]||0:0)+(val('aud'+i)?+mmsinfo['aud'+i]||0:0);document.getElementById('hmmssize').value=t;document.getElementById('mmssize').value=t?Math.floor(t/1024)+1:0;}
 </script>
 </head>
 <body>
-<form method="post" action="mmsdraftadd.aspx">
+<form method="post" action="mmsdraftadd.aspx" onsubmit="bytes()">
 <input type="hidden" name="act" id="act" value="draft" />
-<p>标题 <input name="title" id="mmstitle" value="" /> 大小(K) <input name="mmssize" id="mmssize" value="<%= MmsSizes %>" /><input type="hidden" id="hmmssize" />
+<p>标题 <input name="title" id="mmstitle" value="" /> 大小(K) <input id="mmssize" value="<%= MmsSizes %>" /><input type="hidden" name="mmssize" id="hmmssize" />
 帧数 <input name="framenum" id="framenum" value="1" size="2" /><input type="hidden" name="mblock" id="mblock" value="1" /><input type="hidden" name="mblockalls" id="mblockalls" value="1" /></p>
 <p>号码 <textarea name="mobile" id="mobile"></textarea> 定时 <input name="startTime" id="startTime" /></p>
 <% for (int i = 1; i <= 3; i++) { %>
