@@ -102,4 +102,14 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
         Assert.Contains("login.aspx", await visitor.GetStringAsync("help.aspx"));
     }
+
+    // A lost session answers a top-level alert, so its page names the site's charset (Web.config globalization).
+    [Fact]
+    public async Task ALostSessionAnswersInTheSiteCharset()
+    {
+        using var client = program.NewClient();
+        var response = await client.GetAsync("session.aspx");
+        Assert.Equal("utf-8", response.Content.Headers.ContentType?.CharSet);
+        Assert.Contains("登陆失效", await response.Content.ReadAsStringAsync());
+    }
 }

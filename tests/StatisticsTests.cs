@@ -184,4 +184,14 @@ public class StatisticsTests(ProgramFixture program)
         Assert.Equal(0L, Sql($"select count(*) from tbl_returnstatus{year}01"));
         Assert.Contains("状态报告数据清理成功", await admin.GetStringAsync("log.aspx?content=" + Uri.EscapeDataString("状态报告数据清理")));
     }
+
+    // The account statistics name their count columns as the export of the same counts does (managercountexcel.aspx).
+    [Fact]
+    public async Task AccountStatisticsNameTheirCountColumnsAsTheExport()
+    {
+        var admin = await program.SignedInClient();
+        var titles = (await Csv(admin, "excel/managercountexcel.aspx?action=excel")).Split('\n')[0].Split(',');
+        var headers = Regex.Matches(await admin.GetStringAsync("managerBFcount.aspx"), "<th>([^<]*)</th>").Select(m => m.Groups[1].Value).ToArray();
+        for (int i = 5; i <= 8; i++) Assert.StartsWith(headers[i], titles[i]);
+    }
 }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_managerBFcount" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_managerBFcount" ContentType="text/html; charset=utf-8" %>
 <html>
 <head><title>账户统计</title></head>
 <body>
@@ -11,7 +11,7 @@
 <% if (checkright(281)) { %><a href="excel/managercountexcel.aspx?action=excel&amp;starttime=<%= HttpUtility.UrlEncode(starttime) %>&amp;endtime=<%= HttpUtility.UrlEncode(endtime) %>&amp;account=<%= HttpUtility.UrlEncode(account) %>&amp;company=<%= HttpUtility.UrlEncode(company) %>">导出Excel</a><% } %>
 </form>
 <table border="1">
-<tr><th>账号</th><th>单位名称</th><th>通道</th><th>提交总数</th><th>发送总数</th><th>成功</th><th>失败</th><th>未知</th><th>其他</th><% if (checkright(231)) { %><th>扣费条数</th><% } %></tr>
+<tr><th>账号</th><th>单位名称</th><th>通道</th><th>提交总数</th><th>发送总数</th><th>未知</th><th>成功</th><th>提交失败</th><th>发送失败</th><% if (checkright(231)) { %><th>扣费条数</th><% } %></tr>
 <%= ViewState["countList"] %>
 </table>
 </body>

@@ -17,7 +17,7 @@ function locationframehref(url) { location.href = url; }
 <input type="submit" value="查询" />
 </form>
 <table border="1">
-<tr><th>客户ID</th><th>客户账号</th><th>客户名称</th><th>客户类型</th><th>下载量(总/已用)</th><th>状态</th><th>手机</th><th>操作</th></tr>
+<tr><th>客户ID</th><th>客户账号</th><th>客户名称</th><th>客户类型</th><th>下载量(总/剩余)</th><th>状态</th><th>手机</th><th>操作</th></tr>
 <%= ViewState["userList"] %>
 </table>
 <p><%= pageStr %></p>
