@@ -140,4 +140,14 @@ public class SignInTests(ProgramFixture program)
             await Post(admin, "regmodel.aspx?action=edit", fields);
         }
     }
+
+    // A lost session answers a top-level alert, so its page names the site's charset (Web.config globalization).
+    [Fact]
+    public async Task ALostSessionAnswersInTheSiteCharset()
+    {
+        using var client = program.NewClient();
+        var response = await client.GetAsync("session.aspx");
+        Assert.Equal("utf-8", response.Content.Headers.ContentType?.CharSet);
+        Assert.Contains("登陆失效", await response.Content.ReadAsStringAsync());
+    }
 }
