@@ -13,6 +13,15 @@ FCGI_PORT=${FCGI_PORT:-9000}
 SMTP_PORT=${SMTP_PORT:-2525}
 RUN_DIR=$(mkdir -p "${RUN_DIR:-run}" && cd "${RUN_DIR:-run}" && pwd)
 
+# Debian packages the program needs, installed when missing (libjs-jquery: the jQuery that nginx serves to the pages).
+need=()
+for p in mono-complete mono-fastcgi-server4 nginx-light libgdiplus fonts-dejavu-core libjs-jquery; do
+  dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
+done
+if [ ${#need[@]} -gt 0 ]; then
+  apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
+fi
+
 [ -n "${WEB_BIN:-}" ] || dotnet build Web.csproj -nologo -v q
 if [ ! -f stubs/sqlserver/bin/sqlserver.dll ] || [ -n "$(find stubs/sqlserver -name '*.cs*' -newer stubs/sqlserver/bin/sqlserver.dll -not -path '*/obj/*')" ]; then
   dotnet build stubs/sqlserver/sqlserver.csproj -nologo -v q
@@ -21,6 +30,7 @@ fi
 # The site runs from a copy, so that its settings, uploads and logs stay out of the checkout
 # and the host never sees bin/ or Web.config change under it.
 rm -rf "$RUN_DIR/clientsite" && cp -r web "$RUN_DIR/clientsite"
+cp stubs/dtree/dtree.js "$RUN_DIR/clientsite/js/dtree.js"
 [ -z "${WEB_BIN:-}" ] || cp "$WEB_BIN"/*.dll "$RUN_DIR/clientsite/bin/"
 sed -i -e "s/127\.0\.0\.1,14330/127.0.0.1,$SQL_PORT/" -e "s/127\.0\.0\.1:8080/127.0.0.1:$WEB_PORT/" "$RUN_DIR/clientsite/Web.config"
 

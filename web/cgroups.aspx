@@ -4,6 +4,7 @@
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head>
 	<title>联系人列表</title>
+	<!-- #include file="web/include/meta.html" -->
 	<link href="css/jquery.treeview.css" rel="stylesheet" type="text/css" />
 	<link href="css/thickbox.css" />
 	<script type="text/javascript" src="js/dtree.js"></script>
@@ -76,6 +77,7 @@
 			</form>
 			<div>
 				<input id="ShowSelect" name="ShowSelect" type="text" readonly="readonly" style="width:140px" />
+				<input type="button" class="button" onclick="chgclientstogroup();" value="转移到组" /> <input type="button" class="button" onclick="delsclients();" value="删除" />
 				<input id="choosegroup" name="choosegroup" type="hidden" value="" />
 				<select id="selectgrouplist" name="selectgrouplist" size="10" style="display:none;width:140px;"><%=getAllGroupInit() %></select>
 			</div>

@@ -1,7 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_interfacegroup" %>
-<html>
-<head><meta charset="utf-8" /><title>通道组管理</title></head>
-<body>
+<script type="text/javascript" src="js/jqmodalDialog.js"></script>
 	<div class="content-box-header">
 		<h3>
       		<%if(IsMms==0){%>短信<%} %>
@@ -57,13 +55,19 @@
 	</div>
 	<!-- End .content-box-content -->
 	<script language="javascript">
-	function optRelationUrl(title,u) { frames['dlg'].location = u; }
-	function opttranstoRelationUrl(title,u) { frames['dlg'].location = u; }
 	function locationframehref(url) { location.href = url; }
-	function checkedids() { var ids = [], c = document.getElementsByName('checkbox'); for (var i = 0; i < c.length; i++) if (c[i].checked) ids.push(c[i].value); return ids.join(','); }
-	function optedit(u) { location.href = u + checkedids(); }
-	function optRelation(title, u) { frames['dlg'].location = u + checkedids(); }
-	function optdel(u) { if (confirm('确定删除?')) location.href = u + checkedids(); }
+	function checkedids() { var ids = [], c = document.getElementsByName('checkbox'); for (var i = 0; i < c.length; i++) if (c[i].checked) ids.push(c[i].value); if (ids.length == 0) alert('请选择通道组'); return ids.join(','); }
+	function optedit(u) { var ids = checkedids(); if (ids != '') location.href = u + ids.split(',')[0]; }
+	function optRelation(title, u) { var ids = checkedids(); if (ids != '') JqueryDialog.Open(title, u + ids.split(',')[0], 600, 550); }
+	function optdel(u) { var ids = checkedids(); if (ids != '' && confirm('确定删除所选通道组?')) location.href = u + ids; }
+	function optRelationUrl(title,u)
+	{
+	    JqueryDialog.Open(title,u, 600,550);
+	}
+	function opttranstoRelationUrl(title,u)
+	{
+	    JqueryDialog.Open(title,u, 500,450);
+	}
 	function showInterface(id)
 	{
 		var obj;
@@ -86,9 +90,6 @@
 	}
 
     function edituserGroupId(groupid) {
-        frames['dlg'].location = "interfacegrouptransRelation.aspx?action=tranto&IsMms=<%=IsMms %>&interfaceGroupId=" + groupid + "&" + '<%=HttpUtility.JavaScriptStringEncode(param) %>';
+        JqueryDialog.Open("更换用户通道组", "interfacegroupchuser.aspx?IsMms=" + IsMms + "&interfaceGroupId=" + groupid + "&" + '<%=HttpUtility.JavaScriptStringEncode(param) %>', 500, 300);
     }
 </script>
-<iframe name="dlg" width="700" height="400" frameborder="0"></iframe>
-</body>
-</html>

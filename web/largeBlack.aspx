@@ -5,13 +5,24 @@
 <head>
     <title>大黑名单</title>
     <meta name="robots" content="none">
+    <link href="css/main.css" type="text/css" rel="stylesheet">
+    <link href="css/base.css" type="text/css" rel="stylesheet">
+    <link href="css/Sheet.css" type="text/css" rel="stylesheet">
+    <script type="text/javascript" src="js/jquery-1.7.1.js"></script>
+    <script type="text/javascript" src="js/Common.js"></script>
+    <script type="text/javascript" src="/js/DatePicker/WdatePicker.js"></script>
     <script type="text/javascript">
+
         function search() {
-            document.getElementById("action").value = "";
+
+            $("#action").val("");
             Form2.submit();
         }
+
         function add() {
-            var phone = document.getElementById("phone").value;
+
+            var phone = $("#phone").val();
+
             if (phone == "") {
                 alert('请填写号码');
                 return false;
@@ -22,32 +33,63 @@
                    return false;
                 }
             }
-            document.getElementById("action").value = "add";
+           
+            $("#action").val("add");
             Form2.action="largeBlack.aspx";
             Form2.submit();
         }
+
         function delblack(phone) {
+
             window.location.href = "largeBlack.aspx?action=del&phone=" + phone;
         }
+
         function sub() {
-            var fp = document.getElementById("file1").value;
-            if (fp == "") {
+            if ($("#file1").val() == "") {
                 alert('请选择1个文件！');
                 return false;
             }
+
+            var fp = $("#file1").val();
+            //防止上传文件中有空格
+            fp = fp.replace(/(^\s*)|(\s*$)/g, "");
             var ext = fp.substring((fp.lastIndexOf(".") + 1)).toUpperCase();
             if (ext != "TXT") {
                 alert("请选择txt格式文件!");
                 return false;
             }
-            return true;
+
+            $("#action").val("");
+            var formValue = new FormData($("#Form1")[0]);
+            var options = {
+                url: 'largeBlack.aspx?action=import',
+                data: formValue,
+                type: "POST",
+                processData: false,
+                contentType: false,
+                async: false,
+                success: function (r) {
+                    document.body.innerHTML = r;
+
+                },
+                error: function (XMLHttpRequest, textStatus, errorThrown) {
+                    alert("error:" + XMLHttpRequest.status);
+                }
+            };
+            // 发送请求
+            $.ajax(options);
+            return false;//表单设置为不提交数据
         }
+
         function haldcleans() {
+
             if (window.confirm('确定要清理大黑名单吗?')) {
                 Form2.action="largeBlack.aspx?action=handcleans";
                 Form2.submit();
             }
         }
+
+
     </script>
   </head>
   <body topmargin="0" bottommargin="0" leftmargin="0" rightmargin="0">

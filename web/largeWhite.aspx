@@ -2,7 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head>
-    <title>大白名单</title>
+    <title></title>
     <script type="text/javascript">
         function search() { document.getElementById("action2").value = ""; Form2.submit(); }
         function add() {

@@ -1,17 +1,51 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_mmsdraft" %>
-<html>
-<head><meta charset="utf-8" /><title>彩信草稿</title>
-<script type="text/javascript">
-function isdelmms(id){if(confirm('确定删除？'))location.href='mmsdraft.aspx?action=del&mmsid='+id;}
-function showmmsinfos(name,id){location.href='mmssend.aspx?act=importmms&mmsid='+id;}
-</script>
-</head>
-<body>
-<p><a href="mmssend.aspx?act=init">新建彩信</a> | <a href="mmsdraftadd.aspx">添加草稿</a></p>
-<table border="1">
-<tr><th>彩信主题</th><th>彩信大小</th><th>创建时间</th><th>操作</th></tr>
-<%= ViewState["smsList"] %>
-</table>
-<p><%= pageStr %></p>
-</body>
-</html>
+    <title>草稿箱</title>
+    <script language="javascript" type="text/javascript" src="jscript/common.js"></script>
+     <script language="javascript" type="text/javascript" src="jscript/jquery-1.4.2.js"></script>
+	<!-- 内容 -->
+
+
+	<!-- 草稿箱 -->
+	<div class="draft-list">
+		<ul class="title">
+			<li class="draft-list-menu"><span>彩信主题</span></li>
+			<li class="draft-list-compatible">彩信大小</span></li>
+            <li class="draft-list-date"><span>创建时间</span></li>
+            <li class="draft-list-handle"><span>操作</span></li>
+		</ul>
+		<ul class="content">
+			<%=ViewState["smsList"]%>
+				</tbody>
+				<tfoot>
+					<tr>
+						<td colspan="2">
+							<div class="pagination">
+								<%=pageStr%></div>
+					</td>
+				</tr>
+			</tfoot>
+		</table>
+	</div>
+    <script>
+    $(function(){
+
+    function iframeresize(){
+    try
+    {
+        document.getElementById('content-main-box').height = document.getElementById('myFrame').Document.body.offsetHeight; //调整父窗体高度
+
+    }
+    catch (ex)
+    {
+    }
+    }
+
+    //调节页面显示的iframe高度
+    iframeresize(); 
+    
+    window.setInterval(iframeresize,100)
+    
+
+
+    })
+    </script>

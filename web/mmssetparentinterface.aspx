@@ -1,14 +1,24 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="mmssetparentinterface" %>
-<html>
-<head><meta charset="utf-8" /><title>设置彩信任务通道</title>
-<script type="text/javascript">
-function locationframehref(u){location.href=u;}
-</script>
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head>
+    <title></title>
 </head>
 <body>
-<form method="post" action="mmssetparentinterface.aspx?action=set">
-<input type="hidden" name="taskid" value="<%: Request["taskid"] %>" />
-通道 <%= getInterface() %> <input type="submit" value="设置" />
+<form id="clientForm" name="clientForm" method="post" action="mmssetparentinterface.aspx" runat="server">
+<table cellSpacing="0" cellPadding="0" width="100%" border="0">
+    <input id="taskid"  type="hidden" value="<%: taskid %>" name="taskid" >
+    <input type="hidden" name="action" value="set" />
+    <tr>
+        <td height="35" width="90" align="right">
+            通道：
+        </td>
+        <td valign="middle">
+           <%= getInterface() %>
+        </td>
+    </tr>
+</table>
+<input type="submit" value="确定" />
 </form>
 </body>
 </html>

@@ -1,11 +1,31 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="numberfield" %>
+<!DOCTYPE html>
 <html>
-<head><meta charset="utf-8" /><title>号码扩展字段</title></head>
+<head>
+  <meta charset="utf-8" />
+  <title></title>
+</head>
 <body>
-<table border="1">
-<tr><th>启用</th><th>字段</th><th>名称</th><th>操作</th></tr>
+  <div>
+    <div>
+      <div>
+        <table>
+          <tbody>
 <%= ViewState["list"] %>
-</table>
-<p><%= PageStr %></p>
+          </tbody>
+          <tfoot>
+            <tr>
+              <td colspan="13">
+                <div class="pagination">
+                  <%= PageStr %>
+                </div>
+              </td>
+            </tr>
+          </tfoot>
+        </table>
+      </div>
+    </div>
+  </div>
+  <br /><br /><br /><br /><br /><br /><br /><br />
 </body>
 </html>

@@ -1,8 +1,16 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="showmms" %>
-<html>
-<head><meta charset="utf-8" /><title>彩信</title>
+
+<!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
+
+<html xmlns="http://www.w3.org/1999/xhtml">
+<head runat="server">
+    <title></title>
 </head>
-<body>
-<form method="get" action="showmms.aspx">任务ID <input name="taskid" value="<%: Request["taskid"] %>" /> <input type="submit" value="打开" /></form>
+<body style="">
+    <form id="form1" runat="server">
+    <div>
+    任务ID：<input name="taskid" value="<%: Request["taskid"] %>" /> <input type="submit" value="打开" />
+    </div>
+    </form>
 </body>
 </html>

@@ -35,7 +35,6 @@
     </script>
 </head>
 <body>
-<form name="f" method="post" action="submitsms.aspx"><input type="hidden" name="mobile" id="mobile" />
     <div class="t">
         <div class="m">
             <ul>
@@ -188,7 +187,6 @@
         <div id="fade" class="black_overlay"></div>
         <div id="MainBody" class="white_content">
         </div>
-</form>
-<script type="text/javascript">function addtask(){document.getElementById("mobile").value=document.getElementById("telNumber").value;document.f.submit();}</script>
+    </div>
 </body>
 </html>

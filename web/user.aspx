@@ -12,6 +12,7 @@ function opt(url) { var s = ids(); if (s == '') { alert('请选择客户'); retu
 function optdel(url) { if (confirm('确定删除所选客户吗？')) opt(url); }
 function setpriority(title, url) { var s = ids(); if (s == '') { alert('请选择客户'); return; } frames['dlg'].location = url + s; }
 function transtips(title, userid) { frames['dlg'].location = 'usertranssub.aspx?transType=1&userid=' + userid; }
+function sendtips(title, mobile, userid, account) { location.href = 'send.aspx?tel=' + encodeURIComponent(mobile); }
 function setchilduserrights(cuserid) {
     if (confirm('你确定要同步该用户权限给他的下级用户吗？')) location.href = 'user.aspx?action=setchildrights&cuserid=' + cuserid + '&' + query;
 }

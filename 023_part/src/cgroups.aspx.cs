@@ -246,7 +246,7 @@ public partial class _cgroups : Base
 			logmodel.content = "添加建立群组成功";
 			logmodel.userid = u.userid;
 			new BLL.LogBLL().Add(logmodel);
-			Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('添加建立群组成功！');location='contacts.aspx'</script>");
+			Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('添加建立群组成功！');location='cgroups.aspx'</script>");
 			Response.End();
 		}
 	}
@@ -295,7 +295,7 @@ public partial class _cgroups : Base
 			string sql = "update tbl_client set groupid=" + res + " where groupid=" + src + " and userid=" + u.userid;
 			DbHelperSQL.ExecuteSql(sql);
 		}
-		Response.Write("<script type='text/javascript'>alert('通讯录组整组号码转移成功！');location.href='contacts.aspx?groupid=" + groupid + "';</script>");
+		Response.Write("<script type='text/javascript'>alert('通讯录组整组号码转移成功！');location.href='cgroups.aspx?groupid=" + groupid + "';</script>");
 	}
 
 	/// <summary>
@@ -323,7 +323,7 @@ public partial class _cgroups : Base
 		sb.Append("d = new dTree('d');");
 		if (listc != null && listc.Count > 0)
 		{
-			sb.Append("d.add(0,-1,0,' 通讯录组','contacts.aspx','','send.aspx?action=group&groupid=all');");
+			sb.Append("d.add(0,-1,0,' 通讯录组','cgroups.aspx','','send.aspx?action=group&groupid=all');");
 			foreach (Model.Group ur in listc)
 			{
 				string groupname = ur.groupname;
@@ -335,7 +335,7 @@ public partial class _cgroups : Base
 				sb.Append("0, ");
 				sb.Append(ur.groupid + ", ");
 				sb.Append("'" + groupname + "', ");
-				sb.Append("'contacts.aspx?groupid=" + ur.groupid + "', ");
+				sb.Append("'cgroups.aspx?groupid=" + ur.groupid + "', ");
 				//保基本组
 				if (ur.codees == -2)
 				{
@@ -343,7 +343,7 @@ public partial class _cgroups : Base
 				}
 				else
 				{
-					sb.Append("'contacts.aspx?action=delgroup&groupid=" + ur.groupid + "', ");
+					sb.Append("'cgroups.aspx?action=delgroup&groupid=" + ur.groupid + "', ");
 				}
 				sb.Append("'send.aspx?action=group&groupid=" + ur.groupid + "', ");
 				sb.Append("'" + ur.groupname + "', ");
@@ -355,14 +355,14 @@ public partial class _cgroups : Base
 		}
 		else
 		{
-			sb.Append("d.add(0,-1,0,' 通讯录组','contacts.aspx','','send.aspx?action=group&groupid=all');");
+			sb.Append("d.add(0,-1,0,' 通讯录组','cgroups.aspx','','send.aspx?action=group&groupid=all');");
 		}
 		sb.Append("document.write(d);");
 		sb.Append("</script>");
 		sb.Append("</td></tr>");
 		//加组录入部份
 		sb.Append("<TR id='form' style='border-bottom: none;'>");
-		sb.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"contacts.aspx?action=addgroup\" name=\"groupForm\" id=\"groupForm\">");
+		sb.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"cgroups.aspx?action=addgroup\" name=\"groupForm\" id=\"groupForm\">");
 		sb.Append("<td>");
 		sb.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
 		sb.Append("</td>");
@@ -415,7 +415,7 @@ public partial class _cgroups : Base
 		logmodel.content = "删除联系人成功";
 		logmodel.userid = u.userid;
 		new BLL.LogBLL().Add(logmodel);
-		WriteJs("alert('删除联系人成功！');location.href='contacts.aspx?groupid=" + groupid + "';");
+		WriteJs("alert('删除联系人成功！');location.href='cgroups.aspx?groupid=" + groupid + "';");
 	}
 	/// <summary>
 	/// 通讯录号码转移
@@ -433,7 +433,7 @@ public partial class _cgroups : Base
 		logmodel.content = "通讯录号码转移成功";
 		logmodel.userid = u.userid;
 		new BLL.LogBLL().Add(logmodel);
-		Response.Write("<script type='text/javascript'>alert('通讯录号码转移成功！');location.href='contacts.aspx?groupid=" + groupid + "';</script>");
+		Response.Write("<script type='text/javascript'>alert('通讯录号码转移成功！');location.href='cgroups.aspx?groupid=" + groupid + "';</script>");
 	}
 	/// <summary>
 	/// 删除用户
