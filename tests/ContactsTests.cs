@@ -238,4 +238,29 @@ public class ContactsTests(ProgramFixture program)
         }
         return ms.ToArray();
     }
+
+    // The contact list (cgroups.aspx) keeps its own groups and contacts: the group form and the tree lead back to it.
+    [Fact]
+    public async Task ContactListAddsGroupsDrawsItsTreeAndMovesContacts()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag()[..5];
+        foreach (var g in new[] { "甲" + t, "乙" + t })
+            Assert.Contains("添加建立群组成功！');location='cgroups.aspx'", await Post(client, "cgroups.aspx?action=addgroup", ("groupname", g)));
+        var page = await client.GetStringAsync("cgroups.aspx");
+        Assert.Contains("src=\"js/dtree.js\"", page);
+        Assert.Contains("function dTree(", await client.GetStringAsync("js/dtree.js"));
+        string Group(string name) => Regex.Match(page, @"d\.add\((\d+), 0, \d+, '" + name + @"', 'cgroups\.aspx\?groupid=\1', 'cgroups\.aspx\?action=delgroup").Groups[1].Value;
+        string a = Group("甲" + t), b = Group("乙" + t), m = Mobile();
+        Assert.NotEqual("", a);
+        Assert.Contains("添加联系人成功", await Post(client, "customeradd.aspx?action=addcustomer", ("groupid", a), ("clientname", "王" + t), ("mobile", m)));
+        var id = Regex.Match(await client.GetStringAsync("cgroups.aspx?groupid=" + a), "value='(\\d+)\\|" + m).Groups[1].Value;
+
+        Assert.Contains("通讯录号码转移成功", await client.GetStringAsync($"cgroups.aspx?action=chgclientstogroup&srcnumgroupid={b}&myarray={id}&groupid={a}"));
+        Assert.DoesNotContain(m, await client.GetStringAsync("cgroups.aspx?groupid=" + a));
+        Assert.Contains("<td>" + m + "</td><td>王" + t + "</td><td>乙" + t + "</td>", await client.GetStringAsync("cgroups.aspx?groupid=" + b));
+        Assert.Contains("location.href='cgroups.aspx?groupid=" + b, await client.GetStringAsync($"cgroups.aspx?action=changegroupnum&srcgroupid={b}&resgroupid={a}&groupid={b}"));
+        Assert.Contains(m, await client.GetStringAsync("cgroups.aspx?groupid=" + a));
+        Assert.DoesNotContain("'乙" + t + "'", await client.GetStringAsync("cgroups.aspx?action=delgroup&groupid=" + b));
+    }
 }

@@ -43,10 +43,14 @@ public class RechargeTests(ProgramFixture program)
         return Regex.Match(html, "value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>" + account + "<").Groups[1].Value;
     }
 
-    // A recharge dialog as user.aspx/subuser.aspx open it for one customer, then its form sent.
-    static Task<string> Recharge(HttpClient admin, string page, string userid, string point, string type = "充值") =>
-        Submit(admin, $"{page}?payinfo=0&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={userid}&parentuserid=10&cylaniastr=",
-            page, ("point", point), ("money", (int.Parse(point) / 20).ToString()), ("price", "0.05"), ("remark", "r" + Run), ("chargeType", type));
+    // A recharge dialog as user.aspx/subuser.aspx open it for one customer, then its form sent with the values it was
+    // opened with (the 添加 button's script sets action=charge).
+    static Task<string> Recharge(HttpClient admin, string page, string userid, string point, string type = "充值")
+    {
+        var dialog = $"{page}?payinfo=0&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={userid}&parentuserid=10&cylaniastr=";
+        return Submit(admin, dialog, dialog, ("action", "charge"), ("point", point), ("money", (int.Parse(point) / 20).ToString()), ("price", "0.05"),
+            ("remark", "r" + Run), ("chargeType", type));
+    }
 
     static async Task<string> Csv(HttpClient client, string url)
     {

@@ -220,4 +220,22 @@ public class SendSmsTests(ProgramFixture program)
         // csmssend.aspx hands the numbers to nothing (its ReadStringPhones returns null) and reports the failure.
         Assert.Contains("程序异常，上传失败", await admin.Post("csmssend.aspx", ("action", "send"), ("msgcontent", "hi"), ("mobile", "13800138000")));
     }
+
+    // sort.aspx (超长短信) posts its task to submitsms.aspx as js/table.js sends it; an account with long SMS
+    // (manageradd gives islongsms 1) sends past 70 characters, the first account may not.
+    [Fact]
+    public async Task LongSmsIsSentFromTheLongSmsPage()
+    {
+        var admin = await Admin();
+        var account = Unique("long");
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", ("account", account), ("password", "t123456"), ("realname", "长短信"),
+            ("usertype", "0"), ("payinfo", "1"), ("deduct", "0"), ("deductstart", "50"), ("mobile", "13900000012")));
+        var id = Regex.Match(await admin.Get("manager.aspx"), account + @"</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
+        var sender = new User(program.NewClient(), $"account={account}&password=t123456&userid={id}");
+        await sender.SignIn();
+        Assert.Contains("src=\"js/table.js\"", await sender.Get("sort.aspx"));
+        (string, string)[] task = [("taskName", "超长"), ("startTime", ""), ("msgcontent", string.Concat(Enumerable.Repeat("超长短信内容，", 16))), ("mobile", "13800138000\n13900139000"), ("checkcontent", "0")];
+        Assert.Matches(@"^-?\d+$", await sender.Post("submitsms.aspx", task));
+        Assert.Contains("该账号不支持长短", await admin.Post("submitsms.aspx", task));
+    }
 }

@@ -43,7 +43,7 @@
 			</tr>
 			</tbody>
 		</form></table>
+<script type="text/javascript" src="js/jquery.js"></script>
 <script type="text/javascript">
-function $(s){var e=document.getElementById(s.substring(1));return {html:function(h){e.innerHTML=h;}};}
-function change(v){var x=new XMLHttpRequest();x.open('GET','getmodelstemplate.aspx?actions=smscommontypes&levels=2&ptype='+encodeURIComponent(v),true);x.onload=function(){eval(x.responseText);};x.send();}
+function change(v){$.getScript('getmodelstemplate.aspx?actions=smscommontypes&levels=2&ptype='+encodeURIComponent(v));}
 </script>

@@ -1,4 +1,6 @@
 <%@ Page Language="C#" validateRequest="true"  AutoEventWireup="true" Inherits="_subdftask" Debug="true" %>
+<script type="text/javascript" src="js/jquery.js"></script>
+<script type="text/javascript" src="js/jqmodalDialog.js"></script>
 
 <div class="content-box-header">
 		<h3>号百能量-子任务管理[<a href="<%= (Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&") %>">返回</a>]</h3>
@@ -82,6 +84,16 @@
         });
     }) 
 	
+	function opt(url) {
+        var ids = $(':checkbox[name="checkbox"]:checked').map(function () { return this.value; }).get().join(',');
+        if (ids == '') alert('请选择任务'); else if (confirm('你确定要操作吗?')) location.href = url + ids + '&parenttaskid=<%= Request["parenttaskid"] %>';
+    }
+    function setpriority(title, taskid) {
+        JqueryDialog.Open(title, 'currepriority.aspx?taskid=' + taskid, 300, 120);
+    }
+    function getmobiles(title, url) {
+        JqueryDialog.Open(title, url, 600, 400);
+    }
 	function priority(title,taskid) {
         JqueryDialog.Open(title, 'setpriority.aspx?<%= "cylaniastr=" + Request["cylaniastr"] %>&file=subdftask.aspx&taskid=' + taskid + "&parenttaskid=" + parenttaskid, 300, 80);
     }
