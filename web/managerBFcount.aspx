@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="_managerBFcount" ContentType="text/html; charset=utf-8" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="_managerBFcount" %>
 <html>
 <head><title>账户统计</title></head>
 <body>
