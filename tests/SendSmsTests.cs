@@ -217,7 +217,47 @@ public class SendSmsTests(ProgramFixture program)
         Assert.Matches("<td>周一9时30分</td>(?:(?!</TR>).)*13800138030,13900139030(?:(?!</TR>).)*" + content, await admin.Get("looptask.aspx"));
         Assert.Contains("程序异常，上传失败", await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每日"), ("hour", "9"), ("minute", "0"),
             ("msgcontent", "x"), ("mobile", "13800138000"), ("starttime", "not a date")));
-        // csmssend.aspx hands the numbers to nothing (its ReadStringPhones returns null) and reports the failure.
-        Assert.Contains("程序异常，上传失败", await admin.Post("csmssend.aspx", ("action", "send"), ("msgcontent", "hi"), ("mobile", "13800138000")));
+    }
+
+    [Fact]
+    public async Task QuickSendHandsTheTaskToThePlatform()
+    {
+        var admin = await Admin();
+        var content = Unique("快速发送");
+        Assert.Contains("提交任务成功", await admin.Post("csmssend.aspx", ("action", "send"), ("taskName", "q"), ("startTime", "2030-01-02 09:00:00"),
+            ("msgcontent", content), ("mobile", "13800138050\r\n139-0013-9050")));
+        Assert.Matches(@"<td>admin</td><td>2</td><td>2</td>(?:(?!value=').)*?2030-01-02 09:00:00(?:(?!value=').)*?" + Regex.Escape(content),
+            await admin.Get("parentdftaskmy.aspx"));
+    }
+
+    [Fact]
+    public async Task SegmentSendingTakesTheNumbersOfASentTaskByStatus()
+    {
+        var admin = await Admin();
+        var content = Unique("分段重发");
+        var sent = await admin.Post("smsapis.aspx", ("action", "send"), ("userid", "10"), ("account", "admin"), ("password", "admin123"),
+            ("mobile", "13800138061,13800138067"), ("content", content), ("sendTime", ""));
+        var id = Regex.Match(sent, @"<taskID>(\d+)</taskID>").Groups[1].Value;
+        string page = "";
+        for (int i = 0; i < 40 && !(page = await admin.Get($"segment.aspx?action=resend&taskid={id}&status=")).Contains("13800138067"); i++) await Task.Delay(500);
+        Assert.Contains(content + "</textarea>", page);
+        Assert.Contains(">13800138061,13800138067</textarea>", page);
+        Assert.Contains(">13800138067</textarea>", await admin.Get($"segment.aspx?action=resend&taskid={id}&status=2"));
+    }
+
+    [Fact]
+    public async Task PersonalisedTaskIsMarkedForTheGatewayToSendEachLinesText()
+    {
+        var admin = await Admin();
+        var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes("13800138070\t张先生您好\r\n"));
+        var file = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','\d+','\d+','[^']*','([^']+)','1'\)").Groups[1].Value;
+        var start = "2031-01-03 " + DateTime.Now.ToString("HH:mm:ss");
+        Assert.Equal("1", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", start), ("uploadsfilesnames", file))).Trim());
+        using var c = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False");
+        c.Open();
+        var cmd = c.CreateCommand();
+        cmd.CommandText = "select isP2p from tbl_sms_task where startTime=$s";
+        cmd.Parameters.AddWithValue("$s", start);
+        Assert.Equal(1L, cmd.ExecuteScalar());
     }
 }

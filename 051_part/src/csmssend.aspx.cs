@@ -135,7 +135,7 @@ public partial class csmssend : Common.Base
 
     private ClientSms.SendResponse ReadStringPhones(string mobile)
     {
-        ClientSms.SendResponse sr = null;
-        return sr;
+        return ClientSms.SmsLib.sendReq(u.userid, u.account, u.password, mobile, this.msgcontent, this.startTime, this.taskName,
+                                        this.checkcontent, "", "", "");
     }
 }
