@@ -272,4 +272,32 @@ public class TasksTests(ProgramFixture program)
         // once the gateway has filed the stopped task away, it is no one's pending task to stop
         Assert.Contains("操作错误", await Until(sender, $"parentdftaskmy.aspx?action=stop&taskid={task}", b => b.Contains("操作错误")));
     }
+
+    [Fact]
+    public async Task TaskDesk_SearchesByItsFieldsAndPassesAllTasksAwaitingReview()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        await SetReview(admin, "0");
+        try
+        {
+            string first = Unique("全审甲"), second = Unique("全审乙"), today = DateTime.Now.ToString("yyyy-MM-dd");
+            await SendAsCustomer(ids.CustomerId, first, "13800138701,13800138702");
+            var secondId = await SendAsCustomer(ids.CustomerId, second, "13800138711,13800138712");
+            var found = await admin.Get("parentshtask.aspx?account=tcu&company=" + Uri.EscapeDataString("任务测试") + "&scontent=" + Uri.EscapeDataString(first)
+                + "&starttime=" + today + "&endtime=" + Uri.EscapeDataString(today + " 23:59:59"));
+            Assert.Contains(first, found);
+            Assert.DoesNotContain(second, found);
+            Assert.Contains("暂无任务", await admin.Get("parentshtask.aspx?account=tcu&starttime=" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd")));
+
+            var desk = await admin.Get("parentshtask.aspx?action=sendalls");
+            Assert.DoesNotContain(first, desk);
+            Assert.DoesNotContain(second, desk);
+            Assert.Contains("13800138712", await Until(admin, $"statustask.aspx?taskid={secondId}", b => b.Contains("13800138712")));
+        }
+        finally
+        {
+            await SetReview(admin, "1");
+        }
+    }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
 using System.Text;
 using System.Web;
 using BLL;
@@ -46,22 +48,27 @@ public partial class _parentdftaskneedcheck : parentdstask
         else if (u.usertype == 6) where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
         account = Request["account"]; taskidcheck = Request["taskidcheck"]; scontent = Request["scontent"]; company = Request["company"];
         starttime = Request["starttime"]; endtime = Request["endtime"]; issend = Request["issend"]; minNum = Request["minNum"]; maxNum = Request["maxNum"];
-        if (!string.IsNullOrEmpty(account)) where += " and userid in (select userid from tbl_user where account like '%" + account.Replace("'", "''") + "%')";
-        if (!string.IsNullOrEmpty(company)) where += " and userid in (select userid from tbl_user where company like '%" + company.Replace("'", "''") + "%')";
+        string vwhere = "";
+        List<SqlParameter> ps = new List<SqlParameter>();
+        if (!string.IsNullOrEmpty(account)) { vwhere += " and userid in (select userid from tbl_user where account like @account)"; ps.Add(new SqlParameter("@account", "%" + account + "%")); }
+        if (!string.IsNullOrEmpty(company)) { vwhere += " and userid in (select userid from tbl_user where company like @company)"; ps.Add(new SqlParameter("@company", "%" + company + "%")); }
         if (!string.IsNullOrEmpty(taskidcheck) && DataValidate.IsNumber(taskidcheck)) where += " and taskid =" + taskidcheck;
-        if (!string.IsNullOrEmpty(scontent)) where += " and msgcontent like '%" + scontent.Trim().Replace("'", "''") + "%'";
-        if (!string.IsNullOrEmpty(starttime)) where += " and createTime>='" + starttime.Replace("'", "''") + "'";
-        if (!string.IsNullOrEmpty(endtime)) where += " and createTime<='" + endtime.Replace("'", "''") + "'";
+        if (!string.IsNullOrEmpty(scontent)) { vwhere += " and msgcontent like @scontent"; ps.Add(new SqlParameter("@scontent", "%" + scontent.Trim() + "%")); }
+        if (!string.IsNullOrEmpty(starttime)) { vwhere += " and createTime>=@starttime"; ps.Add(new SqlParameter("@starttime", starttime)); }
+        if (!string.IsNullOrEmpty(endtime)) { vwhere += " and createTime<=@endtime"; ps.Add(new SqlParameter("@endtime", endtime)); }
         if (!string.IsNullOrEmpty(issend) && DataValidate.IsNumber(issend)) where += " and issend=" + issend;
         if (!string.IsNullOrEmpty(minNum) && DataValidate.IsNumber(minNum)) where += " and msgCount<=" + minNum;
         if (!string.IsNullOrEmpty(maxNum) && DataValidate.IsNumber(maxNum)) where += " and msgCount>=" + maxNum;
 
         TaskBLL taskBLL = new TaskBLL();
-        if (sendall)
+        // The paging procedure takes its where-clause as text: the tasks of the list that match the searched values
+        // are found here, with the values as parameters, and handed to it by id; sendall passes them all.
+        if (vwhere.Length > 0 || sendall)
         {
             string ids = "";
-            foreach (Model.parenttask t in taskBLL.GetParentModelList(where)) ids += t.taskID + ",";
-            if (ids.Length > 0) this.sendTask(ids);
+            foreach (DataRow r in DbHelperSQL.Query("select taskid from v2_sms_task_u_view where" + where + vwhere, ps.ToArray()).Tables[0].Rows) ids += "," + r[0];
+            if (sendall && ids.Length > 0) this.sendTask(ids.Substring(1));
+            if (vwhere.Length > 0) where += " and taskid in(0" + ids + ")";
         }
         int count;
         this.PageIndex = DataConverter.StrToInt(Request["page"], 1);
