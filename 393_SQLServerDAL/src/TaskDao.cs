@@ -186,9 +186,9 @@ namespace SQLServerDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("insert into tbl_sms_task(");
-            strSql.Append("userid,taskName,msgContent,msgCount,remark,filepath,issend,num,fileurl,isread,iscall,starttime,mobiles,isaudit)");
+            strSql.Append("userid,taskName,msgContent,msgCount,remark,filepath,issend,num,fileurl,isread,iscall,starttime,mobiles,isaudit,isP2p)");
             strSql.Append(" values (");
-            strSql.Append("@userid,@taskName,@msgContent,@msgCount,@remark,@filepath,@issend,@num,@fileurl,@isread,@iscall,@starttime,@mobiles,@isaudit)");
+            strSql.Append("@userid,@taskName,@msgContent,@msgCount,@remark,@filepath,@issend,@num,@fileurl,@isread,@iscall,@starttime,@mobiles,@isaudit,@isP2p)");
             strSql.Append(";select SCOPE_IDENTITY() as id");
             SqlParameter[] parameters = {                  
 					new SqlParameter("@userid", SqlDbType.Int,4),
@@ -204,7 +204,8 @@ namespace SQLServerDAL
 					new SqlParameter("@iscall", SqlDbType.Int,4),
                     new SqlParameter("@starttime", SqlDbType.VarChar,30),
                     new SqlParameter("@mobiles",SqlDbType.Text),
-                    new SqlParameter("@isaudit", SqlDbType.Int,4)
+                    new SqlParameter("@isaudit", SqlDbType.Int,4),
+                    new SqlParameter("@isP2p", SqlDbType.Int,4)
                     };         
             parameters[0].Value = model.userid;
             parameters[1].Value = model.taskName;
@@ -220,6 +221,7 @@ namespace SQLServerDAL
             parameters[11].Value = model.startTime;
             parameters[12].Value = model.mobiles;
             parameters[13].Value = model.isaudit;
+            parameters[14].Value = model.isP2p;
 
             object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             if (obj == null)
