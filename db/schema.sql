@@ -2748,7 +2748,7 @@ BEGIN
 
     BEGIN TRAN
     UPDATE tbl_vms_sub_task SET status = 4 WHERE taskid = @taskid AND status IN (-1, 0, 1)
-    UPDATE tbl_vms_task SET status = 4, issend = 3, isread = 1, success = TotalCount - @unsent WHERE taskid = @taskid
+    UPDATE tbl_vms_task SET status = 3, issend = 3, isread = 1, success = TotalCount - @unsent WHERE taskid = @taskid
     IF @unsent > 0
     BEGIN
         UPDATE tbl_user SET Vmsisusedpoint = Vmsisusedpoint - @unsent, Vmsremainpoint = Vmsremainpoint + @unsent WHERE userid = @userid

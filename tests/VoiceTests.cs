@@ -130,7 +130,7 @@ public class VoiceTests(ProgramFixture program)
         Assert.Contains($"value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
 
         Assert.Contains("终止任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=stop&taskid={stopped}"));
-        Assert.Contains("手动完成", await admin.GetStringAsync($"vmsparenttask.aspx?taskid={stopped}"));
+        Assert.Contains("终止发送", await admin.GetStringAsync($"vmsparenttask.aspx?taskid={stopped}"));
 
         Assert.Contains("完成任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=finish&taskid={finished}"));
         Assert.Contains("手动完成", await admin.GetStringAsync($"vmsparenttask.aspx?taskid={finished}"));
