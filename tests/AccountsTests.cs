@@ -181,4 +181,63 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("value=\"110103\" checked", power);
         Assert.DoesNotContain("value=\"110106\" checked", power);
     }
+
+    [Fact]
+    public async Task RechargeAndEditReturnToTheFilteredCustomerList()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "rf" + Run;
+        await AddCustomer(admin, a, "Back");
+        string id = await CustomerId(admin, a);
+        var edit = WebUtility.HtmlDecode(Regex.Match(await admin.GetStringAsync("user.aspx?account=" + a), "useredit\\.aspx\\?userid=" + id + "&[^']+").Value);
+        var back = "user.aspx?account=" + a + "&";
+        Assert.Contains("编辑客户成功');location.href='" + back, await Submit(admin, edit, "useredit.aspx?action=edit"));
+        var recharge = $"recharge.aspx?payinfo=1&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={id}&parentuserid=10&" + edit.Split('&')[1];
+        var done = await Submit(admin, recharge, "recharge.aspx", ("point", "3"));
+        Assert.Contains("充值成功');parent.locationframehref('" + back, done);
+        Assert.Contains(">" + a + "<", await admin.GetStringAsync(Regex.Match(done, "locationframehref\\('([^']+)'").Groups[1].Value));
+    }
+
+    [Fact]
+    public async Task VipCustomerListDeletesTheCustomer()
+    {
+        using var admin = await program.SignedInClient();
+        string a = "vd" + Run;
+        await AddCustomer(admin, a, "Vip" + Run);
+        string id = await CustomerId(admin, a);
+        var del = Regex.Match(await admin.GetStringAsync("vipuser.aspx?company=Vip" + Run), "<a href='(user\\.aspx\\?action=del[^']*)'>删除</a>").Groups[1].Value;
+        Assert.DoesNotContain(">" + a + "<", await admin.GetStringAsync(del));
+        Assert.Equal("", await CustomerId(admin, a));
+        Assert.Contains(">" + a + "</td>", await admin.GetStringAsync("hisuser.aspx?account=" + a));
+    }
+
+    [Fact]
+    public async Task CustomersMoveToAnotherProgramGroupAndGetItsPackages()
+    {
+        using var admin = await program.SignedInClient();
+        async Task<string> Post(string url, params (string Key, string Value)[] form) =>
+            await (await admin.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Key, f.Value))))).Content.ReadAsStringAsync();
+        string a = "mg" + Run, pkg = "pk" + Run, from = "pga" + Run, to = "pgb" + Run;
+        await AddCustomer(admin, a, "Move");
+        string id = await CustomerId(admin, a);
+        Assert.Contains("添加套餐成功", await Post("programadd.aspx", ("action", "add"), ("packagetype", "0"), ("package", pkg), ("point", "100"), ("money", "10"), ("packagedesc", "d")));
+        var pid = Regex.Match(await admin.GetStringAsync("program.aspx"), pkg + "</td>.*?programedit.aspx\\?id=(\\d+)").Groups[1].Value;
+        var groups = new Dictionary<string, string>();
+        foreach (var g in new[] { from, to })
+        {
+            Assert.Contains("添加套餐组成功", await Post("programgroupadd.aspx", ("action", "add"), ("packageGroupName", g), ("remark", "r"), ("userTips", "t")));
+            groups[g] = Regex.Match(await admin.GetStringAsync("programgroup.aspx?packageGroupName=" + g), "programgroupedit.aspx\\?packageGroupId=(\\d+)").Groups[1].Value;
+        }
+        Assert.Contains("套餐组设置套餐信息成功", await Post("programgroupRelation.aspx", ("action", "edit"), ("packageGroupId", groups[to]), ("packageID", pid), ("cylaniastr", "")));
+        Assert.Contains("编辑客户成功", await Submit(admin, "useredit.aspx?userid=" + id, "useredit.aspx?action=edit", ("packageGroupId", groups[from])));
+        int Rows(string csv) => Regex.Matches(csv, "^\\d+," + id + ",", RegexOptions.Multiline).Count;
+        int before = Rows(await admin.GetStringAsync("excelUserInterface.aspx"));
+
+        var list = await admin.GetStringAsync("programgroup.aspx?packageGroupName=" + from);
+        var trans = WebUtility.HtmlDecode(Regex.Match(list, "programgrouptransRelation\\.aspx\\?[^\\\\\"]+").Value);
+        var moved = await Post("programgrouptransRelation.aspx", ("action", "edit"), ("packageGroupId", groups[from]), ("packageGroupIds", groups[to]), ("cylaniastr", trans.Split("cylaniastr=")[1]));
+        Assert.Contains("客户通道组设置通道信息成功');parent.locationframehref('programgroup.aspx?packageGroupName=" + from + "&page=1')", moved);
+        Assert.Contains("<td>packageGroupId</td><td>" + groups[to] + "</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
+        Assert.Equal(before, Rows(await admin.GetStringAsync("excelUserInterface.aspx")));
+    }
 }

@@ -213,7 +213,7 @@ public partial class _programgroup : Common.Base
         RecordCount = totalcount;
         int page = DataConverter.StrToInt(Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         param = "packageGroupName=" + HttpUtility.UrlEncode(packageGroupName) + "&page=" + page;
-        param = "cylaniastr=" + param.Replace("=", "rw10").Replace("&", "mykj");
+        param = "cylaniastr=" + param.Replace("=", "rw10").Replace("&", "lornenix");
         var str = new StringBuilder();
         if (list != null && list.Count > 0)
         {

@@ -96,7 +96,7 @@ public partial class _programgroupedit : Common.Base
             l.userid = u.userid;
             (new LogBLL()).Add(l);
 
-            Response.Write("<script type='text/javascript'>alert('编辑套餐组成功');location.href='programgroup.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&")) + "';</script>");
+            Response.Write("<script type='text/javascript'>alert('编辑套餐组成功');location.href='programgroup.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "';</script>");
             Response.End();
         }
         else

@@ -1229,7 +1229,7 @@ public partial class _useredit : Base, IRequiresSessionState
             new BLL.LogBLL().Add(log);
 
             string cylaniastr = Request["cylaniastr"];
-            Response.Write("<script type='text/javascript'>alert('编辑客户成功');location.href='user.aspx?" + HttpUtility.JavaScriptStringEncode(cylaniastr.Replace("rw10", "=").Replace("mykj", "&")) + "';</script>");
+            Response.Write("<script type='text/javascript'>alert('编辑客户成功');location.href='user.aspx?" + HttpUtility.JavaScriptStringEncode(cylaniastr.Replace("rw10", "=").Replace("lornenix", "&")) + "';</script>");
             Response.End();
             
         }

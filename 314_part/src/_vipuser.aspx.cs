@@ -221,7 +221,7 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
                 str = str + "<TR><td style='padding-left:5px;'>" + ue.userid + "</td><td title='" + HttpUtility.HtmlAttributeEncode(ue.company) + "'>" + HttpUtility.HtmlEncode(company_) + "</td><td>" + HttpUtility.HtmlEncode(ue.account) + "</td><td>" + HttpUtility.HtmlEncode(ue.realname) + "</td><td>" + ue.point + "/" + (ue.point - ue.isusedpoint) + "</td><td>" + ue.mmspoint + "/" + (ue.mmspoint - ue.mmsisusedpoint) + "</td><td>" + HttpUtility.HtmlEncode(ue.mobile) + "</td><td>";
                 if (checkright(412))
                 {
-                    str = str + "<a href='user.aspx?action=del&userid=" + ue.userid + "'>删除</a> | ";
+                    str = str + "<a href='user.aspx?action=del&ids=" + ue.userid + "'>删除</a> | ";
                 }
                 if (checkright(413))
                 {

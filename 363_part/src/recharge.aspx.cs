@@ -198,12 +198,12 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
                 new BLL.LogBLL().Add(log);
 
 
-                this.WriteJs("alert('充值成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('充值成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
                 
             }
             else
             {
-                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
             }
         }
         else if (chargeType == "返还")//返还
@@ -218,12 +218,12 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
                 log.userid = u.userid;
                 new BLL.LogBLL().Add(log);
 
-                this.WriteJs("alert('返还成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('返还成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
 
             }
             else
             {
-                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
             }
         }
         else if (chargeType == "失败返还")
@@ -238,12 +238,12 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
                 log.userid = u.userid;
                 new BLL.LogBLL().Add(log);
 
-                this.WriteJs("alert('失败返还成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('失败返还成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
 
             }
             else
             {
-                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('余额不足！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
             }
         }
         else if (chargeType == "扣除")//扣除
@@ -257,12 +257,12 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
                 log.content = u.account + "为" + user_p.account + "扣除成功,点数：" + point + "，金额：" + money;
                 log.userid = u.userid;
                 new BLL.LogBLL().Add(log);
-                this.WriteJs("alert('扣除成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('扣除成功');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
 
             }
             else
             {
-                this.WriteJs("alert('扣除点数大于客户剩余点数！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("mykj", "&") + "');");
+                this.WriteJs("alert('扣除点数大于客户剩余点数！');parent.locationframehref('" + jumpUrl + "?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');");
             }
         }
 
