@@ -149,7 +149,7 @@ protected void Page_Load(object sender, EventArgs e)
     private void deluserpackageGroupId(String packageGroupIds, int IsMms)
     {
         UserBLL userBLL = new UserBLL();
-        // Clears all channel assignments of every customer now in the target group, including
+        // Clears all package assignments of every customer now in the target group, including
         // customers that were already there before the move, so their rows are rebuilt too.
         userBLL.DeleteInterface("delete from tbl_userpackage where userid in (select userid from tbl_user where packageGroupId=" + packageGroupIds + ") ");
     }
@@ -168,8 +168,8 @@ protected void Page_Load(object sender, EventArgs e)
                 {
                     // One row is added per customer per relation of the target group; with no
                     // relations or no customers, nothing is added and the customers are left
-                    // without channel rows.
-                    userBLL.AddInterface("" + us.userid, "" + relation.packageId, "" + relation.ismms);
+                    // without package rows.
+                    userBLL.AddPackages("" + us.userid, "" + relation.packageId, "" + relation.ismms);
                 }
             }
         }
