@@ -184,4 +184,25 @@ public class StatisticsTests(ProgramFixture program)
         Assert.Equal(0L, Sql($"select count(*) from tbl_returnstatus{year}01"));
         Assert.Contains("状态报告数据清理成功", await admin.GetStringAsync("log.aspx?content=" + Uri.EscapeDataString("状态报告数据清理")));
     }
+
+    [Fact]
+    public async Task DailyStatementShowsMmsRecharges()
+    {
+        var admin = await program.SignedInClient();
+        string account = "mr" + Run;
+        Assert.Contains("添加客户成功", await Post(admin, "useraddFast.aspx?action=add", await Form(admin, "useraddFast.aspx", ("account", account),
+            ("password", "t123456"), ("realname", "彩充" + Run), ("company", "彩充" + Run), ("payinfo", "1"), ("mobile", "13900000033"))));
+        var id = Regex.Match(await admin.GetStringAsync("user.aspx?account=" + account), "value='(\\d+)' />\\d+</td><td><a title='查看'").Groups[1].Value;
+        var page = $"mmsrecharge.aspx?payinfo=0&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={id}&parentuserid=10&cylaniastr=";
+        Assert.Contains("充值彩信成功", await Post(admin, "mmsrecharge.aspx", await Form(admin, page, ("point", "300"), ("money", "30"), ("price", "0.1"), ("chargeType", "充值"))));
+        Assert.Contains("<td>无</td><td>共充值300条/共30元/每条0.100元</td>", await admin.GetStringAsync("parenttasksendday.aspx?account=" + account));
+    }
+
+    [Fact]
+    public async Task CustomerExportHasEachCustomersFields()
+    {
+        var s = await Prepare();
+        var admin = await program.SignedInClient();
+        Assert.Matches($"\n{s.CustomerId},{Customer},{Company},客户{Run},[^\\n]*,13900000032,", await Csv(admin, "excel/userexcel.aspx?action=excel"));
+    }
 }

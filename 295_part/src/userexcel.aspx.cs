@@ -103,7 +103,7 @@ public partial class excel_userexcel : Base
 
        BLL.UserBLL ubll = new BLL.UserBLL();
         this.PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.user> userList = ubll.GetPageList(pageSize, PageIndex, strWhere, filedOrder, out recordCount, order);
+        List<Model.user> userList = ubll.GetPageList(pageSize, PageIndex, strWhere, "*", out recordCount, order);
         CreateExcel(userList, title, "userpoint" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
 
     }

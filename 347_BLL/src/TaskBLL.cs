@@ -778,6 +778,8 @@ namespace BLL
 
         public List<Model.countvoucher> DataTableMmsVoucherCountToList(DataTable dt)
         {
+            // The per-customer rows have no time column, which the MMS mapping reads.
+            if (!dt.Columns.Contains("mmscreatetime")) dt.Columns.Add("mmscreatetime");
             List<Model.countvoucher> modelList = new List<Model.countvoucher>();
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
@@ -786,7 +788,7 @@ namespace BLL
                 for (int n = 0; n < rowsCount; n++)
                 {
                     model = new Model.countvoucher();
-                    model = DataTablesHelper.getcountvoucher2(dt.Rows[n]);
+                    model = DataTablesHelper.getcountvoucher6(dt.Rows[n]);
                     modelList.Add(model);
                 }
             }
