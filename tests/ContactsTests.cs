@@ -238,4 +238,18 @@ public class ContactsTests(ProgramFixture program)
         }
         return ms.ToArray();
     }
+
+    [Fact]
+    public async Task ContactExportPutsEachFieldUnderItsHeader()
+    {
+        var client = await program.SignedInClient();
+        var t = Tag();
+        var gid = await AddGroup(client, "导出" + t);
+        var m = Mobile();
+        Assert.Contains("添加联系人成功", await Post(client, "customeradd.aspx?action=addcustomer", ("groupid", gid), ("clientname", "e" + t), ("mobile", m),
+            ("birthday", "5.20"), ("qq", "12345"), ("email", "e@x.cn")));
+        var csv = Encoding.Latin1.GetString(await client.GetByteArrayAsync("excel/customerexcel.aspx?groupid=" + gid)).Split('\n');
+        Assert.Equal(11, csv[0].Split(',').Length);
+        Assert.Matches("^e" + t + ",," + m + ",\\d{4}-05-20,12345,e@x\\.cn,(,){4}$", csv[1]);
+    }
 }

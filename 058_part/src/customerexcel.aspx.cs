@@ -160,7 +160,7 @@ public partial class excel_customerexcel : Common.Base
         {
             foreach (Client status in statusList)
             {
-                QZH = "" + QZH + status.clientname + "," + status.call + "," + status.mobile + "," + status.qq + "," +
+                QZH = "" + QZH + status.clientname + "," + status.call + "," + status.mobile + "," + status.birthday + "," + status.qq + "," +
                       status.email + "," + status.post + "," + status.company + "," + status.compaymobile + "," +
                       status.address.Replace(",", "，").Replace("\r\n", "").Replace("\n", "") + "," + status.remark.Replace(",", "，").Replace("\r\n", "").Replace("\n", "") + "\n";
                 resp.Write(QZH);
