@@ -107,7 +107,7 @@ public class _segment : Common.Base, System.Web.SessionState.IRequiresSessionSta
      {
 
          string taskid = Request["taskid"];
-         Model.parenttask p = new TaskBLL().GetParentModel(int.Parse(taskid));
+         Model.parenttask p = new TaskBLL().GetParentModel(int.Parse(taskid)) ?? new TaskBLL().GetParentLogModel(int.Parse(taskid));
          sms = p.msgContent;
 
          userid = p.userid + "";
@@ -131,7 +131,7 @@ public class _segment : Common.Base, System.Web.SessionState.IRequiresSessionSta
              strWhere = strWhere + " and taskid='" + int.Parse(taskid) + "'";
          }
 
-         string[] splits = p.startTime.Split("-".ToCharArray());
+         string[] splits = p.startTime.Split("-/".ToCharArray());
          string tablename = "";
          for (int i = 0; i < splits.Length; i++)
          {
@@ -148,7 +148,7 @@ public class _segment : Common.Base, System.Web.SessionState.IRequiresSessionSta
                  }
                  else
                  {
-                     tablename = tablename + "0" + spli;
+                     tablename = tablename + "0" + int.Parse(spli);
                  }
              }
          }
