@@ -29,10 +29,25 @@ GO
 -- (“1为不开启审核功能”); smslongs: longest SMS text in characters; mmsSizes: largest MMS in KB.
 INSERT INTO tbl_config (status, auditType, dfAuditType, ismms, smslongs, mmsSizes, useMinMax, minNum, maxNum,
     mobilemaxsend, MustSendNums, stoptaskTypes, autosorts, setuseagents, priorityKeyword, whiteKeyword, blackKeyword,
-    alarmMobile, alarmEmail, alarmSign, containstextusedtext, rechargemessagetext, rechargemessagedates, sortfirstuser)
+    alarmMobile, alarmEmail, alarmSign, containstextusedtext, rechargemessagetext, rechargemessagedates, sortfirstuser, timesWhiteStartNum)
 VALUES (1, 0, 0, 0, 500, 100, 0, 0, 0,
     0, 0, 0, 0, 0, '', '', '',
-    '', '', '', '', '', '', '')
+    '', '', '', '', '', '', '', 2)
+GO
+
+-- The platform's own lists, single rows with id 0: the white list (whitebak.aspx reads and saves tbl_white id 0)
+-- and the platform's forbidden words (keyword.aspx and importkeyword.aspx save tbl_keyword keywordid 0).
+SET IDENTITY_INSERT tbl_white ON
+GO
+INSERT INTO tbl_white (id, userid, mobile) VALUES (0, 0, '')
+GO
+SET IDENTITY_INSERT tbl_white OFF
+GO
+SET IDENTITY_INSERT tbl_keyword ON
+GO
+INSERT INTO tbl_keyword (keywordid, keyword, keywordz, InterfaceID) VALUES (0, '', '', 0)
+GO
+SET IDENTITY_INSERT tbl_keyword OFF
 GO
 
 -- The single template rows that their pages read with "select top 1" and update without a where:

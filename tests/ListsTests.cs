@@ -199,4 +199,17 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("程序异常", await (await Upload(admin, "importkeyword.aspx", "importkeyword.aspx?action=upload", "k.txt", "")).Content.ReadAsStringAsync());
         Assert.Contains("数据丢失导致屏蔽词清除失败", await admin.GetStringAsync("keyword.aspx?action=clear"));
     }
+
+    [Fact]
+    public async Task PlatformWhiteListAndForbiddenWordsAreSaved()
+    {
+        using var admin = await program.SignedInClient();
+        string m1 = Mobile(), m2 = Mobile(), word = "平台词" + Rnd.Next(100000);
+        await Post(admin, "whitebak.aspx?action=add", ("mobile", m1 + "," + m2 + ",12"));
+        Assert.Contains(">" + m1 + "," + m2 + "</textarea>", await admin.GetStringAsync("whitebak.aspx"));
+        await Post(admin, "keyword.aspx?action=add", ("keyword", word + "\r\n赌球"), ("keywordz", ""));
+        Assert.Contains(">" + word + ",赌球</textarea>", await admin.GetStringAsync("keywordview.aspx?keywordid=0"));
+        Assert.Contains("导入屏蔽词成功", await (await Upload(admin, "importkeyword.aspx", "importkeyword.aspx?action=upload", "k.txt", "导入" + word + "\r\n")).Content.ReadAsStringAsync());
+        Assert.Contains(">" + word + ",赌球,导入" + word + "</textarea>", await admin.GetStringAsync("keywordview.aspx?keywordid=0"));
+    }
 }
