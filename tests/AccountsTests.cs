@@ -217,7 +217,7 @@ public class AccountsTests(ProgramFixture program)
         using var admin = await program.SignedInClient();
         async Task<string> Post(string url, params (string Key, string Value)[] form) =>
             await (await admin.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Key, f.Value))))).Content.ReadAsStringAsync();
-        string a = "mg" + Run, pkg = "pk" + Run, from = "pga" + Run, to = "pgb" + Run;
+        string a = "mv" + Run, pkg = "pk" + Run, from = "pga" + Run, to = "pgb" + Run;
         await AddCustomer(admin, a, "Move");
         string id = await CustomerId(admin, a);
         Assert.Contains("添加套餐成功", await Post("programadd.aspx", ("action", "add"), ("packagetype", "0"), ("package", pkg), ("point", "100"), ("money", "10"), ("packagedesc", "d")));
