@@ -205,7 +205,7 @@ namespace SQLServerDAL
                     new SqlParameter("@starttime", SqlDbType.VarChar,30),
                     new SqlParameter("@mobiles",SqlDbType.Text),
                     new SqlParameter("@isaudit", SqlDbType.Int,4),
-                    new SqlParameter("@isP2p", model.isP2p)
+                    new SqlParameter("@isP2p", SqlDbType.Int,4)
                     };         
             parameters[0].Value = model.userid;
             parameters[1].Value = model.taskName;
@@ -221,6 +221,7 @@ namespace SQLServerDAL
             parameters[11].Value = model.startTime;
             parameters[12].Value = model.mobiles;
             parameters[13].Value = model.isaudit;
+            parameters[14].Value = model.isP2p;
 
             object obj = DbHelperSQL.GetSingle(strSql.ToString(), parameters);
             if (obj == null)
