@@ -61,18 +61,16 @@ public partial class _parentdftaskneedcheck : parentdstask
         if (!string.IsNullOrEmpty(maxNum) && DataValidate.IsNumber(maxNum)) where += " and msgCount>=" + maxNum;
 
         TaskBLL taskBLL = new TaskBLL();
-        // The paging procedure takes its where-clause as text: the tasks of the list that match the searched values
-        // are found here, with the values as parameters, and handed to it by id; sendall passes them all.
-        if (vwhere.Length > 0 || sendall)
+        where += vwhere;
+        if (sendall)
         {
             string ids = "";
-            foreach (DataRow r in DbHelperSQL.Query("select taskid from v2_sms_task_u_view where" + where + vwhere, ps.ToArray()).Tables[0].Rows) ids += "," + r[0];
-            if (sendall && ids.Length > 0) this.sendTask(ids.Substring(1));
-            if (vwhere.Length > 0) where += " and taskid in(0" + ids + ")";
+            foreach (DataRow r in DbHelperSQL.Query("select taskid from v2_sms_task_u_view where" + where, ps.ToArray()).Tables[0].Rows) ids += "," + r[0];
+            if (ids.Length > 0) this.sendTask(ids.Substring(1));
         }
         int count;
         this.PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.parenttask> taskList = taskBLL.GetPageParentTaskList(50, PageIndex, where, "*", out count, "order by taskid desc");
+        List<Model.parenttask> taskList = taskBLL.ParentDataTableToList(DbHelperSQL.QueryPage(50, PageIndex, where, "*", "v2_sms_task_u_view", "order by taskid desc", out count, ps.ToArray()).Tables[0]);
         this.RecordCount = count;
         string query = "account=" + account + "&issend=" + issend + "&scontent=" + scontent + "&taskidcheck=" + taskidcheck + "&company=" + company
             + "&starttime=" + starttime + "&endtime=" + endtime + "&minNum=" + minNum + "&maxNum=" + maxNum;
