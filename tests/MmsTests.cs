@@ -159,17 +159,9 @@ public class MmsTests(ProgramFixture program)
         var admin = await program.SignedInClient();
         var title = await SendMms(admin, "号码" + Run, "13800000011,13300000012,13000000013");
         var list = await Until(() => admin.GetStringAsync("parentmmstask.aspx?taskName=" + title), "getMMSMobiles.aspx?action=yd");
-        // The gateway files the task's numbers by carrier; its stand-in does not, so they are written here as it writes them.
-        using (var c = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False"))
-        {
-            c.Open();
-            var cmd = c.CreateCommand();
-            cmd.CommandText = "update tbl_mms_task set Mobiles='13800000011,13300000012,13000000013',CmMobiles='13800000011',CtMobiles='13300000012',CuMobiles='13000000013' where TaskName=$t";
-            cmd.Parameters.AddWithValue("$t", title);
-            cmd.ExecuteNonQuery();
-        }
+        // the gateway files the task's numbers, all and by carrier, when it splits the task
         var all = Regex.Match(list, "getmobiles\\('查看所有号码','([^']+)'").Groups[1].Value;
-        Assert.Contains(">13800000011\r\n13300000012\r\n13000000013</textarea>", await admin.GetStringAsync(all));
+        Assert.Contains(">13800000011\r\n13300000012\r\n13000000013</textarea>", await Until(() => admin.GetStringAsync(all), "13000000013</textarea>"));
         Assert.Contains(">13800000011</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看移动号码','([^']+)'").Groups[1].Value));
         Assert.Contains(">13300000012</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看电信号码','([^']+)'").Groups[1].Value));
         Assert.Contains(">13000000013</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看联通号码','([^']+)'").Groups[1].Value));

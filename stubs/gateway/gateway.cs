@@ -42,10 +42,10 @@
 // registered as "彩信网关通道" when there is none): a new task (status 0, isread 0) gets one sub task (tbl_mms_sub_task, with
 // the task's numbers, or those of its numbers file NoFilePath;
 // with no channel it keeps interfaceid 0 and the task status 8 until mmssetparentinterface.aspx sets one), isread=1,
-// issend=6, and Cmnum/Cunum/Ctnum its numbers by operator as for SMS (unless the send page counted them); an audited
-// task (isaudit 1 or 2) whose AtTime has come gets one tbl_mms_log row per number (Status 0), sub task status 1, task
-// status 1 (正在发送); the next round reports each number by the same last-digit rule into
-// tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
+// issend=6, Mobiles its numbers, and Cmnum/Cunum/Ctnum with CmMobiles/CuMobiles/CtMobiles its numbers by operator as
+// for SMS (unless the send page counted them); an audited task (isaudit 1 or 2) whose AtTime has come gets one
+// tbl_mms_log row per number (Status 0), sub task status 1, task status 1 (正在发送); the next round reports each
+// number by the same last-digit rule into tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
 // task's DeductNum), the task status 2 (已完成).
 // The month tables that the status pages read, tbl_returnstatusYYYYMM (the layout of tbl_sms_log) and tbl_callYYYYMM
 // (that of tbl_mo_log), it makes on start and when the month turns, for the last twelve months, this one and the next.
@@ -403,12 +403,16 @@ class Gateway
                 + "values(@p0,0,0,@p1,@p2,@p3,@p4,0,@p5,@p6,@p7,@p8,@p9,@p10,@p11,0,getdate())",
                 t["taskid"], numbers.Length, interfaceid, t["UserID"], Int(t["priority"]), t["MMFilePath"], t["NoFilePath"], t["MMFileRelativePath"],
                 t["NoFileRelativePath"], t["TaskName"], When(t["AtTime"]).ToString("yyyy-MM-dd HH:mm:ss"), string.Join(",", numbers));
-            // the task's numbers by operator (移动 Cmnum, 联通 Cunum, 电信 Ctnum), unless the send page counted them (mmssend.aspx)
+            // the task's numbers by operator (移动 Cmnum/CmMobiles, 联通 Cunum/CuMobiles, 电信 Ctnum/CtMobiles), unless the send page
+            // counted them (mmssend.aspx)
             Dictionary<string, int> by = new Dictionary<string, int> { { "yd", Int(t["Cmnum"]) }, { "lt", Int(t["Cunum"]) }, { "dx", Int(t["Ctnum"]) } };
+            Dictionary<string, string> list = new Dictionary<string, string> { { "yd", Convert.ToString(t["CmMobiles"]) }, { "lt", Convert.ToString(t["CuMobiles"]) }, { "dx", Convert.ToString(t["CtMobiles"]) } };
             if (by["yd"] + by["lt"] + by["dx"] == 0)
-                foreach (string n in numbers) if (Carrier(n) != null) by[Carrier(n)]++;
-            Exec("update tbl_mms_task set isread=1,issend=6,status=@p1,Remark=@p2,Cmnum=@p3,Cunum=@p4,Ctnum=@p5 where taskid=@p0", t["taskid"], interfaceid == 0 ? 8 : 0,
-                interfaceid == 0 ? "包含未分配通道" : "分包完成，待发送", by["yd"], by["lt"], by["dx"]);
+                foreach (string n in numbers)
+                    if (Carrier(n) != null) { by[Carrier(n)]++; list[Carrier(n)] += (list[Carrier(n)] == "" ? "" : ",") + n; }
+            Exec("update tbl_mms_task set isread=1,issend=6,status=@p1,Remark=@p2,Cmnum=@p3,Cunum=@p4,Ctnum=@p5,CmMobiles=@p6,CuMobiles=@p7,CtMobiles=@p8,Mobiles=@p9 where taskid=@p0",
+                t["taskid"], interfaceid == 0 ? 8 : 0, interfaceid == 0 ? "包含未分配通道" : "分包完成，待发送", by["yd"], by["lt"], by["dx"], list["yd"], list["lt"], list["dx"],
+                string.Join(",", numbers));
             Console.WriteLine("gateway: mms task " + t["taskid"] + " split, channel " + interfaceid);
         }
         // a channel set by an operator (mmssetparentinterface.aspx) on a task that had none
