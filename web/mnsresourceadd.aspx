@@ -5,19 +5,20 @@
 var mmsinfo={};var cur=1;
 function UrlDecode(s){try{return decodeURIComponent(s.replace(/\+/g,' '));}catch(e){return unescape(s);}}
 function addmms(){var f=document.getElementById('framenum');f.value=parseInt(f.value)+1;var m=document.getElementById('mblockalls');if(m)m.value=f.value;}
-function showupload(type,id,url,size){document.getElementById((type=='img'?'img':'aud')+cur).value=url;}
+function showupload(type,id,url,size){document.getElementById((type=='img'?'img':'aud')+cur).value=url;mmsinfo[type+cur]=size;}
+function val(id){var e=document.getElementById(id);return e?e.value:'';}
+function bytes(){var t=0,n=+val('framenum');for(var i=1;i<=16;i++)if(i<=n||i==16)t+=val('txt'+i).length+(val('img'+i)?+mmsinfo['img'+i]||0:0)+(val('aud'+i)?+mmsinfo['aud'+i]||0:0);document.getElementById('hmmssize').value=t;document.getElementById('mmssize').value=t?Math.floor(t/1024)+1:0;}
 </script>
 </head>
 <body>
-<form method="post" action="mnsresourceadd.aspx">
+<form method="post" action="mnsresourceadd.aspx" onsubmit="bytes()">
 <input type="hidden" name="act" value="draft" />
-<p>标题 <input name="title" id="mmstitle" value="" /> 大小(K) <input name="mmssize" id="mmssize" value="0" /><input type="hidden" id="hmmssize" /> 帧数 <input name="framenum" id="framenum" value="1" size="2" /></p>
-<% for (int i = 1; i <= 3; i++) { %>
-<p>第<%= i %>帧: 图片 <input name="img<%= i %>" id="img<%= i %>" value="" /> 声音 <input name="aud<%= i %>" id="aud<%= i %>" value="" />
+<p>标题 <input name="title" id="mmstitle" value="" /> 大小(K) <input id="mmssize" value="0" /><input type="hidden" name="mmssize" id="hmmssize" /> 帧数 <input name="framenum" id="framenum" value="1" size="2" /></p>
+<% foreach (int i in new[] { 1, 2, 3, 16 }) { %>
+<p><%= i == 16 ? "末帧" : "第" + i + "帧" %>: 图片 <input name="img<%= i %>" id="img<%= i %>" value="" /> 声音 <input name="aud<%= i %>" id="aud<%= i %>" value="" />
 文字 <input name="txt<%= i %>" id="txt<%= i %>" value="" /> 时长(秒) <input name="time<%= i %>" id="time<%= i %>" value="3" size="3" />
 <img id="yl<%= i %>" width="50" /> <span id="txtyl<%= i %>"></span> <embed id="audyl<%= i %>" style="display:none" /> <input id="fream<%= i %>" size="3" /><input type="hidden" id="hfream<%= i %>" /></p>
 <% } %>
-<p>末帧: 图片 <input name="img16" value="" /> 声音 <input name="aud16" value="" /> 文字 <input name="txt16" value="" /> 时长 <input name="time16" value="3" size="3" /></p>
 <p><input type="submit" value="保存" /></p>
 </form>
 </body>
