@@ -125,9 +125,9 @@ public class VoiceTests(ProgramFixture program)
         foreach (var id in new[] { paused, stopped, finished, sub }) await Until(admin, $"vmssubdftask.aspx?taskid={id}", "等待发送");
 
         Assert.Contains("暂停任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=pause&taskid={paused}"));
-        Assert.DoesNotContain($"value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
+        Assert.DoesNotContain($"name='checkbox' value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
         Assert.Contains("启动任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=use&taskid={paused}"));
-        Assert.Contains($"value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
+        Assert.Contains($"name='checkbox' value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
 
         Assert.Contains("终止任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=stop&taskid={stopped}"));
         Assert.Contains("终止发送", await admin.GetStringAsync($"vmsparenttask.aspx?taskid={stopped}"));
