@@ -216,7 +216,7 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
             for (int i = 0; i < taskarrays.Length; i++)
             {
                 string tstaskid = taskarrays[i];
-                if (!string.IsNullOrEmpty(tstaskid.Trim()))
+                if (!string.IsNullOrEmpty(tstaskid.Trim())&&tstaskid.Trim()!="0")
                 {
 
                     parenttask ptask = new TaskBLL().GetParentModel(int.Parse(tstaskid));
