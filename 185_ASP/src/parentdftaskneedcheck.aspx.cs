@@ -42,26 +42,24 @@ public partial class _parentdftaskneedcheck : parentdstask
     public string getCheckList(bool sendall)
     {
         string where = " issend in(0,6,7,8) and isaudit=0 ";
-        if (u.usertype == 1) where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + " or userid=" + u.userid + ")";
-        else if (u.usertype == 3) where += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + " or userid=" + u.userid + ")";
-        else if (u.usertype == 2) where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + " or userid=" + u.userid + ")";
-        else if (u.usertype == 6) where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
+        List<SqlParameter> ps = new List<SqlParameter> { new SqlParameter("@userid", u.userid) };
+        if (u.usertype == 1) where += " and userid in(select userid from tbl_user where businessuserid=@userid or userid=@userid)";
+        else if (u.usertype == 3) where += " and userid in(select userid from tbl_user where financialuserid=@userid or userid=@userid)";
+        else if (u.usertype == 2) where += " and userid in(select userid from tbl_user where serviceuserid=@userid or userid=@userid)";
+        else if (u.usertype == 6) where += " and userid in(select userid from tbl_user where manageruserid=@userid or userid=@userid)";
         account = Request["account"]; taskidcheck = Request["taskidcheck"]; scontent = Request["scontent"]; company = Request["company"];
         starttime = Request["starttime"]; endtime = Request["endtime"]; issend = Request["issend"]; minNum = Request["minNum"]; maxNum = Request["maxNum"];
-        string vwhere = "";
-        List<SqlParameter> ps = new List<SqlParameter>();
-        if (!string.IsNullOrEmpty(account)) { vwhere += " and userid in (select userid from tbl_user where account like @account)"; ps.Add(new SqlParameter("@account", "%" + account + "%")); }
-        if (!string.IsNullOrEmpty(company)) { vwhere += " and userid in (select userid from tbl_user where company like @company)"; ps.Add(new SqlParameter("@company", "%" + company + "%")); }
-        if (!string.IsNullOrEmpty(taskidcheck) && DataValidate.IsNumber(taskidcheck)) where += " and taskid =" + taskidcheck;
-        if (!string.IsNullOrEmpty(scontent)) { vwhere += " and msgcontent like @scontent"; ps.Add(new SqlParameter("@scontent", "%" + scontent.Trim() + "%")); }
-        if (!string.IsNullOrEmpty(starttime)) { vwhere += " and createTime>=@starttime"; ps.Add(new SqlParameter("@starttime", starttime)); }
-        if (!string.IsNullOrEmpty(endtime)) { vwhere += " and createTime<=@endtime"; ps.Add(new SqlParameter("@endtime", endtime)); }
-        if (!string.IsNullOrEmpty(issend) && DataValidate.IsNumber(issend)) where += " and issend=" + issend;
-        if (!string.IsNullOrEmpty(minNum) && DataValidate.IsNumber(minNum)) where += " and msgCount<=" + minNum;
-        if (!string.IsNullOrEmpty(maxNum) && DataValidate.IsNumber(maxNum)) where += " and msgCount>=" + maxNum;
+        if (!string.IsNullOrEmpty(account)) { where += " and userid in (select userid from tbl_user where account like @account)"; ps.Add(new SqlParameter("@account", "%" + account + "%")); }
+        if (!string.IsNullOrEmpty(company)) { where += " and userid in (select userid from tbl_user where company like @company)"; ps.Add(new SqlParameter("@company", "%" + company + "%")); }
+        if (!string.IsNullOrEmpty(taskidcheck) && DataValidate.IsNumber(taskidcheck)) { where += " and taskid=@taskid"; ps.Add(new SqlParameter("@taskid", taskidcheck)); }
+        if (!string.IsNullOrEmpty(scontent)) { where += " and msgcontent like @scontent"; ps.Add(new SqlParameter("@scontent", "%" + scontent.Trim() + "%")); }
+        if (!string.IsNullOrEmpty(starttime)) { where += " and createTime>=@starttime"; ps.Add(new SqlParameter("@starttime", starttime)); }
+        if (!string.IsNullOrEmpty(endtime)) { where += " and createTime<=@endtime"; ps.Add(new SqlParameter("@endtime", endtime)); }
+        if (!string.IsNullOrEmpty(issend) && DataValidate.IsNumber(issend)) { where += " and issend=@issend"; ps.Add(new SqlParameter("@issend", issend)); }
+        if (!string.IsNullOrEmpty(minNum) && DataValidate.IsNumber(minNum)) { where += " and msgCount<=@minNum"; ps.Add(new SqlParameter("@minNum", minNum)); }
+        if (!string.IsNullOrEmpty(maxNum) && DataValidate.IsNumber(maxNum)) { where += " and msgCount>=@maxNum"; ps.Add(new SqlParameter("@maxNum", maxNum)); }
 
         TaskBLL taskBLL = new TaskBLL();
-        where += vwhere;
         if (sendall)
         {
             string ids = "";
