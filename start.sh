@@ -12,14 +12,7 @@ FCGI_PORT=${FCGI_PORT:-9000}
 SMTP_PORT=${SMTP_PORT:-2525}
 RUN_DIR=$(mkdir -p "${RUN_DIR:-run}" && cd "${RUN_DIR:-run}" && pwd)
 
-# Debian packages the program needs, installed when missing (libjs-jquery: the jQuery that nginx serves to the pages).
-need=()
-for p in mono-complete mono-fastcgi-server4 nginx-light libgdiplus fonts-dejavu-core libjs-jquery; do
-  dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
-done
-if [ ${#need[@]} -gt 0 ]; then
-  apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
-fi
+host/packages.sh
 
 dotnet build Web.csproj -nologo -v q
 if [ ! -f stubs/sqlserver/bin/sqlserver.dll ] || [ -n "$(find stubs/sqlserver -name '*.cs*' -newer stubs/sqlserver/bin/sqlserver.dll -not -path '*/obj/*')" ]; then

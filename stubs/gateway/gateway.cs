@@ -45,8 +45,8 @@
 // issend=6, Mobiles its numbers, and Cmnum/Cunum/Ctnum with CmMobiles/CuMobiles/CtMobiles its numbers by operator as
 // for SMS (unless the send page counted them); an audited task (isaudit 1 or 2) whose AtTime has come gets one
 // tbl_mms_log row per number (Status 0), sub task status 1, task status 1 (正在发送); the next round reports each
-// number by the same last-digit rule into tbl_mms_log, the sub task gets status 2 with its delivered count, its counts go to tbl_mms_task_stat (deductnum: the
-// task's DeductNum), the task status 2 (已完成).
+// number by the same last-digit rule into tbl_mms_log, the sub task gets status 2 with its delivered count, its counts
+// go to tbl_mms_task_stat (deductnum: the task's DeductNum), the task status 2 (已完成).
 // The month tables that the status pages read, tbl_returnstatusYYYYMM (the layout of tbl_sms_log) and tbl_callYYYYMM
 // (that of tbl_mo_log), it makes on start and when the month turns, for the last twelve months, this one and the next.
 // Usage: mono gateway.exe --port SQLPORT
