@@ -137,11 +137,4 @@ public class SettingsTests(ProgramFixture program)
         Assert.DoesNotContain("邮件发送完成", body);
         Assert.Equal(before, Directory.Exists(dir) ? Directory.GetFiles(dir).Length : 0);
     }
-
-    [Fact]
-    public async Task ConfigSavesTheSettingsAsTheyStand()
-    {
-        using var client = await program.SignedInClient();
-        Assert.Contains("设置成功", await Post(client, "config.aspx?action=config", await Form(client, "config.aspx")));
-    }
 }

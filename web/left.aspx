@@ -3,10 +3,8 @@
 <head><meta charset="utf-8" /><title>menu</title></head>
 <body>
 <p><%= HttpUtility.HtmlEncode(u.account) %> <%= HttpUtility.HtmlEncode(u.realname) %></p>
-<!-- Each area keeps its links between its own markers; links open in the main frame. -->
 <% if (IsSms == "E") { %>
 <h4>SMS</h4>
-<!-- area: sms-send -->
 <a href="send.aspx" target="mainFrame">短信发送</a><br/>
 <a href="p2psend_2.aspx" target="mainFrame">个性短信</a><br/>
 <a href="loopsend.aspx" target="mainFrame">循环短信</a><br/>
@@ -14,8 +12,6 @@
 <a href="segment.aspx" target="mainFrame">分段发送</a><br/>
 <a href="sort.aspx" target="mainFrame">超长短信</a><br/>
 <a href="csmssend.aspx" target="mainFrame">快速发送</a><br/>
-<!-- /area -->
-<!-- area: tasks-status -->
 <a href="parentdftaskmy.aspx" target="mainFrame">我的待发任务</a><br/>
 <a href="parentdftaskneedcheck.aspx" target="mainFrame">待审核任务</a><br/>
 <a href="parentshtask.aspx" target="mainFrame">任务审核</a><br/>
@@ -31,17 +27,13 @@
 <a href="calltasknew.aspx" target="mainFrame">上行回复(新)</a><br/>
 <a href="repeatmobiles.aspx" target="mainFrame">重复号码</a><br/>
 <a href="repeatmobilesLarge.aspx" target="mainFrame">重复号码(大批量)</a><br/>
-<!-- /area -->
-<!-- area: drafts -->
 <a href="draft.aspx" target="mainFrame">短信草稿</a><br/>
 <a href="common.aspx" target="mainFrame">常用短信</a><br/>
 <a href="commonsms.aspx?url=send.aspx" target="mainFrame">选用常用短信</a><br/>
 <a href="commonmns.aspx" target="mainFrame">常用手机报</a><br/>
-<!-- /area -->
 <% } %>
 <% if (IsMms == "E") { %>
 <h4>MMS</h4>
-<!-- area: mms -->
 <a href="mmssend.aspx?act=init" target="mainFrame">彩信发送</a><br/>
 <a href="mmsdraft.aspx" target="mainFrame">彩信草稿</a><br/>
 <a href="mmsdraftadd.aspx" target="mainFrame">新建彩信草稿</a><br/>
@@ -62,21 +54,17 @@
 <a href="mnsparentdftask.aspx" target="mainFrame">待发手机报任务</a><br/>
 <a href="mnsparentzztask.aspx" target="mainFrame">正在发送的手机报任务</a><br/>
 <a href="mnsparenttask.aspx" target="mainFrame">手机报任务</a><br/>
-<!-- /area -->
 <% } %>
 <% if (IsVms == "E") { %>
 <h4>Voice</h4>
-<!-- area: vms -->
 <a href="importaud.aspx" target="mainFrame">语音文件</a><br/>
 <a href="vmsparentdftask.aspx" target="mainFrame">待发语音任务</a><br/>
 <a href="vmsparentzztask.aspx" target="mainFrame">正在发送的语音任务</a><br/>
 <a href="vmsparenttask.aspx" target="mainFrame">已完成的语音任务</a><br/>
 <a href="vmsstatustask.aspx" target="mainFrame">语音状态查询</a><br/>
 <a href="configreportvms.aspx" target="mainFrame">VMS降级处理</a><br/>
-<!-- /area -->
 <% } %>
 <h4>Data</h4>
-<!-- area: contacts -->
 <a href="customer.aspx" target="mainFrame">通讯录</a><br/>
 <a href="group.aspx" target="mainFrame">通讯录组</a><br/>
 <a href="usergroups.aspx" target="mainFrame">通讯录群组</a><br/>
@@ -100,8 +88,6 @@
 <a href="mobilelib.aspx" target="mainFrame">号码库</a><br/>
 <a href="fileresource.aspx" target="mainFrame">资源文件</a><br/>
 <a href="fileresourceadd.aspx" target="mainFrame">添加资源文件</a><br/>
-<!-- /area -->
-<!-- area: black-white -->
 <a href="black.aspx" target="mainFrame">黑名单</a><br/>
 <a href="blackphones.aspx" target="mainFrame">号码黑名单</a><br/>
 <a href="blackuser.aspx" target="mainFrame">客户黑名单</a><br/>
@@ -116,9 +102,7 @@
 <a href="keyword.aspx" target="mainFrame">屏蔽词</a><br/>
 <a href="keywordForSort.aspx" target="mainFrame">分包屏蔽词</a><br/>
 <a href="checkkeyword.aspx" target="mainFrame">屏蔽词检查</a><br/>
-<!-- /area -->
 <h4>Accounts</h4>
-<!-- area: accounts -->
 <a href="user.aspx" target="mainFrame">客户管理</a><br/>
 <a href="useraddFast.aspx" target="mainFrame">快速开户</a><br/>
 <a href="subuser.aspx" target="mainFrame">下级客户</a><br/>
@@ -130,8 +114,6 @@
 <a href="agentsadd.aspx" target="mainFrame">添加代理商</a><br/>
 <a href="manager.aspx" target="mainFrame">员工管理</a><br/>
 <a href="manageradd.aspx" target="mainFrame">添加员工</a><br/>
-<!-- /area -->
-<!-- area: recharge -->
 <a href="vouchers.aspx" target="mainFrame">充值消费记录</a><br/>
 <a href="voucher.aspx" target="mainFrame">我的消费记录</a><br/>
 <a href="voucherscount.aspx" target="mainFrame">消费统计</a><br/>
@@ -146,9 +128,7 @@
 <a href="paysstepons.aspx" target="mainFrame">在线充值</a><br/>
 <a href="payconfig.aspx" target="mainFrame">支付配置</a><br/>
 <a href="payconfiglog.aspx" target="mainFrame">支付记录</a><br/>
-<!-- /area -->
 <h4>Platform</h4>
-<!-- area: interfaces -->
 <a href="interface.aspx" target="mainFrame">通道管理</a><br/>
 <a href="interfaceadd.aspx" target="mainFrame">添加通道</a><br/>
 <% if (IsSms == "E") { %><a href="interfacegroup.aspx?IsMms=0" target="mainFrame">短信通道组</a><br/><% } %>
@@ -163,8 +143,6 @@
 <a href="excelInterfaceGroup.aspx" target="mainFrame">导出通道组</a><br/>
 <a href="excelInterfaceGroupRelation.aspx" target="mainFrame">导出通道组关系</a><br/>
 <a href="excelUserInterface.aspx" target="mainFrame">导出客户通道</a><br/>
-<!-- /area -->
-<!-- area: numbers -->
 <a href="numbercity.aspx" target="mainFrame">地区管理</a><br/>
 <a href="numbercityadd.aspx" target="mainFrame">添加地区</a><br/>
 <a href="numberdepository.aspx" target="mainFrame">号码库</a><br/>
@@ -172,8 +150,6 @@
 <a href="configsegsorts.aspx" target="mainFrame">号段强制分流</a><br/>
 <a href="mtmoconfig.aspx" target="mainFrame">处理参数设置</a><br/>
 <a href="smslogrepushs.aspx" target="mainFrame">手动重推状态</a><br/>
-<!-- /area -->
-<!-- area: statistics -->
 <a href="managerBFcount.aspx" target="mainFrame">账户统计</a><br/>
 <a href="managerUsercount.aspx" target="mainFrame">地市开户统计</a><br/>
 <a href="subusercount.aspx" target="mainFrame">下级客户统计</a><br/>
@@ -199,16 +175,12 @@
 <a href="log.aspx" target="mainFrame">操作日志</a><br/>
 <a href="dataBak.aspx" target="mainFrame">数据备份</a><br/>
 <a href="dataDel.aspx" target="mainFrame">数据清理</a><br/>
-<!-- /area -->
-<!-- area: news -->
 <a href="news.aspx" target="mainFrame">公告管理</a><br/>
 <a href="newsadd.aspx" target="mainFrame">添加公告</a><br/>
 <a href="newstips.aspx" target="mainFrame">提醒管理</a><br/>
 <a href="newstipsadd.aspx" target="mainFrame">添加提醒</a><br/>
 <a href="guestbook.aspx" target="mainFrame">留言/建议/意见</a><br/>
 <a href="userNoticeSend.aspx" target="mainFrame">通知发送</a><br/>
-<!-- /area -->
-<!-- area: school -->
 <a href="exschool/scschoolinfos.aspx" target="mainFrame">校区信息</a><br/>
 <a href="exschool/scteacherinfos.aspx" target="mainFrame">教师信息</a><br/>
 <a href="exschool/scstudentinfos.aspx" target="mainFrame">学生信息</a><br/>
@@ -218,19 +190,14 @@
 <a href="exschool/scstudentsignadd.aspx" target="mainFrame">添加签单明细</a><br/>
 <a href="exschool/scsttechatuseds.aspx" target="mainFrame">上月余量</a><br/>
 <a href="excel/scsttechatrates.aspx" target="mainFrame">导出消耗提成报表</a><br/>
-<!-- /area -->
-<!-- area: settings -->
 <a href="config.aspx" target="mainFrame">系统设置</a><br/>
 <a href="alarmConfig.aspx" target="mainFrame">告警设置</a><br/>
-<!-- /area -->
 <h4>Me</h4>
-<!-- area: me -->
 <a href="Default.aspx" target="mainFrame">首页</a><br/>
 <a href="myinfo.aspx" target="mainFrame">我的信息</a><br/>
 <a href="pass.aspx" target="mainFrame">修改密码</a><br/>
 <a href="regmodel.aspx" target="mainFrame">注册模板</a><br/>
 <a href="help.aspx" target="mainFrame">帮助</a><br/>
 <a href="logout.aspx" target="_top">退出</a><br/>
-<!-- /area -->
 </body>
 </html>

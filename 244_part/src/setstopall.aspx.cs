@@ -401,7 +401,7 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
 
                     parenttask ptask = new TaskBLL().GetParentModel(int.Parse(tstaskid));
                     int result = 0;
-                    // The result is returned through the ref parameter and not read here.
+                    // The result is returned through the out parameter and not read here.
                     new TaskBLL().StopZZTask(int.Parse(tstaskid), ptask.userid, ptask.num, out result);
                     
                 }

@@ -778,7 +778,7 @@ namespace BLL
 
         public List<Model.countvoucher> DataTableMmsVoucherCountToList(DataTable dt)
         {
-            // The per-customer rows have no time column, which the MMS mapping reads.
+            // 按用户统计的行没有时间列，彩信的转换要读取该列
             if (!dt.Columns.Contains("mmscreatetime")) dt.Columns.Add("mmscreatetime");
             List<Model.countvoucher> modelList = new List<Model.countvoucher>();
             int rowsCount = dt.Rows.Count;
