@@ -132,21 +132,24 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("设置失败。数据丢失或号码为空", await Post(admin, "taskstatusuploadesmms.aspx?action=repeatees", ("taskid", "1")));
     }
 
-    // The edit and send views hold every field that their loaders fill, and post the byte count that the loaders put in
-    // hmmssize as mmssize (the code stores bytes).
+    // The edit and send views hold every field that their loaders fill with the saved draft's values, and post the byte
+    // count that the loaders put in hmmssize (the picture's bytes and the text's characters) as mmssize (the code stores bytes).
     [Fact]
     public async Task EditViewsHoldEveryFieldTheirLoadersFill()
     {
         var admin = await program.SignedInClient();
         string title = "载" + Run, img = await Picture(admin, "载" + Run);
         Assert.Contains("新增手机报草稿成功", await Post(admin, "mnsresourceadd.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "头"), .. Frame(16, "", "尾")]));
-        Assert.Contains("保存成功", await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "1"), .. Frame(1, img, "一")]));
+        Assert.Contains("保存成功", await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "1"), .. Frame(1, img, "一二")]));
         var mns = Regex.Match(await admin.GetStringAsync("mnsresource.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
         var mms = Regex.Match(await admin.GetStringAsync("mmsdraft.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
-        foreach (var page in new[] { "mnsresourceedit.aspx?act=initmns&mmsid=" + mns, "mmsdraftedit.aspx?mmsid=" + mms, "mmssend.aspx?act=importmms&mmsid=" + mms })
+        foreach (var (page, text) in new[] { ("mnsresourceedit.aspx?act=initmns&mmsid=" + mns, "txt16').value='尾'"),
+            ("mmsdraftedit.aspx?mmsid=" + mms, "txt1').value=UrlDecode('%d2%bb%b6%fe')"), ("mmssend.aspx?act=importmms&mmsid=" + mms, "txt1').value=UrlDecode('%d2%bb%b6%fe')") })
         {
             var html = await admin.GetStringAsync(page);
-            Assert.Contains("document.getElementById('hmmssize').value=", html);
+            Assert.Contains("title').value='" + title + "'", html);
+            Assert.Contains(text, html);
+            Assert.Contains("document.getElementById('hmmssize').value=" + (Png.Length + 2) + ";", html);
             Assert.Contains("name=\"mmssize\" id=\"hmmssize\"", html);
             foreach (Match m in Regex.Matches(html, "getElementById\\('(\\w+)'\\)\\.(?:value|src)="))
                 Assert.Contains("id=\"" + m.Groups[1].Value + "\"", html);
@@ -165,5 +168,20 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains(">13800000011</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看移动号码','([^']+)'").Groups[1].Value));
         Assert.Contains(">13300000012</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看电信号码','([^']+)'").Groups[1].Value));
         Assert.Contains(">13000000013</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看联通号码','([^']+)'").Groups[1].Value));
+    }
+
+    // A mobile paper of two content frames and its end frame loads into the edit view with both content frames: 帧数 starts
+    // at 1 and the loader adds one frame for each after the first, so a save keeps them.
+    [Fact]
+    public async Task MobilePaperEditKeepsEveryContentFrame()
+    {
+        var admin = await program.SignedInClient();
+        var title = "两帧" + Run;
+        Assert.Contains("新增手机报草稿成功", await Post(admin, "mnsresourceadd.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "2"), .. Frame(1, "", "甲"), .. Frame(2, "", "乙"), .. Frame(16, "", "尾")]));
+        var id = Regex.Match(await admin.GetStringAsync("mnsresource.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
+        var html = await admin.GetStringAsync("mnsresourceedit.aspx?act=initmns&mmsid=" + id);
+        Assert.Contains("id=\"framenum\" value=\"1\"", html);
+        Assert.Single(Regex.Matches(html, "addmms\\(\\);"));
+        Assert.Contains("txt2').value='乙'", html);
     }
 }

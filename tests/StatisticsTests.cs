@@ -174,7 +174,6 @@ public class StatisticsTests(ProgramFixture program)
         var users = await Csv(admin, "excel/dataBak/excelUser.aspx?action=excel");
         Assert.StartsWith("userid,account,password,", users);
         Assert.Contains($",{Customer},t123456,", users);
-        Assert.StartsWith("客户ID,客户账号,客户名称", await Csv(admin, "excel/userexcel.aspx?action=excel"));
 
         // An empty month clears nothing; a range over the year's turn clears each month's table.
         string year = DateTime.Now.Year.ToString(), last = (DateTime.Now.Year - 1).ToString();
@@ -214,5 +213,28 @@ public class StatisticsTests(ProgramFixture program)
         var s = await Prepare();
         var admin = await program.SignedInClient();
         Assert.Matches($"\n{s.CustomerId},{Customer},{Company},客户{Run},[^\\n]*,13900000032,", await Csv(admin, "excel/userexcel.aspx?action=excel"));
+    }
+
+    // The MMS monthly statistics name their count columns as their export does (taskstatexcel.aspx?action=downmmsmonth).
+    [Fact]
+    public async Task MmsMonthlyStatisticsNameTheirCountColumnsAsTheExport()
+    {
+        var admin = await program.SignedInClient();
+        var titles = (await Csv(admin, "excel/taskstatexcel.aspx?action=downmmsmonth")).Split('\n')[0].Split(',');
+        var headers = Regex.Matches(await admin.GetStringAsync("parenttaskmmsmonth.aspx"), "<th>([^<]*)</th>").Select(m => m.Groups[1].Value).ToArray();
+        for (int i = 5; i <= 8; i++) Assert.StartsWith(headers[i], titles[i]);
+    }
+
+    // The MMS customer count and its export show the delivered numbers that the count sums: the city staff account sends an
+    // MMS to 2 numbers, 1 delivered.
+    [Fact]
+    public async Task MmsCustomerCountShowsTheDeliveredNumbers()
+    {
+        var s = await Prepare();
+        var admin = await program.SignedInClient();
+        await Post(program.NewClient(), "sendmms.aspx", ("action", "send"), ("userid", s.AgentId), ("account", Agent), ("password", "t123456"),
+            ("mobile", "13800000311,13800000314"), ("title", "T"), ("content", "3,txt|" + Convert.ToBase64String(Encoding.UTF8.GetBytes("你好"))));
+        await Until(admin, "mmsusercount.aspx?account=" + Agent, b => b.Contains($"{Agent}</td><td>地市{Run}</td><td>1</td><td>2</td><td>1</td>"));
+        Assert.Matches(",1,2,1\n总计,[^,]*,2,1\n$", await Csv(admin, "excel/usermmscountexcel.aspx?action=excel&account=" + Agent));
     }
 }

@@ -1,14 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="mmsdraftedit" %>
 <html>
 <head><meta charset="utf-8" /><title>编辑彩信草稿</title>
-<script type="text/javascript">
-var mmsinfo={};var cur=1;
-function UrlDecode(s){return new TextDecoder('gb2312').decode(new Uint8Array((s.replace(/\+/g,' ').match(/%..|[^%]/g)||[]).map(function(c){return c.length>1?parseInt(c.substr(1),16):c.charCodeAt(0);})));}
-function addmms(){var f=document.getElementById('framenum');f.value=parseInt(f.value)+1;var m=document.getElementById('mblockalls');if(m)m.value=f.value;}
-function showupload(type,id,url,size){document.getElementById((type=='img'?'img':'aud')+cur).value=url;mmsinfo[type+cur]=size;}
-function val(id){var e=document.getElementById(id);return e?e.value:'';}
-function bytes(){var t=0,n=+val('framenum');for(var i=1;i<=16;i++)if(i<=n||i==16)t+=val('txt'+i).length+(val('img'+i)?+mmsinfo['img'+i]||0:0)+(val('aud'+i)?+mmsinfo['aud'+i]||0:0);document.getElementById('hmmssize').value=t;document.getElementById('mmssize').value=t?Math.floor(t/1024)+1:0;}
-</script>
+<script type="text/javascript" src="js/mms.js"></script>
 </head>
 <body>
 <form method="post" action="mmsdraftedit.aspx" onsubmit="bytes()">

@@ -9,6 +9,6 @@ var mmsinfo={};
 <p>标题: <%: title %> 帧数: <%= mblock %> 大小: <%= mmssize %>K</p>
 <p>号码: <%: ViewState["loadphone"] %></p>
 <%= ViewState["loadMmsfile"] %>
-<script type="text/javascript"><%= initsize %> try{initmmsinfos();}catch(e){}</script>
+<script type="text/javascript"><%= initsize %><%= initsize == "" ? "" : "}" %> try{initmmsinfos();}catch(e){}</script>
 </body>
 </html>

@@ -13,7 +13,7 @@
 <a href="excel/taskstatexcel.aspx?action=downmmsmonth&amp;startyear=<%= startyear %>&amp;startmonth=<%= startmonth %>&amp;endyear=<%= endyear %>&amp;endmonth=<%= endmonth %>&amp;interfaceid=<%= HttpUtility.UrlEncode(interfaceid ?? "") %>&amp;account=<%= HttpUtility.UrlEncode(account ?? "") %>&amp;company=<%= HttpUtility.UrlEncode(company ?? "") %>&amp;accountType=<%= HttpUtility.UrlEncode(accountType ?? "") %>">导出Excel</a>
 </form>
 <table border="1">
-<tr><th>月份</th><th>账号</th><th>单位名称</th><th>提交总数</th><th>发送总数</th><th>成功</th><th>失败</th><th>未知</th><th>其他</th><% if (checkright(231)) { %><th>扣费条数</th><% } %></tr>
+<tr><th>月份</th><th>账号</th><th>单位名称</th><th>提交总数</th><th>发送总数</th><th>未知</th><th>成功</th><th>提交失败</th><th>发送失败</th><% if (checkright(231)) { %><th>扣费条数</th><% } %></tr>
 <%= ViewState["countList"] %>
 </table>
 </body>

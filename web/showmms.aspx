@@ -9,7 +9,7 @@
 <body style="">
     <form id="form1" runat="server">
     <div>
-    任务ID：<input name="taskid" value="<%: Request["taskid"] %>" /> <input type="submit" value="打开" />
+    
     </div>
     </form>
 </body>

@@ -151,10 +151,10 @@ public class _mmsusercount : Common.Base, System.Web.SessionState.IRequiresSessi
                 success += ut.success;
                 allsuccess += ut.allsuccess;
                 strlist += "<TR><td style='padding-left:5px;'>" + System.Web.HttpUtility.HtmlEncode(ut.account) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(ut.realname) +
-                      "</td><td>" + ut.tasknum + "</td><td>" + ut.total + "</td><td>" + ut.allsuccess + "</td></TR>";
+                      "</td><td>" + ut.tasknum + "</td><td>" + ut.total + "</td><td>" + ut.success + "</td></TR>";
             }
             strlist += "<TR><td style='padding-left:5px;'>总计</td><td>——</td><td>——</td><td>" +
-                 total + "</td><td>" + allsuccess + "</td></TR>";
+                 total + "</td><td>" + success + "</td></TR>";
         }
         else
         {

@@ -100,7 +100,7 @@ public partial class mnsresourceedit : Base
                         string img = converToImage(mmsframe);
                         string aud = converToAudio(mmsframe);
                         string txt = System.Text.Encoding.Default.GetString(mmsframe.Text.Data);
-                        if (i > 1 && i < pagenum)
+                        if (i > 0 && i < pagenum)
                         {
                             sbcode.Append("addmms();");
                         }

@@ -156,11 +156,11 @@ public class _excel_usermmscountexcel : Common.Base, System.Web.SessionState.IRe
 
           
 
-                data = data + lb.company + "," + lb.tasknum+"," + lb.total + "," + lb.allsuccess +  "\n";
+                data = data + lb.company + "," + lb.tasknum+"," + lb.total + "," + lb.success +  "\n";
                 res.Write(data);
                 data = "";
             }
-            data = data + "总计" + ",——," + countmobile+ "," + allsuccess +"\n";
+            data = data + "总计" + ",——," + countmobile+ "," + sumsuccess +"\n";
             res.Write(data);
 
           
