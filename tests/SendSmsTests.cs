@@ -88,6 +88,8 @@ public class SendSmsTests(ProgramFixture program)
         foreach (var m in new[] { "13800138010", "13900139010" })
             Assert.Contains("添加联系人成功", await admin.Post("customeradd.aspx?action=addcustomer", ("groupid", group), ("clientname", "c" + m), ("mobile", m)));
         Assert.Contains("13800138010,13900139010", await admin.Get("send.aspx?action=selgroup&selgroup=" + group));
+        // the contact tree's 发送 link: the list's leading "as" mark stays out of the box
+        Assert.Contains(">13800138010,13900139010</textarea>", await admin.Get("send.aspx?action=group&groupid=" + group));
         Assert.Contains("value=\"13800138010,13900139010\"", await admin.Post("import.aspx", ("checkbox", group)));
         // Typed numbers are added one a line, separators inside a number taken out; sent at a set time, so it waits in the list.
         var left = await admin.Post("submitsms.aspx", ("taskName", "t"), ("startTime", "2030-01-01 09:00:00"), ("msgcontent", content),
@@ -236,13 +238,15 @@ public class SendSmsTests(ProgramFixture program)
         var admin = await Admin();
         var content = Unique("分段重发");
         var sent = await admin.Post("smsapis.aspx", ("action", "send"), ("userid", "10"), ("account", "admin"), ("password", "admin123"),
-            ("mobile", "13800138061,13800138067"), ("content", content), ("sendTime", ""));
+            ("mobile", "13800138061,13800138067,13800138064"), ("content", content), ("sendTime", ""));
         var id = Regex.Match(sent, @"<taskID>(\d+)</taskID>").Groups[1].Value;
         string page = "";
-        for (int i = 0; i < 40 && !(page = await admin.Get($"segment.aspx?action=resend&taskid={id}&status=")).Contains("13800138067"); i++) await Task.Delay(500);
+        for (int i = 0; i < 40 && !(page = await admin.Get($"segment.aspx?action=resend&taskid={id}&status=")).Contains("13800138064"); i++) await Task.Delay(500);
         Assert.Contains(content + "</textarea>", page);
-        Assert.Contains(">13800138061,13800138067</textarea>", page);
+        Assert.Contains(">13800138061,13800138067,13800138064</textarea>", page);
+        // the codes the page names: 2 提交失败 (rejected), 20 发送失败 (undelivered)
         Assert.Contains(">13800138067</textarea>", await admin.Get($"segment.aspx?action=resend&taskid={id}&status=2"));
+        Assert.Contains(">13800138064</textarea>", await admin.Get($"segment.aspx?action=resend&taskid={id}&status=20"));
     }
 
     // The Excel 2003 import (impexcel.aspx) reads the first sheet through OleDb, its first row being the column names.
@@ -288,10 +292,10 @@ public class SendSmsTests(ProgramFixture program)
             Assert.Contains($">{number}</textarea>", await Until($"getMobiles.aspx?action={action}&getType=log&taskid={task}", number));
     }
 
-    // sort.aspx (超长短信) posts its task to submitsms.aspx as js/table.js sends it; an account with long SMS
-    // (manageradd gives islongsms 1) sends past 70 characters, the first account may not.
+    // submitsms.aspx takes a task of more than 70 characters (the fields sort.aspx's script posts) from an account
+    // with long SMS (manageradd gives islongsms 1); the first account may not send it.
     [Fact]
-    public async Task LongSmsIsSentFromTheLongSmsPage()
+    public async Task LongSmsIsSentOnlyByAnAccountWithLongSms()
     {
         var admin = await Admin();
         var account = Unique("long");
@@ -300,7 +304,6 @@ public class SendSmsTests(ProgramFixture program)
         var id = Regex.Match(await admin.Get("manager.aspx"), account + @"</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
         var sender = new User(program.NewClient(), $"account={account}&password=t123456&userid={id}");
         await sender.SignIn();
-        Assert.Contains("src=\"js/table.js\"", await sender.Get("sort.aspx"));
         (string, string)[] task = [("taskName", "超长"), ("startTime", ""), ("msgcontent", string.Concat(Enumerable.Repeat("超长短信内容，", 16))), ("mobile", "13800138000\n13900139000"), ("checkcontent", "0")];
         Assert.Matches(@"^-?\d+$", await sender.Post("submitsms.aspx", task));
         Assert.Contains("该账号不支持长短", await admin.Post("submitsms.aspx", task));

@@ -170,7 +170,9 @@ public class TasksTests(ProgramFixture program)
             // the passed task goes out; the refused one stays unsent with its sub task, whose priority the operator sets
             Assert.Contains("13800138204", await Until(admin, $"statustask.aspx?taskid={passedId}", b => b.Contains("发送失败")));
             var sub = Regex.Match(await Until(admin, $"subdftask.aspx?parenttaskid={refusedId}", b => b.Contains("等待发送")), @"value='(\d+)' />").Groups[1].Value;
-            Assert.Contains("设置优先级成功", await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "7" }));
+            var set = await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "7" });
+            Assert.Contains("设置优先级成功", set);
+            Assert.DoesNotContain("设置优先级失败", set);
             Assert.Contains("<td>7</td><td>等待发送</td>", await admin.Get($"subdftask.aspx?parenttaskid={refusedId}"));
             Assert.Contains("设置优先级失败", await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "abc" }));
         }
@@ -294,6 +296,30 @@ public class TasksTests(ProgramFixture program)
             Assert.DoesNotContain(first, desk);
             Assert.DoesNotContain(second, desk);
             Assert.Contains("13800138712", await Until(admin, $"statustask.aspx?taskid={secondId}", b => b.Contains("13800138712")));
+        }
+        finally
+        {
+            await SetReview(admin, "1");
+        }
+    }
+
+    // 全部审核通过 passes the tasks the desk shows under its filter, no others.
+    [Fact]
+    public async Task TaskDesk_PassAllKeepsTheDesksFilter()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        await SetReview(admin, "0");
+        try
+        {
+            string shown = Unique("筛选全审甲"), other = Unique("筛选全审乙");
+            await SendAsCustomer(ids.CustomerId, shown, "13800138721,13800138722");
+            await SendAsCustomer(ids.CustomerId, other, "13800138731,13800138732");
+            var link = Regex.Match(await admin.Get("parentshtask.aspx?scontent=" + Uri.EscapeDataString(shown)), "href=\"(parentshtask\\.aspx\\?action=sendalls[^\"]*)\"").Groups[1].Value;
+            Assert.Contains("暂无任务", await admin.Get(WebUtility.HtmlDecode(link)));
+            var desk = await admin.Get("parentshtask.aspx");
+            Assert.DoesNotContain(shown, desk);
+            Assert.Contains(other, desk);
         }
         finally
         {

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="p2psend_2" %>
 <html>
-<head><meta charset="utf-8" /><title>个性短信</title>
+<head><meta charset="utf-8" /><script type="text/javascript" src="jscript/common.js"></script><title>个性短信</title>
 <script type="text/javascript">
 function setChildMsg(content,mobileNum,smscount,phonetemp,usedfilename,flag){
 document.getElementById('uploadsfilesnames').value=usedfilename;
@@ -16,7 +16,7 @@ Excel(第一行列名，指定号码列)：<iframe name="pe2" src="p2pimpexcel2.
 Excel(模板)：<iframe name="pe3" src="p2pimpexcel3.aspx" width="500" height="100"></iframe><input type="button" value="导入" onclick="frames['pe3'].Ok()" /><br/>
 <span id="p2ptip"></span><br/>
 <textarea id="p2pcontent" rows="8" cols="60" readonly="readonly"></textarea>
-<form method="post" action="p2psubmit2sms.aspx">
+<form method="post" action="p2psubmit2sms.aspx" onsubmit="return submitSms(this, '提交成功，短信条数：')">
 任务名称：<input name="taskName" /><br/>
 定时发送(空为立即发送)：<input name="startTime" /><br/>
 <input type="hidden" name="uploadsfilesnames" id="uploadsfilesnames" />

@@ -19,9 +19,9 @@ scontent <input name="scontent" value="<%= scontent %>" />
 <% if (checkright(216)) { %><input type="button" value="修改内容" onclick="setupdate()" /><% } %>
 <% if (checkright(217)) { %><input type="button" value="重新分包" onclick="opt('parentshtask.aspx?action=sort&ids=',2)" /> <input type="button" value="全部重新分包" onclick="location.href='parentshtask.aspx?action=sortAll'" /><% } %>
 <% if (checkright(213)) { %><input type="button" value="终止任务" onclick="opt('parentshtask.aspx?action=stop&ids=',2)" /> <a href="setstopall.aspx?<%= param %>">全部终止任务</a><% } %>
-<% if (checkright(211)) { %><input type="button" value="设置为待鉴定" onclick="opt('parentshtask.aspx?action=nosend&ids=',1)" /> <input type="button" value="审核通过" onclick="opt('parentshtask.aspx?action=send&ids=',1)" /> <a href="parentshtask.aspx?action=sendalls">全部审核通过</a><% } %>
+<% if (checkright(211)) { %><input type="button" value="设置为待鉴定" onclick="opt('parentshtask.aspx?action=nosend&ids=',1)" /> <input type="button" value="审核通过" onclick="opt('parentshtask.aspx?action=send&ids=',1)" /> <a href="parentshtask.aspx?action=sendalls&<%= HttpUtility.HtmlAttributeEncode(param.Replace("rw10", "=").Replace("lornenix", "&").Replace("cylaniastr=", "")) %>">全部审核通过</a><% } %>
 <form method="get" action="subdftask.aspx">子任务：母任务ID <input name="parenttaskid" /> <input type="submit" value="待发子任务" formaction="subdftask.aspx" /> <input type="submit" value="子任务" formaction="subtask.aspx" /> <input type="submit" value="发送中子任务" formaction="curtask.aspx" /></form>
-<form method="get" action="currepriority.aspx">子任务优先级：子任务ID <input name="taskid" /> <input type="submit" value="设置" /></form>
+<script type="text/javascript" src="js/jqmodalDialog.js"></script><form method="get" action="currepriority.aspx" onsubmit="JqueryDialog.Open('子任务优先级', 'currepriority.aspx?taskid=' + encodeURIComponent(this.taskid.value), 300, 120); return false;">子任务优先级：子任务ID <input name="taskid" /> <input type="submit" value="设置" /></form>
 <script type="text/javascript">function setupdate(){var v=ids();if(v==''){alert('请选择任务');return;}location.href='updateTaskContent.aspx?dealpage=0&<%= param %>&ids='+v;}</script>
 <table border="1">
 <%= ViewState["taskList"] %>

@@ -1,11 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="resend" %>
 <html>
-<head><meta charset="utf-8" /><title>重发任务</title></head>
+<head><meta charset="utf-8" /><script type="text/javascript" src="jscript/common.js"></script><title>重发任务</title></head>
 <body>
 <form method="get" action="resend.aspx">
 <input type="hidden" name="action" value="resend" />任务号：<input name="taskid" /> 状态(空为全部，0 未知，2 失败)：<input name="status" /> <input type="submit" value="取任务号码" />
 </form>
-<form method="post" action="submitsms.aspx">
+<form method="post" action="submitsms.aspx" onsubmit="return submitSms(this)">
 任务名称：<input name="taskName" value="<%= HttpUtility.HtmlAttributeEncode(taskName) %>" /><br/>
 定时发送(空为立即发送)：<input name="startTime" value="<%= HttpUtility.HtmlAttributeEncode(startTime) %>" /><br/>
 通道：<%= getInterface() %><br/>

@@ -1,12 +1,12 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="send" %>
 <html>
 <head><meta charset="utf-8" /><title>短信发送</title>
+<script type="text/javascript" src="jscript/common.js"></script>
 <script type="text/javascript">
 function post(url, data, done){var x=new XMLHttpRequest();x.open('POST',url,true);x.setRequestHeader('Content-Type','application/x-www-form-urlencoded');x.onload=function(){done(x.responseText);};x.send(data);}
 function setPhone(p){var m=document.getElementById('mobile');m.value=(m.value?m.value+'\r\n':'')+p.replace(/,/g,'\r\n');}
 function lines(id){return encodeURIComponent(document.getElementById(id).value.replace(/\r?\n/g,'\r\n'));}
 function checkMobile(){post('checkMobile.aspx','mobiles='+lines('mobile')+'&errmobile='+lines('errmobile'),function(t){eval(t);});}
-function submitSms(f){post('submitsms.aspx',new URLSearchParams(new FormData(f)).toString(),function(t){alert(/^-?\d+$/.test(t.trim())?'提交成功，剩余短信条数：'+t:t);});return false;}
 function checkCount(){post('checkvalidate.aspx','checkmobile='+lines('mobile'),function(t){document.getElementById('mobiletip').innerHTML=t;document.getElementById('mobiletip').style.display='';});}
 </script>
 </head>
@@ -20,7 +20,7 @@ function checkCount(){post('checkvalidate.aspx','checkmobile='+lines('mobile'),f
 通道：<%= getInterface() %><br/>
 短信内容(最多 <%= msgLength %> 字)：<br/><textarea name="msgcontent" rows="5" cols="60"><%= HttpUtility.HtmlEncode(sms) %></textarea><br/>
 签名：<%= SignSelect %> <input type="checkbox" name="useUserSign" value="1" />加签名 <input name="usign" /> <%= ForceSelect %><br/>
-号码(每行一个)：<br/><textarea name="mobile" id="mobile" rows="8" cols="30"><%= HttpUtility.HtmlEncode(tel) %></textarea>
+号码(每行一个)：<br/><textarea name="mobile" id="mobile" rows="8" cols="30"><%= HttpUtility.HtmlEncode(string.Join(",", Array.FindAll(tel.Split(','), n => n != "" && n != "as"))) %></textarea>
 <input type="button" value="检查号码" onclick="checkMobile()" /> <input type="button" value="统计号码" onclick="checkCount()" />
 <span id="mobiletip" style="display:none"></span>
 <span id="showerrmobile" style="display:none">错误号码：<textarea id="errmobile" name="errmobile" rows="3" cols="30"></textarea></span><br/>

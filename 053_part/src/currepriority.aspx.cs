@@ -55,6 +55,11 @@ public partial class currepriority : Base
             new LogBLL().Add(lmo);
             this.WriteJs("alert('设置优先级成功');parent.location.href='subdftask.aspx?parenttaskid=" + parenttaskModel.taskID + "'");
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            // WriteJs 以 Response.End 结束应答，其 ThreadAbortException 不是设置失败
+            throw;
+        }
         catch (Exception ex)
         {
             LogsHelper.Error("currepriority {0} # ", ex.Message);
