@@ -266,6 +266,7 @@ INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (86, 'mm
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (88, 'interfacegroup', 0, 1)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (881, 'interfacegroupadd', 88, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (882, 'interfacegroupedit', 88, 2)
+INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (883, 'interfacegroup', 88, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (884, 'interfacegroupRelation/interfacegroupRelationshow/interfacegrouptransRelation', 88, 2)
 INSERT INTO tbl_menu (menuid, menuname, parentmenuid, menulevel) VALUES (96, 'parenttaskmmsmonth', 0, 1)
 GO
@@ -286,6 +287,7 @@ INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (
 INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (130202, 'constacts', 0, 1)
 INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (130204, 'constacts', 0, 1)
 INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (40101, 'parentdftaskmy', 0, 1)
+INSERT INTO tbl_menu_client (menuid, menuname, parentmenuid, menulevel) VALUES (59, 'pass', 0, 1)
 GO
 
 -- The administrator's reply-keyword black list (blackword.aspx reads it by userid and saves with an update

@@ -112,6 +112,11 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("该账号不存在", await Submit(admin, "usertransparentsub.aspx?transType=2&userid=" + sid, "usertransparentsub.aspx?action=send", ("account", "nobody" + Run)));
         var under = await admin.GetStringAsync("subuser.aspx?userid=" + pid);
         Assert.Contains(">" + s + "</a></td><td>" + p + "</td>", under);
+        // 短信充值 from the parent's list: the dialog gets the list's cylaniastr and sends the page back to that list.
+        var dialog = $"subrecharge.aspx?payinfo=1&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={sid}&parentuserid={pid}&"
+            + Regex.Match(under, "parentuserid \\+ '&(cylaniastr=[^']*)'").Groups[1].Value;
+        var done = await Submit(admin, dialog, dialog, ("action", "charge"), ("point", "5"), ("money", "0"), ("price", "0"), ("chargeType", "充值"));
+        Assert.Contains("上级客户：Parent—" + p, await admin.GetStringAsync(Regex.Match(done, "充值成功'\\);parent.locationframehref\\('([^']+)'").Groups[1].Value));
 
         Assert.Contains("编辑客户成功", await Submit(admin, "subuseredit.aspx?userid=" + sid, "subuseredit.aspx?action=edit", ("password", "np"), ("deduct", "x")));
         Assert.Contains("编辑客户成功", await Submit(admin, "subusereditFast.aspx?userid=" + sid, "subusereditFast.aspx?action=edit", ("realname", "Kid2")));
@@ -185,9 +190,11 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("请选择客户并填写优先级", await Submit(admin, "setpriority.aspx?action=priority&userid=" + id, "setpriority.aspx?action=set", ("priority", "high")));
         Assert.Contains("<td>Priority</td><td>5</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
 
-        Assert.Contains("编辑用户权限成功", await Submit(admin, $"userclientpower.aspx?usertype=4&userid={id}", $"userclientpower.aspx?action=edit&userid={id}&usertype=4", ("menuid", "110103,110105")));
+        Assert.Contains("编辑用户权限成功", await Submit(admin, $"userclientpower.aspx?usertype=4&userid={id}", $"userclientpower.aspx?action=edit&userid={id}&usertype=4", ("menuid", "110103,110105,59")));
         var power = await admin.GetStringAsync($"userclientpower.aspx?usertype=4&userid={id}");
         Assert.Contains("value=\"110103\" checked", power);
+        // 59: pass.aspx, the customer's own password change.
+        Assert.Contains("value=\"59\" checked=\"checked\" />pass", power);
         Assert.DoesNotContain("value=\"110106\" checked", power);
     }
 
@@ -246,7 +253,9 @@ public class AccountsTests(ProgramFixture program)
         var trans = WebUtility.HtmlDecode(Regex.Match(list, "programgrouptransRelation\\.aspx\\?[^\\\\\"]+").Value);
         var moved = await Post("programgrouptransRelation.aspx", ("action", "edit"), ("packageGroupId", groups[from]), ("packageGroupIds", groups[to]), ("cylaniastr", trans.Split("cylaniastr=")[1]));
         Assert.Contains("客户通道组设置通道信息成功');parent.locationframehref('programgroup.aspx?packageGroupName=" + from + "&page=1')", moved);
-        Assert.Contains("<td>packageGroupId</td><td>" + groups[to] + "</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
+        var show = await admin.GetStringAsync("usershow.aspx?userid=" + id);
+        Assert.Contains("<td>packageGroupId</td><td>" + groups[to] + "</td>", show);
+        Assert.Contains("checked='checked' value=\"" + pid + "\">", show);
         Assert.Equal(before, Rows(await admin.GetStringAsync("excelUserInterface.aspx")));
     }
 }

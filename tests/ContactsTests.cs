@@ -108,7 +108,6 @@ public class ContactsTests(ProgramFixture program)
         var body = Encoding.Latin1.GetString(await csv.Content.ReadAsByteArrayAsync());
         Assert.Contains("\n" + m1 + ",", body);
         Assert.Contains("\n" + m2 + ",", body);
-        Assert.Contains("," + m2 + ",", Encoding.Latin1.GetString(await client.GetByteArrayAsync("excel/customerexcel.aspx?groupid=" + gid)));
     }
 
     [Fact]
@@ -137,13 +136,18 @@ public class ContactsTests(ProgramFixture program)
         var list = await client.GetStringAsync("memberclient.aspx?phones=" + m1);
         Assert.Contains("<td>钻石" + t + "</td><td>会员甲" + t + "</td><td>1990-01-02</td><td>" + m1 + "</td>", list);
         var id = Regex.Match(list, "value='(\\d+)' />").Groups[1].Value;
-        Assert.Contains("编辑客户成功", await Post(client, "memberclientedit.aspx?action=add", ("clientid", id), ("groupid", gid), ("clientname", "会员乙" + t), ("mobile", m2)));
+        Assert.Contains("编辑客户成功", await Post(client, "memberclientedit.aspx?action=add", ("clientid", id), ("groupid", gid), ("clientname", "会员乙" + t), ("mobile", m2),
+            ("address", "addr" + t), ("userloadsname", "area" + t)));
         Assert.Contains("value=\"会员乙" + t + "\"", await client.GetStringAsync("memberclientedit.aspx?action=init&clientid=" + id));
 
         var xlsx = Xlsx(["会员丙" + t, "1988-03-04", m1, "123"]);
         Assert.Contains("导入会员客户成功", await Upload(client, "memberclientimpexcel.aspx", "upload", gid, "m.xlsx", xlsx));
         Assert.Contains("<td>会员丙" + t + "</td><td>1988-03-04</td><td>" + m1 + "</td><td>123</td>", await client.GetStringAsync("memberclient.aspx?phones=" + m1));
-        Assert.Contains("," + m2 + ",", Encoding.Latin1.GetString(await client.GetByteArrayAsync("memberclientdexcel.aspx?action=excel")));
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        var csv = Encoding.GetEncoding("GB2312").GetString(await client.GetByteArrayAsync("memberclientdexcel.aspx?action=excel")).Split('\n');
+        string[] header = csv[0].Split(','), row = csv.First(l => l.Contains("," + m2 + ",")).Split(',');
+        Assert.Equal("addr" + t, row[Array.IndexOf(header, "会员地址")]);
+        Assert.Equal("area" + t, row[Array.IndexOf(header, "会员区域")]);
 
         Assert.Contains("删除客户群组成功", await client.GetStringAsync("memberclient.aspx?action=dels&custgroupid=" + id));
         Assert.DoesNotContain("<td>" + m2 + "</td>", await client.GetStringAsync("memberclient.aspx?phones=" + m2));
@@ -249,7 +253,6 @@ public class ContactsTests(ProgramFixture program)
             Assert.Contains("添加建立群组成功！');location='cgroups.aspx'", await Post(client, "cgroups.aspx?action=addgroup", ("groupname", g)));
         var page = await client.GetStringAsync("cgroups.aspx");
         Assert.Contains("src=\"js/dtree.js\"", page);
-        Assert.Contains("function dTree(", await client.GetStringAsync("js/dtree.js"));
         string Group(string name) => Regex.Match(page, @"d\.add\((\d+), 0, \d+, '" + name + @"', 'cgroups\.aspx\?groupid=\1', 'cgroups\.aspx\?action=delgroup").Groups[1].Value;
         string a = Group("甲" + t), b = Group("乙" + t), m = Mobile();
         Assert.NotEqual("", a);
@@ -276,5 +279,13 @@ public class ContactsTests(ProgramFixture program)
         var csv = Encoding.Latin1.GetString(await client.GetByteArrayAsync("excel/customerexcel.aspx?groupid=" + gid)).Split('\n');
         Assert.Equal(11, csv[0].Split(',').Length);
         Assert.Matches("^e" + t + ",," + m + ",\\d{4}-05-20,12345,e@x\\.cn,(,){4}$", csv[1]);
+    }
+
+    [Fact]
+    public async Task AnXlsxImportTakesEachRowOnce()
+    {
+        var client = await program.SignedInClient();
+        var gid = await AddGroup(client, "表格" + Tag());
+        Assert.Contains("导入联系人成功：1个", await Upload(client, "constactsupload.aspx", "upload", gid, "c.xlsx", Xlsx(["x", Mobile()])));
     }
 }

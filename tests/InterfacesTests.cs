@@ -114,7 +114,9 @@ public class InterfacesTests(ProgramFixture program)
 
         var csv = Encoding.Latin1.GetString(await client.GetByteArrayAsync("excelInterfaceGroupRelation.aspx"));
         Assert.Matches("\\d+," + gid + "," + chanId + ",", csv);
-        Assert.DoesNotContain(group, await client.GetStringAsync("interfacegroup.aspx?action=del&IsMms=0&interfaceGroupId=" + gid));
+        // The list's 删除 (right 883) deletes the checked group.
+        var del = Regex.Match(list, "optdel\\('([^']+)'\\);\" value=\"删除\"").Groups[1].Value;
+        Assert.DoesNotContain(group, await client.GetStringAsync(del + gid));
     }
 
     [Fact]

@@ -5,6 +5,7 @@
 	<!-- #include file="inc/meta.inc" -->
 	<title>客户每日对账单</title>
 	<script language="javascript" src="js/My97DatePicker/WdatePicker.js"></script>
+	<script language="javascript">function autoheight() { var d = document.getElementById("audit").parentNode; d.style.overflow = "auto"; d.style.height = (window.innerHeight - d.getBoundingClientRect().top) + "px"; }</script>
 </head>
 
 <body style="min-width:1200px;" scrolling="no">

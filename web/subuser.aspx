@@ -12,7 +12,7 @@ function opt(url) { var s = ids(); if (s == '') { alert('请选择客户'); retu
 function optdel(url) { if (confirm('确定删除所选客户吗？')) opt(url); }
 function send(title, payinfo, parentpayinfo, remainpoint, subremainpoint, userid, parentuserid, url) {
     frames['dlg'].location = url + '?payinfo=' + payinfo + '&parentpayinfo=' + parentpayinfo + '&remainpoint=' + remainpoint
-        + '&subremainpoint=' + subremainpoint + '&userid=' + userid + '&parentuserid=' + parentuserid;
+        + '&subremainpoint=' + subremainpoint + '&userid=' + userid + '&parentuserid=' + parentuserid + '&<%= HttpUtility.JavaScriptStringEncode(param) %>';
 }
 function transtips(title, userid) { frames['dlg'].location = 'usertranssub.aspx?transType=2&userid=' + userid; }
 function transparenttips(title, userid) { frames['dlg'].location = 'usertransparentsub.aspx?transType=2&userid=' + userid; }

@@ -137,6 +137,7 @@
 <tr><td>UsePersonSign</td><td><%= HttpUtility.HtmlEncode(Convert.ToString(userinfo.UsePersonSign)) %></td></tr>
 <tr><td>短信通道组</td><td><%= GetInterfaceGroupName(userinfo.interfaceGroupId) %></td></tr>
 <tr><td>彩信通道组</td><td><%= GetInterfaceGroupName(userinfo.interfaceMMSGroupId) %></td></tr>
+<% if (checkright(300105)) { %><tr><td>充值套餐组</td><td><%= GetPackagesGroupName(userinfo.packageGroupId) %> 短信：<%= getPackage(0) %> 彩信：<%= getPackage(1) %> 语音：<%= getPackage(2) %></td></tr><% } %>
 <tr><td>客户组</td><td><select disabled="disabled"><%= getCustomGroup(userinfo.custgroupid) %></select></td></tr>
 <tr><td>短信接口</td><td><%= getInterface(0, 0) %></td></tr>
 <tr><td>业务员</td><td><select disabled="disabled"><%= getUser(1, userinfo.businessuserid) %></select></td></tr>

@@ -174,7 +174,7 @@ public class memberclientdexcel : Common.Base
     public void getList()
     {
         // Nine titles are listed; each data row also has nine fields.
-        string[] title = { "编号", "会员群组", "会员名称", "会员生日", "会员电话", "会员QQ", "会员邮箱", "会员区域", "会员地址" };
+        string[] title = { "编号", "会员群组", "会员名称", "会员生日", "会员电话", "会员QQ", "会员邮箱", "会员地址", "会员区域" };
         string whereStr = " 1=1 ";
         int count = 0;
         BLL.TblMemberClientBLL bll = new BLL.TblMemberClientBLL();

@@ -9,9 +9,7 @@ function editclient(clientid) {
 function clientupload(groupid) {
     location.href = "constactsupload.aspx?groupid=" + groupid;
 }
-function clientuploadsss(groupid) {
-    location.href = "constactsupload.aspx?groupid=" + groupid;
-}
+var clientuploadsss = clientupload;
 function excelclient(groupid) {
     location.href = "clientdownload.aspx?groupid=" + groupid;
 }

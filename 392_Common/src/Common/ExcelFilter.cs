@@ -564,7 +564,7 @@ namespace Common
                             }
                             list.Add(dic);
 
-                            for (int i = 1; i <= rowCount; i++)
+                            for (int i = 2; i <= rowCount; i++)
                             {
                                 dic = new Dictionary<int, string>();
                                 colmC = 0;
