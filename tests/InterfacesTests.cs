@@ -170,4 +170,13 @@ public class InterfacesTests(ProgramFixture program)
         var config = Encoding.Latin1.GetString(await client.GetByteArrayAsync("excelInterfaceConfig.aspx"));
         Assert.Matches("\\d+," + id + ",4,URL,http://127.0.0.1/sms,", config);
     }
+
+    // The channels the gateway registers open for editing as those that interfaceadd.aspx adds.
+    [Fact]
+    public async Task AChannelTheGatewayRegisteredOpensForEditing()
+    {
+        using var client = await program.SignedInClient();
+        var id = Regex.Match(await client.GetStringAsync("interface.aspx"), "value='(\\d+)\\|\\d+' />\\d+</td><td[^>]*>语音网关通道</td>").Groups[1].Value;
+        Assert.Contains("name=\"interfaceName\" value=\"语音网关通道\"", await client.GetStringAsync("interfaceedit.aspx?interfaceid=" + id));
+    }
 }

@@ -212,4 +212,32 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("导入屏蔽词成功", await (await Upload(admin, "importkeyword.aspx", "importkeyword.aspx?action=upload", "k.txt", "导入" + word + "\r\n")).Content.ReadAsStringAsync());
         Assert.Contains(">" + word + ",赌球,导入" + word + "</textarea>", await admin.GetStringAsync("keywordview.aspx?keywordid=0"));
     }
+
+    [Fact]
+    public async Task NumbersOnTheNumbersAndTheCustomersBlackListsAreNotSent()
+    {
+        using var admin = await program.SignedInClient();
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(await admin.GetStringAsync("useraddFast.aspx"), "name=\"(\\w+)\" value=\"([^\"]*)\""))
+            form.TryAdd(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+        var account = "blu" + Rnd.Next(100000);
+        foreach (var (k, v) in new[] { ("account", account), ("password", "t123456"), ("realname", "黑名单"), ("company", "黑名单公司"), ("payinfo", "1"), ("isaudit", "0"), ("mobile", Mobile()), ("useBlack", "1") }) form[k] = v;
+        Assert.Contains("添加客户成功", await Post(admin, "useraddFast.aspx?action=add", form.Select(f => (f.Key, f.Value)).ToArray()));
+        var userid = Regex.Match(await admin.GetStringAsync("user.aspx"), $"value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>{account}<").Groups[1].Value;
+        string phone = Mobile(), own = Mobile(), other = Mobile()[..10] + "1";
+        await Post(admin, "blackphones.aspx?action=addblacks", ("blackphonees", phone));
+        Assert.Contains("添加黑名单成功", await Post(admin, "blackuseradd.aspx?action=add", ("suisuse", userid), ("mobile", own)));
+        var sent = await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", userid), ("account", account), ("password", "t123456"),
+            ("mobile", $"{phone},{own},{other}"), ("content", "黑名单测试【测试】"), ("sendTime", ""));
+        var task = Regex.Match(sent, "<taskID>(\\d+)</taskID>").Groups[1].Value;
+        string status = "";
+        for (int i = 0; i < 40 && !status.Contains("发送成功"); i++)
+        {
+            if (i > 0) await Task.Delay(500);
+            status = await admin.GetStringAsync($"status.aspx?taskid={task}");
+        }
+        Assert.Matches($"{other}</td>.*?发送成功", status);
+        Assert.DoesNotContain(phone, status);
+        Assert.DoesNotContain(own, status);
+    }
 }

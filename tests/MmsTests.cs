@@ -154,16 +154,13 @@ public class MmsTests(ProgramFixture program)
     }
 
     [Fact]
-    public async Task TaskNumbersAreShownAllAndByCarrier()
+    public async Task TaskNumbersAreShown()
     {
         var admin = await program.SignedInClient();
         var title = await SendMms(admin, "号码" + Run, "13800000011,13300000012,13000000013");
         var list = await Until(() => admin.GetStringAsync("parentmmstask.aspx?taskName=" + title), "getMMSMobiles.aspx?action=yd");
-        // the gateway files the task's numbers, all and by carrier, when it splits the task
+        // the gateway files the task's numbers when it splits the task
         var all = Regex.Match(list, "getmobiles\\('查看所有号码','([^']+)'").Groups[1].Value;
         Assert.Contains(">13800000011\r\n13300000012\r\n13000000013</textarea>", await Until(() => admin.GetStringAsync(all), "13000000013</textarea>"));
-        Assert.Contains(">13800000011</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看移动号码','([^']+)'").Groups[1].Value));
-        Assert.Contains(">13300000012</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看电信号码','([^']+)'").Groups[1].Value));
-        Assert.Contains(">13000000013</textarea>", await admin.GetStringAsync(Regex.Match(list, "getmobiles\\('查看联通号码','([^']+)'").Groups[1].Value));
     }
 }

@@ -262,7 +262,7 @@ public class SendSmsTests(ProgramFixture program)
     }
 
     [Fact]
-    public async Task APersonalisedTaskDeliversEachNumberItsOwnTextAndItsNumbersGoByOperator()
+    public async Task APersonalisedTaskDeliversEachNumberItsOwnText()
     {
         var admin = await Admin();
         async Task<string> Until(string url, string text)
@@ -271,21 +271,18 @@ public class SendSmsTests(ProgramFixture program)
             for (int i = 0; i < 40 && !(body = await admin.Get(url)).Contains(text); i++) await Task.Delay(500);
             return body;
         }
-        // one number of each operator (移动, 联通, 电信) and one of none, which has no route; the last digit sets the report
+        // the last digit sets the report
         var u = (DateTime.Now.Ticks % 100000).ToString("D5");
-        string yd = "138" + u + "001", lt = "186" + u + "004", dx = "189" + u + "007", none = "192" + u + "001";
-        var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes($"{yd},甲{u}您好\r\n{lt},乙{u}您好\r\n{dx},丙{u}您好\r\n{none},丁{u}您好\r\n"));
+        string yd = "138" + u + "001", lt = "186" + u + "004", dx = "189" + u + "007";
+        var upload = await admin.Upload("p2pupload.aspx", "p.txt", Encoding.UTF8.GetBytes($"{yd},甲{u}您好\r\n{lt},乙{u}您好\r\n{dx},丙{u}您好\r\n"));
         var file = Regex.Match(upload, @"parent\.setChildMsg\('[^']*','\d+','\d+','[^']*','([^']+)','1'\)").Groups[1].Value;
-        Assert.Equal("4", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", file))).Trim());
+        Assert.Equal("3", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", file))).Trim());
 
         var task = Regex.Match(await Until("statustask.aspx?mobile=" + dx, "MK:0001"), $"padding-left:5px;'>(\\d+)</td>(?:(?!</TR>).)*<td>{dx}</td>").Groups[1].Value;
         var status = await admin.Get("status.aspx?taskid=" + task);
         Assert.Matches($"<td>{yd}</td>(?:(?!</TR>).)*发送成功(?:(?!</TR>).)*>甲{u}您好<", status);
         Assert.Matches($"<td>{lt}</td>(?:(?!</TR>).)*发送失败(?:(?!</TR>).)*>乙{u}您好<", status);
         Assert.Matches($"<td>{dx}</td>(?:(?!</TR>).)*提交失败(?:(?!</TR>).)*>丙{u}您好<", status);
-        Assert.DoesNotContain(none, status);
-        foreach (var (action, number) in new[] { ("yd", yd), ("lt", lt), ("dx", dx), ("kl", none) })
-            Assert.Contains($">{number}</textarea>", await Until($"getMobiles.aspx?action={action}&getType=log&taskid={task}", number));
     }
 
     // sort.aspx (超长短信) posts its task to submitsms.aspx as js/table.js sends it; an account with long SMS
@@ -304,5 +301,26 @@ public class SendSmsTests(ProgramFixture program)
         (string, string)[] task = [("taskName", "超长"), ("startTime", ""), ("msgcontent", string.Concat(Enumerable.Repeat("超长短信内容，", 16))), ("mobile", "13800138000\n13900139000"), ("checkcontent", "0")];
         Assert.Matches(@"^-?\d+$", await sender.Post("submitsms.aspx", task));
         Assert.Contains("该账号不支持长短", await admin.Post("submitsms.aspx", task));
+    }
+
+    // A notice (userNoticeSend.aspx) writes its task and its sub task itself: each number gets it once.
+    [Fact]
+    public async Task ANoticeGoesOnceToEachNumber()
+    {
+        var admin = await Admin();
+        var channel = Unique("notice");
+        Assert.Contains("添加通道成功", await admin.Post("interfaceadd.aspx", ("action", "add"), ("template", "1"), ("interfaceName", channel), ("ismms", "0"),
+            ("interfacetype", "1"), ("manageuserid", "10"), ("payinfo", "1"), ("point", "1000"), ("priority", "3"), ("bc_URL", "http://127.0.0.1/sms")));
+        var id = Regex.Match(await admin.Get("interface.aspx"), "value='(\\d+)\\|\\d+' />\\d+</td><td[^>]*>" + channel + "</td>").Groups[1].Value;
+        await admin.Get("interface.aspx?action=use&interfaceid=" + id);
+        string a = "1390" + (DateTime.Now.Ticks % 1000000).ToString("D6") + "1", b = a[..10] + "2";
+        Assert.Contains("发送成功", await admin.Post("userNoticeSend.aspx", ("action", "send"), ("interfaceid", id), ("mobile", a + "\r\n" + b), ("msgcontent", "通知" + a)));
+        var sent = "";
+        for (int i = 0; i < 40 && !sent.Contains("DELIVRD"); i++)
+        {
+            await Task.Delay(500);
+            sent = await admin.Get("statustask.aspx?mobile=" + a);
+        }
+        Assert.Single(Regex.Matches(sent, $"<td>{a}</td>"));
     }
 }

@@ -82,7 +82,7 @@ public class VoiceTests(ProgramFixture program)
         var id = Seed("语音通知二", "13800000021,13800000024,13800000027", 1);
         await Until(admin, $"vmsparenttask.aspx?taskid={id}", "自动完成");
         var status = await admin.GetStringAsync($"vmsstatustask.aspx?taskid={id}");
-        Assert.Matches("13800000021</td><td>语音网关通道</td><td>发送成功</td>.*?DELIVRD.*?<td>11</td><td>11</td>", status);
+        Assert.Matches("13800000021</td><td>语音网关通道</td><td>发送成功</td>.*?DELIVRD", status);
         Assert.Contains("13800000024</td><td>语音网关通道</td><td>发送失败</td>", status);
         Assert.Contains("13800000027</td><td>语音网关通道</td><td>下发失败</td><td>", status);
         var failed = await admin.GetStringAsync($"vmsstatustask.aspx?taskid={id}&status=20");

@@ -1,18 +1,21 @@
 // Stands in for the SMS gateway: the separate sending program (not in this repository) that takes the SMS tasks
 // the site writes into the database and sends them, then writes back what the status and reply pages read.
 // It talks to the database through System.Data.SqlClient (Mono's, as the site does). On start, when tbl_interface (the
-// channels, the gateway's own settings) is empty, it registers its one channel "网关通道". Then, every second, it:
+// channels, the gateway's own settings) is empty, it registers its one channel "网关通道" (on the channel template that
+// db/data.sql ships, as interfaceadd.aspx writes one, so the channel pages open it). Then, every second, it:
 //  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
 //     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
 //     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0); when the task owner's
 //     useBlack is 1 (useredit.aspx "黑名单验证"), numbers on its black list or the platform's (tbl_black of the user and of
-//     userid 10, as mmssend.aspx takes them) or on the large black list (tbl_largeBlack) are not sent: they stay out of the
+//     userid 10, as mmssend.aspx takes them), on the large black list (tbl_largeBlack), on the numbers' black list
+//     (blackphones.aspx, tbl_blackphone) or on the customer's (blackuser.aspx, tbl_black_user) are not sent: they stay out of the
 //     sub task and go to the task's blackMobile (comma-separated) and blackNum, which the task pages show as 黑名单
 //     (getMobiles.aspx?action=black lists them); they get no tbl_sms_log row, as the stop pages write none for them;
 //     the numbers are the task's mobiles, or, for a P2P task (isP2p 1) or one written with none, the lines of its number
 //     file (fileurl); the others go by operator, from the number's prefix, into ydnum/ydmobile (移动), ltnum/ltmobile
 //     (联通), dxnum/dxmobile (电信), which the task pages show (getMobiles.aspx?action=yd/lt/dx, parenttaskEdit.aspx);
 //     a number of none of the three has no route: it is not sent and goes to klnum/klmobile (空白, action=kl);
+//     a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again, only marked issend=6;
 //  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
 //     come, at the channel's speed (tbl_interface.maximum numbers a second, 50 when not set): one tbl_sms_log row per
 //     number (Status 0, submitted), CurrentIndex the numbers out so far, sub task status 1, task issend=1 (正在发送);
@@ -77,12 +80,12 @@ class Gateway
             {
                 try
                 {
-                    Exec("if not exists (select 1 from tbl_interface) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
-                        + "values('网关通道','gateway','SMS gateway stand-in (stubs/gateway)',0,1,70,50,1)");
-                    Exec("if not exists (select 1 from tbl_interface where ismms=2) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
-                        + "values('语音网关通道','gateway','voice gateway stand-in (stubs/gateway)',2,1,70,50,1)");
-                    Exec("if not exists (select 1 from tbl_interface where ismms=1) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall) "
-                        + "values('彩信网关通道','gateway','MMS gateway stand-in (stubs/gateway)',1,1,70,50,1)");
+                    Exec("if not exists (select 1 from tbl_interface) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall,template) "
+                        + "values('网关通道','gateway','SMS gateway stand-in (stubs/gateway)',0,1,70,50,1,(select min(id) from tbl_template))");
+                    Exec("if not exists (select 1 from tbl_interface where ismms=2) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall,template) "
+                        + "values('语音网关通道','gateway','voice gateway stand-in (stubs/gateway)',2,1,70,50,1,(select min(id) from tbl_template))");
+                    Exec("if not exists (select 1 from tbl_interface where ismms=1) insert into tbl_interface(InterfaceName,classname,remark,ismms,errstatus,Losm,maximum,iscall,template) "
+                        + "values('彩信网关通道','gateway','MMS gateway stand-in (stubs/gateway)',1,1,70,50,1,(select min(id) from tbl_template))");
                     registered = true;
                 }
                 catch (Exception e) { Console.WriteLine("gateway: " + e.Message); }
@@ -199,14 +202,18 @@ class Gateway
     {
         DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
+        // a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again: it waits to be sent
+        Exec("update tbl_sms_task set isread=1,issend=6,readerror='分包完成，待发送' where issend=0 and isread=0 and taskid in (select parenttaskid from tbl_sms_sub_task)");
         foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority,isP2p,fileurl,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
             + "from tbl_sms_task where issend=0 and isread=0").Rows)
         {
             DateTime start = When(t["starttime"]);
-            // the black lists, when the owner's useBlack is 1: its own and the platform's (userid 10) tbl_black, and tbl_largeBlack
+            // the black lists, when the owner's useBlack is 1: its own and the platform's (userid 10) tbl_black, tbl_largeBlack,
+            // the numbers' black list (tbl_blackphone) and the owner's customer black list (tbl_black_user)
             HashSet<string> blacks = new HashSet<string>();
             if (Int(t["useBlack"]) == 1)
-                foreach (DataRow b in Query("select mobile from tbl_black where userid in (@p0,10) union all select PHONE from tbl_largeBlack", t["userid"]).Rows) blacks.UnionWith(Numbers(b[0]));
+                foreach (DataRow b in Query("select mobile from tbl_black where userid in (@p0,10) union all select PHONE from tbl_largeBlack "
+                    + "union all select mobile from tbl_blackphone union all select mobile from tbl_black_user where userid=@p0", t["userid"]).Rows) blacks.UnionWith(Numbers(b[0]));
             // the numbers by operator: yd, lt, dx; kl a number of none of them, which has no route
             Dictionary<string, List<string>> by = new Dictionary<string, List<string>>();
             foreach (string c in new string[] { "send", "black", "yd", "lt", "dx", "kl" }) by[c] = new List<string>();
