@@ -15,7 +15,8 @@
 //     file (fileurl); the others go by operator, from the number's prefix, into ydnum/ydmobile (移动), ltnum/ltmobile
 //     (联通), dxnum/dxmobile (电信), which the task pages show (getMobiles.aspx?action=yd/lt/dx, parenttaskEdit.aspx);
 //     a number of none of the three has no route: it is not sent and goes to klnum/klmobile (空白, action=kl);
-//     a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again, only marked issend=6;
+//     a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again, only marked issend=6 (a task
+//     is split once it is two seconds old, so that the site has written the sub tasks it writes);
 //  2. sends the sub tasks waiting (status 0) of the tasks that passed review (isaudit 1 or 2) and whose send time has
 //     come, at the channel's speed (tbl_interface.maximum numbers a second, 50 when not set): one tbl_sms_log row per
 //     number (Status 0, submitted), CurrentIndex the numbers out so far, sub task status 1, task issend=1 (正在发送);
@@ -204,9 +205,10 @@ class Gateway
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
         // a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again: it waits to be sent
         Exec("update tbl_sms_task set isread=1,issend=6,readerror='分包完成，待发送' where issend=0 and isread=0 and taskid in (select parenttaskid from tbl_sms_sub_task)");
-        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,mobiles,Extno,priority,isP2p,fileurl,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
+        foreach (DataRow t in Query("select taskid,userid,msgcontent,msgcount,num,starttime,createtime,mobiles,Extno,priority,isP2p,fileurl,(select useBlack from tbl_user u where u.userid=tbl_sms_task.userid) as useBlack "
             + "from tbl_sms_task where issend=0 and isread=0").Rows)
         {
+            if (When(t["createtime"]) > DateTime.Now.AddSeconds(-2)) continue;
             DateTime start = When(t["starttime"]);
             // the black lists, when the owner's useBlack is 1: its own and the platform's (userid 10) tbl_black, tbl_largeBlack,
             // the numbers' black list (tbl_blackphone) and the owner's customer black list (tbl_black_user)
