@@ -3,7 +3,6 @@
 <head><meta charset="utf-8" /><title>短信发送</title>
 <script type="text/javascript" src="jscript/common.js"></script>
 <script type="text/javascript">
-function post(url, data, done){var x=new XMLHttpRequest();x.open('POST',url,true);x.setRequestHeader('Content-Type','application/x-www-form-urlencoded');x.onload=function(){done(x.responseText);};x.send(data);}
 function setPhone(p){var m=document.getElementById('mobile');m.value=(m.value?m.value+'\r\n':'')+p.replace(/,/g,'\r\n');}
 function lines(id){return encodeURIComponent(document.getElementById(id).value.replace(/\r?\n/g,'\r\n'));}
 function checkMobile(){post('checkMobile.aspx','mobiles='+lines('mobile')+'&errmobile='+lines('errmobile'),function(t){eval(t);});}

@@ -144,12 +144,10 @@ public class _mmsusercount : Common.Base, System.Web.SessionState.IRequiresSessi
         {
             int total = 0;
             int success = 0;
-            int allsuccess = 0;
             foreach (Model.counttask ut in list)
             {
                 total += ut.total;
                 success += ut.success;
-                allsuccess += ut.allsuccess;
                 strlist += "<TR><td style='padding-left:5px;'>" + System.Web.HttpUtility.HtmlEncode(ut.account) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(ut.realname) +
                       "</td><td>" + ut.tasknum + "</td><td>" + ut.total + "</td><td>" + ut.success + "</td></TR>";
             }

@@ -147,12 +147,10 @@ public class _excel_usermmscountexcel : Common.Base, System.Web.SessionState.IRe
         {
             int countmobile = 0;
             int sumsuccess = 0;
-            int allsuccess = 0;
             foreach (counttask lb in statusList)
             {
                 countmobile += lb.total;
                 sumsuccess += lb.success;
-                allsuccess += lb.allsuccess;
 
           
 
