@@ -21,5 +21,6 @@
 </form>
 <p><a href="resource.aspx">我的资源</a> | <a href="resource_add.aspx">上传资源</a></p>
 <iframe src="importimg.aspx?frameid=1" width="600" height="200"></iframe>
+<iframe src="importaud.aspx?frameid=1" width="600" height="200"></iframe>
 </body>
 </html>

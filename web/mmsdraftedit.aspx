@@ -22,6 +22,7 @@
 </form>
 <p><a href="resource.aspx">我的资源</a> | <a href="resource_add.aspx">上传资源</a></p>
 <iframe src="importimg.aspx?frameid=1" width="600" height="200"></iframe>
+<iframe src="importaud.aspx?frameid=1" width="600" height="200"></iframe>
 <script type="text/javascript"><%= loadmmsinfos %></script>
 </body>
 </html>

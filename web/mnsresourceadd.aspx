@@ -14,5 +14,7 @@
 <% } %>
 <p><input type="submit" value="保存" /></p>
 </form>
+<iframe src="importimg.aspx?frameid=1" width="600" height="200"></iframe>
+<iframe src="importaud.aspx?frameid=1" width="600" height="200"></iframe>
 </body>
 </html>

@@ -15,6 +15,8 @@
 <% } %>
 <p><input type="submit" value="保存" /></p>
 </form>
+<iframe src="importimg.aspx?frameid=1" width="600" height="200"></iframe>
+<iframe src="importaud.aspx?frameid=1" width="600" height="200"></iframe>
 <script type="text/javascript"><%= loadmmsinfos %></script>
 </body>
 </html>
