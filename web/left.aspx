@@ -46,7 +46,6 @@
 <a href="parentzzmmstask.aspx" target="mainFrame">正在发送的彩信任务</a><br/>
 <a href="parentmmstask.aspx" target="mainFrame">彩信任务</a><br/>
 <a href="previewmms.aspx" target="mainFrame">彩信预览</a><br/>
-<a href="showmms.aspx" target="mainFrame">打开任务彩信</a><br/>
 <a href="mmsstatus.aspx" target="mainFrame">彩信状态</a><br/>
 <a href="mmsstatustaskshow.aspx" target="mainFrame">彩信任务状态</a><br/>
 <a href="mnsresource.aspx" target="mainFrame">手机报资源</a><br/>
