@@ -47,11 +47,7 @@ public class ApiTests(ProgramFixture program)
     async Task<string> Collect(string url, params string[] expected)
     {
         var all = "";
-        for (var i = 0; i < 40 && !expected.All(all.Contains); i++)
-        {
-            all += await Get(url);
-            if (!expected.All(all.Contains)) await Task.Delay(500);
-        }
+        await ProgramFixture.Until(async () => all += await Get(url), a => expected.All(a.Contains));
         foreach (var e in expected) Assert.Contains(e, all);
         return all;
     }
@@ -73,8 +69,7 @@ public class ApiTests(ProgramFixture program)
         var q = await Customer(100);
         // A task for later waits split (issend 6): sms_send_api hands it out once, to a client program that sends it itself.
         Assert.Contains(Sent(98), await Get($"sms.aspx?action=send&{q}&mobile=13800138000,13900139000&content=later&sendTime=2030-01-01%2009:00:00"));
-        var pulled = "";
-        for (var i = 0; i < 40 && !pulled.Contains("\"OK\""); i++, await Task.Delay(500)) pulled = await Get("sms_send_api.aspx?action=sms_get_sends&" + q);
+        var pulled = await ProgramFixture.Until(() => Get("sms_send_api.aspx?action=sms_get_sends&" + q), p => p.Contains("\"OK\""));
         Assert.Contains("\"mobiles\":\"13800138000,13900139000\",\"contents\":\"later\"", pulled);
         Assert.Contains("不存在需要发送信息", await Get("sms_send_api.aspx?action=sms_get_sends&" + q));
 

@@ -116,6 +116,7 @@ public class InterfacesTests(ProgramFixture program)
         Assert.Matches("\\d+," + gid + "," + chanId + ",", csv);
         // The list's 删除 (right 883) deletes the checked group.
         var del = Regex.Match(list, "optdel\\('([^']+)'\\);\" value=\"删除\"").Groups[1].Value;
+        Assert.NotEmpty(del);
         Assert.DoesNotContain(group, await client.GetStringAsync(del + gid));
     }
 

@@ -68,12 +68,7 @@ public class ListsTests(ProgramFixture program)
         var sent = await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", userid), ("account", account), ("password", "t123456"),
             ("mobile", $"{own},{large},{other}"), ("content", "黑名单测试【测试】"), ("sendTime", ""));
         var task = Regex.Match(sent, "<taskID>(\\d+)</taskID>").Groups[1].Value;
-        string status = "";
-        for (int i = 0; i < 40 && !status.Contains("发送成功"); i++)
-        {
-            if (i > 0) await Task.Delay(500);
-            status = await (await admin.GetAsync($"status.aspx?taskid={task}")).Content.ReadAsStringAsync();
-        }
+        var status = await ProgramFixture.Until(async () => await (await admin.GetAsync($"status.aspx?taskid={task}")).Content.ReadAsStringAsync(), s => s.Contains("发送成功"));
         Assert.Matches($"{other}</td>.*?发送成功", status);
         Assert.DoesNotContain(own, status);
         Assert.DoesNotContain(large, status);
@@ -154,12 +149,7 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains($">{word},赌博</textarea>", await admin.GetStringAsync("keywordview.aspx?keywordid=" + id));
 
         // The site reloads the words when it sees the change notice (every 10 seconds or so).
-        string check = "";
-        for (int i = 0; i < 40 && !check.Contains("包含屏蔽字符"); i++)
-        {
-            if (i > 0) await Task.Delay(1000);
-            check = await Post(admin, "checkkeyword.aspx", ("content", $"今天{word}了吗"));
-        }
+        var check = await ProgramFixture.Until(() => Post(admin, "checkkeyword.aspx", ("content", $"今天{word}了吗")), c => c.Contains("包含屏蔽字符"));
         Assert.Equal("包含屏蔽字符：" + word, check);
         Assert.Equal("没有包含屏蔽词", await Post(admin, "checkkeyword.aspx", ("content", "明天开会")));
         Assert.Equal("包含屏蔽词：" + word, await Post(admin, "submitsms.aspx", ("mobile", Mobile()), ("msgcontent", $"通知{word}"), ("taskName", "kw"), ("telephonenumber", "0")));
@@ -230,12 +220,7 @@ public class ListsTests(ProgramFixture program)
         var sent = await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", userid), ("account", account), ("password", "t123456"),
             ("mobile", $"{phone},{own},{other}"), ("content", "黑名单测试【测试】"), ("sendTime", ""));
         var task = Regex.Match(sent, "<taskID>(\\d+)</taskID>").Groups[1].Value;
-        string status = "";
-        for (int i = 0; i < 40 && !status.Contains("发送成功"); i++)
-        {
-            if (i > 0) await Task.Delay(500);
-            status = await admin.GetStringAsync($"status.aspx?taskid={task}");
-        }
+        var status = await ProgramFixture.Until(() => admin.GetStringAsync($"status.aspx?taskid={task}"), s => s.Contains("发送成功"));
         Assert.Matches($"{other}</td>.*?发送成功", status);
         Assert.DoesNotContain(phone, status);
         Assert.DoesNotContain(own, status);

@@ -43,12 +43,7 @@ public class MmsTests(ProgramFixture program)
         return title;
     }
 
-    static async Task<string> Until(Func<Task<string>> page, string expected)
-    {
-        string text = "";
-        for (int i = 0; i < 60 && !text.Contains(expected); i++) { if (i > 0) await Task.Delay(250); text = await page(); }
-        return text;
-    }
+    static Task<string> Until(Func<Task<string>> page, string expected) => ProgramFixture.Until(page, t => t.Contains(expected));
 
     [Fact]
     public async Task PicturesAndFramesMakeADraftThatIsEditedAndLoadedForSending()

@@ -55,6 +55,17 @@ public sealed class ProgramFixture : IDisposable
         return client;
     }
 
+    // Asks again every half second, for at most a minute, until done: for what the gateway stand-in (it works once
+    // a second), the SMTP stand-in or the site's config checker does in the background.
+    public static async Task<T> Until<T>(Func<Task<T>> get, Func<T, bool> done)
+    {
+        var value = await get();
+        for (var end = DateTime.Now.AddMinutes(1); !done(value) && DateTime.Now < end; value = await get()) await Task.Delay(500);
+        return value;
+    }
+
+    public static Task Until(Func<bool> done) => Until(() => Task.FromResult(done()), d => d);
+
     static int FreePort()
     {
         var l = new TcpListener(IPAddress.Loopback, 0);

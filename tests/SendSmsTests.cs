@@ -137,7 +137,7 @@ public class SendSmsTests(ProgramFixture program)
         int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
         int before = Reloads();
         Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form.Select(f => (f.Key, f.Value)).ToArray()));
-        for (int i = 0; i < 60 && Reloads() == before; i++) await Task.Delay(500);
+        await ProgramFixture.Until(() => Reloads() != before);
     }
 
     [Fact]
@@ -160,7 +160,7 @@ public class SendSmsTests(ProgramFixture program)
             Assert.Matches(@"^-?\d+$", (await admin.Post("submitsms.aspx", ("msgcontent", held), ("mobile", "13800138040\r\n13900139040"))).Trim());
             Assert.Matches(@"<td>2/2</td>(?:(?!value=').)*?" + Regex.Escape(held), await admin.Get("parentdftaskneedcheck.aspx"));
             string mail = "";
-            for (int i = 0; i < 20 && (!Directory.Exists(dir) || Directory.GetFiles(dir).Length == mails); i++) await Task.Delay(250);
+            await ProgramFixture.Until(() => Directory.Exists(dir) && Directory.GetFiles(dir).Length != mails);
             mail = File.ReadAllText(Directory.GetFiles(dir).OrderBy(File.GetLastWriteTimeUtc).Last());
             Assert.Contains("X-Rcpt-To: <audit@sms.example>", mail);
             Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes(held)), mail);
@@ -240,8 +240,7 @@ public class SendSmsTests(ProgramFixture program)
         var sent = await admin.Post("smsapis.aspx", ("action", "send"), ("userid", "10"), ("account", "admin"), ("password", "admin123"),
             ("mobile", "13800138061,13800138067,13800138064"), ("content", content), ("sendTime", ""));
         var id = Regex.Match(sent, @"<taskID>(\d+)</taskID>").Groups[1].Value;
-        string page = "";
-        for (int i = 0; i < 40 && !(page = await admin.Get($"segment.aspx?action=resend&taskid={id}&status=")).Contains("13800138064"); i++) await Task.Delay(500);
+        var page = await ProgramFixture.Until(() => admin.Get($"segment.aspx?action=resend&taskid={id}&status="), p => p.Contains("13800138064"));
         Assert.Contains(content + "</textarea>", page);
         Assert.Contains(">13800138061,13800138067,13800138064</textarea>", page);
         // the codes the page names: 2 提交失败 (rejected), 20 发送失败 (undelivered)
@@ -269,12 +268,7 @@ public class SendSmsTests(ProgramFixture program)
     public async Task APersonalisedTaskDeliversEachNumberItsOwnText()
     {
         var admin = await Admin();
-        async Task<string> Until(string url, string text)
-        {
-            var body = "";
-            for (int i = 0; i < 40 && !(body = await admin.Get(url)).Contains(text); i++) await Task.Delay(500);
-            return body;
-        }
+        Task<string> Until(string url, string text) => ProgramFixture.Until(() => admin.Get(url), b => b.Contains(text));
         // the last digit sets the report
         var u = (DateTime.Now.Ticks % 100000).ToString("D5");
         string yd = "138" + u + "001", lt = "186" + u + "004", dx = "189" + u + "007";
@@ -318,12 +312,7 @@ public class SendSmsTests(ProgramFixture program)
         await admin.Get("interface.aspx?action=use&interfaceid=" + id);
         string a = "1390" + (DateTime.Now.Ticks % 1000000).ToString("D6") + "1", b = a[..10] + "2";
         Assert.Contains("发送成功", await admin.Post("userNoticeSend.aspx", ("action", "send"), ("interfaceid", id), ("mobile", a + "\r\n" + b), ("msgcontent", "通知" + a)));
-        var sent = "";
-        for (int i = 0; i < 40 && !sent.Contains("DELIVRD"); i++)
-        {
-            await Task.Delay(500);
-            sent = await admin.Get("statustask.aspx?mobile=" + a);
-        }
+        var sent = await ProgramFixture.Until(() => admin.Get("statustask.aspx?mobile=" + a), s => s.Contains("DELIVRD"));
         Assert.Single(Regex.Matches(sent, $"<td>{a}</td>"));
     }
 }

@@ -56,7 +56,7 @@ public class SettingsTests(ProgramFixture program)
         Assert.Equal("499", saved["smslongs"]);
         Assert.Equal("kwA\r\nkwB\r\nkwC\r\nkwD", saved["priorityKeyword"].Replace("\r", "").Replace("\n", "\r\n"));
         // Application_Start's checker sees the notice and reloads Application["config"] (every ~10 s).
-        for (int i = 0; i < 40 && ConfigReloads() == reloads; i++) await Task.Delay(500);
+        await ProgramFixture.Until(() => ConfigReloads() != reloads);
         Assert.True(ConfigReloads() > reloads);
     }
 

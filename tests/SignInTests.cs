@@ -127,12 +127,7 @@ public class SignInTests(ProgramFixture program)
         {
             var mobile = "1390" + (DateTime.Now.Ticks % 1000000).ToString("D6") + "1";
             await program.NewClient().GetStringAsync($"reg_api.aspx?action=reg_code&reg_mobile={mobile}&reg_valicode=rc");
-            var sent = "";
-            for (int i = 0; i < 40 && !sent.Contains("DELIVRD"); i++)
-            {
-                await Task.Delay(500);
-                sent = await admin.GetStringAsync("statustask.aspx?mobile=" + mobile);
-            }
+            var sent = await ProgramFixture.Until(() => admin.GetStringAsync("statustask.aspx?mobile=" + mobile), s => s.Contains("DELIVRD"));
             Assert.Matches($"<td>{mobile}</td>.*?DELIVRD.*?</TR><tr><td[^>]*>注册验证码\\d{{6}}【平台】<", sent);
         }
         finally

@@ -44,8 +44,7 @@ public class StatisticsTests(ProgramFixture program)
     static async Task<string> Until(HttpClient client, string url, Func<string, bool> done)
     {
         var encoding = url.Contains("excel") ? Encoding.GetEncoding("GB2312") : Encoding.UTF8;
-        string body = "";
-        for (int i = 0; i < 60 && !done(body = encoding.GetString(await client.GetByteArrayAsync(url))); i++) await Task.Delay(500);
+        var body = await ProgramFixture.Until(async () => encoding.GetString(await client.GetByteArrayAsync(url)), done);
         Assert.True(done(body), url + "\n" + body);
         return body;
     }

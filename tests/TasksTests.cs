@@ -100,12 +100,7 @@ public class TasksTests(ProgramFixture program)
     }
 
     // Asks for a page until it shows what is awaited (the gateway works once a second).
-    static async Task<string> Until(User user, string url, Func<string, bool> done)
-    {
-        string body = "";
-        for (int i = 0; i < 40 && !done(body = await user.Get(url)); i++) await Task.Delay(500);
-        return body;
-    }
+    static Task<string> Until(User user, string url, Func<string, bool> done) => ProgramFixture.Until(() => user.Get(url), done);
 
     static string Unique(string text) => text + Interlocked.Increment(ref serial) + DateTime.Now.Ticks % 100000 + "【测试】";
 
@@ -195,7 +190,7 @@ public class TasksTests(ProgramFixture program)
         int Reloads() => File.Exists(log) ? Regex.Matches(File.ReadAllText(log), "重新加载获取config").Count : 0;
         int before = Reloads();
         Assert.Contains("设置成功", await admin.Post("config.aspx?action=config", form));
-        for (int i = 0; i < 60 && Reloads() == before; i++) await Task.Delay(500);
+        await ProgramFixture.Until(() => Reloads() != before);
     }
 
     [Fact]

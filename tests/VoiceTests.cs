@@ -25,12 +25,7 @@ public class VoiceTests(ProgramFixture program)
 
     static async Task<string> Until(HttpClient client, string url, string text)
     {
-        string body = "";
-        for (int i = 0; i < 60 && !body.Contains(text); i++)
-        {
-            if (i > 0) await Task.Delay(500);
-            body = await client.GetStringAsync(url);
-        }
+        var body = await ProgramFixture.Until(() => client.GetStringAsync(url), b => b.Contains(text));
         Assert.Contains(text, body);
         return body;
     }
