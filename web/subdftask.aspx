@@ -101,6 +101,7 @@
         JqueryDialog.Open(title, 'setinterface.aspx?<%= "cylaniastr=" + Request["cylaniastr"] %>&file=subdftask.aspx&taskid=' + taskid + "&parenttaskid=" + parenttaskid, 250, 120);
 					
                     }
+    function locationframehref(url) { location.href = url; }
     function setAllpriority(title) {
         var checkpass = $(':checkbox[name="Checkbox\[\]"]').is(":checked");
         if (checkpass == true) {

@@ -4,8 +4,9 @@
 // channels, the gateway's own settings) is empty, it registers its one channel "网关通道" (on the channel template that
 // db/data.sql ships, as interfaceadd.aspx writes one, so the channel pages open it). Then, every second, it:
 //  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
-//     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task waits (status -1) and the task gets
-//     issend=8 "分包完成，包含未分配通道" until an operator sets one (the sub task then has status 0); when the task owner's
+//     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task has interfaceid 0 (status 0, not
+//     sent) and the task gets issend=8 "分包完成，包含未分配通道" until an operator sets one (subdftask.aspx 通道 or
+//     setparentinterface.aspx); when the task owner's
 //     useBlack is 1 (useredit.aspx "黑名单验证"), numbers on its black list or the platform's (tbl_black of the user and of
 //     userid 10, as mmssend.aspx takes them), on the large black list (tbl_largeBlack), on the numbers' black list
 //     (blackphones.aspx, tbl_blackphone) or on the customer's (blackuser.aspx, tbl_black_user) are not sent: they stay out of the
@@ -227,7 +228,7 @@ class Gateway
             }
             Exec("insert into tbl_sms_sub_task(interfaceid,userid,taskName,msgContent,msgcount,priority,status,CurrentIndex,parenttaskid,startTime,success,num,mobiles,ExtNo,absolutepath,createTime) "
                 + "values(@p0,@p1,'',@p2,@p3,@p4,@p5,0,@p6,@p7,0,@p8,@p9,@p10,@p11,getdate())",
-                interfaceid, t["userid"], t["msgcontent"], by["send"].Count, Int(t["priority"]), interfaceid == 0 ? -1 : 0, t["taskid"],
+                interfaceid, t["userid"], t["msgcontent"], by["send"].Count, Int(t["priority"]), 0, t["taskid"],
                 start.ToString("yyyy-MM-dd HH:mm:ss"), t["num"], string.Join(",", by["send"].ToArray()), t["Extno"], Int(t["isP2p"]) == 1 ? t["fileurl"] : null);
             Exec("update tbl_sms_task set isread=1,issend=@p1,readerror=@p2,blackNum=@p3,blackMobile=@p4,ydnum=@p5,ydmobile=@p6,ltnum=@p7,ltmobile=@p8,dxnum=@p9,dxmobile=@p10,klnum=@p11,klmobile=@p12 where taskid=@p0",
                 t["taskid"], interfaceid == 0 ? 8 : 6, interfaceid == 0 ? "分包完成，包含未分配通道" : "分包完成，待发送", by["black"].Count, string.Join(",", by["black"].ToArray()),
@@ -236,7 +237,7 @@ class Gateway
             Console.WriteLine("gateway: task " + t["taskid"] + " split, channel " + interfaceid);
         }
         // a channel set by an operator on a task that had none
-        Exec("update tbl_sms_task set issend=6,readerror='分包完成，待发送' where issend=8 and taskid not in (select parenttaskid from tbl_sms_sub_task where status=-1 or interfaceid=0)");
+        Exec("update tbl_sms_task set issend=6,readerror='分包完成，待发送' where issend=8 and taskid not in (select parenttaskid from tbl_sms_sub_task where interfaceid=0)");
     }
 
     static void Send()
