@@ -92,6 +92,11 @@ public class _importaud : Common.Base
                 WriteJs("alert('删除失败。');location.href='?frameid=" + frameid + "';");
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            // WriteJs 以 Response.End 结束应答，其 ThreadAbortException 不是删除失败
+            throw;
+        }
         catch (Exception ex)
         {
             WriteJs("alert('程序异常，删除未成功。" + ex.Message + "');location.href='?frameid=" + frameid + "';");
@@ -137,6 +142,11 @@ public class _importaud : Common.Base
             {
                 WriteJs("alert('上传失败。');");
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            // WriteJs 以 Response.End 结束应答，其 ThreadAbortException 不是上传失败
+            throw;
         }
         catch (Exception ex)
         {
@@ -193,6 +203,11 @@ public class _importaud : Common.Base
             }
 
             return tempExtension;
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            // WriteJs 以 Response.End 结束应答，其 ThreadAbortException 不是上传失败
+            throw;
         }
         catch(Exception ex)
         {

@@ -3,14 +3,14 @@
 // It talks to the database through System.Data.SqlClient (Mono's, as the site does). On start, when tbl_interface (the
 // channels, the gateway's own settings) is empty, it registers its one channel "网关通道" (on the channel template that
 // db/data.sql ships, as interfaceadd.aspx writes one, so the channel pages open it). Then, every second, it:
-//  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first channel
-//     of tbl_interface: issend=6 "分包完成，待发送"; with no channel the sub task has interfaceid 0 (status 0, not
-//     sent) and the task gets issend=8 "分包完成，包含未分配通道" until an operator sets one (subdftask.aspx 通道 or
-//     setparentinterface.aspx); when the task owner's
-//     useBlack is 1 (useredit.aspx "黑名单验证"), numbers on its black list or the platform's (tbl_black of the user and of
-//     userid 10, as mmssend.aspx takes them), on the large black list (tbl_largeBlack), on the numbers' black list
-//     (blackphones.aspx, tbl_blackphone) or on the customer's (blackuser.aspx, tbl_black_user) are not sent: they stay out of the
-//     sub task and go to the task's blackMobile (comma-separated) and blackNum, which the task pages show as 黑名单
+//  1. splits each new task (tbl_sms_task issend=0, isread=0) into one sub task (tbl_sms_sub_task) on the first SMS
+//     channel of tbl_interface (ismms=0, errstatus=1): issend=6 "分包完成，待发送"; with none the sub task has interfaceid 0
+//     (status 0, not sent) and the task gets issend=8 "分包完成，包含未分配通道" until an operator sets one (subdftask.aspx
+//     通道 or setparentinterface.aspx); when the task owner's useBlack is 1 (useredit.aspx "黑名单验证"), numbers on
+//     its black list or the platform's (tbl_black of the user and of userid 10, as mmssend.aspx takes them), on the large
+//     black list (tbl_largeBlack), on the numbers' black list (blackphones.aspx, tbl_blackphone) or on the customer's
+//     (blackuser.aspx, tbl_black_user) are not sent: they stay out of the sub task and go to the task's blackMobile
+//     (comma-separated) and blackNum, which the task pages show as 黑名单
 //     (getMobiles.aspx?action=black lists them); they get no tbl_sms_log row, as the stop pages write none for them;
 //     the numbers are the task's mobiles, or, for a P2P task (isP2p 1) or one written with none, the lines of its number
 //     file (fileurl); the others go by operator, from the number's prefix, into ydnum/ydmobile (移动), ltnum/ltmobile
@@ -202,7 +202,7 @@ class Gateway
 
     static void Split()
     {
-        DataTable channel = Query("select top 1 interfaceid from tbl_interface order by interfaceid");
+        DataTable channel = Query("select top 1 interfaceid from tbl_interface where ismms=0 and errstatus=1 order by interfaceid");
         int interfaceid = channel.Rows.Count > 0 ? Int(channel.Rows[0][0]) : 0;
         // a task whose sub task the site wrote itself (userNoticeSend.aspx) is not split again: it waits to be sent
         Exec("update tbl_sms_task set isread=1,issend=6,readerror='分包完成，待发送' where issend=0 and isread=0 and taskid in (select parenttaskid from tbl_sms_sub_task)");
@@ -308,7 +308,7 @@ class Gateway
                 + "(select isnull(klnum,0) from tbl_sms_task where taskid=@p0),count(*),sum(ActualCount),getdate() from tbl_sms_log where TaskID=@p0 and InterfaceID=@p1",
                 s["parenttaskid"], s["interfaceid"], s["userid"], count[2], count[10], count[20], total);
             Exec("update tbl_sms_sub_task set status=2,success=@p1 where taskid=@p0", s["taskid"], total);
-            Exec("update tbl_sms_task set issend=2,success=msgcount where issend=1 and taskid=@p0 and taskid not in (select parenttaskid from tbl_sms_sub_task where status in (-1,0,1))", s["parenttaskid"]);
+            Exec("update tbl_sms_task set issend=2,success=msgcount where issend=1 and taskid=@p0 and taskid not in (select parenttaskid from tbl_sms_sub_task where status in (0,1))", s["parenttaskid"]);
             RepeatStats(s["userid"]);
             Console.WriteLine("gateway: task " + s["parenttaskid"] + " reported: " + count[10] + " delivered, " + count[20] + " undelivered, " + count[2] + " rejected");
         }
