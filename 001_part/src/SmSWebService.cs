@@ -198,6 +198,7 @@ public class SmSWebService : System.Web.Services.WebService
             }
             else
             {
+                Tester.Add("【.*】");
                 renturnzf = "短信必须带【】格式签名";
             }
 
