@@ -383,7 +383,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                 WsStatusBox box = new WsStatusBox();
                 foreach (tempstatus m in list)
                 {
-                    box = new WsStatusBox(m.mobile, m.taskid,m.status,m.ReportTime.ToString("yyyy-MM-dd hh:mm:ss"), m.ErrorCode, m.Extno);
+                    box = new WsStatusBox(m.mobile, m.taskid,m.status,m.ReportTime.ToString("yyyy-MM-dd HH:mm:ss"), m.ErrorCode, m.Extno);
                     a.StatusList.Add(box);
                     sbNewsId.Append(",").Append(m.id);
                 }
@@ -504,7 +504,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                 WsCallBox box = new WsCallBox();
                 foreach (tempcall m in list)
                 {
-                    box = new WsCallBox(m.mobile, m.taskid, m.content, m.updatetime.ToString("yyyy-MM-dd hh:mm:ss"), m.Extno);
+                    box = new WsCallBox(m.mobile, m.taskid, m.content, m.updatetime.ToString("yyyy-MM-dd HH:mm:ss"), m.Extno);
                     a.CallList.Add(box);
                     sbNewsId.Append(",").Append(m.id);
                 }
@@ -1508,7 +1508,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                 {
                     sbRe = new StringBuilder();
                     sbRe.Append(m.ReportTime.ToString("yyyy-MM-dd")).Append(",");
-                    sbRe.Append(m.ReportTime.ToString("hh:mm:ss")).Append(",");
+                    sbRe.Append(m.ReportTime.ToString("HH:mm:ss")).Append(",");
                     sbRe.Append(m.taskid).Append(",");
                     sbRe.Append(m.mobile).Append(",");
                     if (m.status == 10)
@@ -1654,7 +1654,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                 {
                     sbRe = new StringBuilder();
                     sbRe.Append(m.updatetime.ToString("yyyy-MM-dd")).Append(",");
-                    sbRe.Append(m.updatetime.ToString("hh:mm:ss")).Append(",");
+                    sbRe.Append(m.updatetime.ToString("HH:mm:ss")).Append(",");
                     sbRe.Append(m.mobile).Append(",");
                     sbRe.Append(m.taskid).Append(",");
                     sbRe.Append("*,");
@@ -2076,6 +2076,24 @@ public class SmSWmgwWebService : System.Web.Services.WebService
             else
             {
                 dicnew[keyValue.Key] = keyValue.Value;
+            }
+        }
+
+        Dictionary<Int64, Dictionary<int, Object>> mykeyword = getMyKeyword();
+        config configInfo = this.getConfigInfo();
+        foreach (KeyValuePair<string, string> keyValue in dicnew)
+        {
+            if (checkMyKeyword(u.userid, keyValue.Value, mykeyword) != "")
+            {
+                return CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+            }
+            if ((u.islongsms == 1 && keyValue.Value.Length > configInfo.smslongs) || (u.islongsms != 1 && keyValue.Value.Length > u.smslong))
+            {
+                return CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+            }
+            if ((configInfo.MustSign == 2 || (configInfo.MustSign == 1 && u.MustSign == 1)) && !Regex.IsMatch(keyValue.Value, @"【.*】"))
+            {
+                return CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
             }
         }
 
