@@ -45,7 +45,7 @@ public partial class _agents : Base
             {
                 action = "";
             }
-            if (action.Equals("del"))
+            if (action.Equals("del") && this.checkright(1010502))
             {
                 deleteUser(int.Parse(Request["clientid"]));
 
