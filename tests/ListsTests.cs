@@ -54,7 +54,7 @@ public class ListsTests(ProgramFixture program)
     public async Task NumbersOnABlackListAreRefusedWhenSending()
     {
         using var admin = await program.SignedInClient();
-        // a customer whose sends are checked against the black lists (useBlack 1)
+        // a customer whose sends are checked against the black lists (useBlack 1): its own and the platform's (admin's, the one black.aspx edits)
         var form = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(await admin.GetStringAsync("useraddFast.aspx"), "name=\"(\\w+)\" value=\"([^\"]*)\""))
             form.TryAdd(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
@@ -63,7 +63,7 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("添加客户成功", await Post(admin, "useraddFast.aspx?action=add", form.Select(f => (f.Key, f.Value)).ToArray()));
         var userid = Regex.Match(await admin.GetStringAsync("user.aspx"), $"value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>{account}<").Groups[1].Value;
         string own = Mobile(), large = Mobile(), other = Mobile()[..10] + "1";
-        await Post(admin, "black.aspx?action=add", ("edituserid", userid), ("mobile", own));
+        await Post(admin, "black.aspx?action=add", ("edituserid", "10"), ("mobile", own));
         await Post(admin, "largeBlack.aspx", ("action", "add"), ("phone", large));
         var sent = await Post(program.NewClient(), "smsapis.aspx", ("action", "send"), ("userid", userid), ("account", account), ("password", "t123456"),
             ("mobile", $"{own},{large},{other}"), ("content", "黑名单测试【测试】"), ("sendTime", ""));

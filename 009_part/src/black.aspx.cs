@@ -53,7 +53,7 @@ public partial class _black : Base, IRequiresSessionState
         if (action.Equals("add"))
         {//增加黑名单
 
-            if (string.IsNullOrEmpty(Request["edituserid"]))
+            if (string.IsNullOrEmpty(Request["edituserid"]) || Request["edituserid"].Trim() != u.userid.ToString())
             {
                 edituserid = u.userid.ToString();
             }
