@@ -77,7 +77,7 @@ public partial class _blackFile : Common.Base
                 // Rejecting separators and the drive colon keeps the delete inside the black
                 // folder; an absent, empty or nonexistent name falls through to the redirect with
                 // no message.
-                if (!String.IsNullOrEmpty(FileName) && FileName.IndexOfAny(new char[] { '\\', '/', ':' }) < 0
+                if (checkright(6222) && !String.IsNullOrEmpty(FileName) && FileName.IndexOfAny(new char[] { '\\', '/', ':' }) < 0
                     && File.Exists(PubConstant.Path + "clientsite\\black\\black\\" + FileName))
                 {
                     File.Delete(PubConstant.Path + "clientsite\\black\\black\\" + FileName);
