@@ -91,7 +91,7 @@ public partial class _blackword : Base
             }
             else
             {
-                this.edituserid = Request["edituserid"];
+                this.edituserid = u.userid.ToString();
             }
             addBlack(Request["blackkeyword"], int.Parse(this.edituserid));
             Response.Redirect("blackword.aspx");
