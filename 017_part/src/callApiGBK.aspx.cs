@@ -86,7 +86,12 @@ public class callApiGBK : Base, System.Web.SessionState.IRequiresSessionState
             int count = 50;    //单次返回记录
             if (statusNum != null && statusNum != "")
             {
-                count = int.Parse(statusNum);
+                if (!int.TryParse(statusNum, out count))
+                {
+                    data = CreateGbkResponseXml.getErrorStatusXml("4", "参数不正确");
+                    Response.Write(data);
+                    Response.End();
+                }
             }
             if (count < 0)
             {
