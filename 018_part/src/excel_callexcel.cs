@@ -140,8 +140,8 @@ public class excel_callexcel : Common.Base, IRequiresSessionState
         {
             DateTime now = DateTime.Now;
             // With no start given, the range begins at midnight on today's day number within the
-            // chosen year and month.
-            starttime = now.Day + " 00:00:00";
+            // chosen year and month, capped at the last day of that month.
+            starttime = ClampDay(now.Day, year, month) + " 00:00:00";
             ksq = year + "-" + month + "-" + starttime;
         }
 
@@ -153,8 +153,9 @@ public class excel_callexcel : Common.Base, IRequiresSessionState
         else
         {
             DateTime now = DateTime.Now;
-            // With no end given, the range ends at today's day number and the current time.
-            endtime = now.ToString("dd HH:mm:ss");
+            // With no end given, the range ends at today's day number (capped at the last day of
+            // the chosen month) and the current time.
+            endtime = ClampDay(now.Day, year, month).ToString("00") + now.ToString(" HH:mm:ss");
             jsq = year + "-" + month + "-" + endtime;
         }
         // Parse throws FormatException when year, month and the time fields do not form a valid
@@ -173,6 +174,16 @@ public class excel_callexcel : Common.Base, IRequiresSessionState
         List<Model.call> statusList = bll.GetPageList(pageSize, PageIndex, sqlWhere, sort, ref total, order, "tbl_mo_log");
         
         CreateExcel(statusList, title_arr, "call" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");
+    }
+
+    private static int ClampDay(int day, string y, string m)
+    {
+        int yy, mm;
+        if (int.TryParse(y, out yy) && int.TryParse(m, out mm) && yy >= 1 && yy <= 9999 && mm >= 1 && mm <= 12)
+        {
+            return Math.Min(day, DateTime.DaysInMonth(yy, mm));
+        }
+        return day;
     }
 
     public void CreateExcel(List<Model.call> statusList, string[] title, string FileName)
