@@ -247,7 +247,7 @@ public partial class excel_callnewexcel : Common.Base
                     }
                 }
 
-                rows = item.ExtNo + "," + interfacename + "," + item.Mobile + "," + item.Content + "," + item.DeliverTime + "\n";
+                rows = item.ExtNo + "," + interfacename + "," + item.Mobile + ",\"" + (item.Content + "").Replace("\"", "\"\"") + "\"," + item.DeliverTime + "\n";
 
                 resp.Write(rows);
 
