@@ -136,7 +136,7 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
         }
         else
         {
-            starttime = DateTime.Now.Day + " 00:00:00";
+            starttime = defaultDay() + " 00:00:00";
             startdate = year + "-" + month + "-" + starttime;
         }
         endtime = Request["endtime"];
@@ -146,7 +146,7 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
         }
         else
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = defaultDay().ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
             enddate = year + "-" + month + "-" + endtime;
         }
 
@@ -213,8 +213,8 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
                 "<td>"+realname+"</td>" +
                 "<td>"+interfacename+"</td>" +
                 "<td>" + cll.mobile + "</td>" +
-                "<td title='"+cll.MtContent+"'>" + MtContent  + "</td>" +
-                "<td width='240'><div style='width:230px;word-break:break-all;line-height:20px;word-wrap:break-word;'>" + cll.content + "</div></td>" +
+                "<td title='"+HttpUtility.HtmlEncode(cll.MtContent)+"'>" + HttpUtility.HtmlEncode(MtContent)  + "</td>" +
+                "<td width='240'><div style='width:230px;word-break:break-all;line-height:20px;word-wrap:break-word;'>" + HttpUtility.HtmlEncode(cll.content) + "</div></td>" +
                 "<td>" + cll.DeliverTime + "</td>";
                 //操作按钮
                 str += "<td><a target='leftFrame' href='send.aspx?tel=" + cll.mobile + "'>回短信</a>";
@@ -240,6 +240,16 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
     }
 
 
+
+    private int defaultDay()
+    {
+        int y, m;
+        if (int.TryParse(year, out y) && int.TryParse(month, out m) && y >= 1 && y <= 9999 && m >= 1 && m <= 12)
+        {
+            return Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(y, m));
+        }
+        return DateTime.Now.Day;
+    }
 
     /// <summary>
     /// 将回复短信的号码加入黑名单
@@ -316,7 +326,7 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
             StringBuilder builder = new StringBuilder();
             builder.Append("<script language='javascript' defer>");
             builder.AppendFormat("alert('{0}');", "号码加入黑名单成功");
-            builder.AppendFormat("location.href='{0}'", "calltask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&"));
+            builder.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltask.aspx?" + (Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&")));
             builder.Append("</script>");
             Response.Write(builder.ToString());
             Response.End();
@@ -334,7 +344,7 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
             StringBuilder builder = new StringBuilder();
             builder.Append("<script language='javascript' defer>");
             builder.AppendFormat("alert('{0}');", "号码加入黑名单失败");
-            builder.AppendFormat("location.href='{0}'", "calltask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&"));
+            builder.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltask.aspx?" + (Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&")));
             builder.Append("</script>");
             Response.Write(builder.ToString());
             Response.End();
