@@ -219,7 +219,7 @@ public class calltasknew : Base
             }
         }
         model.mobile = blacks;
-        int result = bll.update(model);
+        int result = (!string.IsNullOrEmpty(phone) && DataValidate.IsMobile(phone)) ? bll.update(model) : 0;
         if (result > 0)//成功
         {
             Model.Log log = new Log();
