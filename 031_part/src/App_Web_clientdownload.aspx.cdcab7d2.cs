@@ -99,9 +99,8 @@ public class clientdownload : Common.Base, System.Web.SessionState.IRequiresSess
         return strReturn;
     }
     public void getList() {
-        // Only the query string is read here, while Page_Load checks Request["names"], which also
-        // looks at form values.
-        string names = Request.QueryString["names"];
+        // Read the same way Page_Load checks it, so both query string and form values are used.
+        string names = Request["names"];
         System.Collections.Generic.List<string> insertname = getinserttitle(names);
         string groupid1 = "";
         string[] title = gettitle(insertname);
@@ -317,16 +316,16 @@ public class clientdownload : Common.Base, System.Web.SessionState.IRequiresSess
                     rows = (rows + (model.qq + ","));
                 }
                 if (list.Contains("address")) {
-                    rows = (rows + (model.address + ","));
+                    rows = (rows + (CsvField(model.address) + ","));
                 }
                 if (list.Contains("post")) {
-                    rows = (rows + (model.post + ","));
+                    rows = (rows + (CsvField(model.post) + ","));
                 }
                 if (list.Contains("company")) {
-                    rows = (rows + (model.company + ","));
+                    rows = (rows + (CsvField(model.company) + ","));
                 }
                 if (list.Contains("compaymobile")) {
-                    rows = (rows + (model.compaymobile + ","));
+                    rows = (rows + (CsvField(model.compaymobile) + ","));
                 }
                 if (list.Contains("email")) {
                     rows = (rows + (model.email + ","));
@@ -489,6 +488,13 @@ public class clientdownload : Common.Base, System.Web.SessionState.IRequiresSess
         set {
             this._address = value;
         }
+    }
+    private static string CsvField(object value) {
+        string text = System.Convert.ToString(value);
+        if (string.IsNullOrEmpty(text)) {
+            return "";
+        }
+        return ("\"" + (text.Replace("\"", "\"\"") + "\""));
     }
     protected void WriteJs(string jsContent) {
         Response.Write(("<script type=\'text/javascript\'>" 
