@@ -43,7 +43,7 @@ public class _common : Common.Base, System.Web.SessionState.IRequiresSessionStat
             if (string.IsNullOrEmpty(action)) {
                 action = "";
             }
-            if (action.Equals("del")) {
+            if (action.Equals("del") && this.checkright(132)) {
                 deleteSms(int.Parse(Request["smsid"]));
             }
             ViewState["smsList"] = getList();
