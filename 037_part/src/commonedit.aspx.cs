@@ -65,7 +65,7 @@ public partial class _commonedit : Common.Base
                 Response.End();
             }
             string action = Request["action"];//处理方式 edit
-            if (!string.IsNullOrEmpty(action) && action.Equals("edit"))//编辑
+            if (!string.IsNullOrEmpty(action) && action.Equals("edit") && checkright(133))//编辑
             {
                 edit();
             }
@@ -137,11 +137,19 @@ public partial class _commonedit : Common.Base
             str.Append("<select name='subsmstype' style='line-height:30px;height:24px;padding-top:3px;margin-left:3px;padding-bottom:3px;'>");
             if (sms.subsmstype == "春 节")
             {
-                str.Append("<option  selected='selected' value='春 节'>春 节</option><option value='元宵节'>元宵节</option>");
+                str.Append("<option  selected='selected' value='春 节'>春 节</option>");
             }
             else
             {
-                str.Append("<option value='春 节'>春 节</option><option value='元宵节'>元宵节</option>");
+                str.Append("<option value='春 节'>春 节</option>");
+            }
+            if (sms.subsmstype == "元宵节")
+            {
+                str.Append("<option  selected='selected' value='元宵节'>元宵节</option>");
+            }
+            else
+            {
+                str.Append("<option value='元宵节'>元宵节</option>");
             }
             if (sms.subsmstype == "清明节")
             {
