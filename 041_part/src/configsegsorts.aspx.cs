@@ -243,9 +243,22 @@ public partial class _configsegsorts : Base
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
         string safeIds = SafeIdList(id);
+        string scope = "";
+        if (this.u.usertype == 1)
+        {
+            scope = " and userid in(select userid from tbl_user where businessuserid=" + this.u.userid + ")";
+        }
+        else if (this.u.usertype == 2)
+        {
+            scope = " and userid in(select userid from tbl_user where serviceuserid=" + this.u.userid + ")";
+        }
+        else if (this.u.usertype == 6)
+        {
+            scope = " and userid in(select userid from tbl_user where manageruserid=" + this.u.userid + ")";
+        }
         if (!string.IsNullOrEmpty(safeIds))
         {
-            DbHelperSQL.ExecuteSql("delete from tbl_config_segsorts where id in(" + safeIds + ")");
+            DbHelperSQL.ExecuteSql("delete from tbl_config_segsorts where id in(" + safeIds + ")" + scope);
         }
 
         BLL.NotifyBLL bll = new BLL.NotifyBLL();
