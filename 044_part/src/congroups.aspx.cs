@@ -142,11 +142,11 @@ public partial class _congroups : Common.Base
         {
             if (groupid.Equals(dr["groupid"].ToString()))
             {
-                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" title='" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
         }
         return opt;
@@ -171,7 +171,7 @@ public partial class _congroups : Common.Base
 
         foreach (System.Data.DataRow dr in glist.Tables[0].Rows)
         {
-            opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + dr["groupname"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+            opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "\">" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
         }
         return opt;
     }
@@ -254,8 +254,11 @@ public partial class _congroups : Common.Base
         if (!string.IsNullOrEmpty(gid) && !string.IsNullOrEmpty(gname))
         {
             checkg = groupBLL.GetModel(int.Parse(gid));
-            checkg.groupname = gname;
-            revalue = groupBLL.Update(checkg);
+            if (checkg != null && checknewright(110203) && ownsGroup(checkg))
+            {
+                checkg.groupname = gname;
+                revalue = groupBLL.Update(checkg);
+            }
         }
         if (revalue == -1)
         {
@@ -284,6 +287,11 @@ public partial class _congroups : Common.Base
     /// </summary>
     public void deletegroup(int groupid)
     {
+        Model.Group delg = new GroupBLL().GetModel(groupid);
+        if (delg == null || !checknewright(110202) || !ownsGroup(delg))
+        {
+            return;
+        }
         //写入到日志
         Model.Log log = new Model.Log();
         log.ip = Utils.GetIp();
@@ -443,7 +451,7 @@ public partial class _congroups : Common.Base
 
                     strTree.Append(groupone.parentscodees).Append(", ");
                     strTree.Append(groupone.groupid).Append(", ");
-                    strTree.Append("'").Append(groupname).Append("', ");
+                    strTree.Append("'").Append(jsHtml(groupname)).Append("', ");
 
                     strTree.Append("'congroups.aspx?groupid=").Append(groupone.groupid);
                     strTree.Append("&codees=").Append(groupone.codees).Append("");
@@ -469,7 +477,7 @@ public partial class _congroups : Common.Base
                     }
                     strTree.Append("'send.aspx?action=group&groupid=").Append(groupone.groupid).Append("', ");
 
-                    strTree.Append("'").Append(groupone.groupname).Append("', ");
+                    strTree.Append("'").Append(jsHtml(groupone.groupname)).Append("', ");
                     strTree.Append("'', ");
                     strTree.Append("'', ");
                     strTree.Append("'');");
@@ -634,11 +642,11 @@ public partial class _congroups : Common.Base
         {
             if (groupid == dr["groupid"].ToString())
             {
-                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + dr["groupname"].ToString() + "</option>";
+                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+                opt = opt + "<option value=\"" + dr["groupid"].ToString() + "\">" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
         }
         return opt;
@@ -768,29 +776,29 @@ public partial class _congroups : Common.Base
                     noneGroupName = "";
                 }
                 strTree.Append("<TR>");
-                strTree.Append("<td style='padding-left:5px;'><input type='checkbox' name='mobile' value='").Append(cone.clientid).Append("|").Append(cone.mobile).Append("' /></td>");
-                strTree.Append("<td>").Append(cone.mobile).Append("</td>");
-                strTree.Append("<td>").Append(cone.clientname).Append("</td>");
-                strTree.Append("<td>").Append(noneGroupName).Append("</td>");
+                strTree.Append("<td style='padding-left:5px;'><input type='checkbox' name='mobile' value='").Append(cone.clientid).Append("|").Append(HttpUtility.HtmlEncode(cone.mobile)).Append("' /></td>");
+                strTree.Append("<td>").Append(HttpUtility.HtmlEncode(cone.mobile)).Append("</td>");
+                strTree.Append("<td>").Append(HttpUtility.HtmlEncode(cone.clientname)).Append("</td>");
+                strTree.Append("<td>").Append(HttpUtility.HtmlEncode(noneGroupName)).Append("</td>");
 
                 if (clientrights.contactsused == 1 && clientrights.contactstype == 1)
                 {
-                    strTree.Append("<td>").Append(cone.identitysno).Append("</td>");
-                    strTree.Append("<td>").Append(cone.usertypes).Append("</td>");
+                    strTree.Append("<td>").Append(HttpUtility.HtmlEncode(Convert.ToString(cone.identitysno))).Append("</td>");
+                    strTree.Append("<td>").Append(HttpUtility.HtmlEncode(Convert.ToString(cone.usertypes))).Append("</td>");
                 }
                 else
                 {
                     strTree.Append("<td>").Append(_birthday).Append("</td>");
-                    strTree.Append("<td>").Append(cone.company).Append("</td>");
+                    strTree.Append("<td>").Append(HttpUtility.HtmlEncode(Convert.ToString(cone.company))).Append("</td>");
                 }
                 if (checknewright(110106))
                 {
                     //修改联系人
-                    strTree.Append("<td><a href='javascript:void(0);' onclick='javascript:editclient(" + cone.clientid + ");return false;'>编辑</a> | <a href='#' onclick='location.href =\"send.aspx?tel=").Append(cone.mobile).Append("\"'>发短信</a></td>");
+                    strTree.Append("<td><a href='javascript:void(0);' onclick='javascript:editclient(" + cone.clientid + ");return false;'>编辑</a> | <a href='#' onclick='location.href =\"send.aspx?tel=").Append(HttpUtility.UrlEncode(cone.mobile)).Append("\"'>发短信</a></td>");
                 }
                 else
                 {
-                    strTree.Append("<td><a href='#' onclick='location.href =\"send.aspx?tel=").Append(cone.mobile).Append("\"'>发短信</a></td>");
+                    strTree.Append("<td><a href='#' onclick='location.href =\"send.aspx?tel=").Append(HttpUtility.UrlEncode(cone.mobile)).Append("\"'>发短信</a></td>");
                 }
 
                 strTree.Append("</TR>");
@@ -853,6 +861,20 @@ public partial class _congroups : Common.Base
             }
         }
         return ids;
+    }
+
+    private bool ownsGroup(Model.Group g)
+    {
+        if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
+        {
+            return g.userid == clientrights.contactsuserid;
+        }
+        return g.userid == u.userid;
+    }
+
+    private static string jsHtml(string value)
+    {
+        return HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(value ?? ""));
     }
 
     private static string sqlText(string value)
