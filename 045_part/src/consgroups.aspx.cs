@@ -373,8 +373,13 @@ public class _consgroups : Base
         int resid;
         if (int.TryParse(srcgroupid, out srcid) && int.TryParse(resgroupid, out resid))
         {
-            String sql = "update tbl_clientstreet set groupid=" + resid + " where groupid=" + srcid;
-            DbHelperSQL.ExecuteSql(sql);
+            Model.TblGroupstreet srcg = new BLL.TblGroupstreetBLL().GetModel(srcid);
+            Model.TblGroupstreet resg = new BLL.TblGroupstreetBLL().GetModel(resid);
+            if (srcg != null && resg != null && isOwnGroup(srcg) && isOwnGroup(resg))
+            {
+                String sql = "update tbl_clientstreet set groupid=" + resid + " where groupid=" + srcid;
+                DbHelperSQL.ExecuteSql(sql);
+            }
         }
         Response.Write("<script type='text/javascript'>alert('社区群组整组号码转移成功！');location.href='consgroups.aspx?groupid=" + groupid + "';</script>");
     }
