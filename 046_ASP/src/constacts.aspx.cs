@@ -666,11 +666,11 @@ public partial class _constacts : Base
         {
             if (groupid.Equals(dr["groupid"].ToString()))
             {
-                _select += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+                _select += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + Server.HtmlEncode(dr["groupname"].ToString()) + "'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                _select += "<option value=\"" + dr["groupid"].ToString() + "\" title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+                _select += "<option value=\"" + dr["groupid"].ToString() + "\" title='" + Server.HtmlEncode(dr["groupname"].ToString()) + "'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
         }
         return _select;
@@ -695,7 +695,7 @@ public partial class _constacts : Base
         foreach (DataRow dr in groupList.Tables[0].Rows)
         {
 
-            _select += "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + dr["groupname"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+            _select += "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + Server.HtmlEncode(dr["groupname"].ToString()) + "\">" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 
         }
         return _select;
@@ -758,6 +758,12 @@ public partial class _constacts : Base
     /// <param name="groupid"></param>
     public void deletegroup(int groupid)
     {
+        TblGroupstreet delg = new BLL.TblGroupstreetBLL().GetModel(groupid);
+        bool owned = delg != null && ((clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0) ? delg.userid == clientrights.contactsuserid : delg.userid == u.userid);
+        if (!owned)
+        {
+            return;
+        }
         Log log1 = new Log();
         log1.ip = Utils.GetIp();
         log1.content = "删除通讯组(" + groupid + ")";
@@ -898,7 +904,7 @@ public partial class _constacts : Base
                 strWhere.Append("d.add(").Append(ddd.groupid).Append(", ");
                 strWhere.Append(ddd.parentscodees).Append(", ");
                 strWhere.Append(ddd.groupid).Append(", ");
-                strWhere.Append("'").Append(groupname).Append("', ");
+                strWhere.Append("'").Append(jsHtmlEscape(groupname)).Append("', ");
                 strWhere.Append("'constacts.aspx?groupid=").Append(ddd.groupid);
                 strWhere.Append("&codees=").Append(ddd.codees).Append("");
                 strWhere.Append("&parentscodees=").Append(ddd.parentscodees).Append("");
@@ -921,7 +927,7 @@ public partial class _constacts : Base
                     strWhere.Append("'', ");
                 }
                 strWhere.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(ddd.groupid).Append("', ");
-                strWhere.Append("'").Append(ddd.groupname).Append("', ");
+                strWhere.Append("'").Append(jsHtmlEscape(ddd.groupname)).Append("', ");
                 strWhere.Append("'', ");
                 strWhere.Append("'', ");
                 strWhere.Append("'');");
@@ -1067,11 +1073,11 @@ public partial class _constacts : Base
         {
             if (groupid == dr["groupid"].ToString())
             {
-                strGroup += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + dr["groupname"].ToString() + "</option>";
+                strGroup += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                strGroup += "<option value=\"" + dr["groupid"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+                strGroup += "<option value=\"" + dr["groupid"].ToString() + "\">" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
         }
 
@@ -1282,7 +1288,7 @@ public partial class _constacts : Base
                 }
                 strBuilder.Append("<TR  class=\"tr_css\" >");
                 strBuilder.Append("<td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + model.id + "|" + model.familycalls + "' /></td>");
-                strBuilder.Append("<td>").Append(model.groupname).Append("</td>");
+                strBuilder.Append("<td>").Append(Server.HtmlEncode(model.groupname)).Append("</td>");
                 strBuilder.Append("<td>" + model.familyid + "</td>");
 
                 if (clientrights.contactsused == 1 && clientrights.contactstype == 1)
@@ -1330,7 +1336,15 @@ public partial class _constacts : Base
         RecordCount = recordCount;
         int page = DataConverter.StrToInt(StringHelper.NullToSting(Request["page"]), 1);
 
-        pageStr = MyPage.PageShow(pageSize, RecordCount, page, PageIndex, "groupid=" + groupid + "&mobile=" + mobile + "&clientname=" + clientname, "", "", "个联系人信息");
+        string familyparams = "";
+        foreach (string fkey in new string[] { "familyid", "familyaddr", "familycalls", "familylives", "familymoney", "familyhostname", "familyhostnos", "familymobiles", "familynames", "familyanothernames", "familysexs", "familyhousehold", "familycardnos", "familymobiles1", "familymobiles2", "familypolitics", "familyretire", "familyhealth", "familyemployment", "familycontacts" })
+        {
+            if (!string.IsNullOrEmpty(Request[fkey]))
+            {
+                familyparams += "&" + fkey + "=" + Server.UrlEncode(Request[fkey]);
+            }
+        }
+        pageStr = MyPage.PageShow(pageSize, RecordCount, page, PageIndex, "groupid=" + groupid + "&mobile=" + mobile + "&clientname=" + clientname + familyparams, "", "", "个联系人信息");
 
 
         return strBuilder.ToString();
@@ -1367,7 +1381,7 @@ public partial class _constacts : Base
                 newgroupstr.Append("");
                 foreach (TblGroupstreet cgroup in models)
                 {
-                    ids += "," + cgroup.groupid;
+                    ids = getgroupidall(ids, cgroup.groupid.ToString());
                     newgroupstr.Append(cgroup.groupid).Append(",");
                 }
                 if (newgroupstr.Length > 1)
@@ -1388,6 +1402,15 @@ public partial class _constacts : Base
     private static string sqlEscape(string value)
     {
         return value == null ? value : value.Replace("'", "''");
+    }
+    /// <summary>
+    /// 转义用于脚本字符串及HTML的文本
+    /// </summary>
+    /// <param name="value"></param>
+    /// <returns></returns>
+    private static string jsHtmlEscape(string value)
+    {
+        return value == null ? value : System.Web.HttpUtility.HtmlEncode(value).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
     }
     /// <summary>
     /// 只保留逗号分隔的整数ID
