@@ -68,11 +68,11 @@ public partial class _constactsadd :Common.Base, System.Web.SessionState.IRequir
         {
             if (groupid.Equals(item["groupid"].ToString()))
             {
-                sbhtml = sbhtml + "<option value=\"" + item["groupid"].ToString() + "\" selected='selected'>" + item["groupname"].ToString() + "</option>";
+                sbhtml = sbhtml + "<option value=\"" + item["groupid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(item["groupname"].ToString()) + "</option>";
             }
             else 
             {
-                sbhtml = sbhtml + "<option value=\"" + item["groupid"].ToString() + "\">" + item["groupname"].ToString() + "</option>";
+                sbhtml = sbhtml + "<option value=\"" + item["groupid"].ToString() + "\">" + HttpUtility.HtmlEncode(item["groupname"].ToString()) + "</option>";
             }
         }
         return sbhtml;
