@@ -90,11 +90,11 @@ public class _constactsedit : Common.Base
         {
             if (groupid.Equals(row["groupid"].ToString()))
             {
-                options = options + "<option value=\"" + row["groupid"].ToString() + "\" selected='selected'>" + row["groupname"].ToString() + "</option>";
+                options = options + "<option value=\"" + row["groupid"].ToString() + "\" selected='selected'>" + Server.HtmlEncode(row["groupname"].ToString()) + "</option>";
             }
             else
             {
-                options = options + "<option value=\"" + row["groupid"].ToString() + "\">" + row["groupname"].ToString() + "</option>";
+                options = options + "<option value=\"" + row["groupid"].ToString() + "\">" + Server.HtmlEncode(row["groupname"].ToString()) + "</option>";
             }
         }
         return options;
