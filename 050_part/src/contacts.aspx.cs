@@ -69,6 +69,7 @@ public partial class _contacts : Pagecz.renvalix.users
 						        new SqlParameter("@cust_loginname",SqlDbType.VarChar,20)};
             parameters[0].Value = clientid;
             parameters[1].Value = Session["user"];
+            parameters[1].Direction = ParameterDirection.InputOutput;
 
 
             renvalix.ExecuteNoQuery(CommandType.StoredProcedure, "proc_delclient1", parameters);
@@ -81,6 +82,10 @@ public partial class _contacts : Pagecz.renvalix.users
                 Response.Write("<script language='JavaScript'> window.location ='contacts.aspx?canshu=1';</script>");
             }
             gogroupsub.checkoldclientid(ref clientid);
+            if (parameters[1].Value.ToString() != "")
+            {
+                return;
+            }
             deletefile(clientfpath);
             Response.Redirect("contacts.aspx?canshu=1");
         }
