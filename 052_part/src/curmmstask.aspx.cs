@@ -55,12 +55,12 @@ public partial class _curmmstask : Common.Base
             }
             if (u.parentuserid == 0)
             {
-                if (action.Equals("finish"))
+                if (action.Equals("finish") && checkright(821))
                 {
                     //完成
                     finishTask(Request["subtaskid"]);
                 }
-                else if (action.Equals("stop"))
+                else if (action.Equals("stop") && checkright(822))
                 {
                     //终止
                     stopTask(Request["subtaskid"]);
