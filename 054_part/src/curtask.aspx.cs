@@ -105,9 +105,13 @@ public partial class _curtask : Base,IRequiresSessionState
 
 	public void finishTask(string taskid)
 	{
+          task taskM = new TaskBLL().GetModel(Int32.Parse(taskid));
+          if (taskM.status != -1 && taskM.status != 0)
+          {
+              return;
+          }
           string sql="update tbl_sms_sub_task set status=3,ismakestatus=1 where taskid=" + Int32.Parse(taskid);
           new InterfaceBLL().Update(sql);
-          task taskM = new TaskBLL().GetModel(Int32.Parse(taskid));
           parenttask ptaskM = new TaskBLL().GetParentModel(taskM.parenttaskid);
 
         string mobiles = taskM.mobiles.Replace("\r\n", ",").Replace(",,,", ",").Replace(",,", ",");
