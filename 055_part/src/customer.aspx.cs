@@ -184,9 +184,9 @@ public partial class _customer : Common.Base
                         birthday = sss[1] + "-" + sss[2];
                     }
                 }
-                str = str + "<TR><td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + c.clientid + "|" + c.mobile + "' /></td><td>" + c.clientname + "</td><td>" + c.groupname + "</td><td>" + c.mobile + "</td><td>" + birthday + "</td><td>" + c.company + "</td><td>";
+                str = str + "<TR><td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + c.clientid + "|" + System.Web.HttpUtility.HtmlEncode(c.mobile) + "' /></td><td>" + System.Web.HttpUtility.HtmlEncode(c.clientname) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.groupname) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.mobile) + "</td><td>" + birthday + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.company) + "</td><td>";
                 //编辑
-                str = str + " <a href='customeredit.aspx?clientid=" + c.clientid + "'>编辑</a> | <a href='#' onclick='parent.location.href =\"send.aspx?tel=" + c.mobile + "\"'>发短信</a>";
+                str = str + " <a href='customeredit.aspx?clientid=" + c.clientid + "'>编辑</a> | <a href='#' onclick='parent.location.href =\"send.aspx?tel=" + System.Web.HttpUtility.HtmlEncode(Uri.EscapeDataString(c.mobile ?? "")) + "\"'>发短信</a>";
                 str += "</td></TR>";
             }
         }
@@ -200,7 +200,7 @@ public partial class _customer : Common.Base
         int pagesize = this.pageSize;
         int recordcount = this.RecordCount;
         int currentpage = this.PageIndex;
-        this.pageStr = MyPage.PageShow(pagesize, recordcount, pageIndex, currentpage, "groupid=" + groupid + "&mobile=" + mobile + "&clientname=" + clientname, "", "", "个联系人信息");
+        this.pageStr = MyPage.PageShow(pagesize, recordcount, pageIndex, currentpage, "groupid=" + Uri.EscapeDataString(groupid ?? "") + "&mobile=" + Uri.EscapeDataString(mobile ?? "") + "&clientname=" + Uri.EscapeDataString(clientname ?? ""), "", "", "个联系人信息");
         return str;
     }
     #endregion
