@@ -80,6 +80,12 @@ public class _customeredit : Common.Base, System.Web.SessionState.IRequiresSessi
         {
             clientrights = new Tblclientright();
         }
+        bool sharedcontacts = clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0;
+        if (client == null || (sharedcontacts ? client.userid != clientrights.contactsuserid : client.userid != u.userid))
+        {
+            Response.Redirect("contacts.aspx");
+            Response.End();
+        }
         string action = Request["action"];
         if (!string.IsNullOrEmpty(action) && action.Equals("editcustomer"))
         {
