@@ -240,7 +240,7 @@ public partial class customergroupuseredit : Base
                             if (inter != null && !inter.Equals(""))
                             {
                                 string[] interarr = inter.Split(',');
-                                setInterface(interarr, item.userid, "0", "1");
+                                setInterface(interarr, item.userid, "0", "2");
                             }
 
                         }
