@@ -122,7 +122,7 @@ public class delmanager : Base, System.Web.SessionState.IRequiresSessionState
 
         foreach (DataRow row in ds.Tables[0].Rows)
         {
-            options += "<option value=\"" + row["userid"].ToString() + "\">" + row["realname"].ToString() + "</option>";
+            options += "<option value=\"" + HttpUtility.HtmlAttributeEncode(row["userid"].ToString()) + "\">" + HttpUtility.HtmlEncode(row["realname"].ToString()) + "</option>";
         }
 
         return options;
