@@ -44,9 +44,15 @@ public partial class _draftinfo : Base
             {
                 action = "";
             }
-            if (action.Equals("del"))
+            if (action.Equals("del") && base.checkright(142))
             {
-                deleteSms(int.Parse(Request["draftid"]));
+                int draftid = int.Parse(Request["draftid"]);
+                int ownCount = 0;
+                List<_draft> own = new DraftBLL().GetPageList(1, 1, " 1=1 and userid=" + u.userid + " and draftid=" + draftid, "*", out ownCount, "order by draftid desc");
+                if (own != null && own.Count > 0)
+                {
+                    deleteSms(draftid);
+                }
             }
             ViewState["smsList"] = getList();
         }
