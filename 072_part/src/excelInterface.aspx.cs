@@ -94,9 +94,14 @@ public partial class excelInterface : Common.Base
                         titleName = list.Rows[j]["name"].ToString();
                         // Each value is looked up by the header row's name, so every name returned
                         // by GetBakNameList must be a column in the data table or the indexer
-                        // throws. Values are written as-is, so a comma or newline inside one
-                        // shifts the columns.
-                        tablestring = tablestring + datas.Rows[i][titleName].ToString() + ",";
+                        // throws. A value holding a comma, quote or line break is written quoted,
+                        // with inner quotes doubled.
+                        string cell = datas.Rows[i][titleName].ToString();
+                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                        {
+                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
+                        }
+                        tablestring = tablestring + cell + ",";
                     }
                     // Every data row, including the last, ends with a separator before the
                     // newline, so rows carry one more field than the header.
