@@ -105,10 +105,10 @@ public class SchoolTests(ProgramFixture program)
             ("stnos", "N1"), ("stunits", "80"), ("stremains", "4"), ("stsendclass", "0"), ("stallusedclass", "6")));
         Assert.Contains("添加课消明细报表成功", await Post(c, "exschool/scsubjectclassadd.aspx?action=add", ("stname", name), ("stdays", "2020-03-05"), ("stdayslong", "7")));
 
-        // 7 hours consumed: last month's row uses up its 4 hours (at 80), the sign-up its 1 paid hour (at 100); both end at 0.
+        // 7 hours consumed: last month's row uses up its 4 hours (at 80; 6 + 4 used in all), the sign-up its 1 paid hour (at 100); both end at 0.
         var rows = await Export(c, $"stname={name}&starttime=2020-03-01&endtime=2020-03-31");
         Assert.StartsWith("类别,学生姓名", rows[0]);
-        Assert.Equal($"续费,{name},2019,N1,,,,80,,4,4,0,0,0,4,320,0.02/0.03,6.4,9.599999,0", rows[1].TrimEnd('\r'));
+        Assert.Equal($"续费,{name},2019,N1,,,,80,,4,4,0,0,0,10,320,0.02/0.03,6.4,9.599999,0", rows[1].TrimEnd('\r'));
         Assert.Equal($"新签,{name},2020,N1,王,钱,1000,100,10,1,1,0,0,0,1,100,0.02/0.03,2,3,1", rows[2].TrimEnd('\r'));
     }
 

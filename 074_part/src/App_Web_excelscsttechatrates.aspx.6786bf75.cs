@@ -265,7 +265,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
                 // hours.
                 float num9 = strToFloats - (num2 + num4);
                 float num10 = num2 - strToFloats;
-                float num11 = num4 - strToFloats;
+                float num11 = num2 + num4 - strToFloats;
                 // Worked example for this branch: price 100, balance 10, gifted 2, consumed 5.
                 // That gives num9 = -7 and num10 = 5, so used = 5, left = 5, left money = 500,
                 // teacher commission = 100*5*0.02 = 10 and sales commission = 15.
@@ -299,7 +299,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
                     item.stleftclass = "0";
                     item.stsendclass = "0";
                     item.stleftmoneys = "0";
-                    item.stallusedclass = num2 + num4 + "";
+                    item.stallusedclass = num5 + num2 + num4 + "";
                     item.sttemoneys = num * num2 * num7 + "";
                     item.stchatsmoneys = num * num2 * num8 + "";
                     dicsLonges[text] = num9 + "";
@@ -354,7 +354,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
                     // loop does not add it a second time.
                     if (signstdics.ContainsValue(text2)) {
                         foreach (System.Collections.Generic.KeyValuePair<int, string> item in signstdics) {
-                            if (!(item.Value == text2) || !signstoused.ContainsKey(item.Key)) {
+                            if (!(item.Value == text2) || !signstoused.ContainsKey(item.Key) || dictionary.ContainsKey(item.Key)) {
                                 continue;
                             }
 
