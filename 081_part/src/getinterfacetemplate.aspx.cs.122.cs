@@ -32,8 +32,8 @@ public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionSta
             tempmodel = new BLL.TemplateBLL().GetModel(int.Parse(templateid));
             // Line breaks are removed because this markup is written inside one double-quoted
             // script string.
-            s1 = "<input id='classname'  type='hidden' value='" + tempmodel.classname.Replace("\r\n", "").Replace("\n", "") + "' name='classname' />"
-            + "<input id='dllpath'  type='hidden' value='" + tempmodel.dllpath.Replace("\r\n", "").Replace("\n", "") + "' name='dllpath' />";
+            s1 = "<input id='classname'  type='hidden' value='" + HttpUtility.HtmlEncode(tempmodel.classname.Replace("\r\n", "").Replace("\n", "")) + "' name='classname' />"
+            + "<input id='dllpath'  type='hidden' value='" + HttpUtility.HtmlEncode(tempmodel.dllpath.Replace("\r\n", "").Replace("\n", "")) + "' name='dllpath' />";
             string basicname = tempmodel.basicname.Replace("\r\n", "").Replace("\n", "");
             if (!string.IsNullOrEmpty(basicname)) {
                 s1 += "<table cellpadding='3' style='width:500px;'>";
@@ -45,17 +45,17 @@ public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionSta
                         // Each entry is read as label, field name and default value split by
                         // commas, so an entry with fewer than three parts throws. The box grows 33
                         // per row: three settings give 35 + 99 = 134.
-                        s1 += "<tr><td style='width:100px;'>" + str1[0] + "：</td><td style='padding-left:5px;padding-right:5px;'><input id='bc_" + str1[1] + "' style='width:95%' type='text' name='bc_" + str1[1] + "' value='" + str1[2] + "' ></td></tr>";
+                        s1 += "<tr><td style='width:100px;'>" + HttpUtility.HtmlEncode(str1[0]) + "：</td><td style='padding-left:5px;padding-right:5px;'><input id='bc_" + HttpUtility.HtmlEncode(str1[1]) + "' style='width:95%' type='text' name='bc_" + HttpUtility.HtmlEncode(str1[1]) + "' value='" + HttpUtility.HtmlEncode(str1[2]) + "' ></td></tr>";
                         height += 33;
                     }
                 }
                 s1 += "</table>";
             }
-            // Newlines become the two characters \n so the remark stays within its script string
-            // literal.
-            remark = tempmodel.remark.Replace("\n", "\\n");
+            // Line breaks, quotes and backslashes are escaped so the remark stays within its
+            // script string literal.
+            remark = HttpUtility.JavaScriptStringEncode(tempmodel.remark);
         }
-        Response.Write("$('#showtemplate').html(\"" + s1 + "\");");
+        Response.Write("$('#showtemplate').html(\"" + HttpUtility.JavaScriptStringEncode(s1) + "\");");
         Response.Write("$('#interfaceRemark').height(" + height + ");");
         Response.Write("$('#interfaceRemark').val(\"" + remark + "\");");
         // Ending here keeps page markup out of the script response.
