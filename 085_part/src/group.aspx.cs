@@ -147,7 +147,7 @@ public partial class _group : Common.Base, IRequiresSessionState
         {
             foreach (Model.Group model in uList)
             {
-                th = th + "d.add(" + model.groupid + ",0,'" + model.groupname + "','customer.aspx?groupid=" + model.groupid + "','group.aspx?action=del&groupid=" + model.groupid + "','send.aspx?action=group&groupid=" + model.groupid + "','','rightFrame','groupFrame','mainFrame');";
+                th = th + "d.add(" + model.groupid + ",0,'" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(model.groupname)) + "','customer.aspx?groupid=" + model.groupid + "','group.aspx?action=del&groupid=" + model.groupid + "','send.aspx?action=group&groupid=" + model.groupid + "','','rightFrame','groupFrame','mainFrame');";
             }
         }
         else
