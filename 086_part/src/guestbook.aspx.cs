@@ -116,12 +116,40 @@ public partial class _guestbook : Common.Base
   /// <param name="id"></param>
   public void delete(int id)
   {
+      if (!inScope(id))
+      {
+          return;
+      }
       Log log = new Log();
       log.ip = Utils.GetIp();
       log.content = "删除留言/建议/意见(ID：" + id + ")成功";
       log.userid = u.userid;
       new LogBLL().Add(log);
       new GuestbookBLL().Delete(id);
+  }
+
+  private bool inScope(int id)
+  {
+      string condition = " id=" + id;
+      if (u.usertype == 1)
+      {
+          condition = condition + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
+      }
+      else if (u.usertype == 3)
+      {
+          condition = condition + " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
+      }
+      else if (u.usertype == 2)
+      {
+          condition = condition + " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
+      }
+      else if (u.usertype == 6)
+      {
+          condition = condition + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
+      }
+      int count = 0;
+      List<Model.Guestbook> list = new GuestbookBLL().GetPageList(1, 1, condition, "*", out count, "order by id desc");
+      return list != null && list.Count > 0;
   }
 
   /// <summary>
