@@ -202,7 +202,7 @@ public class _hisuser : Common.Base
             {
                 foreach (string str in strs)
                 {
-                    if (DataValidate.IsNumber(str))
+                    if (DataValidate.IsNumber(str) && InScope(str))
                     {
 
                         string strsql = "delete from tbl_user where userid=" + str + " ";//删除配置信息
@@ -238,7 +238,7 @@ public class _hisuser : Common.Base
             {
                 foreach (string str in strs)
                 {
-                    if (DataValidate.IsNumber(str))
+                    if (DataValidate.IsNumber(str) && InScope(str))
                     {
                         string strsql = "update tbl_user set isdelete=0 where userid=" + str + " ";
                         DbHelperSQL.ExecuteSql(strsql);
@@ -248,6 +248,28 @@ public class _hisuser : Common.Base
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// 按账户类型返回可管理范围条件
+    /// </summary>
+    private string ScopeWhere()
+    {
+        if (u.usertype == 1) return " and businessuserid=" + u.userid;
+        if (u.usertype == 3) return " and financialuserid=" + u.userid;
+        if (u.usertype == 2) return " and serviceuserid=" + u.userid;
+        if (u.usertype == 6) return " and manageruserid=" + u.userid;
+        return "";
+    }
+
+    /// <summary>
+    /// 判断用户是否在可管理范围内
+    /// </summary>
+    private bool InScope(string str)
+    {
+        int count = 0;
+        new UserBLL().GetPageList(1, 1, " userid=" + str + ScopeWhere(), "*", out count, "order by userid desc");
+        return count > 0;
     }
 
     /// <summary>
@@ -344,7 +366,7 @@ public class _hisuser : Common.Base
         businessaccount = Request["businessaccount"];
         if (!string.IsNullOrEmpty(businessaccount))
         {
-            strWhere += " and userid in(select userid from tbl_user where businessuserid= (select userid from tbl_user where account like '%" + EscapeSql(businessaccount) + "%'))";
+            strWhere += " and userid in(select userid from tbl_user where businessuserid in (select userid from tbl_user where account like '%" + EscapeSql(businessaccount) + "%'))";
         }
         //归属短信接口
         smsinterfacegroup = Request["smsinterfacegroup"];
