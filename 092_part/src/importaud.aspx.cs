@@ -38,7 +38,7 @@ public class _importaud : Common.Base
             action = Request.QueryString["action"];
         }
 
-        frameid = Request["frameid"];
+        frameid = HttpUtility.UrlEncode(Request["frameid"]);
 
         if (!string.IsNullOrEmpty(action))
         {
@@ -71,9 +71,10 @@ public class _importaud : Common.Base
         try
         {
             string resId = (Request["id"] ?? "").Replace("'", "''");
-            DataTable resDt = DbHelperSQL.Query(string.Format("select resurl from tbl_mms_res where id='{0}'", resId)).Tables[0];
+            string ownerId = Convert.ToString(u.userid).Replace("'", "''");
+            DataTable resDt = DbHelperSQL.Query(string.Format("select resurl from tbl_mms_res where id='{0}' and userid='{1}'", resId, ownerId)).Tables[0];
             string picPath = resDt.Rows.Count > 0 ? resDt.Rows[0]["resurl"].ToString() : "";
-            if (Common.DbHelperSQL.ExecuteSql(string.Format("delete from tbl_mms_res where id='{0}'", resId)) > 0)
+            if (Common.DbHelperSQL.ExecuteSql(string.Format("delete from tbl_mms_res where id='{0}' and userid='{1}'", resId, ownerId)) > 0)
             {
                 if (picPath != "")
                 {
