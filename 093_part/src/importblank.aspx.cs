@@ -61,7 +61,7 @@ public partial class importblank : Common.Base
             }
             // ReadStreamPhones has already turned line breaks into commas, so this step strips
             // separators inside numbers, e.g. "12-34 5" becomes "12345".
-            phones = phones.Replace("\r\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
+            phones = phones.Replace("\r\n", ",").Replace("\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
             // A final line break leaves one trailing comma, which is dropped. An empty upload
             // stays "".
             string lastchar = phones.Length > 0 ? phones.Substring(phones.Length - 1) : "";
@@ -85,7 +85,7 @@ public partial class importblank : Common.Base
             {
                 // Empty entries from blank lines or doubled commas are skipped. Saved numbers come
                 // first, so their order is kept.
-                if (sjarr[i] != "" && mtphone.IndexOf(sjarr[i]) == -1)
+                if (sjarr[i] != "" && ("," + mtphone + ",").IndexOf("," + sjarr[i] + ",") == -1)
                 {
                     if (r == 0)
                     {
