@@ -44,7 +44,7 @@ public class _importimg : Common.Base, IRequiresSessionState
         {
             action = Request.QueryString["action"];
         }
-        frameid = Request["frameid"];
+        frameid = HttpUtility.UrlEncode(Request["frameid"]);
         if (!string.IsNullOrEmpty(action))
         {
             if (action.Equals("upload"))
@@ -64,9 +64,10 @@ public class _importimg : Common.Base, IRequiresSessionState
         try
         {
             string id = (Request["id"] ?? "").Replace("'", "''");
-            if (Common.DbHelperSQL.ExecuteSql(string.Format("delete from tbl_mms_res where id='{0}'", id)) > 0)
+            DataTable owned = Common.DbHelperSQL.Query(string.Format("select resurl from tbl_mms_res where id='{0}' and userid='{1}'", id, u.userid)).Tables[0];
+            if (owned.Rows.Count > 0 && Common.DbHelperSQL.ExecuteSql(string.Format("delete from tbl_mms_res where id='{0}' and userid='{1}'", id, u.userid)) > 0)
             {
-                string resurl = Request["resurl"];
+                string resurl = owned.Rows[0]["resurl"].ToString();
                 picPath = Server.MapPath(resurl);
                 if (IsInImageFolder(picPath))
                 {
