@@ -74,7 +74,7 @@ public partial class importwhite : Common.Base
 
             for (int j = 0; j < phonelist.Length; j++)
             {
-                if (phonelist[j] != "" && key.IndexOf(phonelist[j]) == -1)
+                if (phonelist[j] != "" && ("," + key + ",").IndexOf("," + phonelist[j] + ",") == -1)
                 {
                     if (cnt == 0)
                     {
