@@ -64,7 +64,7 @@ public partial class interfaceedit : Base
                 {
                     showhtml += "<tr><td style='width:100px;'>" +
                                 interfaceconfig.Remark + "：</td>" +
-                                "<td style='padding-left:5px;padding-right:5px;'><input id='bc_" + interfaceconfig.key + "' style='width:95%' type='text' name='bc_" + interfaceconfig.key + "' value='" + interfaceconfig.Value + "'   minLength='1' ></td></tr>";
+                                "<td style='padding-left:5px;padding-right:5px;'><input id='bc_" + interfaceconfig.key + "' style='width:95%' type='text' name='bc_" + interfaceconfig.key + "' value='" + HttpUtility.HtmlEncode(interfaceconfig.Value) + "'   minLength='1' ></td></tr>";
                 }
                 showhtml += "</table>";
             }
