@@ -174,13 +174,13 @@ public partial class _interfacegroup : Base
             foreach (InterfaceGroup model in list)
             {
                 //输出列表循环体
-                strTemp = strTemp + "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + model.interfaceGroupID + "' />" + model.interfaceGroupID + "</td><td>" + model.interfaceGroupName + "</td>";
+                strTemp = strTemp + "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + model.interfaceGroupID + "' />" + model.interfaceGroupID + "</td><td>" + HttpUtility.HtmlEncode(model.interfaceGroupName) + "</td>";
 
                 if (IsMms == 0)
                 {
                     strTemp = strTemp + "<td>" + model.SmsLength + "</td>";
                 }
-                strTemp = strTemp + "<td>" + model.remark + "</td><td>" + DataSecurity.HtmlDecode(model.UserTips) + "</td>";
+                strTemp = strTemp + "<td>" + HttpUtility.HtmlEncode(model.remark) + "</td><td>" + HttpUtility.HtmlEncode(DataSecurity.HtmlDecode(model.UserTips)) + "</td>";
                 strTemp = strTemp + "<td><a href='interfacegroupedit.aspx?IsMms=" + IsMms + "&interfaceGroupId=" + model.interfaceGroupID + "'>编辑</a> | <a href='#' onclick='optRelationUrl(\"配置通道\",\"interfacegroupRelation.aspx?IsMms=" + IsMms + "&interfaceGroupId=" + model.interfaceGroupID + "&" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(param)) + "\");return false;'>配置通道</a> | <a href='#' onclick='showInterface(\"tr" + model.interfaceGroupID + "\");return false;'>查看通道</a> | <a href='#' onclick='opttranstoRelationUrl(\"替换用户通道组\",\"interfacegrouptransRelation.aspx?action=tranto&IsMms=" + IsMms + "&interfaceGroupId=" + model.interfaceGroupID + "&" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(param)) + "\");return false;'>替换用户通道组</a></td>";
                 
                 strTemp += "</TR>";
@@ -194,7 +194,7 @@ public partial class _interfacegroup : Base
                     strTemp += "<thead><tr><th style='height:15px;'>通道名称</th><th>类型</th><th>状态</th></tr></thead><tbody>";
                     foreach (InterfaceRelation r in lists)
                     {
-                        strTemp += "<TR><td style='height:15px;'>" + r.interfaceName + "</td>";
+                        strTemp += "<TR><td style='height:15px;'>" + HttpUtility.HtmlEncode(r.interfaceName) + "</td>";
                         string errStatus = "";
                         if (r.Errstatus == 2)
                         {
