@@ -149,6 +149,12 @@ public partial  class _interfacegroupRightRelation : Common.Base
     private void setInterface(string[] interfaces, int userid, int IsMms)
     {
         UserBLL userbll = new UserBLL();
+        List<Userright> held = null;
+        Model.config configmodelinfo = getConfigInfo();
+        if (u.userid != 10 && configmodelinfo != null && configmodelinfo.setuseagents == 1)
+        {
+            held = new UserrightBLL().GetRelationModelList(u.userid) ?? new List<Userright>();
+        }
 
         // Every right of the target user is removed first, so the checked boxes replace the old
         // set rather than add to it. Entries that fail to parse are not saved.
@@ -162,6 +168,10 @@ public partial  class _interfacegroupRightRelation : Common.Base
                 // Anything that is not a whole number is skipped, so an odd or empty entry (for
                 // example from a trailing comma) is dropped and the rest are still saved.
                 if (!int.TryParse(interfaces[i], out interfaceId))
+                {
+                    continue;
+                }
+                if (held != null && !held.Any(r => r.interfaceid + "" == interfaceId + ""))
                 {
                     continue;
                 }
