@@ -242,7 +242,7 @@ public partial class excel_jsubstatusexcel : Common.Base
             }
             else
             {
-                begintime = DateTime.Now.Year + "-" + month + "-" + starttime;
+                begintime = DateTime.Now.Year + "-" + month + "-01";
             }
             _endtime = Request["endtime"];
             if (!string.IsNullOrEmpty(_endtime))
@@ -251,7 +251,7 @@ public partial class excel_jsubstatusexcel : Common.Base
             }
             else
             {
-                endtime = DateTime.Now.Year + "-" + month + "-" + _endtime;
+                endtime = DateTime.Now.Year + "-" + month + "-" + DateTime.DaysInMonth(DateTime.Now.Year, Int32.Parse(month)) + " 23:59:59";
             }
             strWhere += " and addtime>='" + begintime + "'";
             DateTime startTime = DateTime.Parse(begintime);
