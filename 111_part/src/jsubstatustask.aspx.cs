@@ -254,14 +254,14 @@ public partial class _jsubstatustask : Base
 		starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
-            starttime = DateTime.Now.ToString("dd") + " 00:00:00";
+            starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + " 00:00:00";
         }
 
         fstartTime = year + "-" + month + "-" + starttime;
 		endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
         fendTime = year + "-" + month + "-" + endtime;
         DateTime sDate = DateTime.Parse(fstartTime);
@@ -359,7 +359,7 @@ public partial class _jsubstatustask : Base
 				str = str +"</TR>";
 
                 str = str + "<tr>";
-                str = str + "<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + model.mid + "\"))' ><div id='taskid" + model.mid + "'>" + model.content + "</div></td>";
+                str = str + "<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + model.mid + "\"))' ><div id='taskid" + model.mid + "'>" + HttpUtility.HtmlEncode(model.content) + "</div></td>";
                 str = str + "</tr>";
 				
 			}
