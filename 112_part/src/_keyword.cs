@@ -224,9 +224,9 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
         int arrcount = 0;
         for (int i = 0; i < strArr.Length; i++)
         {
-            // An entry is skipped when it is empty or already occurs anywhere in the text built so
+            // An entry is skipped when it is empty or already occurs as an entry in the text built so
             // far.
-            if (strArr[i] != "" && keyword.IndexOf(strArr[i]) == -1)
+            if (strArr[i] != "" && ("," + keyword + ",").IndexOf("," + strArr[i] + ",") == -1)
             {
                 if (arrcount == 0)
                 {
@@ -248,7 +248,7 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
         int arrcountz = 0;
         for (int i = 0; i < strArrz.Length; i++)
         {
-            if (strArrz[i] != "" && keywordz.IndexOf(strArrz[i]) == -1)
+            if (strArrz[i] != "" && ("\n" + keywordz + "\n").IndexOf("\n" + strArrz[i] + "\n") == -1)
             {
                 if (arrcountz == 0)
                 {
@@ -267,6 +267,8 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
 
         BLL.KeyWordBLL bll = new BLL.KeyWordBLL();
         bll.Update(model);
+        BLL.NotifyBLL bllNotify = new BLL.NotifyBLL();
+        bllNotify.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_WORDNOALLS);
 
         //操作日志
         Model.Log logModel = new Model.Log();
@@ -303,6 +305,7 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
             List<Model.keyword> keyList = bll.GetModelList(" InterfaceID<>0 ");
             //转成字典
             Dictionary<int, string> interdic = MapsDataHelper.getInterfaceDic(interList);
+            Dictionary<int, string> alldic = MapsDataHelper.getInterfaceDic(bllinterface.GetModelList(" 1=1 "));
             Dictionary<int, int> keydic = MapsDataHelper.getkeywordDic(keyList);
 
             //通过循环判断添加
@@ -325,7 +328,7 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
             foreach (KeyValuePair<int, int> item in keydic)
             {
                 // The all-channels list (-1) is never removed.
-                if (!interdic.ContainsKey(item.Key) && item.Key != -1)//不存在
+                if (!alldic.ContainsKey(item.Key) && item.Key != -1)//不存在
                 {
                     bll.DeleteForInterface(item.Key);
                 }
