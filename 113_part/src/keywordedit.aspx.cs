@@ -267,6 +267,21 @@ public partial class keywordedit : Common.Base
         }
 
 
+        Model.config cg = this.getConfigInfo();
+        if (u.userid != 10 && cg != null && cg.setuseagents == 1)
+        {
+            string itWhere = " 1=1 and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
+            Dictionary<int, string> allowed = new KeyWordBLL().getinterName(new InterfaceBLL().GetModelList(itWhere));
+            Model.keyword old = getList(Request["keywordid"]);
+            if ((model.InterfaceID > 0 && !allowed.ContainsKey(model.InterfaceID))
+                || (old != null && old.InterfaceID > 0 && !allowed.ContainsKey(old.InterfaceID)))
+            {
+                Response.Write("<script type='text/javascript'>alert('无访问权限');location.href='keyword.aspx';</script>");
+                Response.End();
+                return;
+            }
+        }
+
         KeyWordBLL bll = new KeyWordBLL();
         bll.Update(model);
 
