@@ -85,14 +85,16 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         string strWhere = "1=1 ";
 
         config conf = getConfigInfo();
-        // Names are limited to the user's granted channels, but lk is not, so entries for other
-        // channels still render, with an empty name.
+        string kwWhere = " InterfaceID<>0 ";
+        // Names and entries are both limited to the user's granted channels, but the
+        // all-channels list (-1) is still shown.
         if (u.userid != 10 && conf != null && conf.setuseagents == 1)
         {
             strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
+            kwWhere += " and (InterfaceID=-1 or InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ")) ";
         }
         List<Interface> li = bll.GetModelList(strWhere);
-        List<keyword> lk = mbll.GetModelList(" InterfaceID<>0 ");
+        List<keyword> lk = mbll.GetModelList(kwWhere);
 
         if (lk != null && lk.Count > 0)
         {
@@ -226,6 +228,14 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
             Response.End();
         }
         Model.keyword mm = new Model.keyword();
+        if (!string.IsNullOrEmpty(Request["keywordid"]))
+        {
+            mm.keywordid = int.Parse(Request["keywordid"]);
+        }
+        if (!string.IsNullOrEmpty(Request["InterfaceID"]))
+        {
+            mm.InterfaceID = int.Parse(Request["InterfaceID"]);
+        }
         // Newlines become commas, and empty pieces are skipped when the list is rebuilt below.
         keyword = keyword.Replace("\r\n", ",").Replace("\n", ",").Replace(",,", ",");
         string[] kw = keyword.Split(",".ToCharArray());
@@ -233,9 +243,9 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         int index = 0;
         for (int i = 0; i < kw.Length; i++)
         {
-            // IndexOf matches substrings, so a word is also dropped when an earlier kept word
-            // contains it. For example, "spam\nspa\nspam" is saved as "spam".
-            if (kw[i] != "" && keyword.IndexOf(kw[i]) == -1)
+            // Whole words are compared, so only exact repeats are dropped. For example,
+            // "spam\nspa\nspam" is saved as "spam,spa".
+            if (kw[i] != "" && ("," + keyword + ",").IndexOf("," + kw[i] + ",") == -1)
             {
                 if (index == 0)
                 {
@@ -256,9 +266,9 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         int indexz = 0;
         for (int i = 0; i < kwz.Length; i++)
         {
-            // Replacement lines are deduplicated the same way, by substring, and stay one per
+            // Replacement lines are deduplicated the same way, as whole lines, and stay one per
             // line.
-            if (kwz[i] != "" && keywordz.IndexOf(kwz[i]) == -1)
+            if (kwz[i] != "" && ("\n" + keywordz + "\n").IndexOf("\n" + kwz[i] + "\n") == -1)
             {
                 if (indexz == 0)
                 {
