@@ -172,6 +172,11 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
         }
         else if (action.Equals("del"))
         {
+            if (!checkright(6223))
+            {
+                Response.Write("<script type='text/javascript'>alert(\"无访问权限\");history.back();</script>");
+                Response.End();
+            }
             delBlack(phone);
             NotifyBLL statementBLL = new NotifyBLL();
             statementBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
@@ -258,11 +263,11 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
         {
             foreach (largeBlack bean in list)
             {
-                sb.Append("<TR><td style='padding-left:5px;width:45%'>").Append(bean.Phone).Append("</td>");
+                sb.Append("<TR><td style='padding-left:5px;width:45%'>").Append(HttpUtility.HtmlEncode(bean.Phone)).Append("</td>");
                 sb.Append("<td style='padding-left:5px;width:45%'>").Append(bean.CreateTime).Append("</td>");
                 if (checkright(6223))
                 {
-                    sb.Append("<td><a href='#' onclick='delblack(\"").Append(bean.Phone).Append("\");'>删除</a></td>");
+                    sb.Append("<td><a href='#' onclick='delblack(\"").Append(HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(bean.Phone))).Append("\");'>删除</a></td>");
                 }
                 sb.Append("</TR>");
 
