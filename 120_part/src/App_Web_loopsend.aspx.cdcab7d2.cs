@@ -149,8 +149,11 @@ public class _loopsend :
                 base.Response.End();
             }
         }
+        catch (System.Threading.ThreadAbortException) {
+            throw;
+        }
         catch (System.Exception ex) {
-            // Response.End throws ThreadAbortException, which this catch also receives; ex.Message
+            // Response.End throws ThreadAbortException, which the catch above passes on; ex.Message
             // is JavaScript-encoded so quotes in it cannot break the alert script.
             base.Response.Write((("<script type=\'text/javascript\'>alert(\'程序异常，上传失败。" + System.Web.HttpUtility.JavaScriptStringEncode(ex.Message)) 
                             + "\');location.href=\'loopsend.aspx\';</script>"));
