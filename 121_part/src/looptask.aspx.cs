@@ -41,7 +41,7 @@ public partial class _looptask : Base
             {
                 action = "";
             }
-            if (action.Equals("del") && !string.IsNullOrEmpty(Request["id"]))
+            if (action.Equals("del") && !string.IsNullOrEmpty(Request["id"]) && checkright(241))
             {
                 delete(int.Parse(Request["id"]));
             }
@@ -178,7 +178,7 @@ public partial class _looptask : Base
                 {
                     sendmobile = sendmobile.Substring(0, 119) + "……";
                 }
-                retdata += "<TR><td style='padding-left:5px;'>" + account + "</td><td>" + temp.cyctype + "</td><td>" + temp.sendtime + "</td><td>" + starttime + "</td><td>" + endtime + "</td><td><div style='width:230px;line-height:20px;word-break:break-all;word-wrap:break-word;'>" + sendmobile + "</div></td><td><div style='width:230px;word-break:break-all;line-height:20px;word-wrap:break-word;'>" + temp.content + "</div></td>";
+                retdata += "<TR><td style='padding-left:5px;'>" + account + "</td><td>" + temp.cyctype + "</td><td>" + temp.sendtime + "</td><td>" + starttime + "</td><td>" + endtime + "</td><td><div style='width:230px;line-height:20px;word-break:break-all;word-wrap:break-word;'>" + sendmobile + "</div></td><td><div style='width:230px;word-break:break-all;line-height:20px;word-wrap:break-word;'>" + HttpUtility.HtmlEncode(temp.content) + "</div></td>";
                 if (checkright(241))
                 {
                     retdata += "<td><div style='width:40px;'><a href='looptask.aspx?action=del&id=" + temp.id + "'>删除</a></div></td></TR>";
