@@ -98,9 +98,13 @@ public partial class _manager : Base
             {
                 ActionType = "";
             }
-            if (ActionType.Equals("del"))
+            if (ActionType.Equals("del") && checkright(602))
             {
-                deleteUser(int.Parse(Request["userid"]));
+                int delUserid = int.Parse(Request["userid"]);
+                if (canDeleteUser(new UserDao().GetModel(delUserid)))
+                {
+                    deleteUser(delUserid);
+                }
             }
             ViewState["userList"] = this.getList();
         }
@@ -127,6 +131,25 @@ public partial class _manager : Base
         }
     }
 
+
+    private bool canDeleteUser(user target)
+    {
+        if (target == null || target.userid == 10)
+        {
+            return false;
+        }
+        if (this.u.parentuserid != 0 && this.u.usertype != 0 && target.userid != this.u.userid && target.parentuserid != this.u.userid)
+        {
+            return false;
+        }
+        if (this.u.parentuserid != 0 && this.u.usertype == 0 && target.parentuserid == 0)
+        {
+            return false;
+        }
+        return target.usertype != 0
+            || (target.parentuserid != 0 && this.u.parentuserid != 0 && this.u.userid != target.userid)
+            || (target.parentuserid != 0 && this.u.parentuserid == 0);
+    }
 
     #region 员工列表
     public string getList() {
@@ -191,7 +214,7 @@ public partial class _manager : Base
                 {
                     payinfos = "<font color='blue'>后付费</font>";
                 }
-                innerHtml +="<TR><td style='padding-left:5px;'>" + userinfo.account + "</td><td>" + userinfo.realname + "</td><td>" + type + "</td>";
+                innerHtml +="<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(userinfo.account) + "</td><td>" + HttpUtility.HtmlEncode(userinfo.realname) + "</td><td>" + type + "</td>";
                 if (IsSms == "E")
                 {
                     innerHtml += "<td>" + userinfo.point + "/" + (userinfo.point - userinfo.isusedpoint) + "</td>";//总数/未用
@@ -243,17 +266,17 @@ public partial class _manager : Base
                 if (checkright(415) && IsSms == "E")
                 {
                     innerHtml += " | ";
-                    innerHtml += "<a href='#' onclick=\"send('为" + userinfo.account + "短信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.point - this.u.isusedpoint) + "','" + (userinfo.point - userinfo.isusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','recharge.aspx');return false;\">短信充值</a>";
+                    innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "短信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.point - this.u.isusedpoint) + "','" + (userinfo.point - userinfo.isusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','recharge.aspx');return false;\">短信充值</a>";
                 }
                 if (checkright(414) && IsMms == "E")
                 {
                     innerHtml += " | ";
-                    innerHtml += "<a href='#' onclick=\"send('为" + userinfo.account + "彩信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.mmspoint - this.u.mmsisusedpoint) + "','" + (userinfo.mmspoint - userinfo.mmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','mmsrecharge.aspx');return false;\">彩信充值</a>";
+                    innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "彩信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.mmspoint - this.u.mmsisusedpoint) + "','" + (userinfo.mmspoint - userinfo.mmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','mmsrecharge.aspx');return false;\">彩信充值</a>";
                 }
                 if (checkright(425) && IsVms == "E")
                 {
                     innerHtml += " | ";
-                    innerHtml += "<a href='#' onclick=\"send('为" + userinfo.account + "语音充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.Vmspoint - this.u.Vmsisusedpoint) + "','" + (userinfo.Vmspoint - userinfo.Vmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','vmsrecharge.aspx');return false;\">语音充值</a>";
+                    innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "语音充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.Vmspoint - this.u.Vmsisusedpoint) + "','" + (userinfo.Vmspoint - userinfo.Vmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','vmsrecharge.aspx');return false;\">语音充值</a>";
                 }
                 if (checkright(608) && this.u.userid == 10 && this.u.userid != userinfo.userid)
                 {
