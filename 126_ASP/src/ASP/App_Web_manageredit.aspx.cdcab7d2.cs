@@ -210,7 +210,7 @@ namespace ASP {
             __w.Write("\r\n\t\t\t\t<tr>\r\n\t\t\t\t\t<td height=\"25\" width=\"30%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t\t联系人\r\n\t\t\t\t\t：</td>\r\n\t\t\t\t\t<td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t\t\t<input id=\"realname\" style=\"width:125px\" type=\"text\" value=\"");
             
             #line 125 "manageredit.aspx"
-            __w.Write(userinfo.realname);
+            __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(userinfo.realname));
             
             #line default
             #line hidden
@@ -227,7 +227,7 @@ namespace ASP {
                     "eft\">\r\n\t\t\t\t\t\t<input id=\"mobile\"  value=\"");
             
             #line 133 "manageredit.aspx"
-            __w.Write(userinfo.mobile);
+            __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(userinfo.mobile));
             
             #line default
             #line hidden
@@ -243,7 +243,7 @@ namespace ASP {
                     "x\" type=\"text\" value=\"");
             
             #line 142 "manageredit.aspx"
-            __w.Write(userinfo.email);
+            __w.Write(System.Web.HttpUtility.HtmlAttributeEncode(userinfo.email));
             
             #line default
             #line hidden
