@@ -191,13 +191,14 @@ public partial class _managerpower : Common.Base
         if (!string.IsNullOrEmpty(Request["menuid"]))
         {
             string[] menuids = Request["menuid"].Split(",".ToCharArray());
+            List<usermenu> ownMenuList = bll.GetMenuUserList(" userid=" + u.userid);
             bll.DeleteInterface("delete from tbl_usermenu where userid=" + userinfo.userid);
             if (menuids != null && menuids.Length > 0)
             {
                 foreach (string menuid in menuids)
                 {
                     int id;
-                    if (int.TryParse(menuid, out id))
+                    if (int.TryParse(menuid, out id) && hasMenu(ownMenuList, id))
                     {
                         bll.AddMenu(userinfo.userid.ToString(), id.ToString());
                     }
@@ -210,6 +211,22 @@ public partial class _managerpower : Common.Base
         }
         Response.Write("<script type='text/javascript'>alert('编辑员工权限成功');location.href='manager.aspx';</script>");
         Response.End();
+    }
+
+    private bool hasMenu(List<usermenu> list, int id)
+    {
+        if (list == null)
+        {
+            return false;
+        }
+        foreach (usermenu um in list)
+        {
+            if (um.menuid.ToString() == id.ToString())
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void snycPower()
