@@ -176,7 +176,7 @@ public partial class _managerUsercount : Common.Base
                 strList = strList + "</td>";
                 strList = strList + "<td>" + countMobileI + "</td>";
                 //地市下包含的所有快捷用户
-                List<Model.user> countFast = ubll.GetModelList(" 1=1 and point=0 and usertype in (4,5) and businessuserid=" + um.userid + "" );
+                List<Model.user> countFast = ubll.GetModelList(str_pagestart + " and point=0 and businessuserid=" + um.userid + "" );
                 int countFastI = 0;
                 strList = strList + "<td>";
                 if (countFast != null && countFast.Count > 0)
