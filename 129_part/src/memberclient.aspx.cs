@@ -176,7 +176,7 @@ public partial class memberclient : Base, System.Web.SessionState.IRequiresSessi
         this.RecordCount = RecordCount;
         int CurrentPage = DataConverter.StrToInt(StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         this.pageStr = MyPage.PageShow(pageSize, this.RecordCount, CurrentPage, this.PageIndex,
-            "custgroupname=" + custgroupname,
+            "custgroupname=" + custgroupname + "&phones=" + phones + "&qqs=" + qqs,
             "", "", "个公告信息");
 
         return sb.ToString();
