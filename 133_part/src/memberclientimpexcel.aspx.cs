@@ -87,6 +87,7 @@ public class memberclientimpexcel : Common.Base
                 else
                 {
                     TblMemberClientBLL bll = new TblMemberClientBLL();
+                    int failcount = 0;
                     //导入的联系人数据
                     foreach (Dictionary<int, string> dic in list)
                     {
@@ -146,6 +147,7 @@ public class memberclientimpexcel : Common.Base
                         }
                         catch (Exception e1)
                         {
+                            failcount++;
                             LogsHelper.Error("memberclientimpexcel # {0}", e1.Message);
                             LogsHelper.Error("memberclientimpexcel # {0}", e1.Source);
                             LogsHelper.Error("memberclientimpexcel # {0}", e1.ToString());
@@ -154,11 +156,11 @@ public class memberclientimpexcel : Common.Base
                     }
                     Model.Log log = new Model.Log();
                     log.ip = Common.Utils.GetIp();
-                    log.content = "导入会员客户成功" + filePath;
+                    log.content = "导入会员客户成功" + filePath + (failcount > 0 ? "，失败" + failcount + "条" : "");
                     log.userid = u.userid;
                     new BLL.LogBLL().Add(log);
 
-                    WriteJs("alert('导入会员客户成功');parent.locationframehref('memberclient.aspx');");
+                    WriteJs("alert('导入会员客户成功" + (failcount > 0 ? "，失败" + failcount + "条" : "") + "');parent.locationframehref('memberclient.aspx');");
 
                 }
             }
