@@ -41,7 +41,7 @@ public class CommonSmsPage : Common.Base
             CurrentUser = (Model.user)this.Session["userinfo"];
             string action = Request["action"];
             if (string.IsNullOrEmpty(action)) { action = ""; }
-            if (action.Equals("del"))
+            if (action.Equals("del") && CurrentUser.parentuserid == 0)
             {
                 deleteSms(int.Parse(Request["smsid"]));
             }
