@@ -134,7 +134,7 @@ public partial class _mmsdraft : Common.Base
             foreach (mms content in list)
             {
                 sb += "<TR><td style='padding-left:5px;'><div style='word-break:break-all;line-height:20px;word-wrap:break-word;'>";
-                sb += "<a href='" + backurl + "?act=importmms&mmsid=" + content.MmsID + "' title='点击发送'>" + content.MmsName + "</a></div></td>";
+                sb += "<a href='" + backurl + "?act=importmms&mmsid=" + content.MmsID + "' title='点击发送'>" + HttpUtility.HtmlEncode(content.MmsName) + "</a></div></td>";
                 sb += "<td>" + ((double)content.MMSSize / 1024).ToString("0.000") + "K</td><td>" + content.CreateTime + "</td><td>";
                 sb += "<a href='#' onclick='isdelmms(" + content.MmsID + ")'>删除</a> | <a href='mmsdraftedit.aspx?mmsid=" + content.MmsID + "'>编辑</a> |";
                 if (u.ismms == 0 || u.ismms == 2)
@@ -145,7 +145,7 @@ public partial class _mmsdraft : Common.Base
                 {
                     sb += " <a href='" + backurl + "?act=importmms&mmsid=" + content.MmsID + "'>发彩信</a>";
                 }
-                sb += " | <a href='#' onclick=\"showmmsinfos('" + content.MmsName + "','" + content.MmsID + "')\">预览</a></td></TR>";
+                sb += " | <a href='#' onclick=\"showmmsinfos('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(content.MmsName)) + "','" + content.MmsID + "')\">预览</a></td></TR>";
             }
         }
         else
