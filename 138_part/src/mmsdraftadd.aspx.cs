@@ -79,6 +79,10 @@ public partial class mmsdraftadd : Common.Base
             }
             gosaveandsendmms(titles, mblocks, u, mmssize);
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             StringBuilder stringBuilder = new StringBuilder();
@@ -106,7 +110,8 @@ public partial class mmsdraftadd : Common.Base
                 if (!string.IsNullOrEmpty(img))
                 {
                     string absImgPath = Server.MapPath(img);
-                    string tp = absImgPath.Split(".".ToCharArray())[1].ToLower();
+                    string tp = Path.GetExtension(absImgPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, tp) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(absImgPath, FileMode.Open, FileAccess.Read);
                     byte[] buffer = new byte[fs.Length];
                     fs.Read(buffer, 0, (int)fs.Length);
@@ -116,7 +121,8 @@ public partial class mmsdraftadd : Common.Base
                 if (!string.IsNullOrEmpty(aud))
                 {
                     string absAudPath = Server.MapPath(aud);
-                    string tp = absAudPath.Split(".".ToCharArray())[1].ToLower();
+                    string tp = Path.GetExtension(absAudPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, tp) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(absAudPath, FileMode.Open, FileAccess.Read);
                     byte[] bytes = new byte[fs.Length];
                     fs.Read(bytes, 0, (int)fs.Length);
@@ -178,6 +184,10 @@ public partial class mmsdraftadd : Common.Base
                 Response.End();
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             Model.Log mslog = new Model.Log();
@@ -206,6 +216,10 @@ public partial class mmsdraftadd : Common.Base
                 titles = "";
             }
             save(titles, mblockalls, u, mmssize);
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -253,7 +267,8 @@ public partial class mmsdraftadd : Common.Base
                 if (!string.IsNullOrEmpty(img))
                 {
                     string absImgPath = Server.MapPath(img);
-                    string tp = absImgPath.Split(".".ToCharArray())[1].ToLower();
+                    string tp = Path.GetExtension(absImgPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, tp) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(absImgPath, FileMode.Open, FileAccess.Read);
                     byte[] buffer = new byte[fs.Length];
                     fs.Read(buffer, 0, (int)fs.Length);
@@ -263,7 +278,8 @@ public partial class mmsdraftadd : Common.Base
                 if (!string.IsNullOrEmpty(aud))
                 {
                     string absAudPath = Server.MapPath(aud);
-                    string tp = absAudPath.Split(".".ToCharArray())[1].ToLower();
+                    string tp = Path.GetExtension(absAudPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, tp) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(absAudPath, FileMode.Open, FileAccess.Read);
                     byte[] bytes = new byte[fs.Length];
                     fs.Read(bytes, 0, (int)fs.Length);
@@ -312,6 +328,10 @@ public partial class mmsdraftadd : Common.Base
                 Response.Write(stringBuilder.ToString());
                 Response.End();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
