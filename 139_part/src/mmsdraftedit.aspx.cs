@@ -105,6 +105,10 @@ public partial class mmsdraftedit : Common.Base
             gosaveandsendmms(title, mblock, u, mmssize);
 
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             StringBuilder sbrHtml = new StringBuilder();
@@ -134,7 +138,11 @@ public partial class mmsdraftedit : Common.Base
                 if (!string.IsNullOrEmpty(imgpath))
                 {
                     string mapPath = Server.MapPath(imgpath);
-                    string imgtype = mapPath.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0)
+                    {
+                        throw new Exception("图片文件类型不支持");
+                    }
                     System.IO.FileStream fs = new System.IO.FileStream(mapPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgs = new byte[fs.Length];
                     fs.Read(imgs, 0, (int)fs.Length);
@@ -144,7 +152,11 @@ public partial class mmsdraftedit : Common.Base
                 if (!string.IsNullOrEmpty(audpath))
                 {
                     string mapPath = Server.MapPath(audpath);
-                    string audaltetype = mapPath.Split(".".ToCharArray())[1].ToLower();
+                    string audaltetype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audaltetype) < 0)
+                    {
+                        throw new Exception("音频文件类型不支持");
+                    }
                     System.IO.FileStream fs = new System.IO.FileStream(mapPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgs = new byte[fs.Length];
                     fs.Read(imgs, 0, (int)fs.Length);
@@ -208,6 +220,10 @@ public partial class mmsdraftedit : Common.Base
                 Response.End();
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception exc)
         {
             StringBuilder sbrHtml = new StringBuilder();
@@ -228,6 +244,10 @@ public partial class mmsdraftedit : Common.Base
         {
             BLL.MMSBLL mmsbll = new BLL.MMSBLL();
             Model.mms m = mmsbll.GetModel(int.Parse(mmsid));
+            if (m.UserID != u.userid)
+            {
+                throw new Exception("彩信草稿不存在");
+            }
             string mmsfilepath = Server.MapPath(m.MMFileRelativePath);
             long totalsize = 0;
             if (System.IO.File.Exists(mmsfilepath))
@@ -237,7 +257,7 @@ public partial class mmsdraftedit : Common.Base
                 int allFrame = mmFile.FrameCount;
                 if (allFrame > 0)
                 {
-                    sinfos.Append("document.getElementById('mmstitle').value='").Append(mmFile.Subject).Append("';");
+                    sinfos.Append("document.getElementById('mmstitle').value='").Append(EscapeJs(mmFile.Subject)).Append("';");
                     for (int i = 0; i < allFrame; i++)
                     {
                         SeldeVan.MMs.MMLib.MMFrame frame = mmFile.GetFrame(i);
@@ -407,7 +427,7 @@ public partial class mmsdraftedit : Common.Base
             {
                 return "";
             }
-            string relativePath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + md;
+            string relativePath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "_" + Guid.NewGuid().ToString("N") + "." + md;
             string mapPath = Server.MapPath(relativePath);
             if (System.IO.File.Exists(mapPath))
             {
@@ -470,6 +490,15 @@ public partial class mmsdraftedit : Common.Base
             LogsHelper.Error("mmsdraftedit {0} # ", ex.ToString());
         }
         return "";
+    }
+
+    private string EscapeJs(string s)
+    {
+        if (string.IsNullOrEmpty(s))
+        {
+            return "";
+        }
+        return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 
     //创建随机数函数
@@ -565,6 +594,10 @@ public partial class mmsdraftedit : Common.Base
             save(title, mblockalls, u, mmssize);
 
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             LogsHelper.Error("mmsdraftedit {0} # ", ex.Message);
@@ -619,7 +652,11 @@ public partial class mmsdraftedit : Common.Base
                 if (!string.IsNullOrEmpty(imgpath))
                 {
                     string mapPath = Server.MapPath(imgpath);
-                    string imgtype = mapPath.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0)
+                    {
+                        throw new Exception("图片文件类型不支持");
+                    }
                     System.IO.FileStream fs = new System.IO.FileStream(mapPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgs = new byte[fs.Length];
                     fs.Read(imgs, 0, (int)fs.Length);
@@ -629,7 +666,11 @@ public partial class mmsdraftedit : Common.Base
                 if (!string.IsNullOrEmpty(audpath))
                 {
                     string mapPath = Server.MapPath(audpath);
-                    string audaltetype = mapPath.Split(".".ToCharArray())[1].ToLower();
+                    string audaltetype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audaltetype) < 0)
+                    {
+                        throw new Exception("音频文件类型不支持");
+                    }
                     System.IO.FileStream fs = new System.IO.FileStream(mapPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgs = new byte[fs.Length];
                     fs.Read(imgs, 0, (int)fs.Length);
@@ -682,6 +723,10 @@ public partial class mmsdraftedit : Common.Base
                 Response.Write(sbrHtml.ToString());
                 Response.End();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception exc)
         {
