@@ -106,6 +106,10 @@ public partial class mmssend : Base
         try
         {
             Model.mms mmsmodel = new BLL.MMSBLL().GetModel(int.Parse(mmsid));
+            if (mmsmodel.UserID != u.userid)
+            {
+                throw new InvalidOperationException("mms " + mmsid);
+            }
             
             string filepath = Server.MapPath(mmsmodel.MMFileRelativePath);
             long mmssize = 0;
@@ -117,7 +121,7 @@ public partial class mmssend : Base
                 if (framecount > 0)
                 {
                     mblockalls = framecount.ToString();
-                    sb.Append("document.getElementById('mmstitle').value='" + MMFile.Subject + "';");
+                    sb.Append("document.getElementById('mmstitle').value='" + HttpUtility.JavaScriptStringEncode(MMFile.Subject) + "';");
                     for (int i = 0; i < framecount; i++)
                     {
                         SeldeVan.MMs.MMLib.MMFrame mmFrame = MMFile.GetFrame(i);
@@ -158,9 +162,10 @@ public partial class mmssend : Base
                         if (!string.IsNullOrEmpty(text))
                         {
                             filesizes += text.Length;
+                            string htmltext = HttpUtility.UrlEncode(HttpUtility.HtmlEncode(text), System.Text.Encoding.GetEncoding("gb2312"));
                             text = HttpUtility.UrlEncode(text, System.Text.Encoding.GetEncoding("gb2312"));
                             sb.Append("mmsinfo['text").Append(mm).Append("']=" + text.Length + ";").Append("\r\n");
-                            sb.Append("document.getElementById('txtyl").Append(mm).Append("').innerHTML=UrlDecode('" + text + "');").Append("\r\n");
+                            sb.Append("document.getElementById('txtyl").Append(mm).Append("').innerHTML=UrlDecode('" + htmltext + "');").Append("\r\n");
                             sb.Append("document.getElementById('txt").Append(mm).Append("').value=UrlDecode('" + text + "');").Append("\r\n");
                         }
                         else {
@@ -227,6 +232,10 @@ public partial class mmssend : Base
                 title = "";
             }
             save(title, mblockalls, u, mmssize);
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -321,7 +330,11 @@ public partial class mmssend : Base
             Model.mms newmodel = new Model.mms();
             if (!string.IsNullOrEmpty(mmsid)) { 
                 mmsmodel.MmsID = int.Parse(mmsid);
-                intlt = new BLL.MMSBLL().Update(mmsmodel);
+                Model.mms oldmodel = new BLL.MMSBLL().GetModel(mmsmodel.MmsID);
+                if (oldmodel != null && oldmodel.UserID == u.userid)
+                {
+                    intlt = new BLL.MMSBLL().Update(mmsmodel);
+                }
                 newmodel = mmsmodel;
             }
             else {
@@ -348,6 +361,10 @@ public partial class mmssend : Base
                 Response.Write(sb.ToString());
                 Response.End();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -394,6 +411,10 @@ public partial class mmssend : Base
                 title = "";
             }
             send(mobile, title, mblock, u, mmssize, startime);
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -514,6 +535,10 @@ public partial class mmssend : Base
             sb1.Append("</script>");
             Response.Write(sb1.ToString());
             Response.End();
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -972,7 +997,7 @@ public partial class mmssend : Base
             {
                 return "";
             }
-            string strLoadMaterialPath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + strAudioType;
+            string strLoadMaterialPath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "_" + Guid.NewGuid().ToString("N") + "." + strAudioType;
             string filepath = Server.MapPath(strLoadMaterialPath);
             if (System.IO.File.Exists(filepath))
             {
