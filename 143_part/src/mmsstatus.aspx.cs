@@ -208,7 +208,7 @@ public partial class _mmsstatus : Base, System.Web.SessionState.IRequiresSession
                 {
                     lasttime = "";
                 }
-                sb += "<TR><td style='padding-left:5px;'>" + s.MMsID + "</td><td>" + username + "</td><td>" + s.Mobile + "</td><td>" + interfacename + "</td><td>" + statusName + "</td><td>" + s.SendTime + "</td><td>" + lasttime + "</td><td>"+s.TaskName+"</td></TR>";
+                sb += "<TR><td style='padding-left:5px;'>" + s.MMsID + "</td><td>" + username + "</td><td>" + s.Mobile + "</td><td>" + interfacename + "</td><td>" + statusName + "</td><td>" + s.SendTime + "</td><td>" + lasttime + "</td><td>"+HttpUtility.HtmlEncode(s.TaskName)+"</td></TR>";
             }
         }
         else
