@@ -139,9 +139,10 @@ public class _mmsstatustaskexcel : Common.Base, System.Web.SessionState.IRequire
         {
             where += " and taskname like '%" + SqlEscape(taskName) + "%'";
         }
+        starttime = Request["starttime"];
         if (!string.IsNullOrEmpty(starttime))
         {
-            where += " and SendTime>='" + starttime + "'";
+            where += " and SendTime>='" + SqlEscape(starttime) + "'";
 
 
         }
@@ -152,9 +153,10 @@ public class _mmsstatustaskexcel : Common.Base, System.Web.SessionState.IRequire
             where += " and SendTime>='" + starttime + "'";
         }
 
+        endtime = Request["endtime"];
         if (!string.IsNullOrEmpty(endtime))
         {
-            where += " and SendTime<='" + endtime + "'";
+            where += " and SendTime<='" + SqlEscape(endtime) + "'";
         }
         else
         {
