@@ -58,6 +58,10 @@ public partial class mnsparentdftask :Base
         }
         InterfaceBLL bll = new InterfaceBLL();
         string sql = "update tbl_mms_task set status=0 where taskid=" + id;
+        if (u.parentuserid != 0)
+        {
+            sql = sql + " and userid in (select userid from tbl_user where userid=" + u.userid + " or parentuserid=" + u.userid + ")";
+        }
         bll.Update(sql);
     }
     private int pageSize = 30;          //每页显示的行数(基本不变)
@@ -125,11 +129,11 @@ public partial class mnsparentdftask :Base
         {
             if (userid.Equals(row["userid"].ToString()))
             {
-                str += "<option value=\"" + row["userid"] + "\" selected='selected'>" + row["realname"] + "</option>";
+                str += "<option value=\"" + row["userid"] + "\" selected='selected'>" + HttpUtility.HtmlEncode(Convert.ToString(row["realname"])) + "</option>";
             }
             else
             {
-                str += "<option value=\"" + row["userid"] + "\">" + row["realname"] + "</option>";
+                str += "<option value=\"" + row["userid"] + "\">" + HttpUtility.HtmlEncode(Convert.ToString(row["realname"])) + "</option>";
             }
         }
         return str;
@@ -168,7 +172,7 @@ public partial class mnsparentdftask :Base
                 {
                     atime = "立即发送";
                 }
-                haveLine += "<TR><td style='padding-left:5px;'>" + model.TaskID + "</td><td>"+model.RealName+"</td><td>" + model.TotalCount + "</td><td><font color='#ff9900'>" + model.CreateTime + "</font></td><td><font color='#ff9900'>" + atime + "</font></td><td>" + model.TaskName + "</td>";
+                haveLine += "<TR><td style='padding-left:5px;'>" + model.TaskID + "</td><td>"+HttpUtility.HtmlEncode(Convert.ToString(model.RealName))+"</td><td>" + model.TotalCount + "</td><td><font color='#ff9900'>" + model.CreateTime + "</font></td><td><font color='#ff9900'>" + atime + "</font></td><td>" + HttpUtility.HtmlEncode(Convert.ToString(model.TaskName)) + "</td>";
                 if (u.isdownload == 1)
                 {
                     haveLine += "<td><a href='" + model.NoFileRelativePath + "'>下载号码</a> <a href='parentdfmmstask.aspx?action=download&taskid=" + model.TaskID + "'>导出</a></td>";
