@@ -72,6 +72,11 @@ public partial class mnsparenttask : Base, IRequiresSessionState
         {
             return;
         }
+        parentmmstask model = new ParentMMSTaskBLL().GetModel(id);
+        if (model == null || model.UserID != u.userid)
+        {
+            return;
+        }
         bll.Update("update tbl_mms_task set status=0 where taskid=" + id);
     }
 
