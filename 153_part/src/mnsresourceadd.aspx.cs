@@ -52,6 +52,10 @@ public partial class mnsresourceadd : Common.Base
             save(title, framenum, u, mmssize);
             return;
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception er)
         {
             LogsHelper.Error("mnsresourceadd {0} # ", er.Message);
@@ -201,6 +205,10 @@ public partial class mnsresourceadd : Common.Base
                 Response.Write(sb.ToString());
                 Response.End();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception er)
         {
