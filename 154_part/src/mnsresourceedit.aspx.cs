@@ -74,6 +74,10 @@ public partial class mnsresourceedit : Base
         try
         {
             Model.mms model = new BLL.MMSBLL().GetModel(int.Parse(mmsid));
+            if (model == null || model.UserID != u.userid)
+            {
+                throw new UnauthorizedAccessException("mmsid " + mmsid);
+            }
             string filepath = Server.MapPath(model.MMFileRelativePath);
             long totalsize = 0;//总大小
             if (File.Exists(filepath))
@@ -92,7 +96,7 @@ public partial class mnsresourceedit : Base
                         showmnsize = hidmnsize / 1024 + 1;
                     }
 
-                    sbcode.Append("document.getElementById('mnstitle').value='" + title + "';");
+                    sbcode.Append("document.getElementById('mnstitle').value='" + HttpUtility.JavaScriptStringEncode(title) + "';");
                     for (int i = 0; i < allframe; i++)
                     {
                         MMFrame mmsframe = mmsfile.GetFrame(i);//彩信帧
@@ -148,8 +152,8 @@ public partial class mnsresourceedit : Base
                         {
                             framesize += txt.Length;
                             sbcode.Append("mmsinfo['text" + j + "']=" + txt.Length + ";");
-                            sbcode.Append("document.getElementById('txtyl" + j + "').value='" + txt + "';");
-                            sbcode.Append("document.getElementById('txt" + j + "').value='" + txt + "';");
+                            sbcode.Append("document.getElementById('txtyl" + j + "').value='" + HttpUtility.JavaScriptStringEncode(txt) + "';");
+                            sbcode.Append("document.getElementById('txt" + j + "').value='" + HttpUtility.JavaScriptStringEncode(txt) + "';");
                         }
                         else
                         {
@@ -237,7 +241,7 @@ public partial class mnsresourceedit : Base
             }
 
 
-            string mmsfilepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + fileExtnamess;
+            string mmsfilepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + Guid.NewGuid().ToString("N") + "." + fileExtnamess;
             string filepath = Server.MapPath(mmsfilepath);
             if (File.Exists(filepath))
             {
@@ -287,7 +291,7 @@ public partial class mnsresourceedit : Base
             }
 
 
-            string mmsfilepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + fileExtnamess;
+            string mmsfilepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + Guid.NewGuid().ToString("N") + "." + fileExtnamess;
             string filepath = Server.MapPath(mmsfilepath);
             if (File.Exists(filepath))
             {
@@ -366,6 +370,10 @@ public partial class mnsresourceedit : Base
             }
             save(title, framenum, u, mmssize);
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (System.Exception ex)
         {
             Common.LogsHelper.Error("mnsresourceedit {0} # ", ex.Message);
@@ -398,7 +406,7 @@ public partial class mnsresourceedit : Base
                 if (!string.IsNullOrEmpty(img))
                 {
                     string imgfile = MapMediaPath(img);
-                    string imgExtname = imgfile.Split(".".ToCharArray())[1].ToLower();
+                    string imgExtname = Path.GetExtension(imgfile).TrimStart('.').ToLower();
                     FileStream fs = new FileStream(imgfile, FileMode.Open, FileAccess.Read);
                     Byte[] bytes = new byte[fs.Length];
                     fs.Read(bytes, 0, (int)fs.Length);
@@ -409,7 +417,7 @@ public partial class mnsresourceedit : Base
                 if (!string.IsNullOrEmpty(aud))
                 {
                     string audfile = MapMediaPath(aud);
-                    string audExtname = audfile.Split(".".ToCharArray())[1].ToLower();
+                    string audExtname = Path.GetExtension(audfile).TrimStart('.').ToLower();
                     FileStream fs = new FileStream(audfile, FileMode.Open, FileAccess.Read);
                     Byte[] bytes = new byte[fs.Length];
                     fs.Read(bytes, 0, (int)fs.Length);
@@ -431,7 +439,7 @@ public partial class mnsresourceedit : Base
             if (!string.IsNullOrEmpty(img16))
             {
                 string imgfile = MapMediaPath(img16);
-                string imgExtname = imgfile.Split(".".ToCharArray())[1].ToLower();
+                string imgExtname = Path.GetExtension(imgfile).TrimStart('.').ToLower();
                 FileStream fs = new FileStream(imgfile, FileMode.Open, FileAccess.Read);
                 Byte[] bytes = new byte[fs.Length];
                 fs.Read(bytes, 0, (int)fs.Length);
@@ -442,7 +450,7 @@ public partial class mnsresourceedit : Base
             if (!string.IsNullOrEmpty(aud16))
             {
                 string audfile = MapMediaPath(aud16);
-                string audExtname = audfile.Split(".".ToCharArray())[1].ToLower();
+                string audExtname = Path.GetExtension(audfile).TrimStart('.').ToLower();
                 FileStream fs = new FileStream(audfile, FileMode.Open, FileAccess.Read);
                 Byte[] bytes = new byte[fs.Length];
                 fs.Read(bytes, 0, (int)fs.Length);
@@ -500,6 +508,10 @@ public partial class mnsresourceedit : Base
                 Response.End();
             }
 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
