@@ -102,6 +102,10 @@ public partial class mnssend : Base
         {
             MMSBLL bll = new MMSBLL();
             mms t = bll.GetModel(int.Parse(mmsid));
+            if (t == null || t.UserID != u.userid)
+            {
+                throw new Exception("彩信不存在");
+            }
             //验证文件存存
             string filepath = Server.MapPath(t.MMFileRelativePath);
 
@@ -114,7 +118,7 @@ public partial class mnssend : Base
                 int framecount = file.FrameCount;
                 if (framecount > 0)
                 {
-                    sbjs.Append("document.getElementById('mmstitle').value='").Append(file.Subject).Append("';");
+                    sbjs.Append("document.getElementById('mmstitle').value='").Append(System.Web.HttpUtility.JavaScriptStringEncode(file.Subject)).Append("';");
 
                     for (int i = 0; i < framecount; i++)
                     {
@@ -143,7 +147,7 @@ public partial class mnssend : Base
                         {
                             sb.Append("      <img id='yl").Append(j).Append("' src='").Append(img).Append("' width='159' height='122' />");
                         }
-                        sb.Append("      <div id='txtyl").Append(j).Append("'>").Append(txt).Append("</div>");
+                        sb.Append("      <div id='txtyl").Append(j).Append("'>").Append(Server.HtmlEncode(txt)).Append("</div>");
                         sb.Append("      <embed SRC='").Append(aud).Append("' style='display:none' id='audyl").Append(j).Append("' ></embed>");
                         sb.Append("  <div style='display:none;'><input type='hidden' name='frametime").Append(j).Append("' id='frametime").Append(j).Append("' value='").Append(frame.Duration).Append("'></div>");
                         sb.Append("      </div>");
@@ -380,10 +384,14 @@ public partial class mnssend : Base
         {
             MMSBLL mbll = new MMSBLL();
             mms m = mbll.GetModel(int.Parse(mmsid));
+            if (m == null || m.UserID != u.userid)
+            {
+                throw new Exception("彩信不存在");
+            }
             string MMFileRelativePath = m.MMFileRelativePath;
             string MMFilePath = m.MMFilePath;
             mmssize = m.MMSSize.ToString();
-            mobile = mobile.Replace("\r\n", ",").Replace("\n", ",").Replace(",,", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
+            mobile = string.Join(",", mobile.Replace("\r\n", ",").Replace("\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
 
             string last = mobile.Substring(mobile.Length - 1);
             if (last.Equals(","))
@@ -904,7 +912,7 @@ public partial class mnssend : Base
             {
                 return "";
             }
-            string tempPath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + type;
+            string tempPath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "_" + CreateRandomCode(5) + "." + type;
             string saveFile = Server.MapPath(tempPath);
             if (System.IO.File.Exists(saveFile))
             {
@@ -979,7 +987,7 @@ public partial class mnssend : Base
         int number;
         char code;
         string checkCode = String.Empty;
-        System.Random random = new Random();
+        System.Random random = new Random(Guid.NewGuid().GetHashCode());
         for (int i = 0; i < length; i++)
         {
             number = random.Next();
