@@ -153,7 +153,7 @@ public partial class _mytaskstatus : Common.Base
         //调用分页存储过程
         StatusBLL _stutusBll = new StatusBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        string[] strArray = task.startTime.Split("-".ToCharArray());
+        string[] strArray = (task.startTime ?? "").Split("-".ToCharArray());
         if (strArray != null && strArray.Length == 3)
         {
             starttime = strArray[2];
@@ -266,7 +266,7 @@ public partial class _mytaskstatus : Common.Base
 				{
 					str += "<td>" + item.ReportErrorCode + "</td>";
 				}
-				str += "<td width='250' onclick='copyText(document.getElementById(\"taskid" + item.mid + "\"))' ><div id='taskid"+item.mid+"'>" + item.content + "</div></td></TR>";
+				str += "<td width='250' onclick='copyText(document.getElementById(\"taskid" + item.mid + "\"))' ><div id='taskid"+item.mid+"'>" + System.Web.HttpUtility.HtmlEncode(item.content) + "</div></td></TR>";
 			}
 		}
 		else 
