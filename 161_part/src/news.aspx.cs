@@ -58,7 +58,10 @@ public partial class _news : Base,IRequiresSessionState
             if (action.Equals("del"))
             {
                 int id = int.Parse(Request["newid"]);
-                deleteNews(id);
+                if (u.parentuserid == 0 || isOwnNews(id))
+                {
+                    deleteNews(id);
+                }
             }
             else if (action.Equals("delcheck"))//删除被选中行
             {
@@ -167,7 +170,7 @@ public partial class _news : Base,IRequiresSessionState
                 {
                     kuserid = Convert.ToInt32(news.optuserid);
                 }
-                str += "<TR><td style='padding-left:5px;width:60%'><input type='checkbox' name='checkbox' value='" + news.newid + "' />" + news.title + "</td><td>";
+                str += "<TR><td style='padding-left:5px;width:60%'><input type='checkbox' name='checkbox' value='" + news.newid + "' />" + Server.HtmlEncode(news.title) + "</td><td>";
                 if (userlist.ContainsKey(kuserid))
                 {
                     str = str +userlist[kuserid]+ "</td>";
@@ -245,6 +248,13 @@ public partial class _news : Base,IRequiresSessionState
             sql = "delete from tbl_news_relation where newid in(" + safeIds + ") ";
             DbHelperSQL.ExecuteSql(sql);
         }
+    }
+    //是否为当前用户发布的公告
+    private bool isOwnNews(int newid)
+    {
+        int total = 0;
+        List<Model.news> list = new NewsBLL().GetPageList(1, 1, " newid=" + newid + " and optuserid=" + u.userid + " ", "*", out total, "order by newid desc");
+        return list != null && list.Count > 0;
     }
     //只保留数字ID
     private string getSafeIds(string ids)
