@@ -114,7 +114,11 @@ public partial class numbercity : Common.Base
                 {
                     // One extra lookup per listed row that has a parent; a ParentId of zero or
                     // less means no parent and an empty parent name.
-                    pname = bll.GetModel(m.ParentId).Name;
+                    Model.NumberCity parent = bll.GetModel(m.ParentId);
+                    if (parent != null)
+                    {
+                        pname = parent.Name;
+                    }
                 }
                 str += "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(m.Name) + "</td><td>" + HttpUtility.HtmlEncode(pname) + "</td><td>"
                                 + "<a href='numbercityedit.aspx?id=" + m.Id + "'>修改</a>  "
