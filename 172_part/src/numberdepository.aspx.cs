@@ -297,9 +297,12 @@ public partial class numberdepository : Base
 
                 }
                 // Each of the three region ids is looked up separately for every row on the page.
-                string cityname = cityBll.GetModel(datarow.City).Name;
-                string areaname = cityBll.GetModel(datarow.Area).Name;
-                string parkname = cityBll.GetModel(datarow.Park).Name;
+                var cityModel = cityBll.GetModel(datarow.City);
+                var areaModel = cityBll.GetModel(datarow.Area);
+                var parkModel = cityBll.GetModel(datarow.Park);
+                string cityname = cityModel != null ? cityModel.Name : "";
+                string areaname = areaModel != null ? areaModel.Name : "";
+                string parkname = parkModel != null ? parkModel.Name : "";
                 #endregion
                 strTemp = strTemp + @"<tr><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(datarow.Mobile) + @"</td><td>" + HttpUtility.HtmlEncode(cityname) + "</td><td>" + HttpUtility.HtmlEncode(areaname) + "</td><td>" + HttpUtility.HtmlEncode(parkname) + "</td>" +
                     "<td>" + datarow.Amount + "</td><td>" + opname + "</td><td>" + HttpUtility.HtmlEncode(datarow.Address) + "</td><td>" + sexname + "</td><td>" + datarow.Age + "</td><td>" + HttpUtility.HtmlEncode(datarow.Prefix) + "</td>";
