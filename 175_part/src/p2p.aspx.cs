@@ -225,8 +225,6 @@ public partial class p2p : Base, IRequiresSessionState
     #region 发送点对点任务
     private int addparenttask(string mobiles, string phones, int phonelength, Model.user u, int romdom, string isbad, int iscall, string startime, int number, out string filepath)
     {
-        string subBalance = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values(-" + number + "," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','消费',0," + (u.point - u.isusedpoint - number) + "," + u.userid + ")";
-        new BLL.TaskBLL().UpdateSql(subBalance);
         filepath = writePhone(phones, romdom);
         string httpHost = Request.Url.AbsoluteUri;
         string urlPath = Request.Url.AbsolutePath;
@@ -281,6 +279,11 @@ public partial class p2p : Base, IRequiresSessionState
             }
         }
         int parentid = new BLL.TaskBLL().AddParent(model);
+        if (parentid > 0)
+        {
+            string subBalance = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values(-" + number + "," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','消费',0," + (u.point - u.isusedpoint - number) + "," + u.userid + ")";
+            new BLL.TaskBLL().UpdateSql(subBalance);
+        }
         if (isAdd)
         {
             addAlarmtask(configInfo, "", "任务编号:" + parentid + "等待审核" + configInfo.AlarmSign);
