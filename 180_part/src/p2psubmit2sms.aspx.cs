@@ -162,14 +162,15 @@ public partial class p2psubmit2sms : Common.Base
         try
         {
             
+            int userIscall = 0;
             if (u.iscall != null)
             {
-                int.Parse(u.iscall);
+                userIscall = int.Parse(u.iscall);
             }
             int interfaceID = 0;
             string filepath = "";
 
-            int result = addparenttask(phones.ToString(), content, phonelength, u, 2, Convert.ToString(interfaceID), int.Parse(u.iscall), startTime, count, out filepath);
+            int result = addparenttask(phones.ToString(), content, phonelength, u, 2, Convert.ToString(interfaceID), userIscall, startTime, count, out filepath);
             if (result > 0)
             {
                 if (count > 50)
@@ -262,16 +263,6 @@ public partial class p2psubmit2sms : Common.Base
     /// <returns></returns>
     private int addparenttask(string mobiles, string phones,int phonelength,  Model.user u, int romdom, string isbad, int iscall, string startime, int number, out string filepath)
     {
-        //扣费
-        string strsqlInsert = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) " +
-                            "values(-" + number + "," + u.userid + "," + u.userid +
-                            ",'" + (u.company ?? "").Replace("'", "''") + "','消费',0," + (u.point - u.isusedpoint-number) + "," + u.userid + ")";
-
-        new TaskBLL().UpdateSql(strsqlInsert);
-
-        Session["userinfo"] = new UserBLL().GetModel(u.userid);
-
-
         filepath = writePhone(phones, romdom);
 
         Model.parenttask parenttask = new Model.parenttask();
@@ -357,6 +348,18 @@ public partial class p2psubmit2sms : Common.Base
 
 
         int result = new TaskBLL().AddParent(parenttask);
+
+        if (result > 0)
+        {
+            //扣费
+            string strsqlInsert = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) " +
+                                "values(-" + number + "," + u.userid + "," + u.userid +
+                                ",'" + (u.company ?? "").Replace("'", "''") + "','消费',0," + (u.point - u.isusedpoint-number) + "," + u.userid + ")";
+
+            new TaskBLL().UpdateSql(strsqlInsert);
+
+            Session["userinfo"] = new UserBLL().GetModel(u.userid);
+        }
 
         filepath = parenttask.fileurl;
 
