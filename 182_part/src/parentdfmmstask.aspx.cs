@@ -345,7 +345,7 @@ public partial class _parentdfmmstask : Common.Base
          new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + toIdList(taskid) + ")");
          new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where taskid in(" + toIdList(taskid) + ")");
 
-        string[] ids = taskid.Split(",".ToCharArray());
+        string[] ids = toIdList(taskid).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         if (ids != null && ids.Length > 0)
         {
             foreach (string id in ids)
@@ -432,7 +432,7 @@ public partial class _parentdfmmstask : Common.Base
         l.content = "启动彩信任务" + taskid;
         l.userid = u.userid;
         new LogBLL().Add(l);
-        new InterfaceBLL().Update("update tbl_mms_task set status=0 where taskid=" + toIdList(taskid));
+        new InterfaceBLL().Update("update tbl_mms_task set status=0 where taskid in(" + toIdList(taskid) + ")");
 
         StringBuilder str = new StringBuilder();
         str.Append("<script language='javascript'>");
@@ -453,7 +453,7 @@ public partial class _parentdfmmstask : Common.Base
         l.content = "暂停任务" + taskid;
         l.userid = u.userid;
         new LogBLL().Add(l);
-        new InterfaceBLL().Update("update tbl_mms_task set status=5 where taskid=" + toIdList(taskid));
+        new InterfaceBLL().Update("update tbl_mms_task set status=5 where taskid in(" + toIdList(taskid) + ")");
 
         StringBuilder str = new StringBuilder();
         str.Append("<script language='javascript'>");
@@ -475,7 +475,7 @@ public partial class _parentdfmmstask : Common.Base
         l.userid = u.userid;
         new LogBLL().Add(l);
 
-        string[] ids = taskid.Split(",".ToCharArray());
+        string[] ids = toIdList(taskid).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         if (ids != null && ids.Length > 0)
         {
             foreach (string id in ids)
