@@ -102,12 +102,19 @@ public partial class _parentdftaskmy : Common.Base
             if (taskids.Length > 0)
             {
                 config cm = task.GetConfigModel();
+                string scope = getuserids(5);
+                List<string> allowed = new List<string>(scope.Split(','));
                 foreach (string id in taskids)
                 {
                     if (!string.IsNullOrEmpty(id.Trim()))
                     {
                         try
                         {
+                            parenttask owner = new TaskBLL().GetParentModel(int.Parse(id.Trim()));
+                            if (owner == null || (u.parentuserid != 0 && !allowed.Contains(owner.userid.ToString())))
+                            {
+                                continue;
+                            }
                             task.Update("update tbl_sms_task set isaudit=2 where taskid=" + int.Parse(id.Trim()));
                          
                             if (cm.dfAuditType == 1)
@@ -115,7 +122,7 @@ public partial class _parentdftaskmy : Common.Base
                                 parenttask pt = new TaskBLL().GetParentModel(int.Parse(id.Trim()));
 
                                 //根据提交内容修改其他给同一内容的审核状态
-                                task.Update("update tbl_sms_task set isaudit=2 where isaudit=0 and msgContent='" + (pt.msgContent ?? "").Replace("'", "''") + "'");
+                                task.Update("update tbl_sms_task set isaudit=2 where isaudit=0 and msgContent='" + (pt.msgContent ?? "").Replace("'", "''") + "'" + (u.parentuserid != 0 ? " and userid in (" + scope + ")" : ""));
                             }
                         }
                         catch (Exception e)
@@ -302,7 +309,7 @@ public partial class _parentdftaskmy : Common.Base
                 strsql +="</TR>";
                 
                 strsql += "<tr>";
-                strsql = strsql+"<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + tm.taskID + "\"))' ><div onclick='copyText(document.all.taskid" + tm.taskID + ")' id='taskid" + tm.taskID + "'>" + tm.msgContent + "</div></td>";
+                strsql = strsql+"<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + tm.taskID + "\"))' ><div onclick='copyText(document.all.taskid" + tm.taskID + ")' id='taskid" + tm.taskID + "'>" + HttpUtility.HtmlEncode(tm.msgContent) + "</div></td>";
                 strsql += "</tr>";
             }
         }
