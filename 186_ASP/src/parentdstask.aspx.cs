@@ -227,13 +227,13 @@ public partial class parentdstask : Common.Base
         this.minNum = Request["minNum"];
         if (!string.IsNullOrEmpty(minNum) && DataValidate.IsNumber(minNum))
         {
-            where = where + " and msgCount<=" + minNum;
+            where = where + " and msgCount>=" + minNum;
         }
 
         this.maxNum = Request["maxNum"];
         if (!string.IsNullOrEmpty(maxNum) && DataValidate.IsNumber(maxNum))
         {
-            where = where + " and msgCount>=" + maxNum;
+            where = where + " and msgCount<=" + maxNum;
         }
         string orderby = "order by taskid desc";
 
@@ -246,7 +246,7 @@ public partial class parentdstask : Common.Base
         }
         else if (!string.IsNullOrEmpty(smstypes) && smstypes == "1")
         {
-            where = where + " and starttime>getdate() ";
+            where = where + " and (starttime>getdate() ";
             where = where + " or (TaskID in (select Parenttaskid from tbl_sms_sub_task where Status=10 and StartTime>GETDATE()) " +
                 " and starttime>getdate() ";
 
@@ -277,7 +277,7 @@ public partial class parentdstask : Common.Base
                 where = where + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
 
             }
-            where = where + ")";
+            where = where + "))";
         }
 
 
@@ -432,7 +432,7 @@ public partial class parentdstask : Common.Base
 
                 strt += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='"
                  + info.taskID + "|" + info.issend + "' />" + info.taskID + ""
-               + "</td><td><a href='usershow.aspx?userid=" + info.userid + "'>" + info.account + "</a></td><td>" + info.Company + "</td><td>" + info.realname + "</td><td>" + useracount + "</td>" + useridstr +
+               + "</td><td><a href='usershow.aspx?userid=" + info.userid + "'>" + HttpUtility.HtmlEncode(info.account) + "</a></td><td>" + HttpUtility.HtmlEncode(info.Company) + "</td><td>" + HttpUtility.HtmlEncode(info.realname) + "</td><td>" + useracount + "</td>" + useridstr +
 
                                           "<td>" + info.msgCount + "/" + info.num + appendstr + "</td>"
                     + "<td>" + info.errnum;
@@ -481,12 +481,12 @@ public partial class parentdstask : Common.Base
 
                 if (checkright(217))
                 {
-                    strt = strt + " | <a href='subdstask.aspx?parenttaskid=" + info.taskID + "&" + param + "'>子任务</a>";
+                    strt = strt + " | <a href='subdstask.aspx?parenttaskid=" + info.taskID + "&" + HttpUtility.HtmlEncode(param) + "'>子任务</a>";
                 }
 
                 strt = strt + "</td></TR>";
 
-                strt = strt + "<TR><td colspan='20' align='right' style='text-align:right'><div style='word-wrap:break-word;word-break:break-all;width:890px;float:right;margin-right:5px;'>" + info.msgContent + "<font color='red'>(共" + info.msgContent.Length + "个字)</font></div></td></TR>";
+                strt = strt + "<TR><td colspan='20' align='right' style='text-align:right'><div style='word-wrap:break-word;word-break:break-all;width:890px;float:right;margin-right:5px;'>" + HttpUtility.HtmlEncode(info.msgContent) + "<font color='red'>(共" + info.msgContent.Length + "个字)</font></div></td></TR>";
 
             }
 
@@ -688,6 +688,7 @@ public partial class parentdstask : Common.Base
 /// <param name="taskarray"></param>
     public void finishTask(string taskarray)
     {
+        string okids = "";
         LogsHelper.Info("_parentdstask# finishTask={0}", new object[] { taskarray });  
 
 
@@ -823,6 +824,7 @@ public partial class parentdstask : Common.Base
 
 
                         DbHelperSQL.ExecuteBulkInsert(tmp_dt);
+                        okids = okids + (okids.Length > 0 ? "," : "") + task.taskID;
                     }
                     catch (Exception ex1)
                     {
@@ -838,11 +840,15 @@ public partial class parentdstask : Common.Base
 
 
             //写入数据库状态
+            taskarray = okids;
+            if (taskarray.Length > 0)
+            {
             new InterfaceBLL().Update("update tbl_sms_sub_task set status=3,success=msgcount where parenttaskid in(" + taskarray + ")");
             new InterfaceBLL().Update("update tbl_sms_task set success=msgcount,klnum=msgcount,errnum=0,blackNum=0,errormobile='',blackMobile='',ltmobile='',ydmobile='',dxmobile='',ltnum='',ydnum='',dxnum='' where taskid in(" + taskarray + ")");
 
 
             new InterfaceBLL().Update("update tbl_sms_task set issend=4 where taskid in(" + taskarray + ")");
+            }
 
 
         }
@@ -1109,6 +1115,7 @@ public partial class parentdstask : Common.Base
     /// <param name="taskarray"></param>
     public void createSmslogs(string taskarray)
     {
+        string okids = "";
        
 
         Common.LogsHelper.Info("_parentdftask# 终止 finishTask={0}", new object[] { taskarray });
@@ -1251,6 +1258,7 @@ public partial class parentdstask : Common.Base
                         }
 
                         DbHelperSQL.ExecuteBulkInsert(tmp_dt);
+                        okids = okids + (okids.Length > 0 ? "," : "") + task.taskID;
                     }
                     catch (Exception ex1)
                     {
@@ -1267,11 +1275,15 @@ public partial class parentdstask : Common.Base
          
 
             //写入数据库状态
+            taskarray = okids;
+            if (taskarray.Length > 0)
+            {
             new InterfaceBLL().Update("update tbl_sms_sub_task set status=4,success=msgcount where parenttaskid in(" + taskarray + ")");
             new InterfaceBLL().Update("update tbl_sms_task set success=msgcount,klnum=msgcount,errnum=0,blackNum=0,errormobile='',blackMobile='',ltmobile='',ydmobile='',dxmobile='',ltnum='',ydnum='',dxnum='' where taskid in(" + taskarray + ")");
 
 
             new InterfaceBLL().Update("update tbl_sms_task set issend=3 where taskid in(" + taskarray + ")");
+            }
 
         }
 
