@@ -367,6 +367,10 @@ public partial class _parentmmstask:Common.Base
                 {
                     str += "<td>手动完成</td>";
                 }
+                else if (mt.Status == 5)
+                {
+                    str += "<td>异常完成</td>";
+                }
                 str += "<td>" + mt.TotalCount;
 
                 if (checkright(220))
