@@ -83,7 +83,7 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         StringBuilder strb = new StringBuilder();
         strb.Append("<script language='javascript'>");
         strb.AppendFormat("alert('{0}');", "修改成功！");
-        strb.AppendFormat("location.href='{0}'", "parenttaskEdit.aspx?endtime=" + Request["endtime"] + "&starttime=" + Request["starttime"] + "&account=" + Request["account"] + "&msgcontent=" + Request["msgcontent"] + "&taskid=" + Request["TaskID"]);
+        strb.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("parenttaskEdit.aspx?endtime=" + Request["endtime"] + "&starttime=" + Request["starttime"] + "&account=" + Request["account"] + "&msgcontent=" + Request["msgcontent"] + "&taskid=" + Request["TaskID"]));
         strb.Append("</script>");
         Response.Write(strb.ToString());
         Response.End();
@@ -105,7 +105,7 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         StringBuilder strb = new StringBuilder();
         strb.Append("<script language='javascript'>");
         strb.AppendFormat("alert('{0}');", "删除成功！");
-        strb.AppendFormat("location.href='{0}'", "parenttaskEdit.aspx?endtime=" + Request["endtime"] + "&starttime=" + Request["starttime"] + "&account=" + Request["account"] + "&msgcontent=" + Request["msgcontent"] + "&taskid=" + Request["TaskID"]);
+        strb.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("parenttaskEdit.aspx?endtime=" + Request["endtime"] + "&starttime=" + Request["starttime"] + "&account=" + Request["account"] + "&msgcontent=" + Request["msgcontent"] + "&taskid=" + Request["TaskID"]));
         strb.Append("</script>");
         Response.Write(strb.ToString());
         Response.End();
@@ -267,7 +267,7 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         }
         DateTime starttime1 = DateTime.Parse(starttime);
         int weekIndex1 = starttime1.DayOfYear / 7;
-        where += " and WeekIndex>=" + weekIndex1;
+        string weekWhere = " and WeekIndex>=" + weekIndex1;
 
         endtime = Request["endtime"];
         if (!string.IsNullOrEmpty(endtime))
@@ -281,7 +281,10 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         }
         DateTime endtime1 = DateTime.Parse(endtime);
         int weekIndex2 = endtime1.DayOfYear / 7;
-        where += " and WeekIndex<=" + weekIndex2;
+        if (endtime1.Year == starttime1.Year)
+        {
+            where += weekWhere + " and WeekIndex<=" + weekIndex2;
+        }
         company = Request["company"];
         if (!string.IsNullOrEmpty(company))
         {
@@ -304,13 +307,13 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
                     starttime2 = m.createTime.ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 s += "<form action='parenttaskEdit.aspx' id='Form" + m.taskID + "'><TR><input type='hidden' name='action' value='edit'><input type='hidden' name='taskid_1' value='" + m.taskID + "'>";
-                s = s + "<input type='hidden' name='account' value='" + account + "'>";
-                s = s + "<input type='hidden' name='TaskID' value='" + TaskID + "'>";
-                s = s + "<input type='hidden' name='msgcontent' value='" + msgcontent + "'>";
-                s = s + "<input type='hidden' name='starttime' value='" + starttime + "'>";
-                s = s + "<input type='hidden' name='endtime' value='" + endtime + "'>";
-                s = s + "<input type='hidden' name='page' value='" + HttpContext.Current.Request["page"] + "'>";
-                s = s + "<td style='padding-left:5px;'>" + m.taskID + "</td><td>" + m.account + "</td><td>" + m.realname + "</td><td>";
+                s = s + "<input type='hidden' name='account' value='" + HttpUtility.HtmlEncode(account) + "'>";
+                s = s + "<input type='hidden' name='TaskID' value='" + HttpUtility.HtmlEncode(TaskID) + "'>";
+                s = s + "<input type='hidden' name='msgcontent' value='" + HttpUtility.HtmlEncode(msgcontent) + "'>";
+                s = s + "<input type='hidden' name='starttime' value='" + HttpUtility.HtmlEncode(starttime) + "'>";
+                s = s + "<input type='hidden' name='endtime' value='" + HttpUtility.HtmlEncode(endtime) + "'>";
+                s = s + "<input type='hidden' name='page' value='" + HttpUtility.HtmlEncode(HttpContext.Current.Request["page"]) + "'>";
+                s = s + "<td style='padding-left:5px;'>" + m.taskID + "</td><td>" + HttpUtility.HtmlEncode(m.account) + "</td><td>" + HttpUtility.HtmlEncode(m.realname) + "</td><td>";
 
                 s += "<select name='issend_1'>";
                 s += "<option value='2'";
@@ -349,10 +352,10 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
                 s += "<td><input type='text' style='width:30px' name='klnum_1' value='" + m.klnum + "'></td>";
                 s += "<td><input type='text' style='width:30px' name='ydnum_1' value='" + m.ydnum + "'></td><td><input type='text' style='width:30px' name='dxnum_1' value='" + m.dxnum + "'></td><td><input type='text' style='width:30px' name='ltnum_1' value='" + m.ltnum + "'></td>";
 
-                s = s + "<td><input type='text' style='width:130px' name='startTime_1' value='" + starttime2 + "'  onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
+                s = s + "<td><input type='text' style='width:130px' name='startTime_1' value='" + HttpUtility.HtmlEncode(starttime2) + "'  onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
                 s = s + "<td><input type='text' style='width:130px' name='createTime_1' value='" + m.createTime.ToString("yyyy-MM-dd HH:mm:ss") + "' onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
                 s += "</TR>";
-                s += "<TR><td colspan='15' align='right' style='text-align:right;'><textarea name='msgContent_1' rows='3' cols='130'>" + m.msgContent + "</textarea> <input type='submit' class='button'  name='sub' value='保存'> <a href='parenttaskEdit.aspx?action=del&taskid_1=" + m.taskID + "&endtime=" + endtime + "&starttime=" + starttime + "&account=" + account + "&msgcontent=" + msgcontent + "&taskid=" + TaskID + "&userid=" + userid + "&company=" + company + "' onclick='if(confirm(\"你确定要删除吗？该操作不可能撤销！\")){return true;} else{return false;}'>删除</a></td></TR></form>";
+                s += "<TR><td colspan='15' align='right' style='text-align:right;'><textarea name='msgContent_1' rows='3' cols='130'>" + HttpUtility.HtmlEncode(m.msgContent) + "</textarea> <input type='submit' class='button'  name='sub' value='保存'> <a href='parenttaskEdit.aspx?action=del&taskid_1=" + m.taskID + "&endtime=" + HttpUtility.HtmlEncode(endtime) + "&starttime=" + HttpUtility.HtmlEncode(starttime) + "&account=" + HttpUtility.HtmlEncode(account) + "&msgcontent=" + HttpUtility.HtmlEncode(msgcontent) + "&taskid=" + HttpUtility.HtmlEncode(TaskID) + "&userid=" + HttpUtility.HtmlEncode(userid) + "&company=" + HttpUtility.HtmlEncode(company) + "' onclick='if(confirm(\"你确定要删除吗？该操作不可能撤销！\")){return true;} else{return false;}'>删除</a></td></TR></form>";
             }
           
         }
