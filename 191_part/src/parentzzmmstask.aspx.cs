@@ -148,6 +148,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                                 FileStream fs = new FileStream(filename, FileMode.Open);
                                 StreamReader sr = new StreamReader(fs);
                                 string uiscontents = sr.ReadToEnd();
+                                sr.Close();
                                 uiscontents=uiscontents.Replace("\r\n", ",").Replace(",,,",",").Replace(",,",",");
 
                                 string[] uiscontentss = uiscontents.Split(",".ToCharArray());
@@ -355,12 +356,12 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                       atstr = "立即发送";
                   }
                   str += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + t.TaskID + "' /> " + t.TaskID+
-                    "</td><td>" + t.account + "</td>"+
+                    "</td><td>" + HttpUtility.HtmlEncode(t.account) + "</td>"+
                     "<td>"+t.Priority+"</td>"+
                     "<td>"+t.TotalCount+"</td>"+
                     "<td><font color='#ff9900'>"+t.CreateTime+"</font></td>"+
                     "<td><font color='#ff9900'>"+atstr+"</font></td>"+
-                    "<td>"+t.TaskName+"</td>";
+                    "<td>"+HttpUtility.HtmlEncode(t.TaskName)+"</td>";
                   string content = "";
                   if (t.Ismms == 1)
                   {
