@@ -242,7 +242,7 @@ public class _parentzztask : Base
                 }
                 sbList.Append("<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" +
                     task.taskID + "' />" + task.taskID + "</td><td>"
-                    + task.account + "</td><td>" + task.Company + "</td><td>" + task.realname + "</td><td>" + task.priority + "</td><td>" + task.msgCount + "</td><td>"
+                    + HttpUtility.HtmlEncode(task.account) + "</td><td>" + HttpUtility.HtmlEncode(task.Company) + "</td><td>" + HttpUtility.HtmlEncode(task.realname) + "</td><td>" + task.priority + "</td><td>" + task.msgCount + "</td><td>"
                          + task.num + cfmsg + "</td><td><font color='#ff9900'>" + startTime + "</font></td><td>");
                 if (checkright(219))
                 {
@@ -255,7 +255,7 @@ public class _parentzztask : Base
                 }
                 sbList.Append("</TR>");
                 sbList.Append("<TR><td colspan='11' align='right' style='text-align:right'>");
-                sbList.Append("<div style='word-wrap:break-word;word-break:break-all;width:860px;float:right;margin-right:5px;'>" + task.msgContent + "<font color='red'>(共" + task.msgContent.Length + "个字)</font></div>");
+                sbList.Append("<div style='word-wrap:break-word;word-break:break-all;width:860px;float:right;margin-right:5px;'>" + HttpUtility.HtmlEncode(task.msgContent) + "<font color='red'>(共" + task.msgContent.Length + "个字)</font></div>");
                 sbList.Append("</td></TR>");
             }
         }
