@@ -24,7 +24,7 @@ public partial class passedit : Base
             }
             DataSecurity.ProcessRequest();
             u = (Model.user)obj;
-            validates = Request["validates"];   //用于提示修改密码危险
+            validates = Session["passedit_validates"] as string;   //用于提示修改密码危险
             if (string.IsNullOrEmpty(validates))
             {
                 validates = "1";
@@ -74,6 +74,7 @@ public partial class passedit : Base
         }
         else if (oldpassword != u.password)
         {
+            Session["passedit_validates"] = (anum + 1).ToString();
             Response.Write("<script type='text/javascript'>alert('旧密码输入不正确');history.go(-1);</script>");
             Response.End();
         }
