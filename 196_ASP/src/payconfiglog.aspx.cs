@@ -65,7 +65,7 @@ public class _payconfiglog : Common.Base, IRequiresSessionState
         string taskIds = ToIdList(taskarray);
         // Both updates splice the same digit-only list, so only numeric ids reach either
         // statement.
-        new BLL.InterfaceBLL().Update("update bl_sms_sub_task set status=0,islocked=0 where parenttaskid in(" + taskIds + ")");
+        new BLL.InterfaceBLL().Update("update tbl_sms_sub_task set status=0,islocked=0 where parenttaskid in(" + taskIds + ")");
         new BLL.InterfaceBLL().Update("update tbl_sms_task set issend=6 where taskid in(" + taskIds + ")");
     }
 
