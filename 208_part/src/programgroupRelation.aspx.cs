@@ -109,11 +109,11 @@ public partial class _programgroupRelation : Common.Base, System.Web.SessionStat
                 }
                 if (isInterfaceRelation)
                 {
-                    IsRelationPackage = IsRelationPackage + "<input name='packageID' type='checkbox' checked='checked' value=\"" + _in.id + "\">" + _in.packageinfo + "&nbsp;&nbsp;";
+                    IsRelationPackage = IsRelationPackage + "<input name='packageID' type='checkbox' checked='checked' value=\"" + _in.id + "\">" + HttpUtility.HtmlEncode(_in.packageinfo) + "&nbsp;&nbsp;";
                 }
                 else
                 {
-                    IsRelationPackage = IsRelationPackage + "<input name='packageID' type='checkbox' value=\"" + _in.id + "\">" + _in.packageinfo + "&nbsp;&nbsp;";
+                    IsRelationPackage = IsRelationPackage + "<input name='packageID' type='checkbox' value=\"" + _in.id + "\">" + HttpUtility.HtmlEncode(_in.packageinfo) + "&nbsp;&nbsp;";
                 }
                 // _count starts at 1, so a line break follows the 4th, 8th, 12th checkbox and so
                 // on.
