@@ -50,6 +50,7 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
                     Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('验证码错误！');history.go(-1);</script>");
                     Response.End();
                 }
+                Session["Code"] = null;
                 RegBLL bll = new RegBLL();
                 Model.reg regmodel = bll.GetModel();
                 if (regmodel.isopen == 0)
