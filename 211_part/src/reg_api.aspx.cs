@@ -336,7 +336,12 @@ public class reg_api : Common.Base, System.Web.SessionState.IRequiresSessionStat
     {
         Model.user model = new Model.user();
         model.account = reg_mobile;
-        model.password = reg_mobile;
+        using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+        {
+            byte[] buf = new byte[4];
+            rng.GetBytes(buf);
+            model.password = (100000 + (int)(BitConverter.ToUInt32(buf, 0) % 899999u)).ToString();
+        }
         model.realname = reg_mobile;
         model.company = reg_mobile;
         model.mobile = reg_mobile;
