@@ -85,7 +85,11 @@ public class resend : global::Common.Base, System.Web.SessionState.IRequiresSess
     public string getList()
     {
         string taskid = Request["taskid"];
-        parenttask model = new TaskBLL().GetParentLogModel(int.Parse(taskid));
+        int tid;
+        if (!int.TryParse(taskid, out tid)) { return ""; }
+        parenttask model = new TaskBLL().GetParentLogModel(tid);
+        global::Model.user cur = (global::Model.user)(this.Session["userinfo"]);
+        if (model == null || cur == null || ("" + model.userid) != ("" + cur.userid)) { return ""; }
         sms = model.msgContent;
         userid = "" + model.userid + "";
         string mobile = "";
