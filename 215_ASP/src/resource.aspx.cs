@@ -148,7 +148,7 @@ public partial class _resource : Common.Base ,System.Web.SessionState.IRequiresS
                 if (restitle.Length > 15)
                     restitle = restitle.Substring(0, 15) + "...";
 
-                str += "<td title='" + order.title + "'>" + restitle + "</td>";
+                str += "<td title='" + HttpUtility.HtmlEncode(order.title).Replace("'", "&#39;") + "'>" + HttpUtility.HtmlEncode(restitle) + "</td>";
 
                 if (order.restype == 0)
                 {
