@@ -88,6 +88,7 @@ public partial class return_url : Common.Base
                     string trade_no = Request.QueryString["trade_no"];
                     //交易状态
                     string trade_status = Request.QueryString["trade_status"];
+                    bool recharged = false;
                     //notify
                     Common.LogsHelper.Temps("notify_url # {0} = {1}", "sign", Request.Form["sign"]);
                     Common.LogsHelper.Temps("notify_url # {0} = {1}", "notify_id", Request.Form["notify_id"]);
@@ -153,6 +154,7 @@ public partial class return_url : Common.Base
                                 logs.content = cuser.account + "自助为" + tuser.account + "充值成功,充值点数：" + log.point + "，金额：" + log.money;
                                 logs.userid = cuser.userid;
                                 new BLL.LogBLL().Add(logs);
+                                recharged = true;
                             }
                             else
                             {
@@ -161,6 +163,7 @@ public partial class return_url : Common.Base
                                 logs.content = "自助为充值失败";
                                 logs.userid = 10;
                                 new BLL.LogBLL().Add(logs);
+                                recharged = log != null && log.id > 0 && log.paystatus == 2;
                             }
 
                         }
@@ -180,7 +183,7 @@ public partial class return_url : Common.Base
                         Response.Write("trade_status=" + HttpUtility.HtmlEncode(Request.QueryString["trade_status"]));
                     }
 
-                    Response.Write("充值成功<br />");
+                    Response.Write(recharged ? "充值成功<br />" : "充值失败");
                 }
                 else//验签失败
                 {
@@ -268,7 +271,7 @@ public partial class return_url : Common.Base
             sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + userid + "," + cuser.userid + ",'" + SqlEscape(model.company) + "','短信" + SqlEscape(chargeType) + "',0," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (model.point - model.isusedpoint + Math.Abs(point)) + "," + cuser.userid + ")";
             Common.DbHelperSQL.ExecuteSql(sql);
             //添加会计的财务记录
-            sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + cuser.userid + "," + cuser.userid + ",'" + SqlEscape(cuser.company) + "','短信扣费',0," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (cuser.point - cuser.isusedpoint) + "," + cuser.userid + ")";
+            sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + cuser.userid + "," + cuser.userid + ",'" + SqlEscape(cuser.company) + "','短信扣费',0," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (cuser.point - cuser.isusedpoint - Math.Abs(point)) + "," + cuser.userid + ")";
             Common.DbHelperSQL.ExecuteSql(sql);
         }
         catch (Exception err)
