@@ -201,7 +201,7 @@ public class _scsubjectclass : Common.Base
         }
         RecordCount = total;
         int page = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
-        String url = "stname=" + stname + "&styears=" + styears + "&stsubject=" + stsubject + "&stteacher=" + stteacher + "&stheadmaster=" + stheadmaster;
+        String url = "stname=" + stname + "&styears=" + styears + "&stsubject=" + stsubject + "&stteacher=" + stteacher + "&stheadmaster=" + stheadmaster + "&starttime=" + starttime + "&endtime=" + endtime;
 
         pageStr = Common.MyPage.PageShow(pageSize, RecordCount, page, PageIndex, url, "", "", "个课消明细");
         return sb.ToString();
