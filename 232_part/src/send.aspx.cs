@@ -93,7 +93,13 @@ public partial class send : Common.Base
             {
                 draftid = "0";
             }
-            sms = new DraftBLL().GetModel(int.Parse(draftid)).content;
+            int did;
+            int.TryParse(draftid, out did);
+            var draft = new DraftBLL().GetModel(did);
+            if (draft != null)
+            {
+                sms = draft.content;
+            }
         }
         if (action == "group")
         {
