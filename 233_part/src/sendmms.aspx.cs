@@ -229,7 +229,8 @@ public partial class _sendmms : Common.Base,IRequiresSessionState
             string lastchar = mobile.Substring(mobile.Length - 1);
             if (lastchar.Equals(",")) mobile = mobile.Substring(0, mobile.Length - 1);
 
-            string[] onumbers = mobile.Split(",".ToCharArray());
+            string[] onumbers = mobile.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            mobile = string.Join(",", onumbers);
             int totalCount = onumbers.Length;
 
             //判断个数
