@@ -361,12 +361,13 @@ public class SmsPage : Common.Base
             {
                 return CreateResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0","0");
             }
-            if (u.iscall != null)
+            int iscall = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
-                int.Parse(u.iscall);
+                iscall = int.Parse(u.iscall);
             }
             string filepath = "";
-            int taskid = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, "" + isbad + "", int.Parse(u.iscall), startime, number, configInfo, opflags,out  filepath);
+            int taskid = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, "" + isbad + "", iscall, startime, number, configInfo, opflags,out  filepath);
             if (taskid > 0)
             {
                 int sumphone = phonearray.Length;
