@@ -537,7 +537,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
             }
             var udp = new Model.user();
             udp.userid = model.userid;
-            udp.password = password;
+            udp.password = newpwd;
             if (new BLL.UserBLL().UpdatePass(udp) > 0)
             {
                 result = BLL.CreateResponseXml.getCheckWordStatusXml("Success", "密码修改成功", "");
