@@ -96,6 +96,8 @@ public class sms_send_api : Base, System.Web.SessionState.IRequiresSessionState
     }
 
 
+    private static readonly object getTaskLock = new object();
+
     /// <summary>
     /// Returns a FAILD result when there is no pending batch or the batch has no tasks. Otherwise
     /// it logs one row per recipient, marks the batch as sent and returns the recipients with the
@@ -103,6 +105,9 @@ public class sms_send_api : Base, System.Web.SessionState.IRequiresSessionState
     /// </summary>
     public string getsTop1Parenttask(string userid)
     {
+        // One batch is read and marked as taken at a time.
+        lock (getTaskLock)
+        {
         // Only batches with issend 6 and isaudit 1 or 2 are picked up.
         string tjwhere=" and issend=6 and isaudit in (1, 2) ";
         if (!string.IsNullOrEmpty(userid))
@@ -202,6 +207,7 @@ public class sms_send_api : Base, System.Web.SessionState.IRequiresSessionState
                 // starts with a comma.
                 return CreateResponseJson.getCommonsStatusGetMsgJson("OK", "获取成功", pt.userid + "", pt.taskID + "", mserssb.ToString().Substring(1), pt.msgContent);
             }
+        }
         }
     }
 
