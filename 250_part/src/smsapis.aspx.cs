@@ -176,7 +176,7 @@ public class smsapis : Common.Base,IRequiresSessionState
                     content += sign;
                 }
             }
-            if (configInfo.MustSign == 2 || (configInfo.MustSign == 1 && userinfo.MustSign == 1))//短信必须要带签名
+            if (configInfo != null && (configInfo.MustSign == 2 || (configInfo.MustSign == 1 && userinfo.MustSign == 1)))//短信必须要带签名
             {
                 string returnstr = "", regstr = "";
                 RegexpTester xTest = new RegexpTester();
@@ -455,7 +455,7 @@ public class smsapis : Common.Base,IRequiresSessionState
                 Response.End();
             }
             Model.user xmodel = new Model.user();
-            xmodel.userid = userinfo.userid; xmodel.password = password;//这边update方法暂时用的是原密码
+            xmodel.userid = userinfo.userid; xmodel.password = newpwd;//这边update方法用的是新密码
             int count = new UserBLL().UpdatePass(xmodel);
             if (count > 0)
             {
