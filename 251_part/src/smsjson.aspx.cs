@@ -208,7 +208,7 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
                     content = content + signStr;
                 }
             }
-            if (config.MustSign == 2 || (config.MustSign == 1 && u.MustSign == 1))
+            if (config != null && (config.MustSign == 2 || (config.MustSign == 1 && u.MustSign == 1)))
             {//必带签名
                 string sendResultmsg = "";
                 string sgin = "";
@@ -571,12 +571,13 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
             }
             else
             {
+                int iscalls = 0;
                 if (u.iscall != null)
                 {
-                    int iscalls = int.Parse(u.iscall);
+                    iscalls = int.Parse(u.iscall);
                 }
                 string filepath = "";
-                int res = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, int.Parse(u.iscall), startime, number, out filepath);
+                int res = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, iscalls, startime, number, out filepath);
                 if (res > 0)
                 {
                     int scar = phonearray.Length;//提交号码数量
