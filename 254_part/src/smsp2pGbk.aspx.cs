@@ -734,9 +734,10 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                     return retUrl;
                 }
             }
-            if (u.iscall != null) { int.Parse(u.iscall); }
+            int iscallValue = 0;
+            if (u.iscall != null) { iscallValue = int.Parse(u.iscall); }
             string filepath = "";
-            int taskid = addparenttask(mobile, arrmobile, content, u, arrmobile.Length, u.userid, extno, int.Parse(u.iscall), startime, totalcount, out filepath);
+            int taskid = addparenttask(mobile, arrmobile, content, u, arrmobile.Length, u.userid, extno, iscallValue, startime, totalcount, out filepath);
             if (taskid > 0)
             {
                 int phonelength = arrmobile.Length;
@@ -1313,9 +1314,10 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                     return retUrl;
                 }
             }
-            if (u.iscall != null) { int.Parse(u.iscall); }
+            int iscallValue = 0;
+            if (u.iscall != null) { iscallValue = int.Parse(u.iscall); }
             string filepath = "";
-            int taskid = addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", int.Parse(u.iscall), startTime, msgcount, extno, out filepath);
+            int taskid = addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", iscallValue, startTime, msgcount, extno, out filepath);
             if (taskid > 0)
             {
                 String retUrl = BLL.CreateResponseXml.getSendStatusXml("Success", "ok", u.point - u.isusedpoint - msgcount, taskid + "", phonecount + "");
