@@ -200,7 +200,7 @@ public class smssend : Base, System.Web.SessionState.IRequiresSessionState
             }
             // The pattern matches the placement chosen above. A start signature must match ^【.*】
             // and an end signature must match 【.*】$.
-            if ((configInfo != null && configInfo.MustSign == 2) || (configInfo.MustSign == 1 && u.MustSign == 1))
+            if (configInfo != null && (configInfo.MustSign == 2 || (configInfo.MustSign == 1 && u.MustSign == 1)))
             {
                 RegexpTester tester = new RegexpTester();
                 string mustSignStr = "";
@@ -240,7 +240,7 @@ public class smssend : Base, System.Web.SessionState.IRequiresSessionState
             // by their own smslong, so a single message can never exceed one billing unit.
             if (u.islongsms == 1)//长短包
             {
-                if (content.Length > configInfo.smslongs)
+                if (configInfo != null && content.Length > configInfo.smslongs)
                 {
                     returnString = CreateResponseXml.getSendStatusXml("Faild", "短信内容不能大于" + configInfo.smslongs + "字符", 0, "0", "0");
                     Response.Write(returnString);
