@@ -112,6 +112,10 @@ public class smtpTest : Base, IRequiresSessionState
             }
             WriteJs("alert('邮件发送完成，请查看邮箱是否收到邮件！','');");
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             WriteJs("alert('邮件发送出错，请刷新页面查看下面的错误信息，更改参数再次测试！','');");
