@@ -191,6 +191,15 @@ public partial class _webstatus : Common.Base
         {
             sqlwhere += " and taskid='" + taskid + "'";
         }
+        // Staff see the tasks of the customers they look after, as statustaskcount.aspx lists them.
+        if (u.usertype == 1)
+            sqlwhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
+        else if (u.usertype == 3)
+            sqlwhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
+        else if (u.usertype == 2)
+            sqlwhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
+        else if (u.usertype == 6)
+            sqlwhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         #endregion
 
         int recodCounter = 0;
