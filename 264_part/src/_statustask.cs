@@ -308,13 +308,13 @@ public class _statustask : Common.Base
         starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
-            starttime = DateTime.Now.Day + " 00:00:00";
+            starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))) + " 00:00:00";
         }
         startime = year + "-" + month + "-" + starttime;
         endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
         endtimes = year + "-" + month + "-" + endtime;
         sb.Append(" and addtime>='").Append(startime).Append("'");
@@ -412,7 +412,7 @@ public class _statustask : Common.Base
                 str += "<td>" + m.ActualCount + "</td>";
                 str += "<td>" + m.AccessCode + "</td>";
                 str += "<td>" + m.ExtNo + "</td></TR>";
-                str += "<tr><td colspan='20' align='right' style='text-align:right;'>" + m.content + "</td></tr>";
+                str += "<tr><td colspan='20' align='right' style='text-align:right;'>" + HttpUtility.HtmlEncode(m.content) + "</td></tr>";
             }
         }
         else if (Total == -1)
