@@ -60,11 +60,11 @@ public partial class _subdfmmstask : Common.Base
 
             if (u.parentuserid == 0)
             {
-                if (action.Equals("finish"))
+                if (action.Equals("finish") && base.checkright(812))
                 {
                     finishTask(Request["taskid"]);
                 }
-                else if (action.Equals("stop"))
+                else if (action.Equals("stop") && base.checkright(813))
                 {
                     stopTask(Request["taskid"]);
                 }
