@@ -36,15 +36,15 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
             {
                 action = "";
             }
-            if (action.Equals("finish"))
+            if (action.Equals("finish") && base.checkright(212))
             {
                 this.finishTask(Request["taskid"]);
             }
-            else if (action.Equals("stop"))
+            else if (action.Equals("stop") && base.checkright(213))
             {
                 this.stopTaskSub(Request["taskid"]);
             }
-            else if (action.Equals("restart"))
+            else if (action.Equals("restart") && base.checkright(222))
             {
                 this.restartTask(Request["taskid"]);
             }
@@ -157,7 +157,11 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
                     mobilelist = mobiles.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 }
 
-                DateTime start = System.DateTime.Parse(_model.startTime);
+                DateTime start;
+                if (!System.DateTime.TryParse(_model.startTime, out start))
+                {
+                    start = System.DateTime.Now;
+                }
                 string iDate = start.DayOfYear / 7 + "";
 
                 Model.user um = new UserBLL().GetModel(_model.userid);
@@ -461,7 +465,7 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
                     }
                 }
                 s += "</td>" + css + "</TR>";
-                s += "<TR><td colspan='10' align='right' style='text-align:right'><div style='word-wrap:break-word;word-break:break-all;width:860px;float:right;margin-right:5px;'>创建时间:<font color='#ff9900'>" + n.createTime + "</font>&nbsp;&nbsp;发送时间:<font color='#ff9900'>" + starttime + "</font>&nbsp;&nbsp;" + n.msgContent + "</div></td></TR>";
+                s += "<TR><td colspan='10' align='right' style='text-align:right'><div style='word-wrap:break-word;word-break:break-all;width:860px;float:right;margin-right:5px;'>创建时间:<font color='#ff9900'>" + n.createTime + "</font>&nbsp;&nbsp;发送时间:<font color='#ff9900'>" + starttime + "</font>&nbsp;&nbsp;" + Server.HtmlEncode(n.msgContent) + "</div></td></TR>";
             }
         }
         else
