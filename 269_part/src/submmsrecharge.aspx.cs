@@ -243,7 +243,7 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
         string sql1 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + System.Math.Abs(point) + "'," + userid + "," + u.userid + ",'" + SqlText(_user.company) + "','彩信" + SqlText(chargeType) + "',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (_user.mmspoint - _user.mmsisusedpoint + System.Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(sql1);
 
-        string sql4 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + System.Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlText(u.company) + "','彩信扣费',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.mmspoint - u.mmsisusedpoint) + "," + u.userid + ")";
+        string sql4 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + System.Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlText(u.company) + "','彩信扣费',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.mmspoint - u.mmsisusedpoint - System.Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(sql4);
     }
 
@@ -263,7 +263,7 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
         string sql4 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + System.Math.Abs(point) + "'," + userid + "," + u.userid + ",'" + SqlText(_user.company) + "','彩信扣除',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (_user.mmspoint - _user.mmsisusedpoint - System.Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(sql4);
 
-        string sql3 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + System.Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlText(u.company) + "','彩信退还',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.mmspoint - u.mmsisusedpoint) + "," + u.userid + ")";
+        string sql3 = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + System.Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlText(u.company) + "','彩信退还',1," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.mmspoint - u.mmsisusedpoint + System.Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(sql3);
     }
     #endregion
