@@ -154,7 +154,29 @@ public partial class _subrepriority : Base
         #endregion
         // Both the message and the return address are JavaScript-encoded so quotes or line breaks
         // in them cannot break out of the script string.
-        Response.Write("<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(ret) + "');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file + "?parenttaskid=" + parenttaskid + "&maiyuanstr=" + Request["maiyuanstr"]) + "');</script>");
+        if (IsLocalPath(file))
+        {
+            Response.Write("<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(ret) + "');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file + "?parenttaskid=" + parenttaskid + "&maiyuanstr=" + Request["maiyuanstr"]) + "');</script>");
+        }
+        else
+        {
+            Response.Write("<script type='text/javascript'>alert('" + HttpUtility.JavaScriptStringEncode(ret) + "');</script>");
+        }
         Response.End();
+    }
+
+    private static bool IsLocalPath(string path)
+    {
+        if (string.IsNullOrEmpty(path)) return true;
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        foreach (char c in path)
+        {
+            if (c > ' ') sb.Append(c == '\\' ? '/' : c);
+        }
+        string p = sb.ToString();
+        if (p.StartsWith("//")) return false;
+        int end = p.IndexOfAny(new char[] { '/', '?', '#' });
+        string head = end < 0 ? p : p.Substring(0, end);
+        return head.IndexOf(':') < 0;
     }
 }
