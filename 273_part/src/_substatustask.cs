@@ -336,7 +336,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
         if (mList == null) mList = new List<user>();
 
 
-        string wheretask=" 1=1 ";
+        string wheretask=where;
 
          mobile=Request["mobile"];
         if (!string.IsNullOrEmpty(mobile))
@@ -434,7 +434,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
         }
         else
         {
-            table = DateTime.Now.Year + "" + month;
+            table = (int.Parse(month) > DateTime.Now.Month ? DateTime.Now.Year - 1 : DateTime.Now.Year) + "" + month;
         }
 
         string minTime = "";
@@ -542,7 +542,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
 
 
                 string contentHtml = HttpUtility.HtmlEncode(m.content);
-                strContent += "<TR><td style='padding-left:5px;'>" + m.taskid + "</td><td>" + userName + "</td><td>" + HttpUtility.HtmlEncode(m.mobile) + "</td><td>"+m.mobilearea+"</td><td>" + smgs + "</td><td>" + ifaceName + "</td><td>" + statusText + "</td><td>" + m.addtime + "</td><td>" + receivetime + "</td><td>" + m.SubmitErrorCode + "</td><td>" + m.ReportErrorCode + "</td><td title='"+ contentHtml +"' onclick='copyText(document.getElementById(\"taskid" + m.mid + "\"))' ><div style='white-space: nowrap;text-align:left;overflow: hidden;width:250px;margin-right:5px;text-overflow:ellipsis;' id='taskid" + m.mid + "'>" + contentHtml + "</div></td></TR>";
+                strContent += "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(m.taskid + "") + "</td><td>" + HttpUtility.HtmlEncode(userName) + "</td><td>" + HttpUtility.HtmlEncode(m.mobile) + "</td><td>"+m.mobilearea+"</td><td>" + HttpUtility.HtmlEncode(smgs) + "</td><td>" + ifaceName + "</td><td>" + statusText + "</td><td>" + m.addtime + "</td><td>" + receivetime + "</td><td>" + m.SubmitErrorCode + "</td><td>" + m.ReportErrorCode + "</td><td title='"+ contentHtml +"' onclick='copyText(document.getElementById(\"taskid" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(m.mid)) + "\"))' ><div style='white-space: nowrap;text-align:left;overflow: hidden;width:250px;margin-right:5px;text-overflow:ellipsis;' id='taskid" + HttpUtility.HtmlEncode(m.mid) + "'>" + contentHtml + "</div></td></TR>";
             }
         }
         else
@@ -553,7 +553,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
         RecordCount = recordCount;
         int noPageIndex = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
 
-        string pageQuery = "month=" + HttpUtility.UrlEncode(month) + "&interfaceid=" + HttpUtility.UrlEncode(interfaceid) + "&userid=" + HttpUtility.UrlEncode(userid) + "&status=" + HttpUtility.UrlEncode(status) + "&taskid=" + HttpUtility.UrlEncode(taskid) + "&company=" + HttpUtility.UrlEncode(company) + "&mobile=" + HttpUtility.UrlEncode(mobile) + "&endtime=" + HttpUtility.UrlEncode(endtime) + "&starttime=" + HttpUtility.UrlEncode(starttime);
+        string pageQuery = "month=" + HttpUtility.UrlEncode(month) + "&interfaceid=" + HttpUtility.UrlEncode(interfaceid) + "&userid=" + HttpUtility.UrlEncode(userid) + "&account=" + HttpUtility.UrlEncode(account) + "&status=" + HttpUtility.UrlEncode(status) + "&taskid=" + HttpUtility.UrlEncode(taskid) + "&company=" + HttpUtility.UrlEncode(company) + "&mobile=" + HttpUtility.UrlEncode(mobile) + "&endtime=" + HttpUtility.UrlEncode(endtime) + "&starttime=" + HttpUtility.UrlEncode(starttime);
 
 
         if (allModel != null)
