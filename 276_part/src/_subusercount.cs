@@ -100,14 +100,15 @@ public class _subusercount :Base, IRequiresSessionState
         string userid = base.Request["userid"];
         UserBLL Users_Bll = new UserBLL();
         
-        // Types 1, 2 and 6 limit rows to users whose businessuserid, serviceuserid or
-        // manageruserid equals this account; type 3 and any other type add no limit.
+        // Types 1, 3, 2 and 6 limit rows to users whose businessuserid, financialuserid,
+        // serviceuserid or manageruserid equals this account; any other type adds no limit.
         if (u.usertype == 1)  //短信网关客户
         {
             str1 += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)  //普通客户
+        else if (u.usertype == 3)  //财务
         {
+            str1 += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
         else if (u.usertype == 2)
             str1 += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
