@@ -68,7 +68,7 @@ namespace ASP
             base.WriteUTF8ResourceString(__w, 1590, 308, false);
             __w.Write(getCustomGroup(userinfo.custgroupid));
             base.WriteUTF8ResourceString(__w, 1898, 552, false);
-            __w.Write(HttpUtility.HtmlEncode(userinfo.password));
+            __w.Write(string.Empty);
             __w.Write("\" name=\"password\"  maxlength=\"30\" nullable=\"true\" valueType=\"STRING\">\r\n\t\t\t\t\t    \r\n                        <br />填入密码表示修改密码，为了系统安全，密码长度尽量八位以上，至少要包含字母和数字，尽量包含大小写字母和数字组合\r\n\t\t\t\t\t</td>\r\n\t\t\t\t\t</tr>\r\n                    ");
             if (base.checkright(438))
             {
