@@ -100,6 +100,12 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
     {
         UserBLL ubll = new UserBLL();
         user ui = ubll.GetModel(int.Parse(Request["userid"]));
+        if (ui == null || !isSubUser(ui.userid))
+        {
+            Response.Write(@"<script type='text/javascript'>alert('无访问权限');history.go(-1);</script>");
+            Response.End();
+            return;
+        }
 
         if (!string.IsNullOrEmpty(Request["password"]))
         {
@@ -710,6 +716,19 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
             Response.Write(@"<script type='text/javascript'>alert('编辑客户失败');history.go(-1);</script>");
             Response.End();
         }
+    }
+
+    /// <summary>
+    /// Whether the account may edit this sub-user: subuser.aspx lists it to the account (staff by
+    /// the customer's businessuserid, financialuserid, serviceuserid or manageruserid, a customer
+    /// its own sub-users, the administrator all).
+    /// </summary>
+    private bool isSubUser(int userid)
+    {
+        string owner = u.usertype == 1 ? "businessuserid" : u.usertype == 3 ? "financialuserid" : u.usertype == 2 ? "serviceuserid" : u.usertype == 6 ? "manageruserid" : "";
+        string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
+        List<user> owned = new UserBLL().GetModelList(" userid=" + userid + scope);
+        return owned != null && owned.Count > 0;
     }
 
     private void delPackages(int userid, string isSetChild)
