@@ -136,6 +136,18 @@ public class _subusereditFast : Base
     {
         UserBLL userBLL = new UserBLL();
         user user = userBLL.GetModel(int.Parse(Request["userid"]));
+        // The account may edit the sub-users subuser.aspx lists to it: staff by the customer's
+        // businessuserid, financialuserid, serviceuserid or manageruserid, a customer its own
+        // sub-users, the administrator all.
+        string owner = u.usertype == 1 ? "businessuserid" : u.usertype == 3 ? "financialuserid" : u.usertype == 2 ? "serviceuserid" : u.usertype == 6 ? "manageruserid" : "";
+        string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
+        List<user> ownedList = userBLL.GetModelList(" userid=" + int.Parse(Request["userid"]) + scope);
+        if (user == null || ownedList == null || ownedList.Count == 0)
+        {
+            Response.Write("<script type='text/javascript'>alert('无访问权限');history.go(-1);</script>");
+            Response.End();
+            return;
+        }
         user.account = Request["account"].Trim();
         if (!string.IsNullOrEmpty(Request["password"].Trim()))
         {
