@@ -190,6 +190,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
             }
             else
             {
+                forceTm.Add(@"【.*】");
                 exceptionMessage = "短信必须带【】格式签名";
             }
             if (string.IsNullOrEmpty(matchstr))
