@@ -230,7 +230,7 @@ public class calltasknew : Base
             StringBuilder sbScript = new StringBuilder();
             sbScript.Append("<script language='javascript' defer>");
             sbScript.AppendFormat("alert('{0}');", "号码加入黑名单成功");
-            sbScript.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltasknew.aspx?"+Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")));
+            sbScript.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltasknew.aspx?"+(Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&")));
             sbScript.Append("</script>");
             Response.Write(sbScript.ToString());
             Response.End();
@@ -245,7 +245,7 @@ public class calltasknew : Base
             StringBuilder sbScript = new StringBuilder();
             sbScript.Append("<script language='javascript' defer>");
             sbScript.AppendFormat("alert('{0}');", "号码加入黑名单失败");
-            sbScript.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltasknew.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")));
+            sbScript.AppendFormat("location.href='{0}'", HttpUtility.JavaScriptStringEncode("calltasknew.aspx?" + (Request["cylaniastr"] ?? "").Replace("rw10", "=").Replace("lornenix", "&")));
             sbScript.Append("</script>");
             Response.Write(sbScript.ToString());
             Response.End();
