@@ -130,9 +130,9 @@ public partial class excel_jstatusexcel : Common.Base
         if (string.IsNullOrEmpty(month)) { if (DateTime.Now.Month < 10) { month = "0" + DateTime.Now.Month; } else { month = DateTime.Now.Month.ToString(); } }//2012-9-4     
         string startDateTime = "";
         string endDateTime = "";
-        starttime = Request["starttime"]; if (string.IsNullOrEmpty(starttime)) { starttime = DateTime.Now.Day + " 00:00:00"; }//2012-9-4
+        starttime = Request["starttime"]; if (string.IsNullOrEmpty(starttime)) { starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))) + " 00:00:00"; }//2012-9-4
         startDateTime = year + "-" + month + "-" + starttime;
-        endtime = Request["endtime"];  if (string.IsNullOrEmpty(endtime)) { endtime = DateTime.Now.ToString("dd HH:mm:ss"); } //2012-9-4
+        endtime = Request["endtime"];  if (string.IsNullOrEmpty(endtime)) { endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss"); } //2012-9-4
         endDateTime = year + "-" + month + "-" + endtime;
         if (string.IsNullOrEmpty(taskid))
             cond1 += " and addtime>='" + startDateTime + "'";

@@ -252,13 +252,13 @@ public partial class excel_statusexcel : Common.Base
         starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
-            starttime = DateTime.Now.Day + " 00:00:00";
+            starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))) + " 00:00:00";
         }
         d1 = year + "-" + month + "-" + starttime;
         endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
         d2 = year + "-" + month + "-" + endtime;
         DateTime startTime = DateTime.Parse(d1);

@@ -150,13 +150,13 @@ public partial class excel_substatusexcel : Base
         starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
-            starttime = DateTime.Now.ToString("dd") + " 00:00:00";
+            starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + " 00:00:00";
         }
         queryStartTime = year + "-" + month + "-" + starttime;
         endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
         queryEndTime = year + "-" + month + "-" + endtime;
         strWhere += " and addtime>='" + SqlEscape(queryStartTime) + "'";

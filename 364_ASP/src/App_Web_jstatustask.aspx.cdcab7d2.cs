@@ -227,14 +227,14 @@ public class _jstatustask : Base, System.Web.SessionState.IRequiresSessionState
         starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
-            starttime = DateTime.Now.Day + " 00:00:00";
+            starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))) + " 00:00:00";
         }
         starttimecond = year + "-" + month + "-" + starttime;
         
         endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
-            endtime = DateTime.Now.ToString("dd HH:mm:ss");
+            endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
         endtimecond = year + "-" + month + "-" + endtime;
         DateTime starttimes=DateTime.Parse(starttimecond);
