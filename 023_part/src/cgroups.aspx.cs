@@ -195,11 +195,11 @@ public partial class _cgroups : Base
 		{
 			if (groupid.Equals(dr["groupid"].ToString()))
 			{
-				msg += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+				msg += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected' title='" + Server.HtmlEncode(dr["groupname"].ToString()) + "'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 			}
 			else
 			{
-				msg += "<option value=\"" + dr["groupid"].ToString() + "\" title='" + dr["groupname"].ToString() + "'>" + dr["groupname"].ToString() + "</option>";
+				msg += "<option value=\"" + dr["groupid"].ToString() + "\" title='" + Server.HtmlEncode(dr["groupname"].ToString()) + "'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 			}
 		}
 		return msg;
@@ -212,7 +212,7 @@ public partial class _cgroups : Base
 		DataSet ds = bll.GetList(strWhere);
 		foreach (DataRow dr in ds.Tables[0].Rows)
 		{
-			msg += "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + dr["groupname"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+			msg += "<option value=\"" + dr["groupid"].ToString() + "\" title=\"" + Server.HtmlEncode(dr["groupname"].ToString()) + "\">" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 		}
 		return msg;
 	}
@@ -334,7 +334,7 @@ public partial class _cgroups : Base
 				sb.Append("d.add(" + ur.groupid + ", ");
 				sb.Append("0, ");
 				sb.Append(ur.groupid + ", ");
-				sb.Append("'" + groupname + "', ");
+				sb.Append("'" + System.Web.HttpUtility.JavaScriptStringEncode(groupname) + "', ");
 				sb.Append("'cgroups.aspx?groupid=" + ur.groupid + "', ");
 				//保基本组
 				if (ur.codees == -2)
@@ -346,7 +346,7 @@ public partial class _cgroups : Base
 					sb.Append("'cgroups.aspx?action=delgroup&groupid=" + ur.groupid + "', ");
 				}
 				sb.Append("'send.aspx?action=group&groupid=" + ur.groupid + "', ");
-				sb.Append("'" + ur.groupname + "', ");
+				sb.Append("'" + System.Web.HttpUtility.JavaScriptStringEncode(ur.groupname) + "', ");
 				sb.Append("'', ");
 				sb.Append("'', ");
 				sb.Append("'');");
@@ -466,11 +466,11 @@ public partial class _cgroups : Base
 		{
 			if (groupid == dr["groupid"].ToString())
 			{
-				msg += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + dr["groupname"].ToString() + "</option>";
+				msg += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 			}
 			else
 			{
-				msg += "<option value=\"" + dr["groupid"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+				msg += "<option value=\"" + dr["groupid"].ToString() + "\">" + Server.HtmlEncode(dr["groupname"].ToString()) + "</option>";
 			}
 		}
 		return msg;
@@ -553,8 +553,8 @@ public partial class _cgroups : Base
 					}
 					groupname = "";
 				}
-				msg += "<TR><td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + ur.clientid + "|" + ur.mobile + "' /></td><td>" + ur.mobile + "</td><td>" + ur.clientname + "</td><td>" + groupname + "</td><td>" + birthday + "</td><td>" + ur.company + "</td><td>";
-				msg += " <a href='javascript:void(0);' onclick='javascript:editclient(" + ur.clientid + ");return false;'>编辑</a> | <a href='#' onclick='location.href =\"send.aspx?tel=" + ur.mobile + "\"'>发短信</a>";
+				msg += "<TR><td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + ur.clientid + "|" + Server.HtmlEncode(ur.mobile) + "' /></td><td>" + Server.HtmlEncode(ur.mobile) + "</td><td>" + Server.HtmlEncode(ur.clientname) + "</td><td>" + Server.HtmlEncode(groupname) + "</td><td>" + birthday + "</td><td>" + Server.HtmlEncode(ur.company) + "</td><td>";
+				msg += " <a href='javascript:void(0);' onclick='javascript:editclient(" + ur.clientid + ");return false;'>编辑</a> | <a href='#' onclick='location.href =\"send.aspx?tel=" + Server.UrlEncode(ur.mobile) + "\"'>发短信</a>";
 				msg += "</td></TR>";
 			}
 		}

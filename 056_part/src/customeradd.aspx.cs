@@ -75,11 +75,11 @@ public partial class customer_add : Common.Base
 
             if (groupid.Equals(dr["groupid"].ToString()))
             {
-                content += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + dr["groupname"].ToString() + "</option>";
+                content += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                content += "<option value=\"" + dr["groupid"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+                content += "<option value=\"" + dr["groupid"].ToString() + "\">" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
         }
         return content;
