@@ -292,7 +292,7 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
         bk.mobile = blackmobile;
        
 
-        int opn = bl.update(bk);
+        int opn = (!string.IsNullOrEmpty(mobile) && DataValidate.IsMobile(mobile)) ? bl.update(bk) : 0;
 
         if (opn > 0)
         {
