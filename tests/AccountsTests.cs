@@ -150,6 +150,15 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("NewCo" + Run, await admin.GetStringAsync("agents.aspx?realname=" + a));
         Assert.DoesNotContain(a, await admin.GetStringAsync("agents.aspx?action=del&clientid=" + id));
         Assert.Contains(b, await admin.GetStringAsync("agents.aspx"));
+
+        // A manager who may see the agents (10105) but not delete them (1010502): the delete action leaves the agent.
+        Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", b), ("password", "p3"), ("usertype", "1")));
+        var mid = await ManagerId(admin, b);
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", "10105")));
+        var bid = Regex.Match(await admin.GetStringAsync("agents.aspx?realname=" + b), "agentsedit.aspx\\?clientid=(\\d+)").Groups[1].Value;
+        using (var viewer = await SignIn(b, "p3", mid))
+            await viewer.GetStringAsync("agents.aspx?action=del&clientid=" + bid);
+        Assert.Contains("agentsedit.aspx?clientid=" + bid + "'", await admin.GetStringAsync("agents.aspx?realname=" + b));
     }
 
     [Fact]

@@ -182,6 +182,15 @@ public class ApiTests(ProgramFixture program)
     }
 
     [Fact]
+    public async Task MultixPointToPointSendsAreCheckedLikeOtherSends()
+    {
+        // These methods take an operator account (as MongateQueryBalance does).
+        var send = "SmSWmgwWebService.asmx/MongateMULTIX2Send?userId=admin&password=admin123&multixmt=0|1|13800138000|";
+        Assert.Matches(">\\d+</string>", await Get(send + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes("hi")))));
+        Assert.Contains(">-100102</string>", await Get(send + Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(new string('x', 600))))));
+    }
+
+    [Fact]
     public async Task BadCredentialsNumbersAndBalanceGetTheCodesErrorAnswers()
     {
         var q = await Customer(0);
