@@ -85,15 +85,15 @@ public class clientdownload : Common.Base, System.Web.SessionState.IRequiresSess
                 strReturn = (strReturn 
                             + ("<option value=\"" 
                             + (dr["groupid"].ToString() + ("\" selected=\'selected\' title=\'" 
-                            + (dr["groupname"].ToString() + ("\'>" 
-                            + (dr["groupname"].ToString() + "</option>")))))));
+                            + (Server.HtmlEncode(dr["groupname"].ToString()) + ("\'>" 
+                            + (Server.HtmlEncode(dr["groupname"].ToString()) + "</option>")))))));
             }
             else {
                 strReturn = (strReturn 
                             + ("<option value=\"" 
                             + (dr["groupid"].ToString() + ("\" title=\'" 
-                            + (dr["groupname"].ToString() + ("\'>" 
-                            + (dr["groupname"].ToString() + "</option>")))))));
+                            + (Server.HtmlEncode(dr["groupname"].ToString()) + ("\'>" 
+                            + (Server.HtmlEncode(dr["groupname"].ToString()) + "</option>")))))));
             }
         }
         return strReturn;

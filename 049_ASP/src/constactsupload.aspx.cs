@@ -58,7 +58,7 @@ public partial class constactsupload : Common.Base, System.Web.SessionState.IReq
         DataSet ds = Common.DbHelperSQL.Query("select groupid,groupname from tbl_group where userid=@userid", new System.Data.SqlClient.SqlParameter("@userid", userid));
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            content.Append("<option value=\"").Append(dr["groupid"]).Append("\"").Append(groupid.Equals(dr["groupid"].ToString()) ? " selected='selected'" : "").Append(">").Append(dr["groupname"]).Append("</option>");
+            content.Append("<option value=\"").Append(dr["groupid"]).Append("\"").Append(groupid.Equals(dr["groupid"].ToString()) ? " selected='selected'" : "").Append(">").Append(HttpUtility.HtmlEncode(dr["groupname"].ToString())).Append("</option>");
         }
         return content.Append("</select>").ToString();
     }
