@@ -48,11 +48,11 @@ public partial class _curtask : Base,IRequiresSessionState
             {
                 action = "";
             }
-			if (action.Equals("finish"))
+			if (action.Equals("finish") && checkright(221))
 			{
 				finishTask(Request["taskid"]);
 			}
-			else if (action.Equals("stop"))
+			else if (action.Equals("stop") && checkright(222))
 			{
 				stopTask(Request["taskid"]);
 			}
