@@ -1550,11 +1550,11 @@ public partial class _useredit : Base, IRequiresSessionState
             string s3 = dr["userid"].ToString();
             if ((userid + "") == s3)
             {
-                s += "<option value=\"" + dr["userid"].ToString() + "\" selected='selected'>" + dr["realname"].ToString() + "</option>";
+                s += "<option value=\"" + dr["userid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
             else
             {
-                s += "<option value=\"" + dr["userid"].ToString() + "\">" + dr["realname"].ToString() + "</option>";
+                s += "<option value=\"" + dr["userid"].ToString() + "\">" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
         }
         return s;

@@ -154,9 +154,9 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
         foreach (DataRow dr in ds.Tables[0].Rows) {
             string tmp_userid = dr["userid"].ToString();
             if (userid.ToString() == tmp_userid) {
-                ret += "<option value=\"" + dr["userid"].ToString() + "\" selected='selected'>" + dr["realname"].ToString() + "</option>";
+                ret += "<option value=\"" + dr["userid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             } else {
-                ret += "<option value=\"" + dr["userid"].ToString() + "\">" + dr["realname"].ToString() + "</option>";
+                ret += "<option value=\"" + dr["userid"].ToString() + "\">" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
         }
         return ret;
