@@ -123,9 +123,14 @@ public class excelUser : Common.Base, IRequiresSessionState
                     {
                         colName = tableName.Rows[j]["name"].ToString();
 
-                        // Values are written without quoting, so a comma or newline inside a value
-                        // shifts the following cells.
-                        DataS = DataS + tableData.Rows[i][colName].ToString() + ",";
+                        // A value holding a comma, quote or line break is written quoted, with inner
+                        // quotes doubled.
+                        string cell = tableData.Rows[i][colName].ToString();
+                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                        {
+                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
+                        }
+                        DataS = DataS + cell + ",";
                         if (tableData.Rows[i]["price"].ToString() != null && tableData.Rows[i]["price"].ToString() != "")
                         {
                             // Throws on a non-numeric price, which aborts the export midway; the

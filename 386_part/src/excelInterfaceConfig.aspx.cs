@@ -109,7 +109,12 @@ public partial class excelInterfaceConfig : Common.Base, IRequiresSessionState
                     for (int item = 0; item < iFiledCount; item++)
                     {
                         field = dt.Rows[item]["name"].ToString();
-                        strline += dtData.Rows[i][field].ToString() + ",";
+                        string cell = dtData.Rows[i][field].ToString();
+                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                        {
+                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
+                        }
+                        strline += cell + ",";
                     }
                     strline += "\n";
                     resp.Write(strline);
