@@ -49,6 +49,15 @@ public class ContactsTests(ProgramFixture program)
         Assert.DoesNotContain(m2, list);
         Assert.Contains(m2, await client.GetStringAsync("customer.aspx?clientname=" + Uri.EscapeDataString("李四" + t)));
         var id = Regex.Match(list, "value='(\\d+)\\|" + m1).Groups[1].Value;
+        // Another account (a staff account of the operator's) neither opens nor overwrites this contact.
+        string st = "st" + t;
+        Assert.Contains("添加员工成功", await Post(client, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "员工"),
+            ("usertype", "0"), ("payinfo", "1"), ("deduct", "0"), ("deductstart", "50"), ("mobile", "13900000009")));
+        var sid = Regex.Match(await client.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.DoesNotContain("张三" + t, await (await staff.GetAsync("customeredit.aspx?clientid=" + id)).Content.ReadAsStringAsync());
+        await Post(staff, "customeredit.aspx?action=editcustomer", ("clientid", id), ("groupid", work), ("clientname", "王五" + t), ("mobile", m1));
 
         Assert.Contains("value=\"张三" + t + "\"", await client.GetStringAsync("customeredit.aspx?clientid=" + id));
         Assert.Contains("编辑联系人成功", await Post(client, "customeredit.aspx?action=editcustomer", ("clientid", id), ("groupid", work), ("clientname", "张三丰" + t), ("mobile", m1), ("birthday", "06-01")));

@@ -39,6 +39,10 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains($">{a},{b}</textarea>", await admin.GetStringAsync("black.aspx"));
         Assert.Contains("导入黑名单成功", await (await Upload(admin, "importblank.aspx", "importblank.aspx?action=upload", "b.txt", $"{c}\r\n{b}\r\n")).Content.ReadAsStringAsync());
         Assert.Contains($">{a},{b},{c}</textarea>", await admin.GetStringAsync("black.aspx"));
+        // A file with line-feed line ends; a number within a longer one already listed is a number of its own.
+        string d = Mobile();
+        Assert.Contains("导入黑名单成功", await (await Upload(admin, "importblank.aspx", "importblank.aspx?action=upload", "b.txt", $"{d}\n{d[..7]}\n")).Content.ReadAsStringAsync());
+        Assert.Contains($">{a},{b},{c},{d},{d[..7]}</textarea>", await admin.GetStringAsync("black.aspx"));
 
         var (userid, account) = await Offered(admin, "blackuseradd.aspx?action=adblackuser");
         Assert.Contains("添加黑名单成功", await Post(admin, "blackuseradd.aspx?action=add", ("suisuse", userid), ("mobile", $"{a}\r\n1380000\r\nxyz")));
