@@ -232,7 +232,7 @@ public partial class _programgroup : Common.Base
                 str.Append(HttpUtility.HtmlEncode(item.remark));
                 str.Append("</td>");
                 str.Append("<td>");
-                str.Append(DataSecurity.HtmlDecode(item.userTips));
+                str.Append(HttpUtility.HtmlEncode(DataSecurity.HtmlDecode(item.userTips)));
                 str.Append("</td>");
                 str.Append("<td>");
 
