@@ -223,6 +223,19 @@ public partial class keywordForSortedit : Common.Base
             Response.End();
             return;
         }
+        Model.config cg = this.getConfigInfo();
+        if (u.userid != 10 && cg != null && cg.setuseagents == 1)
+        {
+            Dictionary<int, string> allowed = new KeyWordForSortBLL().getinterName(new InterfaceBLL().GetModelList(" 1=1 and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") "));
+            Model.keyword old = getList(Request["keywordid"]);
+            if ((k.InterfaceID > 0 && !allowed.ContainsKey(k.InterfaceID))
+                || (old != null && old.InterfaceID > 0 && !allowed.ContainsKey(old.InterfaceID)))
+            {
+                Response.Write("<script type='text/javascript'>alert('无访问权限');location.href='keywordForSort.aspx';</script>");
+                Response.End();
+                return;
+            }
+        }
         KeyWordForSortBLL bll = new KeyWordForSortBLL();
         bll.Update(k);
         NotifyBLL notifyBLL = new NotifyBLL();
