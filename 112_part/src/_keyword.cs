@@ -75,7 +75,15 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
         BLL.KeyWordBLL bll = new BLL.KeyWordBLL();
         BLL.InterfaceBLL bllinterface = new BLL.InterfaceBLL();
         List<Model.Interface> interList = bllinterface.GetModelList("");
-        List<Model.keyword> keyList = bll.GetModelList(" InterfaceID<>0 ");
+        string kwWhere = " InterfaceID<>0 ";
+        Model.config cfgModel = getConfigInfo();
+        // A restricted agent sees the lists of the channels granted to them and the all-channels
+        // list (-1), as cleansKeyWord and keywordedit treat them.
+        if (u.userid != 10 && cfgModel != null && cfgModel.setuseagents == 1)
+        {
+            kwWhere += " and (InterfaceID=-1 or InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ")) ";
+        }
+        List<Model.keyword> keyList = bll.GetModelList(kwWhere);
         if (keyList != null && keyList.Count > 0)
         {
             Dictionary<int, string> diclist = getinterName(interList);
