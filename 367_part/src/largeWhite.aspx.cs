@@ -157,6 +157,11 @@ public partial class _largeWhite : Base, IRequiresSessionState
         }
         else if (action.Equals("del"))
         {
+            if (!checkright(1010303))
+            {
+                Response.Write("<script type='text/javascript'>alert(\"无访问权限\");history.back();</script>");
+                Response.End();
+            }
             delBlack(phone);
 
             NotifyBLL notifyBLL = new NotifyBLL();
