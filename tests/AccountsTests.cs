@@ -179,6 +179,8 @@ public class AccountsTests(ProgramFixture program)
         {
             Assert.Contains("<title>客户管理</title>", await sam.GetStringAsync("user.aspx"));
             Assert.Contains("无访问权限", await sam.GetStringAsync("manager.aspx"));
+            // Edited staff may see status (isstatus 1): the menu's short export of the sub-accounts' status downloads.
+            Assert.Equal("text/csv", (await sam.GetAsync("excel/jsubstatusexcel.aspx?action=excel")).Content.Headers.ContentType?.MediaType);
         }
         Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", "411")));
         using (var sam = await SignIn(m, "p1", mid))

@@ -121,8 +121,8 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("添加白名单成功", await Post(admin, "whiteadd.aspx?action=add", ("suisuse", userid), ("mobile", $"{a}\r\nbad\r\n{a}")));
         var id = Regex.Match(await admin.GetStringAsync("white.aspx?account=" + Uri.EscapeDataString(account)), $"title='{a}'>.*?whiteedit.aspx\\?id=(\\d+)").Groups[1].Value;
         Assert.Contains("编辑白名单成功", await Post(admin, $"whiteedit.aspx?action=edit&id={id}", ("mobile", $"{a}\r\n{b}")));
-        Assert.Contains("导入白名单成功", await (await Upload(admin, "importwhite.aspx?id=" + id, $"importwhite.aspx?action=upload&id={id}", "w.txt", $"{c}\r\n{b}\r\n")).Content.ReadAsStringAsync());
-        Assert.Contains($"title='{a},{b},{c}'", await admin.GetStringAsync("white.aspx?account=" + Uri.EscapeDataString(account)));
+        Assert.Contains("导入白名单成功", await (await Upload(admin, "importwhite.aspx?id=" + id, $"importwhite.aspx?action=upload&id={id}", "w.txt", $"{c}\r\n{b}\r\n{a[..7]}\r\n")).Content.ReadAsStringAsync());
+        Assert.Contains($"title='{a},{b},{c},{a[..7]}'", await admin.GetStringAsync("white.aspx?account=" + Uri.EscapeDataString(account)));
         Assert.Contains("白名单找回成功", await Post(admin, "blackuserreback.aspx?action=rebacks", ("starttime", ""), ("endtime", ""), ("tasknum", "50")));
 
         var text = "验证码是" + Rnd.Next(100000);

@@ -214,8 +214,10 @@ public class SendSmsTests(ProgramFixture program)
     {
         var admin = await Admin();
         var content = Unique("每周提醒");
-        Assert.Contains("添加循环短信成功", await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每周"), ("week", "周一"), ("hour", "9"),
-            ("minute", "30"), ("msgcontent", content), ("mobile", "13800138030\r\n139-0013-9030"), ("starttime", ""), ("endtime", "")));
+        var saved = await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每周"), ("week", "周一"), ("hour", "9"),
+            ("minute", "30"), ("msgcontent", content), ("mobile", "13800138030\r\n139-0013-9030"), ("starttime", ""), ("endtime", ""));
+        Assert.Contains("添加循环短信成功", saved);
+        Assert.DoesNotContain("程序异常", saved);
         Assert.Matches("<td>周一9时30分</td>(?:(?!</TR>).)*13800138030,13900139030(?:(?!</TR>).)*" + content, await admin.Get("looptask.aspx"));
         Assert.Contains("程序异常，上传失败", await admin.Post("loopsend.aspx", ("action", "add"), ("cyctype", "每日"), ("hour", "9"), ("minute", "0"),
             ("msgcontent", "x"), ("mobile", "13800138000"), ("starttime", "not a date")));
