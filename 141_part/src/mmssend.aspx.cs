@@ -288,7 +288,8 @@ public partial class mmssend : Base
                 {
                     //图片
                     string imgPath = HttpContext.Current.Server.MapPath(imgs);
-                    string imgtype = imgPath.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = Path.GetExtension(imgPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream imgdata = new System.IO.FileStream(imgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgBytes = new byte[imgdata.Length];
                     imgdata.Read(imgBytes, 0, (int)imgdata.Length);
@@ -299,7 +300,8 @@ public partial class mmssend : Base
                 if (!string.IsNullOrEmpty(auds))
                 {
                     string audPaht = HttpContext.Current.Server.MapPath(auds);
-                    string audtype = audPaht.Split(".".ToCharArray())[1].ToLower();
+                    string audtype = Path.GetExtension(audPaht).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audtype) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream auddata = new System.IO.FileStream(audPaht, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] audBytes = new byte[auddata.Length];
                     auddata.Read(audBytes, 0, (int)auddata.Length);
@@ -461,7 +463,8 @@ public partial class mmssend : Base
                 {
                     //图片
                     string imgPath = HttpContext.Current.Server.MapPath(imgs);
-                    string imgtype = imgPath.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = Path.GetExtension(imgPath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream imgdata = new System.IO.FileStream(imgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgBytes = new byte[imgdata.Length];
                     imgdata.Read(imgBytes, 0, (int)imgdata.Length);
@@ -472,7 +475,8 @@ public partial class mmssend : Base
                 if (!string.IsNullOrEmpty(auds))
                 {
                     string audPaht = HttpContext.Current.Server.MapPath(auds);
-                    string audtype = audPaht.Split(".".ToCharArray())[1].ToLower();
+                    string audtype = Path.GetExtension(audPaht).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audtype) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream auddata = new System.IO.FileStream(audPaht, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] audBytes = new byte[auddata.Length];
                     auddata.Read(audBytes, 0, (int)auddata.Length);

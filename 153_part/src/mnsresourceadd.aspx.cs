@@ -96,6 +96,7 @@ public partial class mnsresourceadd : Common.Base
                 {
                     string imgpathnew = Server.MapPath(imgpath);//映射服务器真实路径
                     string imgtype = Path.GetExtension(imgpathnew).TrimStart('.').ToLower();//获取图片类型
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(imgpathnew, FileMode.Open, FileAccess.Read);//打开图片
                     byte[] byData = new byte[fs.Length];
                     fs.Read(byData, 0, (int)fs.Length);//图片转换成字节数组
@@ -107,6 +108,7 @@ public partial class mnsresourceadd : Common.Base
                 {
                     string audopath = Server.MapPath(audiopath);//映射服务器真实路径
                     string audiotype = Path.GetExtension(audopath).TrimStart('.').ToLower();//获取音频类型
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audiotype) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(audopath, FileMode.Open, FileAccess.Read);//打开音频
                     byte[] byData = new byte[fs.Length];
                     fs.Read(byData, 0, (int)fs.Length);//音频转换成字节数组
@@ -136,6 +138,7 @@ public partial class mnsresourceadd : Common.Base
             {
                 string imgpathnew16 = Server.MapPath(imgpath16);//映射服务器真实路径
                 string imgtype16 = Path.GetExtension(imgpathnew16).TrimStart('.').ToLower();//获取图片类型
+                if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype16) < 0) throw new Exception("图片格式不支持。");
                 FileStream fs = new FileStream(imgpathnew16, FileMode.Open, FileAccess.Read);//打开图片
                 byte[] byData = new byte[fs.Length];
                 fs.Read(byData, 0, (int)fs.Length);//图片转换成字节数组
@@ -147,6 +150,7 @@ public partial class mnsresourceadd : Common.Base
             {
                 string audopath16 = Server.MapPath(audiopath16);//映射服务器真实路径
                 string audiotype16 = Path.GetExtension(audopath16).TrimStart('.').ToLower();//获取音频类型
+                if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audiotype16) < 0) throw new Exception("音频格式不支持。");
                 FileStream fs = new FileStream(audopath16, FileMode.Open, FileAccess.Read);//打开音频
                 byte[] byData = new byte[fs.Length];
                 fs.Read(byData, 0, (int)fs.Length);//音频转换成字节数组

@@ -245,7 +245,8 @@ public partial class mnssend : Base
                 if (!String.IsNullOrEmpty(imgf))
                 {
                     string imgfilepath = Server.MapPath(imgf);
-                    string imgtype = imgfilepath.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = Path.GetExtension(imgfilepath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream fs = new System.IO.FileStream(imgfilepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgdata = new byte[fs.Length];
                     fs.Read(imgdata, 0, (int)fs.Length);
@@ -257,7 +258,8 @@ public partial class mnssend : Base
                 if (!String.IsNullOrEmpty(aud))
                 {
                     string filepath = Server.MapPath(aud);
-                    string type = filepath.Split(".".ToCharArray())[1].ToLower();
+                    string type = Path.GetExtension(filepath).TrimStart('.').ToLower();
+                    if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, type) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream fs = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] data = new byte[fs.Length];
                     fs.Read(data, 0, (int)fs.Length);
