@@ -249,7 +249,7 @@ public partial class mmstaskpreviews : Common.Base
                 return "";
             }
 
-            string filepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "." + audiotype;
+            string filepath = "mmsfile/temp/" + DateTime.Now.ToString("yyyyMMddhhmmssffff") + "_" + Guid.NewGuid().ToString("N") + "." + audiotype;
             string photoPath = Server.MapPath(filepath);
             if (File.Exists(photoPath))
             {
@@ -537,7 +537,7 @@ public partial class mmstaskpreviews : Common.Base
                 if (!string.IsNullOrEmpty(imgpath))
                 {
                     string imgvalue = mapTempFile(imgpath);
-                    string imgtype = imgvalue.Split(".".ToCharArray())[1].ToLower();
+                    string imgtype = Path.GetExtension(imgvalue).TrimStart('.').ToLower();
                     System.IO.FileStream imgfs = new System.IO.FileStream(imgvalue, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgbytes = new byte[imgfs.Length];
                     imgfs.Read(imgbytes, 0, (int)imgfs.Length);
@@ -547,7 +547,7 @@ public partial class mmstaskpreviews : Common.Base
                 if (!string.IsNullOrEmpty(audpath))
                 {
                     string audvalue = mapTempFile(audpath);
-                    string audtype = audvalue.Split(".".ToCharArray())[1].ToLower();
+                    string audtype = Path.GetExtension(audvalue).TrimStart('.').ToLower();
                     System.IO.FileStream audfs = new System.IO.FileStream(audvalue, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] audbytes = new byte[audfs.Length];
                     audfs.Read(audbytes, 0, (int)audfs.Length);
