@@ -54,7 +54,9 @@ public class MmsTests(ProgramFixture program)
         Assert.StartsWith("mmsfile/res/images/", img);
         Assert.Contains(img, await admin.GetStringAsync("importimg.aspx?frameid=1"));
 
-        Assert.Contains("保存成功", await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "2"), .. Frame(1, img, "one"), .. Frame(2, "", "two")]));
+        var saved = await Post(admin, "mmssend.aspx", [("act", "draft"), ("title", title), ("mmssize", "1"), ("mblockalls", "2"), .. Frame(1, img, "one"), .. Frame(2, "", "two")]);
+        Assert.Contains("保存成功", saved);
+        Assert.DoesNotContain("程序异常", saved);
         var id = Regex.Match(await admin.GetStringAsync("mmsdraft.aspx"), "mmsid=(\\d+)' title='点击发送'>" + title + "<").Groups[1].Value;
         Assert.Contains("document.getElementById('txt2').value=UrlDecode('two')", await admin.GetStringAsync("mmssend.aspx?act=importmms&mmsid=" + id));
 
@@ -87,6 +89,12 @@ public class MmsTests(ProgramFixture program)
         var title = await SendMms(admin, "定时" + Run, "13900000001,13900000002", "2030-1-1 9:00:00");
         var waiting = await Until(() => admin.GetStringAsync("parentdfmmstask.aspx?titles=" + title), "分包完成，待发送");
         var id = Regex.Match(waiting, "value='(\\d+)' /> \\d+</td><td>admin</td>").Groups[1].Value;
+        var other = await SendMms(admin, "暂停" + Run, "13900000003", "2030-1-1 9:00:00");
+        var id2 = Regex.Match(await Until(() => admin.GetStringAsync("parentdfmmstask.aspx?titles=" + other), "分包完成，待发送"), "value='(\\d+)' /> ").Groups[1].Value;
+        Assert.Contains("暂停任务", await admin.GetStringAsync($"parentdfmmstask.aspx?action=pause&taskid={id},{id2}"));
+        Assert.DoesNotContain("待发送", await admin.GetStringAsync("parentdfmmstask.aspx?titles=" + other));
+        Assert.Contains("启动任务", await admin.GetStringAsync($"parentdfmmstask.aspx?action=use&taskid={id},{id2}"));
+        Assert.Contains("待发送", await admin.GetStringAsync("parentdfmmstask.aspx?titles=" + title));
         var sub = Regex.Match(await admin.GetStringAsync("subdfmmstask.aspx?taskid=" + id), "subtaskid=(\\d+)").Groups[1].Value;
 
         Assert.Contains("设置优先级成功", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "5")));
@@ -114,6 +122,7 @@ public class MmsTests(ProgramFixture program)
 
         Assert.Contains("短信号码不能为空", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("mobile", "")));
         Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000001,13700000003")));
+        Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000005\r\n\r\n\r\n13700000007")));
         Assert.Contains(title, await Until(() => admin.GetStringAsync("mnsparenttask.aspx"), title));
     }
 
