@@ -173,7 +173,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
 		
 		
 		
-        string[] ids = taskid.Split(",".ToCharArray());
+        string[] ids = SafeIdList(taskid).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         if (ids != null && ids.Length > 0)
         {
             foreach (string tid in ids)
@@ -316,7 +316,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.content = "启动任务" + taskid;
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid=" + SafeIdList(taskid));
+        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid in(" + SafeIdList(taskid) + ")");
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "启动任务！");
@@ -332,7 +332,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.content = "暂停任务" + taskid;
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid=" + SafeIdList(taskid));
+        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid in(" + SafeIdList(taskid) + ")");
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "暂停任务！");
@@ -350,7 +350,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
         
-        string[] ids = taskid.Split(",".ToCharArray());
+        string[] ids = SafeIdList(taskid).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         if (ids != null && ids.Length > 0)
         {
             foreach (string tid in ids)
