@@ -107,7 +107,10 @@ public class _segment : Common.Base, System.Web.SessionState.IRequiresSessionSta
      {
 
          string taskid = Request["taskid"];
-         Model.parenttask p = new TaskBLL().GetParentModel(int.Parse(taskid)) ?? new TaskBLL().GetParentLogModel(int.Parse(taskid));
+         int tid;
+         if (!int.TryParse(taskid, out tid)) { return ""; }
+         Model.parenttask p = new TaskBLL().GetParentModel(tid) ?? new TaskBLL().GetParentLogModel(tid);
+         if (p == null || p.userid != ((user)Session["userinfo"]).userid) { return ""; }
          sms = p.msgContent;
 
          userid = p.userid + "";

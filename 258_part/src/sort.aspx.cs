@@ -89,7 +89,10 @@ public partial class _sort : Base, System.Web.SessionState.IRequiresSessionState
     public string getList()
     {
         string taskid = Request["taskid"];
-        parenttask parentModel = new TaskBLL().GetParentModel(int.Parse(taskid));
+        int tid;
+        if (!int.TryParse(taskid, out tid)) { return ""; }
+        parenttask parentModel = new TaskBLL().GetParentModel(tid);
+        if (parentModel == null || parentModel.userid != ((user)Session["userinfo"]).userid) { return ""; }
         sms = parentModel.msgContent;
         userid = parentModel.userid + "";
         string telNumbers = "";
