@@ -539,13 +539,14 @@ public partial class weixs : Common.Base
             {
                 return CreateResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
             }
-            if (u.iscall != null)
+            int ii = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
-                int ii = int.Parse(u.iscall);
+                ii = int.Parse(u.iscall);
             }
 
             string filepath = "";
-            int taskid = addparenttask(mobile, mobileArray, content, u, mobileArray.Length, u.userid, extno, int.Parse(u.iscall), startime, number, out filepath);
+            int taskid = addparenttask(mobile, mobileArray, content, u, mobileArray.Length, u.userid, extno, ii, startime, number, out filepath);
             if (taskid > 0)
             {
                 int totalnum = mobileArray.Length;
