@@ -264,7 +264,7 @@ public class notify_url:Common.Base, IRequiresSessionState
             }
             sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + userid + "," + cuser.userid + ",'" + (usertemp.company ?? "").Replace("'", "''") + "','短信" + chargeType + "',0," + money + "," + price + ",'" + remark + "'," + ((usertemp.point - usertemp.isusedpoint) + Math.Abs(point)) + "," + cuser.userid + ")";
             DbHelperSQL.ExecuteSql(sql);
-            sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + cuser.userid + "," + cuser.userid + ",'" + (cuser.company ?? "").Replace("'", "''") + "','短信扣费',0," + money + "," + price + ",'" + remark + "'," + (cuser.point - cuser.isusedpoint) + "," + cuser.userid + ")";
+            sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + cuser.userid + "," + cuser.userid + ",'" + (cuser.company ?? "").Replace("'", "''") + "','短信扣费',0," + money + "," + price + ",'" + remark + "'," + (cuser.point - cuser.isusedpoint - Math.Abs(point)) + "," + cuser.userid + ")";
             DbHelperSQL.ExecuteSql(sql);
         }
         catch(Exception ex)
