@@ -87,6 +87,14 @@ public class ApiTests(ProgramFixture program)
     }
 
     [Fact]
+    public async Task AClientProgramChangesItsPasswordThroughSmsAspx()
+    {
+        var q = await Customer(0);
+        Assert.Contains("密码修改成功", await Get($"sms.aspx?action=changespwd&{q}&newpwd=new{Run}&renewpwd=new{Run}"));
+        Assert.Contains("<payinfo>预付费</payinfo>", await Get("sms.aspx?action=overage&" + Regex.Replace(q, "password=\\w+", "password=new" + Run)));
+    }
+
+    [Fact]
     public async Task StatusReportsAndRepliesComeBackThroughTheApis()
     {
         var q = await Customer(100);

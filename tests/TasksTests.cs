@@ -113,6 +113,8 @@ public class TasksTests(ProgramFixture program)
         var content = Unique("定时任务");
         var later = DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
         var task = await SendAsSender(sender, admin, content, "13800138101,13800138102", later);
+        // the scheduled list (parentdstask.aspx) keeps a task of 2 numbers in the count range 1 to 5
+        Assert.Contains(content, await admin.Get($"parentdstask.aspx?taskidcheck={task}&minNum=1&maxNum=5"));
 
         // its numbers, through the sub task the gateway split it into
         var subs = await Until(admin, $"subdftask.aspx?parenttaskid={task}", b => b.Contains("getMobiles.aspx?getType=task&isSub=1&taskid="));
