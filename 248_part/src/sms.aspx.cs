@@ -687,7 +687,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                 }
             }
             int irAudit = 0;
-            if (u.iscall != null)
+            if (!string.IsNullOrEmpty(u.iscall))
             {
                 irAudit = int.Parse(u.iscall);
             }
