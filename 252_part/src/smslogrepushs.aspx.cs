@@ -109,8 +109,8 @@ public partial class _smslogrepushs : Common.Base
 				sb.Append("<td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + model.id + "' />"+model.InterfaceID+"</td>");
 				sb.Append("<td>" + model.UserID + "</td>");
                 sb.Append("<td>" + model.TaskID + "</td>");
-                sb.Append("<td>" + model.AddTimeSt + "</td>");
-                sb.Append("<td>" + model.AddTimeEt + "</td>");
+                sb.Append("<td>" + Server.HtmlEncode(model.AddTimeSt) + "</td>");
+                sb.Append("<td>" + Server.HtmlEncode(model.AddTimeEt) + "</td>");
                 sb.Append("<td>" + model.CreateUserID + "</td>");
                 sb.Append("<td>" + model.CreateTime + "</td>");
                 sb.Append("<td>" + model.Isdeals + "</td>");
