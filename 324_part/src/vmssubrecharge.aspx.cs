@@ -229,7 +229,7 @@ public partial class _vmssubrecharge : Common.Base
         sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + userid + "," + u.userid + ",'" + SqlQuote(subuser.company) + "','语音" + SqlQuote(chargeType) + "',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + (subuser.Vmspoint - subuser.Vmsisusedpoint + Math.Abs(point)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
         //充值人账户记录凭证
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlQuote(u.company) + "','语音扣费',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + ((u.Vmspoint - u.Vmsisusedpoint)) + "," + u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlQuote(u.company) + "','语音扣费',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + ((u.Vmspoint - u.Vmsisusedpoint) - Math.Abs(point)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
     }
     private void voucherDeduct(int point, int userid, float money, float price, string remark)
@@ -246,7 +246,7 @@ public partial class _vmssubrecharge : Common.Base
         sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + userid + "," + u.userid + ",'" + SqlQuote(subuser.company) + "','语音扣除',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + ((subuser.Vmspoint - subuser.Vmsisusedpoint) - Math.Abs(point)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
         //充值人账户记录凭证
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlQuote(u.company) + "','语音退还',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + ((u.Vmspoint - u.Vmsisusedpoint)) + "," + u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlQuote(u.company) + "','语音退还',2," + money + "," + price + ",'" + SqlQuote(remark) + "'," + ((u.Vmspoint - u.Vmsisusedpoint) + Math.Abs(point)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
     }
     protected void WriteJs(string jsContent)

@@ -260,7 +260,7 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
         sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + userid + "," + this.u.userid + ",'" + SqlText(msguser.company) + "','短信" + SqlText(chargeType) + "',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (msguser.point - msguser.isusedpoint + Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
 
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(this.u.company) + "','短信扣费',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (this.u.point - this.u.isusedpoint) + "," + this.u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(this.u.company) + "','短信扣费',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (this.u.point - this.u.isusedpoint - Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
     }
 
@@ -276,7 +276,7 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
         sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + userid + "," + this.u.userid + ",'" + SqlText(msguser.company) + "','短信扣除',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (msguser.point - msguser.isusedpoint - Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
 
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(this.u.company) + "','短信退还',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (this.u.point - this.u.isusedpoint) + "," + this.u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(this.u.company) + "','短信退还',0," + money + "," + price + ",'" + SqlText(remark) + "'," + (this.u.point - this.u.isusedpoint + Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
     }
 
