@@ -35,6 +35,8 @@ public class setmmsinterface : Common.Base, System.Web.SessionState.IRequiresSes
         Common.DataSecurity.ProcessRequest();
         taskid = Request["taskid"];
         file = Request["file"];
+        // The list page to go back to is a page name of this folder, never an address or a script.
+        if (!System.Text.RegularExpressions.Regex.IsMatch(file ?? "", @"^[\w.]*$")) file = "";
         u = (Model.user)Session["userinfo"];
         string action = Request["action"];
         if (!string.IsNullOrEmpty(action) && action.Equals("set"))//设置
@@ -68,7 +70,7 @@ public class setmmsinterface : Common.Base, System.Web.SessionState.IRequiresSes
             l.content = "设置子任务" + taskid + "接口成功";
             l.userid = u.userid;
             new BLL.LogBLL().Add(l);
-            Response.Write("<script type='text/javascript'>alert('设置接口成功。');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(Request["file"]) + "?taskid=" + pm.TaskID + "');</script>");
+            Response.Write("<script type='text/javascript'>alert('设置接口成功。');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file) + "?taskid=" + pm.TaskID + "');</script>");
             Response.End();
         }
         else
@@ -78,7 +80,7 @@ public class setmmsinterface : Common.Base, System.Web.SessionState.IRequiresSes
             l.content = "设置子任务" + taskid + "接口失败";
             l.userid = u.userid;
             new BLL.LogBLL().Add(l);
-            Response.Write("<script type='text/javascript'>alert('设置接口失败。');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(Request["file"]) + "?taskid=" + pm.TaskID + "');</script>");
+            Response.Write("<script type='text/javascript'>alert('设置接口失败。');parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file) + "?taskid=" + pm.TaskID + "');</script>");
             Response.End();
         }
     }

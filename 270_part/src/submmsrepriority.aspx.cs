@@ -37,6 +37,8 @@ public class submmsrepriority : Common.Base
         }
         DataSecurity.ProcessRequest();
         file = Request["file"];
+        // The list page to go back to is a page name of this folder, never an address or a script.
+        if (!System.Text.RegularExpressions.Regex.IsMatch(file ?? "", @"^[\w.]*$")) file = "";
         taskid = Request["taskid"];
         u = (user)Session["userinfo"];
         //判断调用的方法
@@ -71,7 +73,7 @@ public class submmsrepriority : Common.Base
             log.userid = u.userid;
             LogBLL bll = new LogBLL();
             bll.Add(log);
-            Response.Write("<script type='text/javascript'>alert('设置优先级成功。');" + "parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(Request["file"]) + "?taskid=" + pamd.TaskID + "');</script>");
+            Response.Write("<script type='text/javascript'>alert('设置优先级成功。');" + "parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file) + "?taskid=" + pamd.TaskID + "');</script>");
             Response.End();
         }
         else
@@ -82,7 +84,7 @@ public class submmsrepriority : Common.Base
             log.userid = u.userid;
             LogBLL bll = new LogBLL();
             bll.Add(log);
-            Response.Write("<script type='text/javascript'>alert('设置优先级失败。');" + "parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(Request["file"]) + "?taskid=" + pamd.TaskID + "');</script>");
+            Response.Write("<script type='text/javascript'>alert('设置优先级失败。');" + "parent.locationframehref('" + HttpUtility.JavaScriptStringEncode(file) + "?taskid=" + pamd.TaskID + "');</script>");
             Response.End();
         }
     }
