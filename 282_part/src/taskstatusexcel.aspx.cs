@@ -149,6 +149,14 @@ public partial class excel_taskstatusexcel : Common.Base
             strWhere += " and taskid='" + taskid + "'";
             subtablewhere += " and taskid='" + taskid + "'";
         }
+        if (u.usertype == 1)
+            strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
+        else if (u.usertype == 3)
+            strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
+        else if (u.usertype == 2)
+            strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
+        else if (u.usertype == 6)
+            strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         if (!string.IsNullOrEmpty(pt.startTime))
         {
             DateTime env = System.DateTime.Parse(pt.startTime);
