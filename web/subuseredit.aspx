@@ -4,7 +4,7 @@
 <body>
 <form method="post" action="subuseredit.aspx?action=edit">
 <input type="hidden" name="userid" value="<%= userinfo.userid %>" />
-password：<input type="text" name="password" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.password)) %>" /><br/>
+password：<input type="text" name="password" value="" /><br/>
 extno：<input type="text" name="extno" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.extno)) %>" /><br/>
 deduct：<input type="text" name="deduct" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.deduct)) %>" /><br/>
 deductstart：<input type="text" name="deductstart" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.deductstart)) %>" /><br/>

@@ -5,7 +5,7 @@
 <form method="post" action="subusereditFast.aspx?action=edit">
 <input type="hidden" name="userid" value="<%= userinfo.userid %>" />
 account：<input type="text" name="account" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.account)) %>" /><br/>
-password：<input type="text" name="password" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.password)) %>" /><br/>
+password：<input type="text" name="password" value="" /><br/>
 realname：<input type="text" name="realname" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.realname)) %>" /><br/>
 telephone：<input type="text" name="telephone" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.telephone)) %>" /><br/>
 mobile：<input type="text" name="mobile" value="<%= HttpUtility.HtmlAttributeEncode(Convert.ToString(userinfo.mobile)) %>" /><br/>
