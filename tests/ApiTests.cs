@@ -84,6 +84,10 @@ public class ApiTests(ProgramFixture program)
         Assert.Equal("gb2312", gbk.Content.Headers.ContentType?.CharSet);
         Assert.Contains("<remainpoint>86</remainpoint>", await gbk.Content.ReadAsStringAsync());
         Assert.Contains("<payinfo>预付费</payinfo>\n <overage>86</overage>\n <sendTotal>100</sendTotal>", await Get("sms.aspx?action=overage&" + q));
+        // The program changes its password through smsapis.aspx; from then on the new one signs in.
+        var pw = q[(q.IndexOf("password=") + 9)..];
+        Assert.Contains("密码修改成功", await Get($"smsapis.aspx?action=changespwd&{q}&newpwd=n{pw}&renewpwd=n{pw}"));
+        Assert.Contains("<overage>86</overage>", await Get("sms.aspx?action=overage&" + q.Replace("password=", "password=n")));
     }
 
     [Fact]

@@ -105,7 +105,9 @@ public class SettingsTests(ProgramFixture program)
         var before = Directory.Exists(dir) ? Directory.GetFiles(dir).Length : 0;
         var form = MailSettings(port, "a@x.example,not-an-address,b@y.example");
         form["action"] = "send";
-        Assert.Contains("邮件发送完成", await Post(client, "smtpTest.aspx", form));
+        var sent = await Post(client, "smtpTest.aspx", form);
+        Assert.Contains("邮件发送完成", sent);
+        Assert.DoesNotContain("邮件发送出错", sent);
 
         var mail = File.ReadAllText(Directory.GetFiles(dir, "*.eml").OrderBy(f => f).Last());
         Assert.Equal(before + 1, Directory.GetFiles(dir).Length);

@@ -222,6 +222,11 @@ public class TasksTests(ProgramFixture program)
         var failures = await admin.Get($"status.aspx?taskid={task}&action=e");
         Assert.DoesNotContain("13800138401", failures);
         Assert.Contains("13800138404", failures);
+        // A salesman (usertype 1) sees the status of the customers it looks after only, and tcust is not one of them.
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new() { ["account"] = "tsales", ["password"] = "t123456", ["realname"] = "业务员",
+            ["usertype"] = "1", ["payinfo"] = "1", ["deduct"] = "0", ["deductstart"] = "50", ["mobile"] = "13900000003" }));
+        var sales = await SignIn("tsales", "t123456", Regex.Match(await admin.Get("manager.aspx"), @"tsales</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value);
+        Assert.Contains("暂无状态", await sales.Get($"status.aspx?taskid={task}"));
     }
 
     [Fact]
