@@ -791,14 +791,15 @@ public class SmSWebService : System.Web.Services.WebService
             }
 
             /*回复开通状态*/
-            if (u.iscall != null)
+            int iscall = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
-                int.Parse(u.iscall);
+                iscall = int.Parse(u.iscall);
             }
             /*添加主任务*/
             string filepath = "";
 
-            int parenttaskID = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, int.Parse(u.iscall), startime, number, configInfo, opflags, out filepath);
+            int parenttaskID = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, iscall, startime, number, configInfo, opflags, out filepath);
             if (parenttaskID > 0)
             {
                 return new WsSendResponse("Success", "ok", u.point - u.isusedpoint - number, parenttaskID, phonearray.Length);

@@ -764,14 +764,15 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                     return new WsSendResponse("Faild", "账户余额不足，请充值！", 0, 0, 0);
                 }
             }
-            if (u.iscall != null)
+            int iscall = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
 
-                int.Parse(u.iscall);
+                iscall = int.Parse(u.iscall);
 
             }
             string filepath = "";
-            int ret = this.addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, int.Parse(u.iscall.ToString()), startime, mobilecount(content.Length, u.smslong, romdom), filepath);
+            int ret = this.addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, iscall, startime, mobilecount(content.Length, u.smslong, romdom), filepath);
 
 
             if (ret > 0)
@@ -1979,10 +1980,11 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                     return CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_110003 + "";
                 }
             }
-            if (u.iscall != null)
+            int iscall = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
 
-                int.Parse(u.iscall);
+                iscall = int.Parse(u.iscall);
 
             }
             string filepath = "";
@@ -1991,7 +1993,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
             {
                 issend = 1;
             }
-            int ret = this.addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, int.Parse(u.iscall.ToString()), startime, mobilecount(content.Length, u.smslong, romdom), MsgId, issend, filepath);
+            int ret = this.addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, iscall, startime, mobilecount(content.Length, u.smslong, romdom), MsgId, issend, filepath);
 
 
             if (ret > 0)
@@ -2194,14 +2196,15 @@ public class SmSWmgwWebService : System.Web.Services.WebService
             }
 
 
-            if (u.iscall != null)
+            int iscall = 0;
+            if (!string.IsNullOrEmpty(u.iscall))
             {
 
-                int.Parse(u.iscall);
+                iscall = int.Parse(u.iscall);
 
             }
             string filepath = "";
-            int ret = this.addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", int.Parse(u.iscall.ToString()), startTime, msgcount, extno, out filepath);
+            int ret = this.addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", iscall, startTime, msgcount, extno, out filepath);
 
 
             if (ret > 0)

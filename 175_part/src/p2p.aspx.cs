@@ -201,7 +201,7 @@ public partial class p2p : Base, IRequiresSessionState
               sb.ToString(),
               mobileContentList,
               phonelength, u,
-              2, rondom + "", int.Parse(u.iscall),
+              2, rondom + "", string.IsNullOrEmpty(u.iscall) ? 0 : int.Parse(u.iscall),
               sendTime,
               phoneContentLength,
               out filePath);

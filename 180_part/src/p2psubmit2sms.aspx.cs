@@ -163,7 +163,7 @@ public partial class p2psubmit2sms : Common.Base
         {
             
             int userIscall = 0;
-            if (u.iscall != null)
+            if (!string.IsNullOrEmpty(u.iscall))
             {
                 userIscall = int.Parse(u.iscall);
             }

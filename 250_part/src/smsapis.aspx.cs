@@ -599,7 +599,7 @@ public class smsapis : Common.Base,IRequiresSessionState
                 return CreateResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
             }
             int taskme = u.userid, iscalls = 0;
-            if (u.iscall != null)
+            if (!string.IsNullOrEmpty(u.iscall))
             {
                 iscalls = int.Parse(u.iscall);
             }

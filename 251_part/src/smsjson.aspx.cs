@@ -572,7 +572,7 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
             else
             {
                 int iscalls = 0;
-                if (u.iscall != null)
+                if (!string.IsNullOrEmpty(u.iscall))
                 {
                     iscalls = int.Parse(u.iscall);
                 }

@@ -735,7 +735,7 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                 }
             }
             int iscallValue = 0;
-            if (u.iscall != null) { iscallValue = int.Parse(u.iscall); }
+            if (!string.IsNullOrEmpty(u.iscall)) { iscallValue = int.Parse(u.iscall); }
             string filepath = "";
             int taskid = addparenttask(mobile, arrmobile, content, u, arrmobile.Length, u.userid, extno, iscallValue, startime, totalcount, out filepath);
             if (taskid > 0)
@@ -1315,7 +1315,7 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                 }
             }
             int iscallValue = 0;
-            if (u.iscall != null) { iscallValue = int.Parse(u.iscall); }
+            if (!string.IsNullOrEmpty(u.iscall)) { iscallValue = int.Parse(u.iscall); }
             string filepath = "";
             int taskid = addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", iscallValue, startTime, msgcount, extno, out filepath);
             if (taskid > 0)

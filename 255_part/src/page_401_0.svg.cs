@@ -378,7 +378,7 @@ public class smssend : Base, System.Web.SessionState.IRequiresSessionState
                 }
             }
             int iscall = 0;
-            if (u.iscall != null) iscall = int.Parse(u.iscall);
+            if (!string.IsNullOrEmpty(u.iscall)) iscall = int.Parse(u.iscall);
             string filepath = "";
             int taskid = addparenttask(mobile, phonearray, content, u, phonearray.Length, u.userid, extno, iscall, startime, totalcount, out filepath);
             if (taskid > 0)
