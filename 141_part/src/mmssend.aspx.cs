@@ -500,7 +500,8 @@ public partial class mmssend : Base
             if (lastchar.Equals(",")) {
                 mobile = mobile.Substring(0, mobile.Length-1);
             }
-            string[] mobileArr = mobile.Split(",".ToCharArray());
+            string[] mobileArr = mobile.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            mobile = string.Join(",", mobileArr);
 
             int totalcountlt = mobileArr.Length;
             if (u.payinfo == 0 && totalcountlt > (u.mmspoint - u.mmsisusedpoint))
