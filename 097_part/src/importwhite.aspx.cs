@@ -57,7 +57,7 @@ public partial class importwhite : Common.Base
             if (mdl != null)
                 oldphone = mdl.mobile;
 
-            phones = phones.Replace("\r\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
+            phones = phones.Replace("\r\n", ",").Replace("\n", ",").Replace("_", "").Replace("-", "").Replace(" ", "");
 
             string last = phones.Substring(phones.Length - 1);
             if (last.Equals(","))
