@@ -33,7 +33,7 @@ public class delmanager : Base, System.Web.SessionState.IRequiresSessionState
         userid = Request["userid"];
         u = (user)Session["userinfo"];
         string action = Request["action"];
-        if (!string.IsNullOrEmpty(action) && action.Equals("set"))
+        if (!string.IsNullOrEmpty(action) && action.Equals("set") && checkright(602))
         {
             setinter();
         }
