@@ -111,11 +111,11 @@ public class _customeredit : Common.Base, System.Web.SessionState.IRequiresSessi
         {
             if (groupid.Equals(dr["groupid"].ToString()))
             {
-                result += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + dr["groupname"].ToString() + "</option>";
+                result += "<option value=\"" + dr["groupid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
             else
             {
-                result += "<option value=\"" + dr["groupid"].ToString() + "\">" + dr["groupname"].ToString() + "</option>";
+                result += "<option value=\"" + dr["groupid"].ToString() + "\">" + HttpUtility.HtmlEncode(dr["groupname"].ToString()) + "</option>";
             }
 
         }
