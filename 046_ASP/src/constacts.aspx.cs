@@ -1410,7 +1410,7 @@ public partial class _constacts : Base
     /// <returns></returns>
     private static string jsHtmlEscape(string value)
     {
-        return value == null ? value : System.Web.HttpUtility.HtmlEncode(value).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+        return System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.HtmlEncode(value));
     }
     /// <summary>
     /// 只保留逗号分隔的整数ID

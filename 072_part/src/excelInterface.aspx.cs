@@ -96,12 +96,7 @@ public partial class excelInterface : Common.Base
                         // by GetBakNameList must be a column in the data table or the indexer
                         // throws. A value holding a comma, quote or line break is written quoted,
                         // with inner quotes doubled.
-                        string cell = datas.Rows[i][titleName].ToString();
-                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                        {
-                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
-                        }
-                        tablestring = tablestring + cell + ",";
+                        tablestring = tablestring + Common.StringHelper.CsvField(datas.Rows[i][titleName].ToString()) + ",";
                     }
                     // Every data row, including the last, ends with a separator before the
                     // newline, so rows carry one more field than the header.

@@ -121,7 +121,7 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
                         // Data cells are looked up by the stored column names, so each row follows
                         // the heading order.
                         name = dt.Rows[j]["name"].ToString();
-                        strvalue = strvalue + CsvField(dt1.Rows[i][name].ToString()) + ",";
+                        strvalue = strvalue + Common.StringHelper.CsvField(dt1.Rows[i][name].ToString()) + ",";
                     }
                     strvalue += "\n";
                     resp.Write(strvalue);
@@ -133,14 +133,5 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
 
         // Ending here keeps page markup out of the CSV.
         resp.End();
-    }
-
-    private static string CsvField(string v)
-    {
-        if (v.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-        {
-            return "\"" + v.Replace("\"", "\"\"") + "\"";
-        }
-        return v;
     }
 }

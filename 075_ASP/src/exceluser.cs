@@ -125,12 +125,7 @@ public class excelUser : Common.Base, IRequiresSessionState
 
                         // A value holding a comma, quote or line break is written quoted, with inner
                         // quotes doubled.
-                        string cell = tableData.Rows[i][colName].ToString();
-                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                        {
-                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
-                        }
-                        DataS = DataS + cell + ",";
+                        DataS = DataS + StringHelper.CsvField(tableData.Rows[i][colName].ToString()) + ",";
                         if (tableData.Rows[i]["price"].ToString() != null && tableData.Rows[i]["price"].ToString() != "")
                         {
                             // Throws on a non-numeric price, which aborts the export midway; the

@@ -128,9 +128,11 @@ public partial class _guestbook : Common.Base
       new GuestbookBLL().Delete(id);
   }
 
-  private bool inScope(int id)
+  /// <summary>
+  /// 按账户类型加上可查看的客户范围
+  /// </summary>
+  private string scopeCondition(string condition)
   {
-      string condition = " id=" + id;
       if (u.usertype == 1)
       {
           condition = condition + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
@@ -147,6 +149,12 @@ public partial class _guestbook : Common.Base
       {
           condition = condition + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
       }
+      return condition;
+  }
+
+  private bool inScope(int id)
+  {
+      string condition = scopeCondition(" id=" + id);
       int count = 0;
       List<Model.Guestbook> list = new GuestbookBLL().GetPageList(1, 1, condition, "*", out count, "order by id desc");
       return list != null && list.Count > 0;
@@ -214,24 +222,8 @@ public partial class _guestbook : Common.Base
   public string getList()
   {
       string result = "";
-      string condition = " 1=1 ";
+      string condition = scopeCondition(" 1=1 ");
       int count = 0;
-      if (u.usertype == 1)
-      {
-          condition = condition + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
-      }
-      else if (u.usertype == 3)
-      {
-          condition = condition + " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
-      }
-      else if (u.usertype == 2)
-      {
-          condition = condition + " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
-      }
-      else if (u.usertype == 6)
-      {
-          condition = condition + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
-      }
 
       string fields = "*";
 

@@ -257,7 +257,7 @@ public partial class mmsdraftedit : Common.Base
                 int allFrame = mmFile.FrameCount;
                 if (allFrame > 0)
                 {
-                    sinfos.Append("document.getElementById('mmstitle').value='").Append(EscapeJs(mmFile.Subject)).Append("';");
+                    sinfos.Append("document.getElementById('mmstitle').value='").Append(System.Web.HttpUtility.JavaScriptStringEncode(mmFile.Subject)).Append("';");
                     for (int i = 0; i < allFrame; i++)
                     {
                         SeldeVan.MMs.MMLib.MMFrame frame = mmFile.GetFrame(i);
@@ -490,15 +490,6 @@ public partial class mmsdraftedit : Common.Base
             LogsHelper.Error("mmsdraftedit {0} # ", ex.ToString());
         }
         return "";
-    }
-
-    private string EscapeJs(string s)
-    {
-        if (string.IsNullOrEmpty(s))
-        {
-            return "";
-        }
-        return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 
     //创建随机数函数

@@ -108,12 +108,7 @@ public partial class excelInterfaceGroupRelation : Common.Base
                         cName = dtTitle.Rows[k]["name"].ToString();
                         // Each title name must exist as a column of the data table, or the indexer
                         // throws and the export fails partway through.
-                        string cell = dtData.Rows[j][cName].ToString();
-                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                        {
-                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
-                        }
-                        tableSum = tableSum + cell + ",";
+                        tableSum = tableSum + StringHelper.CsvField(dtData.Rows[j][cName].ToString()) + ",";
                     }
                     tableSum = tableSum + "\n";
                     // Each line is written as soon as it is built, then the buffer is cleared so

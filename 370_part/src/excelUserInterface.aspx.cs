@@ -128,12 +128,7 @@ public partial class excelUserInterface : Common.Base, IRequiresSessionState
                             // read. Each name must match a column in the data table, or the
                             // indexer throws.
                             names = namedt.Rows[j]["name"].ToString();
-                            string cell = datadt.Rows[i][names].ToString();
-                            if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                            {
-                                cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
-                            }
-                            cellData += cell + ",";
+                            cellData += StringHelper.CsvField(datadt.Rows[i][names].ToString()) + ",";
                         }
                         // Every data cell, including the last, is followed by a comma before the
                         // line break.

@@ -109,12 +109,7 @@ public partial class excelInterfaceConfig : Common.Base, IRequiresSessionState
                     for (int item = 0; item < iFiledCount; item++)
                     {
                         field = dt.Rows[item]["name"].ToString();
-                        string cell = dtData.Rows[i][field].ToString();
-                        if (cell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
-                        {
-                            cell = "\"" + cell.Replace("\"", "\"\"") + "\"";
-                        }
-                        strline += cell + ",";
+                        strline += StringHelper.CsvField(dtData.Rows[i][field].ToString()) + ",";
                     }
                     strline += "\n";
                     resp.Write(strline);

@@ -228,6 +228,18 @@ namespace Common
             return str ?? "";
         }
 
+        /// <summary>
+        /// CSV 字段：含逗号、引号或换行时加引号，内部引号双写
+        /// </summary>
+        public static string CsvField(string value)
+        {
+            if (value.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+            {
+                return "\"" + value.Replace("\"", "\"\"") + "\"";
+            }
+            return value;
+        }
+
         public static string[] SplitString(string str, string split)
         {
             return str.Split(new string[] { split }, StringSplitOptions.None);
