@@ -42,9 +42,9 @@ namespace ASP {
             WriteUTF8ResourceString(@__w, 0, 1590, false);
             __w.Write(userinfo.userid);
             __w.Write("\" name=\"userid\" >\r\n\t\t\t\t\t<tr>\r\n\t\t\t\t\t<td height=\"25\" width=\"20%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t\t账号\r\n\t\t\t\t\t：</td>\r\n\t\t\t\t\t<td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t\t\r\n\t\t\t\t\t\t<input id=\"account\" style=\"width:125px\" type=\"text\" value=\"");
-            __w.Write(userinfo.account);
+            __w.Write(HttpUtility.HtmlAttributeEncode(userinfo.account));
             WriteUTF8ResourceString(@__w, 1590, 356, false);
-            __w.Write(userinfo.password);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.password));
             WriteUTF8ResourceString(@__w, 1946, 434, false);
             __w.Write( getCustomGroup(userinfo.custgroupid));
             WriteUTF8ResourceString(@__w, 2380, 288, false);
@@ -354,7 +354,7 @@ namespace ASP {
                 __w.Write("checked=\"checked\"");
             }
             WriteUTF8ResourceString(@__w, 16153, 494, false);
-            __w.Write(userinfo.Remark);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.Remark));
             __w.Write("</textarea>\r\n\t\t\t\t        </td>\r\n\t\t\t\t    </tr>\r\n                    \r\n\t\t\t\t    ");
             if(checkright(41001)) {
                 __w.Write("\r\n                <tr>\r\n\t\t\t\t<td height=\"25\" width=\"30%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t报告上行获取方式\r\n\t\t\t\t：</td>\r\n\t\t\t\t<td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t\t<input type=\"radio\" name=\"getreportmotype\" ");
@@ -366,9 +366,9 @@ namespace ASP {
                     __w.Write("checked=\"checked\"");
                 }
                 WriteUTF8ResourceString(@__w, 16647, 370, false);
-                __w.Write(userinfo.reporturls);
+                __w.Write(HttpUtility.HtmlAttributeEncode(userinfo.reporturls));
                 WriteUTF8ResourceString(@__w, 17017, 357, false);
-                __w.Write(userinfo.mourls);
+                __w.Write(HttpUtility.HtmlAttributeEncode(userinfo.mourls));
                 __w.Write("\" name=\"mourls\"  maxlength=\"512\" nullable=\"false\" errMsg=\"推送上行地址\" valueType=\"STRING\" />\r\n\t\t\t\t</td>\r\n\t\t\t\t</tr>\r\n                ");
             } else {  
                 __w.Write("  \r\n                  <tr>\r\n                  <td colspan=\"2\">\r\n                  <input type=\"hidden\" name=\"getreportmotype\" id=\"getreportmotype\"  value=\"");
