@@ -262,15 +262,15 @@ public partial class _taskstatus : Common.Base
                 string realTaskid = "";
                 if (item.mid.IndexOf("-") != -1)
                     realTaskid = item.mid.Substring(0, item.mid.IndexOf("-"));
-                taskStr += "<TR><td style='padding-left:5px;'>" + item.taskid + "</td><td>" + username + "</td><td>" + item.mobile + "</td><td>" + item.mobilearea
-                            + "</td><td>" + realTaskid + "</td><td>" + interfaceName + "</td><td><input name='recordCount11' type='text' value='"
+                taskStr += "<TR><td style='padding-left:5px;'>" + item.taskid + "</td><td>" + HttpUtility.HtmlEncode(username) + "</td><td>" + HttpUtility.HtmlEncode(item.mobile) + "</td><td>" + HttpUtility.HtmlEncode(item.mobilearea)
+                            + "</td><td>" + HttpUtility.HtmlEncode(realTaskid) + "</td><td>" + HttpUtility.HtmlEncode(interfaceName) + "</td><td><input name='recordCount11' type='text' value='"
                             + statusName + "' style='background:#FFFFFF;border:none;color: #1D6E83;height: 21px;line-height:21px;text-align:center;width:80px;'/></td><td ids='addtime" + item.taskid + "'>" + item.addtime + "</td><td ids='deliverTime" + item.taskid + "'>" + receivetime + "</td>";
                 if (isshow == "1")
-                    taskStr += "<td>" + item.SubmitErrorCode + "</td><td>" + item.ReportErrorCode + "</td>";
+                    taskStr += "<td>" + HttpUtility.HtmlEncode(item.SubmitErrorCode) + "</td><td>" + HttpUtility.HtmlEncode(item.ReportErrorCode) + "</td>";
 
 
-                taskStr += "<td>" + item.ActualCount + "</td><td>" + item.AccessCode + "</td><td>" + item.ExtNo + "</td></tr>";
-                taskStr += "<tr><td colspan='20' align='right' onclick='copyText(document.getElementById(\"taskid" + item.mid + "\"))' ><div style='text-align:right;' id='taskid" + item.mid + "'>" + item.content + "</div></td></TR>";
+                taskStr += "<td>" + item.ActualCount + "</td><td>" + HttpUtility.HtmlEncode(item.AccessCode) + "</td><td>" + HttpUtility.HtmlEncode(item.ExtNo) + "</td></tr>";
+                taskStr += "<tr><td colspan='20' align='right' onclick='copyText(document.getElementById(\"taskid" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(item.mid)) + "\"))' ><div style='text-align:right;' id='taskid" + HttpUtility.HtmlEncode(item.mid) + "'>" + HttpUtility.HtmlEncode(item.content) + "</div></td></TR>";
             }
         }
         else
