@@ -87,7 +87,7 @@ public partial class _uploadexcel : Base, System.Web.SessionState.IRequiresSessi
         if (ext.Equals(".xls")
             || ext.Equals(".xlsx"))
         {
-            string cas_file_path = "~/sendfile/uploadexcel/uploadsxls" + DateTime.Now.Year + "" + DateTime.Now.Minute + "" + DateTime.Now.Second + ext;
+            string cas_file_path = "~/sendfile/uploadexcel/uploadsxls" + DateTime.Now.Year + "" + DateTime.Now.Minute + "" + DateTime.Now.Second + Guid.NewGuid().ToString("N") + ext;
             string strpath = this.Server.MapPath(cas_file_path);
 
             // The file is saved first because the loaders read from a path, not from the stream.
