@@ -678,7 +678,7 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
         {
             foreach (DataRow user in ds.Tables[0].Rows)
             {
-                s += "<option value=\"" + user["userid"] + "\">" + user["realname"] + "</option>";
+                s += "<option value=\"" + user["userid"] + "\">" + Server.HtmlEncode(user["realname"].ToString()) + "</option>";
             }
         }
         else
