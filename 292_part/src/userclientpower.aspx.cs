@@ -219,13 +219,13 @@ public partial class _userclientpower : Common.Base
 
         // Clears the rights of every other user of the same usertype, leaving out this user and
         // user id 10; the insert below then copies this user's rows to those same users. It runs
-        // against tbl_usermenu, a different table from tbl_usermenu_client, which edit() writes
+        // against tbl_usermenu_client, the table that edit() writes
         // and the tree reads.
-        userbll.ExecuteSql("delete from tbl_usermenu where userid in (select userid from tbl_user where usertype="
+        userbll.ExecuteSql("delete from tbl_usermenu_client where userid in (select userid from tbl_user where usertype="
             + userinfo.usertype + " and userid<>10 and userid<>" + userinfo.userid + ")");
 
         //同类型的其他用户 插入该用户的权限
-        userbll.ExecuteSql("insert into tbl_usermenu(userid,menuid) select b.userid,a.menuid from tbl_usermenu a,tbl_user b where a.userid="
+        userbll.ExecuteSql("insert into tbl_usermenu_client(userid,menuid) select b.userid,a.menuid from tbl_usermenu_client a,tbl_user b where a.userid="
             + userinfo.userid + " and  b.usertype=" + userinfo.usertype + " and b.userid<>" + userinfo.userid + " and b.userid<>10"
             );
 
