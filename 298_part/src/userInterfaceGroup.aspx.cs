@@ -150,11 +150,11 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
                     //删除原来组的通道
                     delInterface(smsinterfaceGroupIds, 0);
 
-                    string sql = "update tbl_user set interfaceGroupId=" + int.Parse(smsinterfaceGroupIds) + " where " + users;
-                    DbHelperSQL.ExecuteSql(sql);
-
                     //添加新组
                     addinterface(smsinterfaceGroupIds, 0);
+
+                    string sql = "update tbl_user set interfaceGroupId=" + int.Parse(smsinterfaceGroupIds) + " where " + users;
+                    DbHelperSQL.ExecuteSql(sql);
                     str = str + "短信通道组设置为" + this.Request["smsinterfaceGroupIds"] + "成功";
                 }
                 else if (!string.IsNullOrEmpty(this.Request["smsinterfaceGroupIds"]) && this.Request["smsinterfaceGroupIds"].Equals("x"))
@@ -226,11 +226,11 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
                     //删除原来组的通道
                     delInterface(smsinterfaceGroupIds, 0);
 
-                    string sql = "update tbl_user set interfaceGroupId=" + int.Parse(smsinterfaceGroupIds) + " where " + users;
-                    DbHelperSQL.ExecuteSql(sql);
-
                     //添加新组
                     addinterface(smsinterfaceGroupIds, 0);
+
+                    string sql = "update tbl_user set interfaceGroupId=" + int.Parse(smsinterfaceGroupIds) + " where " + users;
+                    DbHelperSQL.ExecuteSql(sql);
                     str = str + "短信通道组设置为" + this.Request["smsinterfaceGroupIds"] + "成功";
                 }
                 else if (!string.IsNullOrEmpty(this.Request["smsinterfaceGroupIds"]) && this.Request["smsinterfaceGroupIds"].Equals("x"))
@@ -318,15 +318,15 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         UserBLL bll = new UserBLL();
         if (ismms == 0)
         {
-            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + " and interfaceGroupId=" + int.Parse(interfaceGroupIds) + ") and ismms=0");
+            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + ") and ismms=0");
         }
         else if (ismms == 1)
         {
-            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + " and interfaceMMSGroupId=" + int.Parse(interfaceGroupIds) + ") and ismms=1");
+            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + ") and ismms=1");
         }
         else if (ismms == 2)
         {
-            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + " and interfaceVmsGroupId=" + int.Parse(interfaceGroupIds) + ") and ismms=2");
+            bll.DeleteInterface("delete from tbl_userinterface where userid in (select userid from tbl_user where " + users + ") and ismms=2");
         }
     }
 
@@ -426,7 +426,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         businessaccount = this.Request["businessaccount"];
         if (!string.IsNullOrEmpty(businessaccount))
         {
-            strsql = strsql + " and userid in(select userid from tbl_user where businessuserid= (select userid from tbl_user where account like '%" + businessaccount.Replace("'", "''") + "%'))";
+            strsql = strsql + " and userid in(select userid from tbl_user where businessuserid in (select userid from tbl_user where account like '%" + businessaccount.Replace("'", "''") + "%'))";
         }
         smsinterfacegroup = this.Request["smsinterfacegroup"];
         if (!string.IsNullOrEmpty(smsinterfacegroup))
