@@ -296,7 +296,7 @@ public partial class userInterfacenum : Common.Base, System.Web.SessionState.IRe
         businessaccount = Request["businessaccount"];
         if (!string.IsNullOrEmpty(businessaccount))
         {
-            strWhere += " and userid in(select userid from tbl_user where businessuserid= (select userid from tbl_user where account like '%" + SqlText(businessaccount) + "%'))";
+            strWhere += " and userid in(select userid from tbl_user where businessuserid in (select userid from tbl_user where account like '%" + SqlText(businessaccount) + "%'))";
         }
         smsinterfacegroup = Request["smsinterfacegroup"];
         if (!string.IsNullOrEmpty(smsinterfacegroup))
