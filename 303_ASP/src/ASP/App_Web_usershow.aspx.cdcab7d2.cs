@@ -772,7 +772,7 @@ namespace ASP {
                 @__w.Write("</td>\r\n\t\t\t\t            </tr>\r\n\t\t\t\t            </table>\r\n\t\t\t\t\t        \r\n\t\t\t\t        </td>\r\n\t\t\t\t    </tr>\r\n                ");
             }
             base.WriteUTF8ResourceString(@__w, 31069, 374, false);
-            @__w.Write(HttpUtility.JavaScriptStringEncode(Request["userid"]));
+            @__w.Write(HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(Request["userid"])));
             @__w.Write("');\" value=\"清空\" /><br/>\r\n                            <div class=\"imgInfo\">");
             @__w.Write(ImgUnfoHtml);
             base.WriteUTF8ResourceString(@__w, 31443, 359, false);
