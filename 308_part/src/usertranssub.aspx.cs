@@ -93,7 +93,7 @@ public partial class userTransSub : Common.Base
                     WriteJs("alert('转移失败！可能该账号没有下级客户！','');");
                     return;
                 }
-                int k = ubll.ExecuteSql("update tbl_user set parentuserid=" + newparantuserid + " where parentuserid=" + olduserid);
+                int k = ubll.ExecuteSql("update tbl_user set parentuserid=" + newparantuserid + " where parentuserid=" + olduserid + " and userid<>" + newparantuserid);
                 if (k > 0)
                 {
                     Model.Log log = new Model.Log();
