@@ -254,13 +254,13 @@ public partial class _uservoucherday : Base,System.Web.SessionState.IRequiresSes
         //拼接--操作人员充值的记录列表
         sb.Append("  or (userid in (select userid from tbl_voucher where optuserid=").Append(u.userid).Append(") and smsoptuserid=").Append(u.userid).Append(" ");
         // The inner alternative repeats the date and text filters, so a change to one filter list
-        // has to be made in both places for both SMS and MMS. Here the bare dates carry no time
-        // part, unlike the first alternative, which appends 00:00:00 and 23:59:59.
-        sb.Append(" and smscreatetime>='").Append(SqlText(starttime)).Append("'");
-        sb.Append(" and smscreatetime<='").Append(SqlText(endtime)).Append("' ");
+        // has to be made in both places for both SMS and MMS. Here, as in the first alternative,
+        // the dates get 00:00:00 and 23:59:59.
+        sb.Append(" and smscreatetime>='").Append(SqlText(starttime)).Append(" 00:00:00'");
+        sb.Append(" and smscreatetime<='").Append(SqlText(endtime)).Append(" 23:59:59' ");
         sbsms.Append("  or (userid in (select userid from tbl_voucher where optuserid=").Append(u.userid).Append(") and mmsoptuserid=").Append(u.userid).Append("");
-        sbsms.Append(" and mmscreatetime>='").Append(SqlText(starttime)).Append("' ");
-        sbsms.Append(" and mmscreatetime<='").Append(SqlText(endtime)).Append("' ");
+        sbsms.Append(" and mmscreatetime>='").Append(SqlText(starttime)).Append(" 00:00:00' ");
+        sbsms.Append(" and mmscreatetime<='").Append(SqlText(endtime)).Append(" 23:59:59' ");
         if (!string.IsNullOrEmpty(company))
         {
             sb.Append(" and (charindex('").Append(SqlText(company)).Append("',company)>0)");
@@ -439,7 +439,7 @@ public partial class _uservoucherday : Base,System.Web.SessionState.IRequiresSes
                     }
 
                     result +=
-                                    "<TR><td style='padding-left:5px;'>" + cov.account + "</td><td>" + cov.statistime + "</td><td>" + cov.serviceaccount + "</td><td>" + cov.financialaccount + "</td><td>" + cov.businessaccount + "</td><td>" + smsaverage + "</td><td>" + mmsaverage + "</td><td></td></TR>";
+                                    "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(cov.account) + "</td><td>" + cov.statistime + "</td><td>" + HttpUtility.HtmlEncode(cov.serviceaccount) + "</td><td>" + HttpUtility.HtmlEncode(cov.financialaccount) + "</td><td>" + HttpUtility.HtmlEncode(cov.businessaccount) + "</td><td>" + smsaverage + "</td><td>" + mmsaverage + "</td><td></td></TR>";
 
                 }
 
