@@ -171,8 +171,8 @@ public partial class _uservouchermmsday : Common.Base
 
         //获取充值记录中已操作的
         builder.Append("  or (userid in (select userid from tbl_voucher where optuserid=" + u.userid + ") and mmsoptuserid=" + u.userid + "");//管理账号充值的数据
-        builder.Append(" and mmscreatetime>='" + SqlText(starttime) + "' ");
-        builder.Append(" and mmscreatetime<='" + SqlText(endtime) + "' ");
+        builder.Append(" and mmscreatetime>='" + SqlText(starttime) + " 00:00:00' ");
+        builder.Append(" and mmscreatetime<='" + SqlText(endtime) + " 23:59:59' ");
         if (!string.IsNullOrEmpty(company))
         {
             builder.Append(" and (charindex('" + SqlText(company) + "',company)>0)");
@@ -231,11 +231,11 @@ public partial class _uservouchermmsday : Common.Base
                 {
                     allnumber += item.mmsallvoucher;
                     allmoney += item.mmsallmoney;
-                    html = html + "<TR><td style='padding-left:5px;'>" + item.account +
+                    html = html + "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(item.account) +
                         "</td><td>" + item.statistime +
-                        "</td><td>" + item.serviceaccount +
-                        "</td><td>" + item.financialaccount +
-                        "</td><td>" + item.businessaccount +
+                        "</td><td>" + HttpUtility.HtmlEncode(item.serviceaccount) +
+                        "</td><td>" + HttpUtility.HtmlEncode(item.financialaccount) +
+                        "</td><td>" + HttpUtility.HtmlEncode(item.businessaccount) +
                         "</td><td>" + item.mmsallvoucher.ToString("0") +
                         "</td><td>" + item.mmsaverage +
                         "</td><td>" + item.mmsallmoney.ToString("0") +
