@@ -236,11 +236,11 @@ public partial class _uservouchersmsday : Base
                     countmoney = countmoney + item.smsallmoney;
 
                     result += "<TR>";
-                    result += "<td style='padding-left:5px;'>" + item.account + "</td>";
+                    result += "<td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(item.account) + "</td>";
                     result += "<td>" + item.statistime + "</td>";
-                    result += "<td>" + item.serviceaccount + "</td>";
-                    result += "<td>" + item.financialaccount + "</td>";
-                    result += "<td>" + item.businessaccount + "</td>";
+                    result += "<td>" + HttpUtility.HtmlEncode(item.serviceaccount) + "</td>";
+                    result += "<td>" + HttpUtility.HtmlEncode(item.financialaccount) + "</td>";
+                    result += "<td>" + HttpUtility.HtmlEncode(item.businessaccount) + "</td>";
                     result += "<td>" + item.smsallvoucher.ToString("0") + "</td>";
                     result += "<td>" + item.smsaverage + "</td>";
                     result += "<td>" + item.smsallmoney.ToString("0") + "</td>";
