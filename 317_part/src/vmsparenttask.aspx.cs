@@ -161,6 +161,18 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
         {
             InterfaceBLL bll = new InterfaceBLL();
             string sql="update tbl_vms_task set status=0 where taskid="+DataConverter.StrToInt(taskid, 0);
+            if (u.usertype == 1)
+            {
+                sql += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
+            }
+            else if (u.usertype == 2)
+            {
+                sql += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
+            }
+            else if (u.usertype == 6)
+            {
+                sql += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
+            }
             bll.Update(sql);
         }
         private string getUser()
@@ -338,6 +350,10 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
                     else if (info.Status == 4)
                     {
                         container += "<td>手动完成</td>";
+                    }
+                    else if (info.Status == 5)
+                    {
+                        container += "<td>异常完成</td>";
                     }
                    
                     container+="<td>" + info.TotalCount + 
