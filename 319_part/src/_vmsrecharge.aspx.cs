@@ -263,7 +263,7 @@ public partial class _vmsrecharge : Base
         DbHelperSQL.ExecuteSql(sql);
 
         //帐户扣费记录
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(u.company) + "','语音扣费',2," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.Vmspoint - u.Vmsisusedpoint) + "," + this.u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(u.company) + "','语音扣费',2," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.Vmspoint - u.Vmsisusedpoint - Math.Abs(point)) + "," + this.u.userid + ")";
 
         DbHelperSQL.ExecuteSql(sql);
     }
@@ -291,7 +291,7 @@ public partial class _vmsrecharge : Base
         sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + userid + "," + this.u.userid + ",'" + SqlText(model.company) + "','语音扣除',2," + money + "," + price + ",'" + SqlText(remark) + "'," + (model.Vmspoint - model.Vmsisusedpoint - Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
         //帐户退还记录
-        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(u.company) + "','语音退还',2," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.Vmspoint - u.Vmsisusedpoint) + "," + this.u.userid + ")";
+        sql = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + this.u.userid + "," + this.u.userid + ",'" + SqlText(u.company) + "','语音退还',2," + money + "," + price + ",'" + SqlText(remark) + "'," + (u.Vmspoint - u.Vmsisusedpoint + Math.Abs(point)) + "," + this.u.userid + ")";
         DbHelperSQL.ExecuteSql(sql);
     }
 
