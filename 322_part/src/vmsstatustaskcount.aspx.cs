@@ -277,8 +277,8 @@ public partial class _vmsstatustaskcount : Base
                     laststatus = "手动完成";
                 }
                 tempstr += "<TR><td style='padding-left:5px;'>" + t.TaskID + "(" + laststatus + ")</td>"
-                               + "<td>" + t.account + "</td>"
-                               + "<td>" + t.realname + "</td>"
+                               + "<td>" + HttpUtility.HtmlEncode(t.account) + "</td>"
+                               + "<td>" + HttpUtility.HtmlEncode(t.realname) + "</td>"
                                 + "<td>" + t.TotalCount + "</td>"
                                 + "<td>" + t.success + "</td>"
                                + "<td>" + t.noknow + "</td>"
@@ -295,7 +295,7 @@ public partial class _vmsstatustaskcount : Base
 
         RecordCount = totalcount;
         int pageindexs  = DataConverter.StrToInt(StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]),1);
-        pageStr = MyPage.PageShow(pageSize, RecordCount, pageindexs, PageIndex, "endtime=" + HttpUtility.UrlEncode(endtime) + "&starttime=" + HttpUtility.UrlEncode(starttime) + "&taskid=" + HttpUtility.UrlEncode(TaskID) + "&status=" + HttpUtility.UrlEncode(status) + "&userid=" + HttpUtility.UrlEncode(userid) + "&company=" + HttpUtility.UrlEncode(company), "", "", "个信息")+"";
+        pageStr = MyPage.PageShow(pageSize, RecordCount, pageindexs, PageIndex, "endtime=" + HttpUtility.UrlEncode(endtime) + "&starttime=" + HttpUtility.UrlEncode(starttime) + "&taskid=" + HttpUtility.UrlEncode(TaskID) + "&status=" + HttpUtility.UrlEncode(status) + "&userid=" + HttpUtility.UrlEncode(userid) + "&company=" + HttpUtility.UrlEncode(company) + "&account=" + HttpUtility.UrlEncode(account), "", "", "个信息")+"";
         return tempstr;
     }
 }
