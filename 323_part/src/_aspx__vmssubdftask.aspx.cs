@@ -73,11 +73,11 @@ public partial class _vmssubdftask : Common.Base
 
             if (u.parentuserid == 0)
             {
-                if (postAction.Equals("finish"))
+                if (postAction.Equals("finish") && this.checkright(1012))
                 {
                     finishTask(Request["taskid"]);
                 }
-                else if (postAction.Equals("stop") )
+                else if (postAction.Equals("stop") && this.checkright(1013))
                 {
                     stopTask(Request["taskid"]);
                 }
