@@ -190,10 +190,14 @@ public partial class excel_voucherscountexcel : Base
             endtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         }
         where += " and createTime<='" + SafeSql(endtime) + "'";
-        where += "  or (optuserid=" + u.userid;
+        where += "  or (optuserid=" + u.userid + " and voucher<>0";
         if (!string.IsNullOrEmpty(vouchertype))
         {
-            where += " and vouchertype like '%" + SafeSql(vouchertype) + "%'";
+            where += " and vouchertype='" + SafeSql(vouchertype) + "'";
+        }
+        if (!string.IsNullOrEmpty(company))
+        {
+            where += " and userid in (select userid from tbl_user where charindex('" + SafeSql(company) + "',company)>0)";
         }
         if (!string.IsNullOrEmpty(ismms))
         {
