@@ -127,7 +127,7 @@ public partial class _white : Common.Base, System.Web.SessionState.IRequiresSess
                 {
                     mobile = sms.mobile.Substring(0, 107);
                 }
-                str += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + sms.id + "' />" + sms.account + "</div></td><td>" + sms.Company + "</td><td style='width:780px;padding-left:10px;'><div style='width:780px;word-break:break-all;line-height:20px;word-wrap:break-word;' title='" + mobile + "'>" + mobile + "......</td><td style='width:60px;padding-left:10px;'>" + mobilecount + "</td><td style='width:60px;padding-left:10px;'><a href='whiteedit.aspx?id=" + sms.id + "'>编辑</a></td></TR>";
+                str += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + sms.id + "' />" + HttpUtility.HtmlEncode(sms.account) + "</div></td><td>" + HttpUtility.HtmlEncode(sms.Company) + "</td><td style='width:780px;padding-left:10px;'><div style='width:780px;word-break:break-all;line-height:20px;word-wrap:break-word;' title='" + HttpUtility.HtmlEncode(mobile) + "'>" + HttpUtility.HtmlEncode(mobile) + "......</td><td style='width:60px;padding-left:10px;'>" + mobilecount + "</td><td style='width:60px;padding-left:10px;'><a href='whiteedit.aspx?id=" + sms.id + "'>编辑</a></td></TR>";
             }
         }
         else
@@ -136,7 +136,7 @@ public partial class _white : Common.Base, System.Web.SessionState.IRequiresSess
         }
         RecordCount = recordCnt;//总数量
         int pageidx = DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
-        this.pageStr = MyPage.PageShow(pageSize, this.RecordCount, pageidx, PageIndex, "account=" + account + "&company=" + Company, "", "", "个信息");
+        this.pageStr = MyPage.PageShow(pageSize, this.RecordCount, pageidx, PageIndex, "account=" + HttpUtility.UrlEncode(account) + "&company=" + HttpUtility.UrlEncode(Company), "", "", "个信息");
         return str;
     }
 
