@@ -33,7 +33,8 @@ public partial class _interfacegroupadd : Common.Base
                 Response.Write(sb.ToString());
                 Response.End();
             }
-            IsMms = int.Parse(Request["IsMms"]);
+            if (!string.IsNullOrEmpty(Request["IsMms"]))
+                IsMms = int.Parse(Request["IsMms"]);
             u = (user)obj;
             string action = Request["action"];
 
