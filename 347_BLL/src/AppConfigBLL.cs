@@ -99,6 +99,7 @@ namespace BLL
 
                 if (listKeyword != null && listKeyword.Count > 0)
                 {
+                    Dictionary<long, Dictionary<int, object>> loaded = new Dictionary<long, Dictionary<int, object>>();
                     foreach (Model.keyword entity in listKeyword)
                     {
                         Dictionary<int, object> kkz = new Dictionary<int, object>();
@@ -112,7 +113,7 @@ namespace BLL
                         if (!string.IsNullOrEmpty(entity.keywordz))
                         {
 
-                            keywordz = "";
+                            keywordz = entity.keywordz;
                             if (!string.IsNullOrEmpty(keywordz))
                             {
                                 string[] words = keywordz.Split("\n".ToCharArray());
@@ -128,15 +129,16 @@ namespace BLL
                         kkz.Add(0, keywordinfo);
 
                         kkz.Add(1, regexpTester);
-                        if (!keyword.ContainsKey(entity.InterfaceID))
+                        if (!loaded.ContainsKey(entity.InterfaceID))
                         {
-                            keyword.Add(entity.InterfaceID, kkz);
+                            loaded.Add(entity.InterfaceID, kkz);
                         }
                         else
                         {
-                            keyword[entity.InterfaceID] = kkz;
+                            loaded[entity.InterfaceID] = kkz;
                         }
                     }
+                    keyword = loaded;
                 }
                 else {
                     keyword = new Dictionary<long, Dictionary<int, object>>();
