@@ -91,7 +91,7 @@ namespace BLL
                 try
                 {
 
-                    objModel = dal.GetModel();
+                    objModel = dal.GetModels(id);
                     if (objModel != null)
                     {
                         int ModelCache = ConfigHelper.GetConfigInt("ModelCache");
