@@ -130,7 +130,7 @@ namespace BLL
                     sb.Append("<callbox>\n ");
                     sb.Append("<mobile>").Append(temp.Mobile).Append("</mobile>\n ");
                     sb.Append("<extno>").Append(temp.ExtNo).Append("</extno>\n ");
-                    sb.Append("<content>").Append(temp.Content).Append("</content>\n ");
+                    sb.Append("<content>").Append(System.Security.SecurityElement.Escape(temp.Content)).Append("</content>\n ");
                     sb.Append("<deliverTime>").Append(temp.DeliverTime).Append("</deliverTime>\n ");
                     sb.Append("</callbox>\n ");
                     sbid.Append(",").Append(temp.LOG_ID);
@@ -158,7 +158,7 @@ namespace BLL
                     sb.Append("<callbox>\n ");
                     sb.Append("<mobile>").Append(temp.mobile).Append("</mobile>\n ");
                     sb.Append("<taskid>").Append(temp.taskid).Append("</taskid>\n ");
-                    sb.Append("<content>").Append(temp.content).Append("</content>\n ");
+                    sb.Append("<content>").Append(System.Security.SecurityElement.Escape(temp.content)).Append("</content>\n ");
                     sb.Append("<receivetime>").Append(temp.updatetime).Append("</receivetime>\n ");
                     sb.Append("</callbox>\n ");
                     sbid.Append(",").Append(temp.id);
