@@ -3,6 +3,7 @@ using Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using System.Text;
 
 namespace BLL
@@ -109,8 +110,8 @@ namespace BLL
             {
                 statusList.Append("<task>\n   ");
                 statusList.Append("<taskid>").Append(task.taskID).Append("</taskid>\n   ");
-                statusList.Append("<taskname>").Append(task.taskName).Append("</taskname>\n   ");
-                statusList.Append("<msgContent>").Append(task.msgContent).Append("</msgContent>\n   ");
+                statusList.Append("<taskname>").Append(SecurityElement.Escape(task.taskName)).Append("</taskname>\n   ");
+                statusList.Append("<msgContent>").Append(SecurityElement.Escape(task.msgContent)).Append("</msgContent>\n   ");
                 statusList.Append("<msgCount>").Append(task.msgCount).Append("</msgCount>\n   ");
                 statusList.Append("<createTime>").Append(task.createTime).Append("</createTime>\n  ");
                 statusList.Append("</task>\n   ");
@@ -170,7 +171,7 @@ namespace BLL
                     statusList.Append("<callbox>\n ");
                     statusList.Append("<mobile>").Append(status.Mobile).Append("</mobile>\n ");
                     statusList.Append("<extno>").Append(status.ExtNo).Append("</extno>\n ");
-                    statusList.Append("<content>").Append(status.Content).Append("</content>\n ");
+                    statusList.Append("<content>").Append(SecurityElement.Escape(status.Content)).Append("</content>\n ");
                     statusList.Append("<deliverTime>").Append(status.DeliverTime).Append("</deliverTime>\n ");
                     statusList.Append("</callbox>\n ");
                     deleteSql.Append(",").Append(status.LOG_ID);
@@ -202,7 +203,7 @@ namespace BLL
                     statusList.Append("<callbox>\n ");
                     statusList.Append("<mobile>").Append(status.mobile).Append("</mobile>\n ");
                     statusList.Append("<taskid>").Append(status.taskid).Append("</taskid>\n ");
-                    statusList.Append("<content>").Append(status.content).Append("</content>\n ");
+                    statusList.Append("<content>").Append(SecurityElement.Escape(status.content)).Append("</content>\n ");
                     statusList.Append("<receivetime>").Append(status.updatetime).Append("</receivetime>\n ");
                     statusList.Append("<extno>").Append(status.Extno).Append("</extno>\n ");
                     statusList.Append("</callbox>\n ");
@@ -409,7 +410,7 @@ namespace BLL
         /// </summary>
         protected static string XmlFilter(string xml)
         {
-            xml = xml.Trim();
+            xml = (xml ?? string.Empty).Trim();
             if (string.IsNullOrEmpty(xml))
             {
                 return string.Empty;
@@ -543,13 +544,35 @@ namespace BLL
             var statusList = new StringBuilder();
             statusList.Append("{");
             statusList.Append("\"returnstatus\":\"").Append(returnstatus).Append("\",");
-            statusList.Append("\"message\":\"").Append(message).Append("\",");
+            statusList.Append("\"message\":\"").Append(JsonEscape(message)).Append("\",");
             statusList.Append("\"userid\":\"").Append(userid).Append("\",");
             statusList.Append("\"taskid\":\"").Append(taskid).Append("\",");
             statusList.Append("\"mobiles\":\"").Append(mobiles).Append("\",");
-            statusList.Append("\"contents\":\"").Append(contents).Append("\"");
+            statusList.Append("\"contents\":\"").Append(JsonEscape(contents)).Append("\"");
             statusList.Append("}");
             return statusList.ToString();
+        }
+
+        private static string JsonEscape(string s)
+        {
+            if (string.IsNullOrEmpty(s)) return s;
+            var sb = new StringBuilder(s.Length);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '"': sb.Append("\\\""); break;
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\t': sb.Append("\\t"); break;
+                    default:
+                        if (c < 0x20) sb.Append("\\u").Append(((int)c).ToString("x4"));
+                        else sb.Append(c);
+                        break;
+                }
+            }
+            return sb.ToString();
         }
 
         #endregion
