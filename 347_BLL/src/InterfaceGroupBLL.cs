@@ -383,11 +383,10 @@ namespace BLL
                     {
                         model.islongsms = Int32.Parse(dt.Rows[n]["islongsms"].ToString());
                     }
-                    // When issub is present, its value is written to islongsms and replaces the
-                    // value read from the islongsms column.
+                    // When issub is present, its value is written to issub.
                     if (dt.Rows[n]["issub"].ToString() != "")
                     {
-                        model.islongsms = Int32.Parse(dt.Rows[n]["issub"].ToString());
+                        model.issub = Int32.Parse(dt.Rows[n]["issub"].ToString());
                     }
                     if (dt.Rows[n]["charge"].ToString() != "")
                     {
