@@ -228,7 +228,7 @@ namespace BLL
             System.Collections.Generic.List<Model.user> lstUser = user.GetModelList(whereStr);
             if (lstUser != null && lstUser.Count > 0)
             {
-                string users = "1";
+                string users = "0";
                 foreach (Model.user userInfo in lstUser)
                 {
                     users = users + "," + userInfo.userid;
