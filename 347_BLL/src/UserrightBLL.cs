@@ -369,11 +369,11 @@ namespace BLL
                     {
                         model.islongsms = int.Parse(dt.Rows[n]["islongsms"].ToString());
                     }
-                    // The issub value is written into islongsms, so when issub is not empty it
-                    // overwrites the value read from the islongsms column just above.
+                    // The issub value is written into issub, separately from the islongsms
+                    // column read just above.
                     if (dt.Rows[n]["issub"].ToString() != "")
                     {
-                        model.islongsms = int.Parse(dt.Rows[n]["issub"].ToString());
+                        model.issub = int.Parse(dt.Rows[n]["issub"].ToString());
                     }
                     if (dt.Rows[n]["charge"].ToString() != "")
                     {
