@@ -152,6 +152,7 @@ namespace BLL
             int et = int.Parse(repeatet);
             DataSet ds = dal.GetModelListRepeat(strWhere);
             List<Model.repeatmobiles> result = WhiteDealDataTableToListRepeat(ds.Tables[0]);
+            result.RemoveAll(r => r.Count < st || r.Count > et);
             return result;
         }
         public List<Model.repeatmobiles> WhiteDealDataTableToListRepeat(DataTable dt)
