@@ -79,8 +79,9 @@ using System.Web;
 			whereStr.Append(" 1=1 ");
 			sb.Append("");
 			
-			// The subject-number filter is read from the "sttype" request key.
-			stsubjno = Request["sttype"];
+			// The subject-number filter is read from the "sttype" request key, or from the
+			// "stsubjno" key that the pager links carry.
+			stsubjno = Request["sttype"] ?? Request["stsubjno"];
 			if(!string.IsNullOrEmpty(stsubjno))
 			{
 				// Doubling single quotes keeps the value inside the SQL string literal. % and _
