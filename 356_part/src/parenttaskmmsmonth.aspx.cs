@@ -383,7 +383,7 @@ public class _parenttaskmmsmonth : Common.Base
     public  string getinterface()
     {
         InterfaceBLL iface = new InterfaceBLL();
-        DataSet ds = iface.GetList(" ismms=0 ");
+        DataSet ds = iface.GetList(" ismms=1 ");
 
         string interfaceitem = "<option value=''>全部</option>";
         // This assigns the interfaceid field, and getList reads the request again on its own. An
