@@ -240,6 +240,14 @@ public class _repeatmobiles : Common.Base, System.Web.SessionState.IRequiresSess
 
         if (!string.IsNullOrEmpty(userids) && DataValidate.IsNumber(userids))
         {
+            string scope = " userid = " + int.Parse(userids);
+            if (u.usertype == 1) scope += " and businessuserid=" + u.userid;
+            else if (u.usertype == 2) scope += " and serviceuserid=" + u.userid;
+            else if (u.usertype == 6) scope += " and manageruserid=" + u.userid;
+            if (new UserBLL().GetModelAlls(scope) == null)
+            {
+                Response.Write("无访问权限"); Response.End();
+            }
             white _white = bll.GetUModel(int.Parse(userids));
             if (_white == null)
             {
