@@ -114,7 +114,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行姓名格式不正确，有效长度必须大于两个字符');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -123,13 +122,13 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
                     if (!IsValidEmail(dt.Rows[i]["email"].ToString().Trim()) && dt.Rows[i]["email"].ToString().Trim() != "")
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行“" + dt.Rows[i]["name"].ToString().Trim() + "”的Email格式不正确');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -138,13 +137,13 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
                     if (!IsValidMobile(dt.Rows[i]["mobile"].ToString().Trim()) && dt.Rows[i]["mobile"].ToString().Trim() != "")
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行“" + dt.Rows[i]["name"].ToString().Trim() + "”的Mobile格式不正确');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -153,6 +152,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
                     Match match;
@@ -161,7 +161,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行“" + dt.Rows[i]["name"].ToString().Trim() + "(性别)”格式不正确');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -170,6 +169,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
                     match = Regex.Match(dt.Rows[i]["degree"].ToString().Trim(), ("[^小学本科专科大专研究生硕士博士]"));
@@ -177,7 +177,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行，" + dt.Rows[i]["name"].ToString().Trim() + "的学历格式不正确');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -186,6 +185,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
                     match = Regex.Match(dt.Rows[i]["type"].ToString().Trim(), ("[^演员班子成员班主任自然代课教师全日制公办民办自由职业在编外地借用]"));
@@ -193,7 +193,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                     {
                         script = "<script language=javascript>alert('第" + (i + 1) + "行，" + dt.Rows[i]["name"].ToString().Trim() + "第⑧项教师身份格式不正确');window.parent.callback('" + result + "');</script>";
                         Response.Write(script);
-                        Response.End();
                         try
                         {
                             File.Delete(savefilePath);
@@ -202,9 +201,10 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         catch
                         {
                         }
+                        Response.End();
                         return;
                     }
-                    if (dt.Rows[i]["ic"].ToString().Length > 18)
+                    if (dt.Rows[i]["ic"].ToString().Length == 18 || dt.Rows[i]["ic"].ToString().Length == 15)
                     {
                         try
                         {
@@ -216,7 +216,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
 
                             script = "<script language=javascript>alert('第" + (i + 1) + "行，" + dt.Rows[i]["name"].ToString().Trim() + "的身份证格式不正确，或身份证位数不对');window.parent.callback('" + result + "');</script>";
                             Response.Write(script);
-                            Response.End();
                             try
                             {
                                 File.Delete(savefilePath);
@@ -225,6 +224,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                             catch
                             {
                             }
+                            Response.End();
                             return;
                         }
                     }
@@ -234,7 +234,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                         {
                             script = "<script language=javascript>alert('第" + (i + 1) + "行，" + dt.Rows[i]["name"].ToString().Trim() + "的身份证格式不正确，或身份证位数不对');window.parent.callback('" + result + "');</script>";
                             Response.Write(script);
-                            Response.End();
                             try
                             {
                                 File.Delete(savefilePath);
@@ -243,6 +242,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
                             catch
                             {
                             }
+                            Response.End();
                             return;
                         }
                     }
@@ -271,7 +271,6 @@ public partial class scteacherinfosupload :System.Web.UI.Page
             result = "共计导入老师数" + record_num + "。\\r\\n" + sb.ToString();
             script = "<script language=javascript>alert(\'" + result + "\');window.parent.callback(\'" + result + "\');</script>";
             Response.Write(script);
-            Response.End();
             try
             {
                 File.Delete(savefilePath);
@@ -280,6 +279,7 @@ public partial class scteacherinfosupload :System.Web.UI.Page
             catch
             {
             }
+            Response.End();
         }
         catch (Exception ex)
         {
