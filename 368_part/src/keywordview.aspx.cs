@@ -159,10 +159,9 @@ public partial class keywordview : Common.Base
         {
             if (key[j] != "")
             {
-                // An entry is skipped when it already appears anywhere in the text built so far,
-                // even inside a longer word. So with input "abc,ab" only "abc" is kept, and order
-                // decides which survives.
-                if (keywords.IndexOf(key[j]) == -1)
+                // An entry is skipped when it already appears as a whole entry in the text built
+                // so far. So with input "abc,ab" both "abc" and "ab" are kept.
+                if (("," + keywords + ",").IndexOf("," + key[j] + ",") == -1)
                 {
                     // The counter only decides whether a separator goes before the next kept
                     // entry, so the result never starts or ends with a comma.
