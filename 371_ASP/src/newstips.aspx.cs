@@ -83,10 +83,10 @@ public class _newstips : Common.Base, IRequiresSessionState
             foreach (TblNewsTips news in newsList)
             {
                 int optUserId = news.optuserid.HasValue ? Convert.ToInt32(news.optuserid) : 0;
-                html = html + "<TR><td style='padding-left:5px;width:60%'><input type='checkbox' name='checkbox' value='" + news.newid + "' />" + news.title + "</td><td>";
+                html = html + "<TR><td style='padding-left:5px;width:60%'><input type='checkbox' name='checkbox' value='" + news.newid + "' />" + HttpUtility.HtmlEncode(news.title) + "</td><td>";
                 if (userDic.ContainsKey(optUserId))
                 {
-                    html = html + userDic[optUserId] + "</td>";
+                    html = html + HttpUtility.HtmlEncode(userDic[optUserId]) + "</td>";
                 }
                 else
                 {
@@ -121,6 +121,15 @@ public class _newstips : Common.Base, IRequiresSessionState
 
     public void deleteNews(int newid)
     {
+        if (u.parentuserid != 0)
+        {
+            int ownCount = 0;
+            List<TblNewsTips> own = new TblNewsTipsBLL().GetPageList(1, 1, " newid=" + newid + " and optuserid=" + u.userid, "*", out ownCount, "order by newid desc");
+            if (own == null || own.Count == 0)
+            {
+                return;
+            }
+        }
         Log log = new Log();
         log.ip = Utils.GetIp();
         log.content = "删除公告(ID：" + newid + ")成功";
@@ -151,6 +160,10 @@ public class _newstips : Common.Base, IRequiresSessionState
         if (ids.Count > 0)
         {
             string sql = "delete from tbl_news_tips where newid in(" + string.Join(",", ids) + ") ";
+            if (u.parentuserid != 0)
+            {
+                sql = sql + " and optuserid=" + u.userid;
+            }
             DbHelperSQL.ExecuteSql(sql);
         }
     }
