@@ -233,7 +233,7 @@ public partial class mmsrecharge : Common.Base
                                                                                     + "'彩信" + SqlEscape(chargeType) + "',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (user.mmspoint - user.mmsisusedpoint + Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(SqlString);
         SqlString = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlEscape(u.company) + "',"
-                                                                                    + "'彩信扣费',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (u.mmspoint - u.mmsisusedpoint) + "," + u.userid + ")";
+                                                                                    + "'彩信扣费',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (u.mmspoint - u.mmsisusedpoint - Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(SqlString);
     }
     /// <summary>
@@ -255,7 +255,7 @@ public partial class mmsrecharge : Common.Base
                                                                                     + "'彩信扣除',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (user.mmspoint - user.mmsisusedpoint - Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(SqlString);
         SqlString = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + SqlEscape(u.company) + "',"
-                                                                                    + "'彩信退还',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (u.mmspoint - u.mmsisusedpoint) + "," + u.userid + ")";
+                                                                                    + "'彩信退还',1," + money + "," + price + ",'" + SqlEscape(remark) + "'," + (u.mmspoint - u.mmsisusedpoint + Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(SqlString);
     }
     #endregion
