@@ -538,10 +538,10 @@ namespace Common
 
             try
             {
-                // OpenOrCreate does not truncate. When the new text is shorter than the existing
-                // file, the old bytes after it remain. Encoding.UTF8 also writes a byte-order mark
+                // Create truncates an existing file or makes a new one, so no old bytes remain.
+                // Encoding.UTF8 also writes a byte-order mark
                 // at the start of the stream.
-                fs = new FileStream(fileurl, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                fs = new FileStream(fileurl, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 sw = new StreamWriter(fs, encodes);
                 sw.Write(contents);
                 sw.Close();
