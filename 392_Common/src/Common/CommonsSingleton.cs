@@ -48,7 +48,7 @@ namespace Common
                     string content = string.Empty;
                     if (File.Exists(path))
                     {
-                        fs = new FileStream(path, System.IO.FileMode.Open);
+                        fs = new FileStream(path, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         sr = new StreamReader(fs);
                         content = sr.ReadToEnd();
                         sr.Close();
