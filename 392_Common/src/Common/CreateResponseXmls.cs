@@ -337,8 +337,8 @@ namespace Common
                     bufxml.Append("<taskid>").Append(oneitem.taskid).Append("</taskid>\n ");
                     bufxml.Append("<status>").Append(tmpstatus).Append("</status>\n ");
                     bufxml.Append("<receivetime>").Append(oneitem.ReportTime).Append("</receivetime>\n ");
-                    // ErrorCode and Extno go through XmlFilter, which trims them and calls Trim on
-                    // the value, so neither may be null here.
+                    // ErrorCode and Extno go through XmlFilter, which trims them; a null value
+                    // gives an empty element.
                     bufxml.Append("<errorcode>").Append(XmlFilter(oneitem.ErrorCode)).Append("</errorcode>\n ");
                     bufxml.Append("<extno>").Append(XmlFilter(oneitem.Extno)).Append("</extno>\n ");
                     bufxml.Append("</statusbox>\n ");
@@ -416,7 +416,7 @@ namespace Common
         {
             // Trimming happens before the empty check, so input that is only whitespace returns an
             // empty string.
-            xml = xml.Trim();
+            xml = (xml ?? string.Empty).Trim();
             if (string.IsNullOrEmpty(xml)) return string.Empty;
 
 
