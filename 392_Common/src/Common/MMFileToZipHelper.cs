@@ -247,9 +247,8 @@ namespace Common
                     MemoryStream entryStream = new MemoryStream();
                     byte[] buffer = new byte[1024];
                     int readCount = 0;
-                    while (inputStream.CanDecompressEntry)
+                    while ((readCount = inputStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        readCount = inputStream.Read(buffer, 0, buffer.Length);
                         entryStream.Write(buffer, 0, readCount);
                     }
                     contentList.Add(new MM7Content() { FileID = entry.Name, Data = entryStream.ToArray() });
