@@ -212,7 +212,7 @@ namespace Common
             
             string postDataStr = "userid={0}&account={1}&password={2}&mobile={3}&content={4}&extno={5}";
             // string.Format writes a null extno as an empty value, so "extno=" is still sent.
-            postDataStr = string.Format(postDataStr, userid, account, password, mobiles, content, extno);
+            postDataStr = string.Format(postDataStr, HttpUtility.UrlEncode(userid), HttpUtility.UrlEncode(account), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(mobiles), HttpUtility.UrlEncode(content), HttpUtility.UrlEncode(extno));
 
             string vResult = _Client.Request(url, HttpRequestor.Method.POST, postDataStr);
             LogsHelper.Info("获取提交信息，提交返回值 # {0}", vResult);
