@@ -106,7 +106,7 @@ namespace SQLServerDAL
 					new SqlParameter("@TaskID", SqlDbType.Int,4),
 					new SqlParameter("@MMFilePath", SqlDbType.VarChar,200),
 					new SqlParameter("@NoFilePath", SqlDbType.VarChar,200),
-					new SqlParameter("@Mobiles", SqlDbType.VarChar,2000),
+					new SqlParameter("@Mobiles", SqlDbType.Text),
 					new SqlParameter("@TotalCount", SqlDbType.Int,4),
 					new SqlParameter("@InterfaceId", SqlDbType.Int,4),
 					new SqlParameter("@Priority", SqlDbType.NChar,10),
