@@ -646,7 +646,7 @@ namespace SQLServerDAL
                     }
                     if (dt.Rows[i]["isread"].ToString() != "")
                     {
-                        model.isread = model.Ismms = int.Parse(dt.Rows[i]["isread"].ToString());
+                        model.isread = int.Parse(dt.Rows[i]["isread"].ToString());
                     }
                     if (dt.Rows[i]["isread"].ToString() != "")
                     {
@@ -836,7 +836,7 @@ namespace SQLServerDAL
                     }
                     if (dt.Rows[i]["isread"].ToString() != "")
                     {
-                        model.isread = model.Ismms = int.Parse(dt.Rows[i]["isread"].ToString());
+                        model.isread = int.Parse(dt.Rows[i]["isread"].ToString());
                     }
                     if (dt.Rows[i]["isread"].ToString() != "")
                     {
