@@ -1177,8 +1177,8 @@ namespace SQLServerDAL
             }
             strSql.Append(" group by account, company, realname, serviceaccount, financialaccount, ");
             strSql.Append("businessaccount, userid");
-            strSql.Append("<!--<%if(join){%-->");
-            strSql.Append("<!--INNER JOIN mer_bizuser b ON a.userid = b.userid<%}%>-->");
+            strSql.Append(" /*<!--<%if(join){%-->");
+            strSql.Append("<!--INNER JOIN mer_bizuser b ON a.userid = b.userid<%}%>-->*/");
             return DbHelperSQL.Query(strSql.ToString());
         }
 
