@@ -274,7 +274,7 @@ namespace SQLServerDAL
             {
                 strSql.Append(" where " + strWhere);
             }
-            strSql.Append("group by stname, stheadmaster ");
+            strSql.Append(" group by stname, stheadmaster ");
             strSql.Append("order by stname, stheadmaster ");
             return DbHelperSQL.Query(strSql.ToString());
         }
@@ -288,7 +288,7 @@ namespace SQLServerDAL
             {
                 strSql.Append(" where " + strWhere);
             }
-            strSql.Append("group by stteacher, stsubject, stname, styears ");
+            strSql.Append(" group by stteacher, stsubject, stname, styears ");
             strSql.Append("order by stteacher ");
             return DbHelperSQL.Query(strSql.ToString());
         }
