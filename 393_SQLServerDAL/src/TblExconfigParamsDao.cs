@@ -156,7 +156,7 @@ namespace SQLServerDAL
         {
 
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select  top 1 * from tbl_exconfig_params with(NOLOCK) where id=@id");
+            strSql.Append("select  top 1 * from tbl_exconfig_params with(NOLOCK) where userid=@id");
             SqlParameter[] parameters = {
 					new SqlParameter("@id", SqlDbType.Int,4)
 			};
