@@ -403,7 +403,7 @@ namespace SQLServerDAL
             parameters[0].Value = smsLength;
             parameters[1].Value = packageGroupId;
 
-            return DbHelperSQL.Exists(strSql.ToString(), parameters);
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters) > 0;
         }
 	}
 }
