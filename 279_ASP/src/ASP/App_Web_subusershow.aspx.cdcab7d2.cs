@@ -48,25 +48,25 @@ namespace ASP {
             WriteUTF8ResourceString(@__w, 1946, 434, false);
             __w.Write( getCustomGroup(userinfo.custgroupid));
             WriteUTF8ResourceString(@__w, 2380, 288, false);
-            __w.Write(userinfo.extno);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.extno));
             WriteUTF8ResourceString(@__w, 2668, 524, false);
-            __w.Write(userinfo.company);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.company));
             WriteUTF8ResourceString(@__w, 3192, 389, false);
-            __w.Write(userinfo.companyAddr);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.companyAddr));
             WriteUTF8ResourceString(@__w, 3581, 373, false);
-            __w.Write(userinfo.manager);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.manager));
             WriteUTF8ResourceString(@__w, 3954, 341, false);
-            __w.Write(userinfo.realname);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.realname));
             WriteUTF8ResourceString(@__w, 4295, 369, false);
-            __w.Write(userinfo.telephone);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.telephone));
             WriteUTF8ResourceString(@__w, 4664, 346, false);
-            __w.Write(userinfo.mobile);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.mobile));
             WriteUTF8ResourceString(@__w, 5010, 343, false);
-            __w.Write(userinfo.qq);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.qq));
             WriteUTF8ResourceString(@__w, 5353, 335, false);
-            __w.Write(userinfo.email);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.email));
             WriteUTF8ResourceString(@__w, 5688, 360, false);
-            __w.Write(userinfo.valiipaddruse);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.valiipaddruse));
             WriteUTF8ResourceString(@__w, 6048, 386, false);
             if(userinfo.valiipaddr == 0){ 
                 __w.Write("checked=\"checked\"");
@@ -324,7 +324,7 @@ namespace ASP {
                 __w.Write("checked=\"checked\"");
             }
             WriteUTF8ResourceString(@__w, 14324, 430, false);
-            __w.Write(userinfo.forceSign);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.forceSign));
             WriteUTF8ResourceString(@__w, 14754, 407, false);
             if(userinfo.MustSign == 0){ 
                 __w.Write("checked=\"checked\"");
@@ -374,9 +374,9 @@ namespace ASP {
                 __w.Write("  \r\n                  <tr>\r\n                  <td colspan=\"2\">\r\n                  <input type=\"hidden\" name=\"getreportmotype\" id=\"getreportmotype\"  value=\"");
                 __w.Write(userinfo.getreportmotype);
                 __w.Write("\" />\r\n                  <input type=\"hidden\" name=\"reporturls\" id=\"reporturls\"  value=\"");
-                __w.Write(userinfo.reporturls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.reporturls));
                 __w.Write("\" />\r\n                  <input type=\"hidden\" name=\"mourls\" id=\"mourls\"  value=\"");
-                __w.Write(userinfo.mourls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.mourls));
                 __w.Write("\" />\r\n                  </td>\r\n                  </tr>\r\n                  ");
             }
             if(checkright(41081)) {
@@ -466,7 +466,7 @@ namespace ASP {
             __w.Write("');\" value=\"清空\" /><br/>\r\n                            <div class=\"imgInfo\">");
             __w.Write(ImgUnfoHtml);
             WriteUTF8ResourceString(@__w, 23719, 359, false);
-            __w.Write(userinfo.Remark);
+            __w.Write(HttpUtility.HtmlEncode(userinfo.Remark));
             __w.Write("</textarea>\r\n\t\t\t\t        </td>\r\n\t\t\t\t    </tr>\r\n\r\n\t\t\t\t    ");
             if(checkright(41001)) {
                 __w.Write("\r\n                <tr>\r\n\t\t\t\t<td height=\"25\" width=\"30%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t报告上行获取方式\r\n\t\t\t\t：</td>\r\n\t\t\t\t<td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t\t<input type=\"radio\" name=\"getreportmotype\" ");
@@ -478,17 +478,17 @@ namespace ASP {
                     __w.Write("checked=\"checked\"");
                 }
                 WriteUTF8ResourceString(@__w, 24078, 365, false);
-                __w.Write(userinfo.reporturls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.reporturls));
                 WriteUTF8ResourceString(@__w, 24443, 355, false);
-                __w.Write(userinfo.mourls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.mourls));
                 __w.Write("\" name=\"mourls\"  maxlength=\"512\" nullable=\"true\" errMsg=\"推送上行地址\" valueType=\"STRING\" />\r\n\t\t\t\t</td>\r\n\t\t\t\t</tr>\r\n                ");
             } else {  
                 __w.Write("  \r\n                  <tr>\r\n                  <td colspan=\"2\">\r\n                  <input type=\"hidden\" name=\"getreportmotype\" id=\"Hidden1\"  value=\"");
                 __w.Write(userinfo.getreportmotype);
                 __w.Write("\" />\r\n                  <input type=\"hidden\" name=\"reporturls\" id=\"Hidden2\"  value=\"");
-                __w.Write(userinfo.reporturls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.reporturls));
                 __w.Write("\" />\r\n                  <input type=\"hidden\" name=\"mourls\" id=\"Hidden3\"  value=\"");
-                __w.Write(userinfo.mourls);
+                __w.Write(HttpUtility.HtmlEncode(userinfo.mourls));
                 __w.Write("\" />\r\n                  </td>\r\n                  </tr>\r\n                  ");
             }
             if(checkright(41081)) {
