@@ -58,10 +58,9 @@ public partial class impexcel : Common.Base
         //xlsx为2007或更高版本excel，此处不处理
         if (fileSuffix.Equals(".xls"))
         {
-            // The name joins year, minute and second with no padding: minute 1 and second 12 give
-            // "112", as do minute 11 and second 2. A later upload with the same name overwrites
-            // the saved file.
-            string newfilepath = "~/sendfile/" + DateTime.Now.Year + DateTime.Now.Minute + DateTime.Now.Second + fileSuffix;
+            // The name joins year, minute and second with no padding, and a GUID so that two uploads
+            // in the same second (or minute 1 second 12 and minute 11 second 2) never share a file.
+            string newfilepath = "~/sendfile/" + DateTime.Now.Year + DateTime.Now.Minute + DateTime.Now.Second + Guid.NewGuid().ToString("N") + fileSuffix;
             hpf.SaveAs(Server.MapPath(newfilepath));
             string fileurl = @"Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Server.MapPath(newfilepath) + ";Extended Properties=Excel 8.0";
             string tableName = "";

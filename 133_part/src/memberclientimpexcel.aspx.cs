@@ -74,7 +74,7 @@ public class memberclientimpexcel : Common.Base
             try
             {
                 //定义文件的保存路径
-                string filePath = "~/sendfile/memberclient/" + DateTime.Now.Year + DateTime.Now.Minute + DateTime.Now.Second + fileType;
+                string filePath = "~/sendfile/memberclient/" + DateTime.Now.Year + DateTime.Now.Minute + DateTime.Now.Second + Guid.NewGuid().ToString("N") + fileType;
                 //保存路径
                 string serverFile = Server.MapPath(filePath);
                 //保存文件
