@@ -274,11 +274,11 @@ public class calltasknew : Base
             {
                 if (nselected.Equals(dr["userid"].ToString()))
                 {
-                    result += "<option value=\"" + dr["userid"] + "\" selected='selected'>" + dr["realname"] + "</option>";
+                    result += "<option value=\"" + dr["userid"] + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
                 }
                 else
                 {
-                    result += "<option value=\"" + dr["userid"] + "\">" + dr["realname"] + "</option>";
+                    result += "<option value=\"" + dr["userid"] + "\">" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
                 }
             }
         }

@@ -298,11 +298,11 @@ public partial class _mytaskstatus : Common.Base
         {
             if (_userid.Equals(row["userid"].ToString()))
             {
-                userStr += "<option value=\"" + row["userid"] + "\" selected='selected'>" + row["realname"] + "</option>";
+                userStr += "<option value=\"" + row["userid"] + "\" selected='selected'>" + System.Web.HttpUtility.HtmlEncode(row["realname"].ToString()) + "</option>";
             }
             else
             {
-                userStr += "<option value=\"" + row["userid"] + "\">" + row["realname"] + "</option>";
+                userStr += "<option value=\"" + row["userid"] + "\">" + System.Web.HttpUtility.HtmlEncode(row["realname"].ToString()) + "</option>";
             }
         }
         return userStr;

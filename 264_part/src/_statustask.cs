@@ -492,11 +492,11 @@ public class _statustask : Common.Base
         {
             if (userid.Equals(dr["userid"].ToString()))
             {
-                str += "<option value=\"" + dr["userid"] + "\" selected='selected'>" + dr["realname"] + "</option>";
+                str += "<option value=\"" + dr["userid"] + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
             else
             {
-                str += "<option value=\"" + dr["userid"] + "\">" + dr["realname"] + "</option>";
+                str += "<option value=\"" + dr["userid"] + "\">" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
         }
         return str;
