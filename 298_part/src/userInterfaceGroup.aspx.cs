@@ -38,6 +38,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
     private string _mmsinterfaceGroupIds;
     private string _vmsinterfaceGroupIds;
     private string _onlysms;
+    private string matchedUsers;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -139,6 +140,9 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         if (list != null && list.Count > 0)
         {
             str = "客户条件：" + users + "的客户";
+            // The updates below change the group columns the filter may test, so every statement
+            // (and getusers() in delInterface/addinterface) works on the customers matched now.
+            matchedUsers = users = " userid in (" + string.Join(",", list.ConvertAll(m => m.userid.ToString())) + ")";
 
             InterfaceGroupBLL groupbll = new InterfaceGroupBLL();
             if (onlysms.Equals("0"))
@@ -293,7 +297,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         }
         Model.Log log = new Model.Log();
         log.ip = Common.Utils.GetIp();
-        if (str == ("客户条件：" + users + "的客户"))
+        if (str.EndsWith("的客户"))
         {
             str = "未设置客户通道组";
         }
@@ -365,6 +369,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
     /// </summary>
     public string getusers()
     {
+        if (matchedUsers != null) return matchedUsers;
         string strsql = " 1=1 and isdelete=0 and usertype in(4, 5) ";
         UserBLL userbll = new UserBLL();
         if (u.usertype == 1)
