@@ -223,6 +223,10 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
             BLL.UserBLL bll = new UserBLL();
             if (!string.IsNullOrEmpty(Request["userid"])) {
                 userinfo = bll.GetModel(int.Parse(Request["userid"]));
+                if (userinfo == null) {
+                    Response.Redirect("user.aspx");
+                    Response.End();
+                }
                 string action = Request["action"];
                 if (string.IsNullOrEmpty(action)) {
                     // 显示图片
