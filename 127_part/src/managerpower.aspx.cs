@@ -39,6 +39,11 @@ public partial class _managerpower : Common.Base
             if (!string.IsNullOrEmpty(Request["userid"]))
             {
                 userinfo = new UserBLL().GetModel(int.Parse(Request["userid"]));
+                if (userinfo == null)
+                {
+                    Response.Redirect("manager.aspx");
+                    Response.End();
+                }
             }
             else
             {

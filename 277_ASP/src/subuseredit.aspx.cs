@@ -80,6 +80,11 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
             {
                 UserBLL ubll = new UserBLL();
                 userinfo = ubll.GetModel(int.Parse(Request["userid"]));
+                if (userinfo == null)
+                {
+                    Response.Redirect("user.aspx");
+                    Response.End();
+                }
             }
             else
             {

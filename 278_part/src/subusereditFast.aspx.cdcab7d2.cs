@@ -70,6 +70,11 @@ public class _subusereditFast : Base
             if (!string.IsNullOrEmpty(Request["userid"]))
             {
                 userinfo = new UserBLL().GetModel(int.Parse(Request["userid"]));
+                if (userinfo == null)
+                {
+                    Response.Redirect("user.aspx");
+                    Response.End();
+                }
 
             }
             else

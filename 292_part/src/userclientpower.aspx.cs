@@ -63,6 +63,11 @@ public partial class _userclientpower : Common.Base
                 // int.Parse throws on a non-numeric userid, unlike the TryParse calls further
                 // down.
                 userinfo = new BLL.UserBLL().GetModel(int.Parse(Request["userid"]));
+                if (userinfo == null)
+                {
+                    Response.Redirect("user.aspx");
+                    Response.End();
+                }
             }
             else
             {
