@@ -269,4 +269,30 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("checked='checked' value=\"" + pid + "\">", show);
         Assert.Equal(before, Rows(await admin.GetStringAsync("excelUserInterface.aspx")));
     }
+
+    [Fact]
+    public async Task CustomersOfAChannelGroupMoveToAnother()
+    {
+        using var admin = await program.SignedInClient();
+        async Task<string> Post(string url, params (string Key, string Value)[] form) =>
+            await (await admin.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Key, f.Value))))).Content.ReadAsStringAsync();
+        string a = "cg" + Run;
+        await AddCustomer(admin, a, "Chan");
+        string id = await CustomerId(admin, a);
+        List<string> groups = [], chans = [];
+        foreach (var n in new[] { "cga" + Run, "cgb" + Run })
+        {
+            Assert.Contains("添加通道成功", await Post("interfaceadd.aspx", ("action", "add"), ("template", "1"), ("interfaceName", n), ("ismms", "0"), ("interfacetype", "1"),
+                ("manageuserid", "10"), ("payinfo", "1"), ("point", "1000"), ("priority", "3"), ("bc_URL", "http://127.0.0.1/sms"), ("bc_ACCOUNT", "a"), ("bc_PASSWORD", "p")));
+            Assert.Contains("添加通道组成功", await Post("interfacegroupadd.aspx", ("action", "add"), ("IsMms", "0"), ("interfaceGroupName", n), ("smsLength", "67"), ("remark", "r"), ("UserTips", "t")));
+            groups.Add(Regex.Match(await admin.GetStringAsync("interfacegroup.aspx?IsMms=0&interfaceGroupName=" + n), "value='(\\d+)' />\\d+</td><td>" + n + "<").Groups[1].Value);
+            chans.Add(Regex.Match(await admin.GetStringAsync("interfacegroupRelation.aspx?IsMms=0&interfaceGroupId=" + groups[^1]), "value=\"(\\d+)\">" + n).Groups[1].Value);
+            await Post("interfacegroupRelation.aspx", ("action", "edit"), ("IsMms", "0"), ("interfaceGroupId", groups[^1]), ("interfaceID", chans[^1]), ("cylaniastr", "pagerw101"));
+        }
+        // The customer joins the first group; then the first group's customers move to the second, whose channels replace the first's.
+        await Post("userInterfaceGroup.aspx", ("action", "edit"), ("onlysms", "0"), ("account", a), ("smsinterfaceGroupIds", groups[0]), ("cylaniastr", ""));
+        await Post("userInterfaceGroup.aspx", ("action", "edit"), ("onlysms", "0"), ("account", a), ("smsinterfacegroup", groups[0]), ("smsinterfaceGroupIds", groups[1]), ("cylaniastr", ""));
+        var rows = Regex.Matches(await admin.GetStringAsync("excelUserInterface.aspx"), "^\\d+," + id + ",(\\d+),", RegexOptions.Multiline);
+        Assert.Equal(new[] { chans[1] }, rows.Select(m => m.Groups[1].Value));
+    }
 }
