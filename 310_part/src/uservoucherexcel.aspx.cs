@@ -413,11 +413,11 @@ public partial class excel_uservoucherexcel : Common.Base
 		//计费方式
 		billingtype = Request["serviceuserid"];
 		strWhere.Append("  or (userid in (select userid from tbl_voucher where optuserid=" + u.userid + ") ");
-		strWhere.Append(" and smscreatetime>='" + starttime + "'");
-		strWhere.Append(" and smscreatetime<='" + endtime + "' ");
+		strWhere.Append(" and smscreatetime>='" + starttime + " 00:00:00'");
+		strWhere.Append(" and smscreatetime<='" + endtime + " 23:59:59' ");
 		strWheres.Append("  or (userid in (select userid from tbl_voucher where optuserid=" + u.userid + ") ");
-		strWheres.Append(" and mmscreatetime>='" + starttime + "' ");
-		strWheres.Append(" and mmscreatetime<='" + endtime + "' ");
+		strWheres.Append(" and mmscreatetime>='" + starttime + " 00:00:00' ");
+		strWheres.Append(" and mmscreatetime<='" + endtime + " 23:59:59' ");
 		if (!string.IsNullOrEmpty(company))
 		{
 			strWhere.Append(" and (charindex('" + company + "',company)>0");
@@ -1136,8 +1136,8 @@ public partial class excel_uservoucherexcel : Common.Base
 			strWhere.Append(" and userid in (select userid from tbl_user where usertype=" + accountType + ") ");
 		}
 		strWhere.Append("  or (userid in (select userid from tbl_voucher where optuserid=" + u.userid + ") and smsoptuserid=" + u.userid + " ");
-		strWhere.Append(" and smscreatetime>='" + starttime + "'");
-		strWhere.Append(" and smscreatetime<='" + endtime + "' ");
+		strWhere.Append(" and smscreatetime>='" + starttime + " 00:00:00'");
+		strWhere.Append(" and smscreatetime<='" + endtime + " 23:59:59' ");
 		if (!string.IsNullOrEmpty(company))
 		{
 			strWhere.Append(" and (charindex('" + company + "',company)>0");
@@ -1682,8 +1682,8 @@ public partial class excel_uservoucherexcel : Common.Base
 			strWhere.Append(" and userid in (select userid from tbl_user where usertype=" + accountType + ") ");
 		}
 		strWhere.Append("  or (userid in (select userid from tbl_voucher where optuserid=" + u.userid + ") and mmsoptuserid=" + u.userid + "");
-		strWhere.Append(" and mmscreatetime>='" + starttime + "' ");
-		strWhere.Append(" and mmscreatetime<='" + endtime + "' ");
+		strWhere.Append(" and mmscreatetime>='" + starttime + " 00:00:00' ");
+		strWhere.Append(" and mmscreatetime<='" + endtime + " 23:59:59' ");
 		if (!string.IsNullOrEmpty(company))
 		{
 			strWhere.Append(" and (charindex('" + company + "',company)>0");
