@@ -331,9 +331,9 @@ public partial class _uservouchersmsmonth : Base, System.Web.SessionState.IRequi
                     t_countNum += cu.smsallvoucher;
                     t_countAmonut += cu.smsallmoney;
 
-                    countList = countList + "<TR><td style='padding-left:5px;'>" + cu.account + "</td><td>"
-                        + cu.statistime + "</td><td>" + cu.serviceaccount + "</td><td>"
-                        + cu.financialaccount + "</td><td>" + cu.businessaccount + "</td><td>"
+                    countList = countList + "<TR><td style='padding-left:5px;'>" + HttpUtility.HtmlEncode(cu.account) + "</td><td>"
+                        + cu.statistime + "</td><td>" + HttpUtility.HtmlEncode(cu.serviceaccount) + "</td><td>"
+                        + HttpUtility.HtmlEncode(cu.financialaccount) + "</td><td>" + HttpUtility.HtmlEncode(cu.businessaccount) + "</td><td>"
                         + cu.smsallvoucher + "</td><td>" + cu.smsaverage
                         + "</td><td>" + cu.smsallmoney + "</td><td></td></TR>";
                 }
