@@ -156,18 +156,23 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
     }
     public void nosendTask(string taskid)
     {
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=3 where taskid in(" + SafeIdList(taskid) + ")");
+        if (SafeIdList(taskid).Length > 0)
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=3 where taskid in(" + SafeIdList(taskid) + ")");
     }
     public void sendTask(string taskid)
     {
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=2 where taskid in(" + SafeIdList(taskid) + ")");
+        if (SafeIdList(taskid).Length > 0)
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=2 where taskid in(" + SafeIdList(taskid) + ")");
     }
     public void finishTask(string taskid)
     {
 		
          
-         new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
-         new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
+         if (SafeIdList(taskid).Length > 0)
+         {
+             new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
+             new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
+         }
 		
 		
 		
@@ -316,7 +321,8 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.content = "启动任务" + taskid;
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid in(" + SafeIdList(taskid) + ")");
+        if (SafeIdList(taskid).Length > 0)
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid in(" + SafeIdList(taskid) + ")");
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "启动任务！");
@@ -332,7 +338,8 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.content = "暂停任务" + taskid;
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid in(" + SafeIdList(taskid) + ")");
+        if (SafeIdList(taskid).Length > 0)
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid in(" + SafeIdList(taskid) + ")");
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "暂停任务！");
