@@ -328,7 +328,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
                 {
                     sendTime = "立即发送";
                 }
-                myTr += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + task.TaskID + "' /> " + task.TaskID + "</td><td>" + task.Account + "</td><td>" + task.Priority + "</td><td>" + task.TotalCount + "</td><td><font color='#ff9900'>" + task.CreateTime + "</font></td><td><font color='#ff9900'>" + sendTime + "</font></td><td>" + HttpUtility.HtmlEncode(task.TaskName) + "</td>";
+                myTr += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + task.TaskID + "' /> " + task.TaskID + "</td><td>" + HttpUtility.HtmlEncode(task.Account) + "</td><td>" + task.Priority + "</td><td>" + task.TotalCount + "</td><td><font color='#ff9900'>" + task.CreateTime + "</font></td><td><font color='#ff9900'>" + sendTime + "</font></td><td>" + HttpUtility.HtmlEncode(task.TaskName) + "</td>";
                 myTr += "<td>";
                 if (checkright(1024))
                 {
