@@ -121,6 +121,7 @@ public class VoiceTests(ProgramFixture program)
 
         Assert.Contains("暂停任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=pause&taskid={paused}"));
         Assert.DoesNotContain($"name='checkbox' value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
+        Assert.Contains("<td>异常完成</td><td>1", await admin.GetStringAsync($"vmsparenttask.aspx?taskid={paused}"));
         Assert.Contains("启动任务", await admin.GetStringAsync($"vmsparentdftask.aspx?action=use&taskid={paused}"));
         Assert.Contains($"name='checkbox' value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
 
