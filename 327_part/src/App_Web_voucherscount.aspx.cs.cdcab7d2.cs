@@ -149,12 +149,16 @@ public class _voucherscount :Base, System.Web.SessionState.IRequiresSessionState
         }
         str = str + " and createTime<='" + SqlEscape(endtime) + "'";
  
-        str += "  or (optuserid=" + u.userid;
+        str += "  or (optuserid=" + u.userid + " and voucher<>0";
 
         if (!string.IsNullOrEmpty(vouchertype))
         {
 
-            str = str + " and vouchertype like '%" + SqlEscape(vouchertype) + "%'";
+            str = str + " and vouchertype='" + SqlEscape(vouchertype) + "'";
+        }
+        if (!string.IsNullOrEmpty(company))
+        {
+            str = str + " and userid in (select userid from tbl_user where charindex('" + SqlEscape(company) + "',company)>0)";
         }
         if (!string.IsNullOrEmpty(ismms))
         {
