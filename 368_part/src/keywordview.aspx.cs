@@ -188,9 +188,8 @@ public partial class keywordview : Common.Base
         {
             if (key2[o] != "")
             {
-                // This is the same containment test as for plain words. A pattern that is a
-                // substring of an earlier kept pattern is dropped.
-                if (keywordz.IndexOf(key2[o]) == -1)
+                // This is the same whole-entry test as for plain words, one pattern a line.
+                if (("\n" + keywordz + "\n").IndexOf("\n" + key2[o] + "\n") == -1)
                 {
                     if (t == 0)
                     {
