@@ -107,6 +107,26 @@ public class NewsTests(ProgramFixture program)
     }
 
     [Fact]
+    public async Task StaffDeleteOnlyTheirOwnTips()
+    {
+        var admin = await program.SignedInClient();
+        string title = "提醒<丙>" + Run, mgr = "nt" + Run;
+        Assert.Contains("添加公告成功", await Post(admin, "newstipsadd.aspx", ("action", "add"), ("title", title), ("issees", "0"), ("content", "c")));
+        var id = Id(await admin.GetStringAsync("newstips.aspx"), WebUtility.HtmlEncode(title));
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", mgr), ("password", "m123456"), ("realname", "员工"),
+            ("usertype", "0"), ("payinfo", "1"), ("deduct", "0"), ("deductstart", "50"), ("mobile", "13900000008")));
+        var mgrId = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + mgr), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        await Post(admin, $"managerpower.aspx?action=edit&userid={mgrId}", ("menuid", "68"));
+        var staff = program.NewClient();
+        await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={mgr}&password=m123456&userid={mgrId}");
+        // The list shows staff no delete link for the administrator's tips, and the actions refuse them too.
+        await staff.GetStringAsync("newstips.aspx?action=delcheck&newid=" + id);
+        var list = await staff.GetStringAsync("newstips.aspx?action=del&newid=" + id);
+        Assert.Contains(WebUtility.HtmlEncode(title), list);
+        Assert.DoesNotContain($"delcs({id})", list);
+    }
+
+    [Fact]
     public async Task GuestbookTakesMessagesAndRepliesButNotEmptyOnes()
     {
         var admin = await program.SignedInClient();
