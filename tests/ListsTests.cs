@@ -229,4 +229,19 @@ public class ListsTests(ProgramFixture program)
         Assert.DoesNotContain(phone, status);
         Assert.DoesNotContain(own, status);
     }
+
+    [Fact]
+    public async Task WhiteListShowsTheCustomersCompanyEncoded()
+    {
+        using var admin = await program.SignedInClient();
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(await admin.GetStringAsync("useraddFast.aspx"), "name=\"(\\w+)\" value=\"([^\"]*)\""))
+            form.TryAdd(m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value));
+        string account = "wht" + Rnd.Next(100000), company = "白<名>" + account;
+        foreach (var (k, v) in new[] { ("account", account), ("password", "t123456"), ("realname", "白名单"), ("company", company), ("mobile", Mobile()) }) form[k] = v;
+        Assert.Contains("添加客户成功", await Post(admin, "useraddFast.aspx?action=add", form.Select(f => (f.Key, f.Value)).ToArray()));
+        var userid = Regex.Match(await admin.GetStringAsync("user.aspx?account=" + account), $"value='(\\d+)' />\\d+</td><td><a title='查看' href='usershow.aspx\\?userid=\\d+'>{account}<").Groups[1].Value;
+        Assert.Contains("添加白名单成功", await Post(admin, "whiteadd.aspx?action=add", ("suisuse", userid), ("mobile", Mobile("137"))));
+        Assert.Contains("<td>" + WebUtility.HtmlEncode(company) + "</td>", await admin.GetStringAsync("white.aspx?account=" + account));
+    }
 }
