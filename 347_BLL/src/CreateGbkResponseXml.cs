@@ -77,8 +77,8 @@ namespace BLL
             {
                 sb.Append("<task>\n   ");
                 sb.Append("<taskid>").Append(temp.taskID).Append("</taskid>\n   ");
-                sb.Append("<taskname>").Append(temp.taskName).Append("</taskname>\n   ");
-                sb.Append("<msgContent>").Append(temp.msgContent).Append("</msgContent>\n   ");
+                sb.Append("<taskname>").Append(System.Security.SecurityElement.Escape(temp.taskName)).Append("</taskname>\n   ");
+                sb.Append("<msgContent>").Append(System.Security.SecurityElement.Escape(temp.msgContent)).Append("</msgContent>\n   ");
                 sb.Append("<msgCount>").Append(temp.msgCount).Append("</msgCount>\n   ");
                 sb.Append("<createTime>").Append(temp.createTime).Append("</createTime>\n  ");
                 sb.Append("</task>\n   ");
@@ -283,7 +283,7 @@ namespace BLL
         }
         protected static string XmlFilter(string xml)
         {
-            xml = xml.Trim();
+            xml = (xml ?? string.Empty).Trim();
             if (string.IsNullOrEmpty(xml))
                 return string.Empty;
             xml = xml.Replace("&", "&amp;");
