@@ -465,7 +465,7 @@ namespace BLL
             var statusList = new StringBuilder();
             statusList.Append("{");
             statusList.Append("\"returnstatus\":\"").Append(status).Append("\",");
-            statusList.Append("\"message\":\"").Append(message).Append("\",");
+            statusList.Append("\"message\":\"").Append(JsonEscape(message)).Append("\",");
             statusList.Append("\"remainpoint\":\"").Append(remainpoint).Append("\",");
             statusList.Append("\"taskID\":\"").Append(taskID).Append("\",");
             statusList.Append("\"successCounts\":\"").Append(successCounts).Append("\"");
