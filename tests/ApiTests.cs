@@ -91,6 +91,28 @@ public class ApiTests(ProgramFixture program)
     }
 
     [Fact]
+    public async Task AQuoteInAPulledTaskKeepsTheJsonValid()
+    {
+        var q = await Customer(10);
+        await Get($"sms.aspx?action=send&{q}&mobile=13800138000&content=say%20%22hi%22&sendTime=2030-01-01%2009:00:00");
+        var pulled = await ProgramFixture.Until(() => Get("sms_send_api.aspx?action=sms_get_sends&" + q), p => p.Contains("\"OK\""));
+        Assert.Equal("say \"hi\"", System.Text.Json.JsonDocument.Parse(pulled).RootElement.GetProperty("contents").GetString());
+    }
+
+    // A pattern in the all-channel blocked words (keywordedit.aspx's keywordz) is found once the site reloads the words.
+    [Fact]
+    public async Task APatternBlockedWordIsFoundByTheCheckApi()
+    {
+        var q = await Customer(0);
+        using var admin = await program.SignedInClient();
+        var id = Regex.Match(await admin.GetStringAsync("keyword.aspx"), "isclearkeyw\\((\\d+),-1\\)").Groups[1].Value;
+        var form = new Dictionary<string, string> { ["keywordid"] = id, ["InterfaceID"] = "-1", ["keyword"] = "", ["keywordz"] = $"kw{Run}[0-9]+" };
+        Assert.Contains("屏蔽词编辑成功", await (await admin.PostAsync("keywordedit.aspx?action=add", new FormUrlEncodedContent(form))).Content.ReadAsStringAsync());
+        var check = $"checksInterface.aspx?action=checkkeyword&{q}&content=kw{Run}42";
+        Assert.Contains($"包含屏蔽字符：kw{Run}42", await ProgramFixture.Until(() => Get(check), c => c.Contains("包含屏蔽字符")));
+    }
+
+    [Fact]
     public async Task AClientProgramChangesItsPasswordThroughSmsAspx()
     {
         var q = await Customer(0);
