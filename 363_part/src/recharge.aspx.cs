@@ -296,7 +296,7 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
         Common.DbHelperSQL.ExecuteSql(formula);//执行
 
         //写账单 for parent
-        formula = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','短信扣费',0," + money + "," + price + ",'" + (remark ?? "").Replace("'", "''") + "'," + (u.point - u.isusedpoint) + "," + u.userid + ")";
+        formula = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('-" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','短信扣费',0," + money + "," + price + ",'" + (remark ?? "").Replace("'", "''") + "'," + (u.point - u.isusedpoint - Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(formula);//执行
 
     }
@@ -320,7 +320,7 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
         Common.DbHelperSQL.ExecuteSql(formula);//执行
 
         //写账单 for parent
-        formula = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','短信退还',0," + money + "," + price + ",'" + (remark ?? "").Replace("'", "''") + "'," + (u.point - u.isusedpoint) + "," + u.userid + ")";
+        formula = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,money,price,remark,remainpoint,actoptuserid) values('" + Math.Abs(point) + "'," + u.userid + "," + u.userid + ",'" + (u.company ?? "").Replace("'", "''") + "','短信退还',0," + money + "," + price + ",'" + (remark ?? "").Replace("'", "''") + "'," + (u.point - u.isusedpoint + Math.Abs(point)) + "," + u.userid + ")";
         Common.DbHelperSQL.ExecuteSql(formula);//执行
 
     }
