@@ -46,7 +46,7 @@ namespace Common
                 // values.
                 if (System.IO.File.Exists(fileUrl))
                 {
-                    fs = new FileStream(fileUrl, FileMode.Open);
+                    fs = new FileStream(fileUrl, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     sr = new StreamReader(fs);
                     xmlstr = sr.ReadToEnd();
                     sr.Close();
