@@ -24,7 +24,7 @@ namespace Common
         /// <returns></returns>
         public static string QueryMoList(string url, string userid, string account, string password)
         {
-            string postDataStr = string.Format("userid={0}&account={1}&password={2}", userid, account, password);
+            string postDataStr = string.Format("userid={0}&account={1}&password={2}", HttpUtility.UrlEncode(userid), HttpUtility.UrlEncode(account), HttpUtility.UrlEncode(password));
             // _Client is one static instance shared by every method, so Charset is set again
             // before each request; concurrent calls share the same client.
             _Client.Charset = "UTF-8";
@@ -86,7 +86,7 @@ namespace Common
         public static string QueryReportList(string url, string userid, string account, string password)
         {
 
-            string postDataStr = string.Format("userid={0}&account={1}&password={2}", userid, account, password);
+            string postDataStr = string.Format("userid={0}&account={1}&password={2}", HttpUtility.UrlEncode(userid), HttpUtility.UrlEncode(account), HttpUtility.UrlEncode(password));
             _Client.Charset = "UTF-8";
             string vResult = _Client.Request(url, HttpRequestor.Method.GET, postDataStr);
 
@@ -145,7 +145,7 @@ namespace Common
         public static string QueryBalance(string url, string userid, string account, string password)
         {
 
-            string postDataStr = string.Format("userid={0}&account={1}&password={2}", userid, account, password);
+            string postDataStr = string.Format("userid={0}&account={1}&password={2}", HttpUtility.UrlEncode(userid), HttpUtility.UrlEncode(account), HttpUtility.UrlEncode(password));
             _Client.Charset = "UTF-8";
             string vResult = _Client.Request(url, HttpRequestor.Method.GET, postDataStr);
             LogsHelper.Info("获取余额信息，提交返回值 # {0}", vResult);
