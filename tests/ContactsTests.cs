@@ -297,4 +297,22 @@ public class ContactsTests(ProgramFixture program)
         var gid = await AddGroup(client, "表格" + Tag());
         Assert.Contains("导入联系人成功：1个", await Upload(client, "constactsupload.aspx", "upload", gid, "c.xlsx", Xlsx(["x", Mobile()])));
     }
+
+    // A business manager (usertype 1) with the black-list right deletes only black lists of the customers it is given.
+    [Fact]
+    public async Task BusinessManagerDeletesOnlyItsCustomersBlackLists()
+    {
+        var admin = await program.SignedInClient();
+        string t = Tag(), bm = "bm" + t, cu = "bc" + t, mobile = Mobile();
+        var cid = await RechargeTests.AddCustomer(admin, cu);
+        Assert.Contains("添加黑名单成功", await Post(admin, "blackuseradd.aspx?action=add", ("suisuse", cid), ("mobile", mobile)));
+        var id = Regex.Match(await admin.GetStringAsync("blackuser.aspx?account=" + cu), "blackuseredit.aspx\\?id=(\\d+)").Groups[1].Value;
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", bm), ("password", "s123456"), ("realname", "B"), ("usertype", "1")));
+        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + bm), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "6017")));
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={bm}&password=s123456&userid={sid}"));
+        Assert.Contains("暂无黑名单", await staff.GetStringAsync("blackuser.aspx?action=del&ids=" + id));
+        Assert.Contains($"title='{mobile}'", await admin.GetStringAsync("blackuser.aspx?account=" + cu));
+    }
 }

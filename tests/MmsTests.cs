@@ -185,4 +185,24 @@ public class MmsTests(ProgramFixture program)
         Assert.Single(Regex.Matches(html, "addmms\\(\\);"));
         Assert.Contains("txt2').value='乙'", html);
     }
+
+    // The operator's own voucher of an MMS recharge (彩信扣费) or deduction (彩信退还) holds its balance after the points it gave or
+    // got back: a new staff account (payinfo 1, no points) gives 37 and takes back 13.
+    [Fact]
+    public async Task MmsRechargeVouchersHoldTheOperatorsBalanceAfterIt()
+    {
+        var admin = await program.SignedInClient();
+        string st = "mr" + Run, id = await RechargeTests.AddCustomer(admin, "mc" + Run);
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "R"), ("usertype", "0"), ("payinfo", "1")));
+        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "414")));
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        foreach (var (type, point, row) in new[] { ("充值", "37", "<td>-37</td><td>-37</td>"), ("扣除", "13", "<td>13</td><td>-24</td>") })
+        {
+            Assert.Contains(type + "彩信成功", await Post(staff, "mmsrecharge.aspx", ("action", "charge"), ("userid", id), ("parentuserid", sid), ("remainpoint", "0"),
+                ("point", point), ("money", "1"), ("price", "0.1"), ("remark", "m"), ("chargeType", type), ("cylaniastr", "")));
+            Assert.Contains(row, await admin.GetStringAsync("vouchers.aspx?account=" + st + "&vouchertype=" + (type == "充值" ? "彩信扣费" : "彩信退还")));
+        }
+    }
 }
