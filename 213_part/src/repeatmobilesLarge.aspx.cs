@@ -282,6 +282,15 @@ public partial class _repeatmobilesLarge : Base
 
         if (!string.IsNullOrEmpty(userids) && Common.DataValidate.IsNumber(userids))
         {
+            string scope = " userid = " + int.Parse(userids);
+            if (u.usertype == 1) scope += " and businessuserid=" + u.userid;
+            else if (u.usertype == 2) scope += " and serviceuserid=" + u.userid;
+            else if (u.usertype == 6) scope += " and manageruserid=" + u.userid;
+            if (new BLL.UserBLL().GetModelAlls(scope) == null)
+            {
+                Response.Write("无访问权限");
+                Response.End();
+            }
             Model.white whitem = wbll.GetUModel(int.Parse(userids));
             if (whitem == null)
             {
