@@ -398,7 +398,7 @@ namespace SQLServerDAL
             parameters[0].Value = smsLength;
             parameters[1].Value = interfaceGroupID;
 
-            return DbHelperSQL.Exists(strSql.ToString(), parameters);
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters) > 0;
         }
      }
 }
