@@ -244,6 +244,24 @@ public class TasksTests(ProgramFixture program)
         Assert.Contains("13800138501", await Until(admin, "repeatmobilesLarge.aspx" + query, b => b.Contains("13800138501")));
     }
 
+    // 加入白名单 of the repeated-number pages changes only the white list of a customer under the staff member.
+    [Fact]
+    public async Task RepeatedNumbers_WhiteListOnlyOfTheStaffsOwnCustomers()
+    {
+        var ids = await Setup();
+        var admin = await Admin();
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new()
+        {
+            ["account"] = "tbiz", ["password"] = "t123456", ["realname"] = "业务", ["usertype"] = "1", ["payinfo"] = "1",
+            ["deduct"] = "0", ["deductstart"] = "50", ["mobile"] = "13900000003",
+        }));
+        var biz = Regex.Match(await admin.Get("manager.aspx"), @"tbiz</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await admin.Post($"managerpower.aspx?action=edit&userid={biz}", new() { ["menuid"] = "10106,10107" }));
+        var staff = await SignIn("tbiz", "t123456", biz);
+        foreach (var page in new[] { "repeatmobiles.aspx", "repeatmobilesLarge.aspx" })
+            Assert.StartsWith("无访问权限", await staff.Post(page, new() { ["action"] = "addwhite", ["mobiles"] = "13800138991", ["userids"] = ids.CustomerId }));
+    }
+
     [Fact]
     public async Task TaskDesk_ASendingTaskShowsItsSubTaskAndStopsWithTheRestRefunded()
     {
