@@ -67,6 +67,7 @@ public class SchoolTests(ProgramFixture program)
         var subject = Id(await c.GetStringAsync("exschool/scsubjectinfos.aspx?sttype=K2" + Run), "K2" + Run);
         Assert.Contains("编辑课程信息管理成功", await Post(c, "exschool/scsubjectinfosedit.aspx?action=edit&id=" + subject, ("stsubjno", "K2" + Run), ("stsubject", "英语口语"), ("descs", "")));
         Assert.Contains("<td>英语口语</td>", await c.GetStringAsync("exschool/scsubjectinfos.aspx?sttype=K2" + Run));
+        Assert.DoesNotContain("K1" + Run, await c.GetStringAsync("exschool/scsubjectinfos.aspx?page=1&stsubjno=K2" + Run + "&stsubject="));
 
         string name = "课" + Run;
         foreach (var (day, hours) in new[] { ("2020-03-02", "3"), ("2020-04-09", "4") })
