@@ -137,7 +137,7 @@ public partial class _subuser : Base
             {
                 sb.Append("<tr><td><input type='checkbox' name='checkbox' value='" + m.userid + "' />" + m.userid + "</td><td>");
                 sb.Append(checkright(424) ? "<a href='subusershow.aspx?userid=" + m.userid + "'>" + m.account + "</a>" : m.account);
-                sb.Append("</td><td>" + (pDic.ContainsKey(m.parentuserid) ? pDic[m.parentuserid] : "") + "</td><td>" + m.company + "</td><td>" + m.realname + "</td>");
+                sb.Append("</td><td>" + (pDic.ContainsKey(m.parentuserid) ? pDic[m.parentuserid] : "") + "</td><td>" + System.Web.HttpUtility.HtmlEncode(m.company) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(m.realname) + "</td>");
                 if (IsSms == "E") sb.Append("<td>" + m.point + "/" + (m.point - m.isusedpoint) + "/" + m.smsrepoint + "</td>");
                 if (IsMms == "E") sb.Append("<td>" + m.mmspoint + "/" + (m.mmspoint - m.mmsisusedpoint) + "/" + m.mmsrepoint + "</td>");
                 if (IsVms == "E") sb.Append("<td>" + m.Vmspoint + "/" + (m.Vmspoint - m.Vmsisusedpoint) + "/" + m.Vmsrepoint + "</td>");

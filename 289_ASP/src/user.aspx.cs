@@ -365,7 +365,7 @@ public partial class _user : Base
                 {
                     returnStr += "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + tModel.userid + "' />" + tModel.userid + "</td><td>" + tModel.account + "</td>";
                 }
-                returnStr += "<td title='" + tModel.company + "'>" + tempCompany + "</td>";
+                returnStr += "<td title='" + HttpUtility.HtmlEncode(tModel.company) + "'>" + HttpUtility.HtmlEncode(tempCompany) + "</td>";
 
                 if (IsSms == "E") returnStr += "<td>" + tModel.point + "/" + (tModel.point - tModel.isusedpoint) + "/" + tModel.smsrepoint + "</td>";
                 if (IsMms == "E") returnStr += "<td>" + tModel.mmspoint + "/" + (tModel.mmspoint - tModel.mmsisusedpoint) + "/" + tModel.mmsrepoint + "</td>";

@@ -184,7 +184,7 @@ public class _zuservoucher : Base, System.Web.SessionState.IRequiresSessionState
 
                 usertype = "间接客户";
                 if (item.usertype == 4) { usertype = "直接客户"; }
-                sReturn.Append("<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + item.userid + "' />" + item.userid + "</td><td><a title='查看' href='usershow.aspx?userid=" + item.userid + "'>" + item.account + "</a></td><td title='" + item.company + "'>" + _userinfo + "</td><td>" + usertype + "</td><td>" + interfacename + "</td><td>" + _isusestr + "</td><td>" + item.mobile + "</td><td>");
+                sReturn.Append("<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + item.userid + "' />" + item.userid + "</td><td><a title='查看' href='usershow.aspx?userid=" + item.userid + "'>" + item.account + "</a></td><td title='" + HttpUtility.HtmlEncode(item.company) + "'>" + HttpUtility.HtmlEncode(_userinfo) + "</td><td>" + usertype + "</td><td>" + interfacename + "</td><td>" + _isusestr + "</td><td>" + item.mobile + "</td><td>");
 
                 sReturn.Append("<a href='#' onclick=\"send('为" + item.account + "号码下载量充值','" + item.userid + "','zuserrecharge.aspx');return false;\">号码充值</a>");
 
