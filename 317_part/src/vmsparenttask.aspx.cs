@@ -161,19 +161,7 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
         {
             InterfaceBLL bll = new InterfaceBLL();
             string sql="update tbl_vms_task set status=0 where taskid="+DataConverter.StrToInt(taskid, 0);
-            if (u.usertype == 1)
-            {
-                sql += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 2)
-            {
-                sql += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 6)
-            {
-                sql += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
-            }
-            bll.Update(sql);
+            bll.Update(sql + userScope());
         }
         private string getUser()
         {

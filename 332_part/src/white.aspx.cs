@@ -140,23 +140,6 @@ public partial class _white : Common.Base, System.Web.SessionState.IRequiresSess
         return str;
     }
 
-    private string userScope()
-    {
-        if (u.usertype == 1)
-        {
-            return " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        }
-        if (u.usertype == 2)
-        {
-            return " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        }
-        if (u.usertype == 6)
-        {
-            return " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
-        }
-        return "";
-    }
-
     /// <summary>
     /// 删除白名单
     /// </summary>

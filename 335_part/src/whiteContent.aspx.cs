@@ -174,20 +174,7 @@ public partial class _whiteContent : Base, IRequiresSessionState
         }
         if (idList.Count > 0)
         {
-            string scope = "";
-            if (u.usertype == 1)
-            {
-                scope = " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 2)
-            {
-                scope = " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 6)
-            {
-                scope = " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
-            }
-            DbHelperSQL.ExecuteSql("delete from tbl_white_content where id in(" + string.Join(",", idList) + ")" + scope);
+            DbHelperSQL.ExecuteSql("delete from tbl_white_content where id in(" + string.Join(",", idList) + ")" + userScope());
         }
         BLL.NotifyBLL bll = new BLL.NotifyBLL();
         bll.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_CONTENTSORT);

@@ -217,20 +217,7 @@ public partial class _blackuser : Base, IRequiresSessionState
         }
         if (idList.Count > 0)
         {
-            string scope = "";
-            if (u.usertype == 1)
-            {
-                scope = " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 2)
-            {
-                scope = " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-            }
-            else if (u.usertype == 6)
-            {
-                scope = " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
-            }
-            DbHelperSQL.ExecuteSql("delete from tbl_black_user where id in(" + string.Join(",", idList) + ")" + scope);
+            DbHelperSQL.ExecuteSql("delete from tbl_black_user where id in(" + string.Join(",", idList) + ")" + userScope());
         }
 
 

@@ -46,6 +46,27 @@ namespace Common
         }
 
         /// <summary>
+        /// 业务(1)、客服(2)、客户经理(6)只管理自己名下客户的记录：列表页按此范围列出，删除也只在此范围内。
+        /// </summary>
+        public string userScope()
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            if (u != null && u.usertype == 1)
+            {
+                return " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
+            }
+            if (u != null && u.usertype == 2)
+            {
+                return " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
+            }
+            if (u != null && u.usertype == 6)
+            {
+                return " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
+            }
+            return "";
+        }
+
+        /// <summary>
         /// 当前客户是否有客户菜单权限 rightCode(登录时存入 Session["userright"])
         /// </summary>
         public bool checknewright(int rightCode)
