@@ -465,7 +465,7 @@ namespace BLL
             var statusList = new StringBuilder();
             statusList.Append("{");
             statusList.Append("\"returnstatus\":\"").Append(status).Append("\",");
-            statusList.Append("\"message\":\"").Append(JsonEscape(message)).Append("\",");
+            statusList.Append("\"message\":\"").Append(System.Web.HttpUtility.JavaScriptStringEncode(message)).Append("\",");
             statusList.Append("\"remainpoint\":\"").Append(remainpoint).Append("\",");
             statusList.Append("\"taskID\":\"").Append(taskID).Append("\",");
             statusList.Append("\"successCounts\":\"").Append(successCounts).Append("\"");
@@ -544,35 +544,13 @@ namespace BLL
             var statusList = new StringBuilder();
             statusList.Append("{");
             statusList.Append("\"returnstatus\":\"").Append(returnstatus).Append("\",");
-            statusList.Append("\"message\":\"").Append(JsonEscape(message)).Append("\",");
+            statusList.Append("\"message\":\"").Append(System.Web.HttpUtility.JavaScriptStringEncode(message)).Append("\",");
             statusList.Append("\"userid\":\"").Append(userid).Append("\",");
             statusList.Append("\"taskid\":\"").Append(taskid).Append("\",");
             statusList.Append("\"mobiles\":\"").Append(mobiles).Append("\",");
-            statusList.Append("\"contents\":\"").Append(JsonEscape(contents)).Append("\"");
+            statusList.Append("\"contents\":\"").Append(System.Web.HttpUtility.JavaScriptStringEncode(contents)).Append("\"");
             statusList.Append("}");
             return statusList.ToString();
-        }
-
-        private static string JsonEscape(string s)
-        {
-            if (string.IsNullOrEmpty(s)) return s;
-            var sb = new StringBuilder(s.Length);
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    default:
-                        if (c < 0x20) sb.Append("\\u").Append(((int)c).ToString("x4"));
-                        else sb.Append(c);
-                        break;
-                }
-            }
-            return sb.ToString();
         }
 
         #endregion
