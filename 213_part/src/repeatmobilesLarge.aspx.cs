@@ -282,11 +282,7 @@ public partial class _repeatmobilesLarge : Base
 
         if (!string.IsNullOrEmpty(userids) && Common.DataValidate.IsNumber(userids))
         {
-            string scope = " userid = " + int.Parse(userids);
-            if (u.usertype == 1) scope += " and businessuserid=" + u.userid;
-            else if (u.usertype == 2) scope += " and serviceuserid=" + u.userid;
-            else if (u.usertype == 6) scope += " and manageruserid=" + u.userid;
-            if (new BLL.UserBLL().GetModelAlls(scope) == null)
+            if (new BLL.UserBLL().GetModelAlls(" userid = " + int.Parse(userids) + userScope()) == null)
             {
                 Response.Write("无访问权限");
                 Response.End();

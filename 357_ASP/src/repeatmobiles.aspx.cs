@@ -240,11 +240,7 @@ public class _repeatmobiles : Common.Base, System.Web.SessionState.IRequiresSess
 
         if (!string.IsNullOrEmpty(userids) && DataValidate.IsNumber(userids))
         {
-            string scope = " userid = " + int.Parse(userids);
-            if (u.usertype == 1) scope += " and businessuserid=" + u.userid;
-            else if (u.usertype == 2) scope += " and serviceuserid=" + u.userid;
-            else if (u.usertype == 6) scope += " and manageruserid=" + u.userid;
-            if (new UserBLL().GetModelAlls(scope) == null)
+            if (new UserBLL().GetModelAlls(" userid = " + int.Parse(userids) + userScope()) == null)
             {
                 Response.Write("无访问权限"); Response.End();
             }
