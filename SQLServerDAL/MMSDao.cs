@@ -35,12 +35,12 @@ namespace SQLServerDAL
             parameters[4].Value = model.UserID;
             parameters[5].Value = model.MmsFrame;
             parameters[6].Value = model.ismms;
-            object single = DbHelperSQL.GetSingle(builder.ToString(), parameters);
-            if (single == null)
+            object newId = DbHelperSQL.GetSingle(builder.ToString(), parameters);
+            if (newId == null)
             {
                 return 1;
             }
-            return Convert.ToInt32(single);
+            return Convert.ToInt32(newId);
         }
 
         public int Update(mms model)
@@ -82,7 +82,7 @@ namespace SQLServerDAL
             builder.Append(" where MmsID=@MmsID ");
             SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@MmsID", SqlDbType.Int, 4) };
             parameters[0].Value = MmsID;
-            mms _mms = new mms();
+            mms model = new mms();
             DataSet ds = DbHelperSQL.Query(builder.ToString(), parameters);
             if (ds.Tables[0].Rows.Count <= 0)
             {
@@ -90,28 +90,28 @@ namespace SQLServerDAL
             }
             if (ds.Tables[0].Rows[0]["MmsID"].ToString() != "")
             {
-                _mms.MmsID = int.Parse(ds.Tables[0].Rows[0]["MmsID"].ToString());
+                model.MmsID = int.Parse(ds.Tables[0].Rows[0]["MmsID"].ToString());
             }
-            _mms.MmsName = ds.Tables[0].Rows[0]["MmsName"].ToString();
-            _mms.MMFilePath = ds.Tables[0].Rows[0]["MMFilePath"].ToString();
+            model.MmsName = ds.Tables[0].Rows[0]["MmsName"].ToString();
+            model.MMFilePath = ds.Tables[0].Rows[0]["MMFilePath"].ToString();
             if (ds.Tables[0].Rows[0]["CreateTime"].ToString() != "")
             {
-                _mms.CreateTime = DateTime.Parse(ds.Tables[0].Rows[0]["CreateTime"].ToString());
+                model.CreateTime = DateTime.Parse(ds.Tables[0].Rows[0]["CreateTime"].ToString());
             }
-            _mms.MMFileRelativePath = ds.Tables[0].Rows[0]["MMFileRelativePath"].ToString();
+            model.MMFileRelativePath = ds.Tables[0].Rows[0]["MMFileRelativePath"].ToString();
             if (ds.Tables[0].Rows[0]["MMSSize"].ToString() != "")
             {
-                _mms.MMSSize = int.Parse(ds.Tables[0].Rows[0]["MMSSize"].ToString());
+                model.MMSSize = int.Parse(ds.Tables[0].Rows[0]["MMSSize"].ToString());
             }
             if (ds.Tables[0].Rows[0]["UserID"].ToString() != "")
             {
-                _mms.UserID = int.Parse(ds.Tables[0].Rows[0]["UserID"].ToString());
+                model.UserID = int.Parse(ds.Tables[0].Rows[0]["UserID"].ToString());
             }
             if (ds.Tables[0].Rows[0]["MmsFrame"].ToString() != "")
             {
-                _mms.MmsFrame = int.Parse(ds.Tables[0].Rows[0]["MmsFrame"].ToString());
+                model.MmsFrame = int.Parse(ds.Tables[0].Rows[0]["MmsFrame"].ToString());
             }
-            return _mms;
+            return model;
         }
 
         public DataSet GetList(string strWhere)

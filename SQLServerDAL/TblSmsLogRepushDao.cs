@@ -41,12 +41,12 @@ namespace SQLServerDAL
             parameters[3].Value = model.AddTimeSt;
             parameters[4].Value = model.AddTimeEt;
             parameters[5].Value = model.CreateUserID;
-            object single = DbHelperSQL.GetSingle(builder.ToString(), parameters);
-            if (single == null)
+            object newId = DbHelperSQL.GetSingle(builder.ToString(), parameters);
+            if (newId == null)
             {
                 return 0;
             }
-            return Convert.ToInt32(single);
+            return Convert.ToInt32(newId);
         }
 
         public int Update(TblSmsLogRepush model)
