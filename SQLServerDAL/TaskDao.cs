@@ -58,8 +58,8 @@ namespace SQLServerDAL
         /// </summary>
         public bool isExistTask(int interfaceID)
         {
-            InterfaceDao intfd = new InterfaceDao();
-            int sendtype = intfd.GetConfigModel().status;          
+            InterfaceDao interfaceDao = new InterfaceDao();
+            int sendtype = interfaceDao.GetConfigModel().status;          
             if (sendtype == 1)
             {
                 #region  任务模式
@@ -703,21 +703,21 @@ namespace SQLServerDAL
             int count = dt.Rows.Count;
             if (count > 0)
             {
-                StringBuilder getid = new StringBuilder();
-                getid.Append("(0");
+                StringBuilder taskIds = new StringBuilder();
+                taskIds.Append("(0");
                 for (int i = 0; i < count; i++)
                 {
                     Model.parenttask model = Common.DataTablesHelper.getparenttaskall2(dt.Rows[i]);
                     if (model != null)
                     {
-                        getid.Append(", ").Append(model.taskID);
+                        taskIds.Append(", ").Append(model.taskID);
                         list.Add(model);
                     }
                 }
-                getid.Append(") ");
+                taskIds.Append(") ");
 
-                DbHelperSQL.ExecuteSql("update tbl_sms_task set isread=1 where taskid in " + getid);
-                DbHelperSQL.ExecuteSql("delete from tbl_sms_sub_task where parenttaskid in " + getid);
+                DbHelperSQL.ExecuteSql("update tbl_sms_task set isread=1 where taskid in " + taskIds);
+                DbHelperSQL.ExecuteSql("delete from tbl_sms_sub_task where parenttaskid in " + taskIds);
             }
             return list;
         }
@@ -755,21 +755,21 @@ namespace SQLServerDAL
             int count = dt.Rows.Count;
             if (count > 0)
             {
-                StringBuilder getid = new StringBuilder();
-                getid.Append("(0");
+                StringBuilder taskIds = new StringBuilder();
+                taskIds.Append("(0");
                 for (int i = 0; i < count; i++)
                 {
                     Model.parenttask model = Common.DataTablesHelper.getparenttaskall2(dt.Rows[i]);
                     if (model != null)
                     {
-                        getid.Append(", ").Append(model.taskID);
+                        taskIds.Append(", ").Append(model.taskID);
                         list.Add(model);
                     }
                 }
-                getid.Append(") ");
+                taskIds.Append(") ");
 
-                DbHelperSQL.ExecuteSql("update tbl_sms_task set isread=1 where taskid in " + getid);
-                DbHelperSQL.ExecuteSql("delete from tbl_sms_sub_task where parenttaskid in " + getid);
+                DbHelperSQL.ExecuteSql("update tbl_sms_task set isread=1 where taskid in " + taskIds);
+                DbHelperSQL.ExecuteSql("delete from tbl_sms_sub_task where parenttaskid in " + taskIds);
             }
             return list;
         }
