@@ -69,13 +69,13 @@ namespace SQLServerDAL
 				strSql.Append("update tbl_member_group set ");
 				strSql.Append("codees=@codees ");
 				strSql.Append(" where groupid=@groupid ");
-				SqlParameter[] parameterss = {
+				SqlParameter[] codeesParameters = {
 					new SqlParameter("@groupid", SqlDbType.Int,4),
 					new SqlParameter("@codees", SqlDbType.Int,4)			};
-				parameterss[0].Value = groupid;
-				parameterss[1].Value = groupid;
+				codeesParameters[0].Value = groupid;
+				codeesParameters[1].Value = groupid;
 
-				DbHelperSQL.ExecuteSql(strSql.ToString(),parameterss);
+				DbHelperSQL.ExecuteSql(strSql.ToString(),codeesParameters);
 				
 				return groupid;
 			}
