@@ -174,11 +174,11 @@ namespace SQLServerDAL
         {
             StringBuilder strSql = new StringBuilder();
             string time = System.DateTime.Now.ToString("yyyyMM");
-            string time1 = System.DateTime.Now.ToString("yyyy-MM-dd");
+            string today = System.DateTime.Now.ToString("yyyy-MM-dd");
 
             strSql.Append("select Mobile,UserID from tbl_sms_log with(nolock) where 1=1");
             strSql.Append(" and WeekIndex IN (datepart(dy,getdate())/7,datepart(dy,getdate())/7+1)");
-            strSql.Append(" and AddTime>='" + time1 + " 00:00:00' and InterfaceID<>0 group by UserID,Mobile");
+            strSql.Append(" and AddTime>='" + today + " 00:00:00' and InterfaceID<>0 group by UserID,Mobile");
             strSql.Append(" having count(*)>=@startNum");
             SqlParameter[] parameters = {
 					new SqlParameter("@startNum", SqlDbType.VarChar,50)};
