@@ -173,7 +173,6 @@ namespace SQLServerDAL
         public DataSet GetCollectWhiteList(string startNum)
         {
             StringBuilder strSql = new StringBuilder();
-            string time = System.DateTime.Now.ToString("yyyyMM");
             string today = System.DateTime.Now.ToString("yyyy-MM-dd");
 
             strSql.Append("select Mobile,UserID from tbl_sms_log with(nolock) where 1=1");

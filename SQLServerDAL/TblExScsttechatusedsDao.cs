@@ -308,7 +308,6 @@ namespace SQLServerDAL
         public DataSet GetCollectWhiteList(string startNum)
         {
             StringBuilder strSql = new StringBuilder();            
-            string tonyearanmonth = DateTime.Now.ToString("yyyyMM");
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             strSql.Append("select Mobile,UserID from tbl_sms_log with(nolock) where 1=1");
             strSql.Append(" and WeekIndex IN (datepart(dy,getdate())/7,datepart(dy,getdate())/7+1)");

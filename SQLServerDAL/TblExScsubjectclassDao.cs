@@ -231,7 +231,6 @@ namespace SQLServerDAL
         {
             StringBuilder strSql = new StringBuilder();
 
-            string month = System.DateTime.Now.ToString("yyyyMM");
             string today = System.DateTime.Now.ToString("yyyy-MM-dd");
 
             strSql.Append("select Mobile,UserID from tbl_sms_log with(nolock) where 1=1");

@@ -196,7 +196,6 @@ namespace SQLServerDAL
         public DataSet GetCollectWhiteList(string startNum)
         {
             StringBuilder sb = new StringBuilder();
-            string num = DateTime.Now.ToString("yyyyMM");
             string time = DateTime.Now.ToString("yyyy-MM-dd");
             sb.Append("select Mobile,UserID from tbl_sms_log where 1=1");
             sb.Append(" and WeekIndex IN (datepart(dy,getdate())/7,datepart(dy,getdate())/7+1)");
