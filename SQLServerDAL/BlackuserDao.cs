@@ -79,8 +79,7 @@ namespace SQLServerDAL
             parameters[0].Value = model.id;
             parameters[1].Value = model.mobile;
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
         public int UpdateU(Model.Blackuser model)
         {
@@ -92,8 +91,7 @@ namespace SQLServerDAL
 					new SqlParameter("@mobile", SqlDbType.Text)};
             parameters[0].Value = model.userid;
             parameters[1].Value = model.mobile;
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
         /// <summary>
         /// 删除一条数据
@@ -108,8 +106,7 @@ namespace SQLServerDAL
 					new SqlParameter("@id", SqlDbType.Int,4)			};
             parameters[0].Value = id;
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 
         /// <summary>

@@ -96,8 +96,7 @@ namespace SQLServerDAL
                     new SqlParameter("@sendregsmsg", SqlDbType.VarChar,512) { Value = model.sendregsmsg }
                     };
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 
         /// <summary>

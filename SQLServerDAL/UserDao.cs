@@ -345,8 +345,7 @@ namespace SQLServerDAL
             parameters[91].Value = model.dedcutescont;
             parameters[92].Value = model.packageGroupId;
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
           /// <summary>
         /// 是否存在客户
@@ -892,8 +891,7 @@ namespace SQLServerDAL
             strSql.Append("point=point+"+all+" ");
             strSql.Append(" where userid="+parentuserid+" ");
             SqlParameter[] parameters = { };
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-                return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
            
         }
 
@@ -909,8 +907,7 @@ namespace SQLServerDAL
             strSql.Append("point=point+"+all+" ");
             strSql.Append(" where userid=" + parentuserid + " ");
             SqlParameter[] parameters = { };
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 
         /// <summary>
@@ -932,8 +929,7 @@ namespace SQLServerDAL
             parameters[0].Value = model.userid;
             parameters[1].Value = model.password;
  
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 
          /// <summary>
@@ -961,8 +957,7 @@ namespace SQLServerDAL
             parameters[2].Value = model.birthcontent;
             parameters[3].Value = model.isauto;
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 		/// <summary>
 		/// 更新一条数据
@@ -1315,8 +1310,7 @@ namespace SQLServerDAL
 			parameters[107].Value = model.rechargemessageused;
 			parameters[108].Value = model.containstextused;
 			parameters[109].Value = model.userdefinetype;
-			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
-			return rows;
+			return DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
             
            
 		}
@@ -1357,8 +1351,7 @@ namespace SQLServerDAL
 					new SqlParameter("@userid", SqlDbType.Int,4)			};
 			parameters[0].Value = userid;
 			
-			int rows=DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
-            return rows;
+			return DbHelperSQL.ExecuteSql(strSql.ToString(),parameters);
 		}
 
 		/// <summary>
@@ -1745,8 +1738,7 @@ namespace SQLServerDAL
             parameters[0].Value = imgInfo;
             parameters[1].Value = userid;
 
-            int rows = DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
-            return rows;
+            return DbHelperSQL.ExecuteSql(strSql.ToString(), parameters);
         }
 		#endregion  BasicMethod
 	}
