@@ -80,72 +80,72 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         // first holds every filter for the sign-up table. The second holds the name filter and the
         // date range on stdays for the consumed-hours table. The third holds only the name filter
         // for the used-records table.
-        System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-        System.Text.StringBuilder stringBuilder2 = new System.Text.StringBuilder();
-        System.Text.StringBuilder stringBuilder3 = new System.Text.StringBuilder();
+        System.Text.StringBuilder signWhere = new System.Text.StringBuilder();
+        System.Text.StringBuilder classWhere = new System.Text.StringBuilder();
+        System.Text.StringBuilder usedWhere = new System.Text.StringBuilder();
         // " 1=1 " lets every later filter start with " and " whether or not an earlier one was
         // added.
-        stringBuilder.Append(" 1=1 ");
-        stringBuilder2.Append(" 1=1 ");
-        stringBuilder3.Append(" 1=1 ");
+        signWhere.Append(" 1=1 ");
+        classWhere.Append(" 1=1 ");
+        usedWhere.Append(" 1=1 ");
         sttype = base.Request["sttype"];
         if (!string.IsNullOrEmpty(sttype)) {
-            stringBuilder.Append(" and sttype like '%").Append(SqlText(sttype)).Append("%' ");
+            signWhere.Append(" and sttype like '%").Append(SqlText(sttype)).Append("%' ");
         }
         // The name is the only filter that reaches all three queries. The rows are later matched
         // by student name, so it has to narrow all three sets the same way.
         stname = base.Request["stname"];
         if (!string.IsNullOrEmpty(stname)) {
-            stringBuilder.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
-            stringBuilder2.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
-            stringBuilder3.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
+            signWhere.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
+            classWhere.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
+            usedWhere.Append(" and stname like '%").Append(SqlText(stname)).Append("%' ");
         }
         styears = base.Request["styears"];
         if (!string.IsNullOrEmpty(styears)) {
-            stringBuilder.Append(" and styears like '%").Append(SqlText(styears)).Append("%' ");
+            signWhere.Append(" and styears like '%").Append(SqlText(styears)).Append("%' ");
         }
         stnos = base.Request["stnos"];
         if (!string.IsNullOrEmpty(stnos)) {
-            stringBuilder.Append(" and stnos like '%").Append(SqlText(stnos)).Append("%' ");
+            signWhere.Append(" and stnos like '%").Append(SqlText(stnos)).Append("%' ");
         }
         stteacher = base.Request["stteacher"];
         if (!string.IsNullOrEmpty(stteacher)) {
-            stringBuilder.Append(" and stteacher like '%").Append(SqlText(stteacher)).Append("%' ");
+            signWhere.Append(" and stteacher like '%").Append(SqlText(stteacher)).Append("%' ");
         }
         stchats = base.Request["stchats"];
         if (!string.IsNullOrEmpty(stchats)) {
-            stringBuilder.Append(" and stchats like '%").Append(SqlText(stchats)).Append("%' ");
+            signWhere.Append(" and stchats like '%").Append(SqlText(stchats)).Append("%' ");
         }
         stschools = base.Request["stschools"];
         if (!string.IsNullOrEmpty(stschools)) {
-            stringBuilder.Append(" and stschools like '%").Append(SqlText(stschools)).Append("%' ");
+            signWhere.Append(" and stschools like '%").Append(SqlText(stschools)).Append("%' ");
         }
         // The same start and end values are compared with stsigntime on sign-up rows and with
         // stdays on consumed-hours rows.
         starttime = base.Request["starttime"];
         if (!string.IsNullOrEmpty(starttime)) {
-            stringBuilder.Append(" and stsigntime >='").Append(SqlText(starttime)).Append("' ");
-            stringBuilder2.Append(" and stdays >='").Append(SqlText(starttime)).Append("' ");
+            signWhere.Append(" and stsigntime >='").Append(SqlText(starttime)).Append("' ");
+            classWhere.Append(" and stdays >='").Append(SqlText(starttime)).Append("' ");
         }
         endtime = base.Request["endtime"];
         if (!string.IsNullOrEmpty(endtime)) {
-            stringBuilder.Append(" and stsigntime <='").Append(SqlText(endtime)).Append("' ");
-            stringBuilder2.Append(" and stdays <='").Append(SqlText(endtime)).Append("' ");
+            signWhere.Append(" and stsigntime <='").Append(SqlText(endtime)).Append("' ");
+            classWhere.Append(" and stdays <='").Append(SqlText(endtime)).Append("' ");
         }
         string fields = "*";
-        string text = "order by stname, stsigntime asc ";
+        string orderBy = "order by stname, stsigntime asc ";
         BLL.TblExScstudentsignBLL tblExScstudentsignBLL = new BLL.TblExScstudentsignBLL();
         // pageSize is 1000000, so in practice all matching sign-up rows come back as a single
         // page. The page parameter falls back to 1 when it is missing or not a number.
         PageIndex = Common.DataConverter.StrToInt(base.Request["page"], 1);
         int count = 0;
-        System.Collections.Generic.List<Model.TblExScstudentsign> userList = tblExScstudentsignBLL.GetPageList(pageSize, PageIndex, stringBuilder.ToString(), fields, out count, text);
+        System.Collections.Generic.List<Model.TblExScstudentsign> userList = tblExScstudentsignBLL.GetPageList(pageSize, PageIndex, signWhere.ToString(), fields, out count, orderBy);
         BLL.TblExScsubjectclassBLL tblExScsubjectclassBLL = new BLL.TblExScsubjectclassBLL();
-        System.Collections.Generic.List<Model.TblExScsubjectclass> modelGroupList = tblExScsubjectclassBLL.GetModelGroupList(stringBuilder2.ToString(), "");
+        System.Collections.Generic.List<Model.TblExScsubjectclass> modelGroupList = tblExScsubjectclassBLL.GetModelGroupList(classWhere.ToString(), "");
         BLL.TblExScsttechatusedsBLL tblExScsttechatusedsBLL = new BLL.TblExScsttechatusedsBLL();
         // maxId stays 0, so the synthetic ids handed out below are -1, -2, -3 and so on.
         int maxId = 0;
-        System.Collections.Generic.List<Model.TblExScsttechatuseds> lastList = tblExScsttechatusedsBLL.GetModel2List(stringBuilder3.ToString(), " order by id asc ");
+        System.Collections.Generic.List<Model.TblExScsttechatuseds> lastList = tblExScsttechatusedsBLL.GetModel2List(usedWhere.ToString(), " order by id asc ");
         // This has to run before getUsedClasses. It rewrites the sign-up ids, and those ids become
         // the keys that getlastuseList uses to merge the lists.
         userList = getsignstdeals(userList, maxId);
@@ -160,7 +160,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         response.ContentType = "text/csv";
         response.ContentEncoding = System.Text.Encoding.GetEncoding("GB2312");
         response.AppendHeader("Content-Disposition", "attachment;filename=" + FileName);
-        string text = "";
+        string headerLine = "";
         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
         stringBuilder.Append("");
         // The headers are joined with commas and the line ends after the last one. Field values
@@ -168,12 +168,12 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         // column to the right.
         for (int i = 0; i < title.Length; i++) {
             if (i == title.Length - 1) {
-                text = text + title[i] + "\n";
+                headerLine = headerLine + title[i] + "\n";
             } else {
-                text = text + title[i] + ",";
+                headerLine = headerLine + title[i] + ",";
             }
         }
-        response.Write(text);
+        response.Write(headerLine);
         if (statusList != null && statusList.Count > 0) {
             foreach (Model.TblExScsttechatuseds status in statusList) {
                 stringBuilder = new System.Text.StringBuilder();
@@ -211,107 +211,107 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
     /// </summary>
     public System.Collections.Generic.List<Model.TblExScsttechatuseds> getUsedClasses(System.Collections.Generic.List<Model.TblExScsttechatuseds> lastList, int maxid, System.Collections.Generic.List<Model.TblExScstudentsign> userList, System.Collections.Generic.List<Model.TblExScsubjectclass> classList) {
         System.Collections.Generic.List<Model.TblExScsttechatuseds> list = getlastuseList(lastList, maxid, userList);
-        System.Collections.Generic.List<Model.TblExScsttechatuseds> list2 = new System.Collections.Generic.List<Model.TblExScsttechatuseds>();
+        System.Collections.Generic.List<Model.TblExScsttechatuseds> resultList = new System.Collections.Generic.List<Model.TblExScsttechatuseds>();
         if (userList != null && userList.Count > 0) {
             // Maps a student name to the hours consumed in the period. Rows of the same student
             // share one entry, and that entry is drawn down as each row is processed.
             System.Collections.Generic.Dictionary<string, string> dicsLonges = getdicslonges(classList);
-            string text = "";
-            float num = 0f;
-            float num2 = 0f;
-            float num3 = 0f;
-            float num4 = 0f;
-            float num5 = 0f;
-            float num6 = 0f;
+            string studentName = "";
+            float unitPrice = 0f;
+            float priorBalance = 0f;
+            float usedHours = 0f;
+            float giftedHours = 0f;
+            float allUsedHours = 0f;
+            float usedMoney = 0f;
             // These are the fixed rates: 0.02 for the academic teacher and 0.03 for the sales
             // person. They match the stterates and stchatsrates defaults set in getusertoused.
-            float num7 = 0.02f;
-            float num8 = 0.03f;
-            float strToFloats = Common.CommonsHelper.getStrToFloats("0");
-            string text2 = "";
+            float teacherRate = 0.02f;
+            float salesRate = 0.03f;
+            float consumedHours = Common.CommonsHelper.getStrToFloats("0");
+            string consumedText = "";
             foreach (Model.TblExScsttechatuseds item in list) {
-                text = item.stname;
-                text2 = "0";
-                if (dicsLonges.ContainsKey(text)) {
-                    text2 = dicsLonges[text];
+                studentName = item.stname;
+                consumedText = "0";
+                if (dicsLonges.ContainsKey(studentName)) {
+                    consumedText = dicsLonges[studentName];
                 }
                 // Some of these parse calls discard their result. Only the unit price, the prior
                 // balance, this month's used hours, the gifted hours and the cumulative used hours
                 // feed the formulas below.
                 Common.CommonsHelper.getStrToFloats(item.stallmoneys);
-                num = Common.CommonsHelper.getStrToFloats(item.stunits);
+                unitPrice = Common.CommonsHelper.getStrToFloats(item.stunits);
                 Common.CommonsHelper.getStrToFloats(item.stclass);
-                num2 = Common.CommonsHelper.getStrToFloats(item.stremains);
-                num3 = Common.CommonsHelper.getStrToFloats(item.stusedclass);
+                priorBalance = Common.CommonsHelper.getStrToFloats(item.stremains);
+                usedHours = Common.CommonsHelper.getStrToFloats(item.stusedclass);
                 Common.CommonsHelper.getStrToFloats(item.stleftclass);
-                num4 = Common.CommonsHelper.getStrToFloats(item.stsendclass);
+                giftedHours = Common.CommonsHelper.getStrToFloats(item.stsendclass);
                 Common.CommonsHelper.getStrToFloats(item.stleftmoneys);
-                num5 = Common.CommonsHelper.getStrToFloats(item.stallusedclass);
-                num6 = num3 * num;
-                num7 = 0.02f;
+                allUsedHours = Common.CommonsHelper.getStrToFloats(item.stallusedclass);
+                usedMoney = usedHours * unitPrice;
+                teacherRate = 0.02f;
                 Common.CommonsHelper.getStrToFloats(item.sttemoneys);
-                num8 = 0.03f;
+                salesRate = 0.03f;
                 Common.CommonsHelper.getStrToFloats(item.stchatsmoneys);
-                strToFloats = Common.CommonsHelper.getStrToFloats(text2);
+                consumedHours = Common.CommonsHelper.getStrToFloats(consumedText);
                 // When no consumed hours remain for this student, the row keeps its stored
                 // figures. Its month amount is then stusedclass multiplied by the unit price.
-                if (strToFloats == 0f) {
-                    item.stallusedmoneys = num6 + "";
-                    list2.Add(item);
+                if (consumedHours == 0f) {
+                    item.stallusedmoneys = usedMoney + "";
+                    resultList.Add(item);
                     continue;
                 }
-                // num9 is the consumed hours minus the prior balance and gifted hours together.
-                // num10 is what is left of the prior balance. num11 is what is left of the gifted
-                // hours.
-                float num9 = strToFloats - (num2 + num4);
-                float num10 = num2 - strToFloats;
-                float num11 = num2 + num4 - strToFloats;
+                // hoursOverTotal is the consumed hours minus the prior balance and gifted hours
+                // together. balanceLeft is what is left of the prior balance. giftedLeft is what
+                // is left of the gifted hours.
+                float hoursOverTotal = consumedHours - (priorBalance + giftedHours);
+                float balanceLeft = priorBalance - consumedHours;
+                float giftedLeft = priorBalance + giftedHours - consumedHours;
                 // Worked example for this branch: price 100, balance 10, gifted 2, consumed 5.
-                // That gives num9 = -7 and num10 = 5, so used = 5, left = 5, left money = 500,
-                // teacher commission = 100*5*0.02 = 10 and sales commission = 15.
-                if (num9 < 0f) {
+                // That gives hoursOverTotal = -7 and balanceLeft = 5, so used = 5, left = 5,
+                // left money = 500, teacher commission = 100*5*0.02 = 10 and sales commission = 15.
+                if (hoursOverTotal < 0f) {
                     // When the balance is used up, the overflow comes out of the gifted hours. The
-                    // commission is based only on the paid balance, num2.
-                    if (num10 <= 0f) {
-                        item.stusedclass = strToFloats + "";
+                    // commission is based only on the paid balance, priorBalance.
+                    if (balanceLeft <= 0f) {
+                        item.stusedclass = consumedHours + "";
                         item.stleftclass = "0";
-                        item.stsendclass = num11 + "";
+                        item.stsendclass = giftedLeft + "";
                         item.stleftmoneys = "0";
-                        item.stallusedclass = num5 + strToFloats + "";
-                        item.sttemoneys = num * num2 * num7 + "";
-                        item.stchatsmoneys = num * num2 * num8 + "";
+                        item.stallusedclass = allUsedHours + consumedHours + "";
+                        item.sttemoneys = unitPrice * priorBalance * teacherRate + "";
+                        item.stchatsmoneys = unitPrice * priorBalance * salesRate + "";
                     } else {
-                        item.stusedclass = strToFloats + "";
-                        item.stleftclass = num10 + "";
+                        item.stusedclass = consumedHours + "";
+                        item.stleftclass = balanceLeft + "";
                         item.stsendclass = "0";
-                        item.stleftmoneys = num * num10 + "";
-                        item.stallusedclass = num5 + strToFloats + "";
-                        item.sttemoneys = num * strToFloats * num7 + "";
-                        item.stchatsmoneys = num * strToFloats * num8 + "";
+                        item.stleftmoneys = unitPrice * balanceLeft + "";
+                        item.stallusedclass = allUsedHours + consumedHours + "";
+                        item.sttemoneys = unitPrice * consumedHours * teacherRate + "";
+                        item.stchatsmoneys = unitPrice * consumedHours * salesRate + "";
                     }
 
-                    num6 = strToFloats * num;
+                    usedMoney = consumedHours * unitPrice;
                     // The student's consumed hours are now fully assigned, so any later row for
                     // the same name takes the zero path above.
-                    dicsLonges[text] = "0";
+                    dicsLonges[studentName] = "0";
                 } else {
-                    item.stusedclass = num2 + num4 + "";
+                    item.stusedclass = priorBalance + giftedHours + "";
                     item.stleftclass = "0";
                     item.stsendclass = "0";
                     item.stleftmoneys = "0";
-                    item.stallusedclass = num5 + num2 + num4 + "";
-                    item.sttemoneys = num * num2 * num7 + "";
-                    item.stchatsmoneys = num * num2 * num8 + "";
-                    dicsLonges[text] = num9 + "";
-                    num6 = (num2 + num4) * num;
+                    item.stallusedclass = allUsedHours + priorBalance + giftedHours + "";
+                    item.sttemoneys = unitPrice * priorBalance * teacherRate + "";
+                    item.stchatsmoneys = unitPrice * priorBalance * salesRate + "";
+                    dicsLonges[studentName] = hoursOverTotal + "";
+                    usedMoney = (priorBalance + giftedHours) * unitPrice;
                 }
 
-                item.stallusedmoneys = num6 + "";
-                list2.Add(item);
+                item.stallusedmoneys = usedMoney + "";
+                resultList.Add(item);
             }
         }
 
-        return list2;
+        return resultList;
     }
 
     /// <summary>
@@ -322,60 +322,60 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         System.Collections.Generic.List<Model.TblExScsttechatuseds> list = new System.Collections.Generic.List<Model.TblExScsttechatuseds>();
         System.Collections.Generic.Dictionary<int, string> signstdics = getsignstdics(userList);
         System.Collections.Generic.Dictionary<int, Model.TblExScsttechatuseds> signstoused = getsignstoused(userList, maxid);
-        System.Collections.Generic.Dictionary<int, string> dictionary = new System.Collections.Generic.Dictionary<int, string>();
-        System.Collections.Generic.Dictionary<string, string> dictionary2 = new System.Collections.Generic.Dictionary<string, string>();
+        System.Collections.Generic.Dictionary<int, string> insertedIds = new System.Collections.Generic.Dictionary<int, string>();
+        System.Collections.Generic.Dictionary<string, string> passedNames = new System.Collections.Generic.Dictionary<string, string>();
         if (lastList != null && lastList.Count > 0) {
-            string text = "";
-            string text2 = "";
+            string studentName = "";
+            string previousName = "";
             int num = 1;
-            int num2 = 0;
+            int passThrough = 0;
             foreach (Model.TblExScsttechatuseds last in lastList) {
-                num2 = 0;
-                text = last.stname;
-                // The first row's student name is the only name that goes into dictionary2. Rows
+                passThrough = 0;
+                studentName = last.stname;
+                // The first row's student name is the only name that goes into passedNames. Rows
                 // with that name are passed through unchanged.
                 if (num == 1) {
-                    dictionary2[text] = text;
+                    passedNames[studentName] = studentName;
                     num++;
-                    text2 = text;
-                    num2 = 1;
+                    previousName = studentName;
+                    passThrough = 1;
                 }
 
-                if (dictionary2.ContainsKey(text)) {
-                    text2 = text;
-                    num2 = 1;
+                if (passedNames.ContainsKey(studentName)) {
+                    previousName = studentName;
+                    passThrough = 1;
                 }
 
-                if (num2 == 1) {
+                if (passThrough == 1) {
                     list.Add(last);
                 } else {
                     // Before a row of any other student, every synthetic row whose name matches
                     // the preceding row's name is inserted. Its id is recorded so that the final
                     // loop does not add it a second time.
-                    if (signstdics.ContainsValue(text2)) {
+                    if (signstdics.ContainsValue(previousName)) {
                         foreach (System.Collections.Generic.KeyValuePair<int, string> item in signstdics) {
-                            if (!(item.Value == text2) || !signstoused.ContainsKey(item.Key) || dictionary.ContainsKey(item.Key)) {
+                            if (!(item.Value == previousName) || !signstoused.ContainsKey(item.Key) || insertedIds.ContainsKey(item.Key)) {
                                 continue;
                             }
 
                             list.Add(signstoused[item.Key]);
-                            dictionary[item.Key] = item.Value;
+                            insertedIds[item.Key] = item.Value;
                         }
                     }
 
                     list.Add(last);
                 }
 
-                // text2 always holds the previous row's name, which is the value the insertion
-                // check above compares against.
-                text2 = text;
+                // previousName always holds the previous row's name, which is the value the
+                // insertion check above compares against.
+                previousName = studentName;
             }
         }
 
         // Synthetic rows that were never inserted during the pass are appended at the end. With an
         // empty lastList, this means every sign-up row.
         foreach (System.Collections.Generic.KeyValuePair<int, Model.TblExScsttechatuseds> item2 in signstoused) {
-            if (!dictionary.ContainsKey(item2.Key)) {
+            if (!insertedIds.ContainsKey(item2.Key)) {
                 list.Add(item2.Value);
             }
         }
@@ -425,16 +425,16 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
     /// missing or not a number.
     /// </summary>
     public void deleteDatas(string id) {
-        int num = int.Parse(base.Request["id"]);
+        int recordId = int.Parse(base.Request["id"]);
         BLL.TblExScsttechatusedsBLL tblExScsttechatusedsBLL = new BLL.TblExScsttechatusedsBLL();
-        if (tblExScsttechatusedsBLL.Delete(num) > 0) {
+        if (tblExScsttechatusedsBLL.Delete(recordId) > 0) {
             this.Session["userinfo"] = u;
             Model.Log obj = new Model.Log();
             obj.ip = Common.Utils.GetIp();
             Model.Log log = obj;
             // Success and failure are both logged with the user's name and the id, and both
             // redirect the browser back to scsttechatrates.aspx.
-            log.content = u.realname + "删除业绩明细" + num + "信息成功";
+            log.content = u.realname + "删除业绩明细" + recordId + "信息成功";
             obj.userid = u.userid;
             new BLL.LogBLL().Add(obj);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细成功');location.href='scsttechatrates.aspx';</script>");
@@ -443,7 +443,7 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
             Model.Log obj2 = new Model.Log();
             obj2.ip = Common.Utils.GetIp();
             Model.Log log = obj2;
-            log.content = u.realname + "删除业绩明细" + num + "信息失败";
+            log.content = u.realname + "删除业绩明细" + recordId + "信息失败";
             obj2.userid = u.userid;
             new BLL.LogBLL().Add(obj2);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细失败');location.href='scsttechatrates.aspx';</script>");
