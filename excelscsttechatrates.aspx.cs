@@ -429,23 +429,21 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         BLL.TblExScsttechatusedsBLL tblExScsttechatusedsBLL = new BLL.TblExScsttechatusedsBLL();
         if (tblExScsttechatusedsBLL.Delete(recordId) > 0) {
             this.Session["userinfo"] = u;
-            Model.Log obj = new Model.Log();
-            obj.ip = Common.Utils.GetIp();
-            Model.Log log = obj;
+            Model.Log log = new Model.Log();
+            log.ip = Common.Utils.GetIp();
             // Success and failure are both logged with the user's name and the id, and both
             // redirect the browser back to scsttechatrates.aspx.
             log.content = u.realname + "删除业绩明细" + recordId + "信息成功";
-            obj.userid = u.userid;
-            new BLL.LogBLL().Add(obj);
+            log.userid = u.userid;
+            new BLL.LogBLL().Add(log);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细成功');location.href='scsttechatrates.aspx';</script>");
             this.Response.End();
         } else {
-            Model.Log obj2 = new Model.Log();
-            obj2.ip = Common.Utils.GetIp();
-            Model.Log log = obj2;
+            Model.Log log = new Model.Log();
+            log.ip = Common.Utils.GetIp();
             log.content = u.realname + "删除业绩明细" + recordId + "信息失败";
-            obj2.userid = u.userid;
-            new BLL.LogBLL().Add(obj2);
+            log.userid = u.userid;
+            new BLL.LogBLL().Add(log);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细失败');location.href='scsttechatrates.aspx';</script>");
             this.Response.End();
         }
@@ -466,21 +464,19 @@ public class excel_scsttechatrates : Common.Base, System.Web.SessionState.IRequi
         // checkarrays text rather than the filtered ids.
         if (i >= 0) {
             this.Session["userinfo"] = u;
-            Model.Log obj = new Model.Log();
-            obj.ip = Common.Utils.GetIp();
-            Model.Log log = obj;
+            Model.Log log = new Model.Log();
+            log.ip = Common.Utils.GetIp();
             log.content = u.realname + "删除业绩明细" + checkarrays + "信息成功";
-            obj.userid = u.userid;
-            new BLL.LogBLL().Add(obj);
+            log.userid = u.userid;
+            new BLL.LogBLL().Add(log);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细成功');location.href='scsttechatrates.aspx';</script>");
             this.Response.End();
         } else {
-            Model.Log obj2 = new Model.Log();
-            obj2.ip = Common.Utils.GetIp();
-            Model.Log log = obj2;
+            Model.Log log = new Model.Log();
+            log.ip = Common.Utils.GetIp();
             log.content = u.realname + "删除业绩明细" + checkarrays + "信息失败";
-            obj2.userid = u.userid;
-            new BLL.LogBLL().Add(obj2);
+            log.userid = u.userid;
+            new BLL.LogBLL().Add(log);
             this.Response.Write("<script type='text/javascript'>alert('删除业绩明细失败');location.href='scsttechatrates.aspx';</script>");
             this.Response.End();
         }
