@@ -79,7 +79,7 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
         Model.config cfgModel = getConfigInfo();
         // A restricted agent sees the lists of the channels granted to them and the all-channels
         // list (-1), as cleansKeyWord and keywordedit treat them.
-        if (u.userid != 10 && cfgModel != null && cfgModel.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cfgModel != null && cfgModel.setuseagents == 1)
         {
             kwWhere += " and (InterfaceID=-1 or InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ")) ";
         }
@@ -302,7 +302,7 @@ public class _keyword : Common.Base, System.Web.SessionState.IRequiresSessionSta
             Model.config cfgModel = getConfigInfo();
             // User 10 sees every channel. Other users see only the channels granted to them in
             // tbl_right, and only when setuseagents is 1.
-            if (u.userid != 10 && cfgModel != null)
+            if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cfgModel != null)
             {
                 if (cfgModel.setuseagents == 1)
                 {

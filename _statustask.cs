@@ -439,7 +439,7 @@ public class _statustask : Common.Base
         BLL.InterfaceBLL intfbll = new BLL.InterfaceBLL();
         string strwhere = " ismms=0 ";
         Model.config c = getConfigInfo();
-        if (u.userid != 10 && c!=null && c.setuseagents==1)
+        if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && c!=null && c.setuseagents==1)
         {
             strwhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -576,7 +576,7 @@ public class _substatustask : Common.Base, IRequiresSessionState
         string where = " ismms=0 ";
 
         Model.config cModel = getConfigInfo();
-        if (u.userid != 10 && cModel != null && cModel.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cModel != null && cModel.setuseagents == 1)
         {
             where += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -47,7 +47,7 @@ public partial class _usershowFast : Common.Base
         string strWhere = " interfacetype=" + interfacetype + " and IsMms=" + IsMms;
         //查询单个业务员接口使用类型
         Model.config configinfo = getConfigInfo();
-        if (u.userid != 10 && configinfo != null && configinfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configinfo != null && configinfo.setuseagents == 1)
         {
             strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

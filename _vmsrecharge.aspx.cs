@@ -141,7 +141,7 @@ public partial class _vmsrecharge : Base
 
         if (chargeType == "充值")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 
@@ -159,7 +159,7 @@ public partial class _vmsrecharge : Base
         }
         else if (chargeType == "返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 
@@ -177,7 +177,7 @@ public partial class _vmsrecharge : Base
         }
         else if (chargeType == "失败返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 

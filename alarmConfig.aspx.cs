@@ -83,7 +83,7 @@ public partial class _alarmConfig : Common.Base, System.Web.SessionState.IRequir
             Model.config i_configInfo = getConfigInfo();
             // User 10 and installs where setuseagents is not 1 see every channel; everyone else
             // sees only channels granted to them in tbl_right.
-            if (u.userid != 10 && i_configInfo != null && i_configInfo.setuseagents == 1)
+            if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && i_configInfo != null && i_configInfo.setuseagents == 1)
             {
                 // userid is an int, so the concatenated value can only be digits.
                 filter += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";

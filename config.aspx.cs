@@ -669,7 +669,7 @@ public class _config : Common.Base, System.Web.SessionState.IRequiresSessionStat
         string Sqlwhere = " ismms=0 and interfaceid<>0 and errstatus=1 ";
 
         Model.config conConfig = base.getConfigInfo();
-        if (u.userid != 10 && conConfig != null && conConfig.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conConfig != null && conConfig.setuseagents == 1)
         {
             Sqlwhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
@@ -776,7 +776,7 @@ public class _config : Common.Base, System.Web.SessionState.IRequiresSessionStat
         string Sqlwhere = " 1=1 ";
 
         Model.config conConfig = base.getConfigInfo();
-        if (u.userid != 10 && conConfig != null && conConfig.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conConfig != null && conConfig.setuseagents == 1)
         {
             Sqlwhere += " and interfaceGroupId in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -73,19 +73,19 @@ public partial class customergroupuseredit : Base
         InterfaceGroupBLL bll = new InterfaceGroupBLL();
         string where = " IsMms=0 ";
         config info = getConfigInfo();
-        if (_user.userid != 10 && info != null && info.setuseagents == 1)
+        if (_user.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && info != null && info.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + _user.userid + ") ";
         }
         List<InterfaceGroup> smslist = bll.GetModelList(where);
         where = " IsMms=1 ";
-        if (_user.userid != 10 && info != null && info.setuseagents == 1)
+        if (_user.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && info != null && info.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + _user.userid + ") ";
         }
         List<InterfaceGroup> mmslist = bll.GetModelList(where);
         where = " IsMms=2 ";
-        if (_user.userid != 10 && info != null && info.setuseagents == 1)
+        if (_user.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && info != null && info.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + _user.userid + ") ";
         }
