@@ -159,7 +159,7 @@ public class clientdownload : Common.Base, System.Web.SessionState.IRequiresSess
         BLL.ClientBLL bll = new BLL.ClientBLL();
         // The page number defaults to 1. Together with the large page size, that means one request
         // returns every matching row.
-        this.PageIndex = Common.DataConverter.StrToInt(((string)(Request["page"])), 1);
+        this.PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
         System.Collections.Generic.List<Model.Client> statusList = bll.GetPageList(this.pageSize, this.PageIndex, ww, field, out rec, orderby);
         // The file name carries a timestamp in yyyyMMddhhmmssffff format. "hh" is the 12-hour
         // clock, so a morning and an evening export can share the same hour digits.

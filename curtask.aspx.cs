@@ -117,7 +117,7 @@ public partial class _curtask : Base,IRequiresSessionState
         string mobiles = taskM.mobiles.Replace("\r\n", ",").Replace(",,,", ",").Replace(",,", ",");
         string[] mobileList = mobiles.Split(',');
         DateTime ndt = DateTime.Parse(taskM.startTime);
-        int weekIndex = (int)(ndt.DayOfYear / 7);
+        int weekIndex = ndt.DayOfYear / 7;
 
         user userM = new UserBLL().GetModel(taskM.userid);
         int klcount = mobilecount(taskM.msgContent.Length, userM.smslong, 1);
