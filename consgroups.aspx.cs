@@ -143,18 +143,18 @@ public class _consgroups : Base
     }
     public string getAllGroupCheck()
     {
-        String jsstr = "";
+        String strWhere = "";
         if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
         {
-            jsstr += " (userid=" + clientrights.contactsuserid + " )";
+            strWhere += " (userid=" + clientrights.contactsuserid + " )";
         }
         else
         {
-            jsstr += " (userid=" + u.userid + " )";
+            strWhere += " (userid=" + u.userid + " )";
         }
         TblGroupstreetBLL bll1 = new TblGroupstreetBLL();
         String returnHTML1 = "";
-        DataSet ds1 = bll1.GetList(jsstr);
+        DataSet ds1 = bll1.GetList(strWhere);
         foreach (DataRow dr in ds1.Tables[0].Rows)
         {
             String encodedName = HttpUtility.HtmlEncode(dr["groupname"].ToString());
@@ -173,18 +173,18 @@ public class _consgroups : Base
 
     public string getAllGroupInit()
     {
-        String jsstr = " ";
+        String strWhere = " ";
         if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
         {
-            jsstr += " (userid=" + clientrights.contactsuserid + " )";
+            strWhere += " (userid=" + clientrights.contactsuserid + " )";
         }
         else
         {
-            jsstr += " (userid=" + u.userid + " )";
+            strWhere += " (userid=" + u.userid + " )";
         }
         TblGroupstreetBLL bll1 = new TblGroupstreetBLL();
         String returnHTML1 = "";
-        DataSet ds1 = bll1.GetList(jsstr);
+        DataSet ds1 = bll1.GetList(strWhere);
         foreach (DataRow dr in ds1.Tables[0].Rows)
         {
             String encodedName = HttpUtility.HtmlEncode(dr["groupname"].ToString());
@@ -392,39 +392,39 @@ public class _consgroups : Base
         allmodel.codees = -2;
         allmodel.parentscodees = 0;
         allmodel.levels = 1;
-        StringBuilder strReport = new StringBuilder();
-        String jsstr = " 1=1 ";//where条件
+        StringBuilder strTree = new StringBuilder();
+        String strWhere = " 1=1 ";//where条件
         String backtotal = "";
-        jsstr += " ";
+        strWhere += " ";
         int totalCount = 0;//总条数
         if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
         {
             allmodel.userid = clientrights.contactsuserid;
-            jsstr += " and (userid=" + clientrights.contactsuserid + " )";
+            strWhere += " and (userid=" + clientrights.contactsuserid + " )";
         }
         else
         {
             allmodel.userid = u.userid;
-            jsstr += " and (userid=" + u.userid + " )";
+            strWhere += " and (userid=" + u.userid + " )";
         }
         String filedOrder = "*";//所有字段
         String order = "order by codees asc";//排序
         TblGroupstreetBLL bll = new TblGroupstreetBLL();
         //当前页码重新计算
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.TblGroupstreet> glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, out totalCount, order);
+        List<Model.TblGroupstreet> glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, strWhere, filedOrder, out totalCount, order);
         if (null == glist || glist.Count == 0)
         {
             bll.Add(allmodel);
-            glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, jsstr, filedOrder, out totalCount, order);
+            glist = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, strWhere, filedOrder, out totalCount, order);
         }
-        strReport.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
-        strReport.Append("<TBODY>");
-        strReport.Append("<TR>");
-        strReport.Append("<td colspan='2' style='line-height:17px;'>");
-        strReport.Append("<script type='text/javascript'>");
-        strReport.Append("d = new dTree('d');");
-        strReport.Append("d.add(0,-1,0,' 社区群组','consgroups.aspx?levels=0','','send.aspx?action=groupststreet&types=groups&groupid=all');");
+        strTree.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
+        strTree.Append("<TBODY>");
+        strTree.Append("<TR>");
+        strTree.Append("<td colspan='2' style='line-height:17px;'>");
+        strTree.Append("<script type='text/javascript'>");
+        strTree.Append("d = new dTree('d');");
+        strTree.Append("d.add(0,-1,0,' 社区群组','consgroups.aspx?levels=0','','send.aspx?action=groupststreet&types=groups&groupid=all');");
         if (null != glist && glist.Count > 0)
         {
             foreach (TblGroupstreet tblgroupstreet in glist)
@@ -434,7 +434,7 @@ public class _consgroups : Base
                 {
                     gname = tblgroupstreet.groupname.Substring(0, 6) + "...";
                 }
-                strReport.Append("d.add(")
+                strTree.Append("d.add(")
                     .Append(tblgroupstreet.groupid).Append(", ")
                     .Append(tblgroupstreet.parentscodees).Append(", ")
                     .Append(tblgroupstreet.groupid).Append(", ")
@@ -447,18 +447,18 @@ public class _consgroups : Base
                 {
                     if (tblgroupstreet.codees == -2)
                     {
-                        strReport.Append("'', ");
+                        strTree.Append("'', ");
                     }
                     else
                     {
-                        strReport.Append("'consgroups.aspx?action=delgroup&groupid=").Append(tblgroupstreet.groupid).Append("', ");
+                        strTree.Append("'consgroups.aspx?action=delgroup&groupid=").Append(tblgroupstreet.groupid).Append("', ");
                     }
                 }
                 else
                 {
-                    strReport.Append("'', ");
+                    strTree.Append("'', ");
                 }
-                strReport.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(tblgroupstreet.groupid).Append("', ")
+                strTree.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(tblgroupstreet.groupid).Append("', ")
                     .Append("'").Append(HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(tblgroupstreet.groupname))).Append("', ")
                     .Append("'', ")
                     .Append("'', ")
@@ -487,47 +487,47 @@ public class _consgroups : Base
             codees = checkg.codees;
             levels = checkg.levels;
         }
-        strReport.Append("document.write(d);");
-        strReport.Append("</script>");
-        strReport.Append("</td></tr>");
-        strReport.Append("<TR id='form' style='border-bottom: none;'>");
-        strReport.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"consgroups.aspx?action=addgroup&groupid=").Append(groupid)
+        strTree.Append("document.write(d);");
+        strTree.Append("</script>");
+        strTree.Append("</td></tr>");
+        strTree.Append("<TR id='form' style='border-bottom: none;'>");
+        strTree.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"consgroups.aspx?action=addgroup&groupid=").Append(groupid)
             .Append("&codees=").Append(codees)
             .Append("&levels=").Append(levels)
             .Append("\" name=\"groupForm\" id=\"groupForm\">");
         if (checknewright(130101))
         {
-            strReport.Append("<td>");
-            strReport.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
-            strReport.Append("</td>");
-            strReport.Append("<td>");
-            strReport.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"添加\" />");
-            strReport.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
+            strTree.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"添加\" />");
+            strTree.Append("</td>");
         }
-        strReport.Append("</form>");
-        strReport.Append("</TR>");
+        strTree.Append("</form>");
+        strTree.Append("</TR>");
 
-        strReport.Append("<TR id='form' style='border-bottom: none; display:none;'>");
-        strReport.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"consgroups.aspx?action=addgroup&groupid=").Append(groupid)
+        strTree.Append("<TR id='form' style='border-bottom: none; display:none;'>");
+        strTree.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"consgroups.aspx?action=addgroup&groupid=").Append(groupid)
             .Append("&codees=").Append(codees)
             .Append("&levels=").Append(levels)
             .Append("\" name=\"groupForm\" id=\"groupForm\">");
         if (checknewright(130103))
         {
-            strReport.Append("<td>");
-            strReport.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
-            strReport.Append("</td>");
-            strReport.Append("<td>");
-            strReport.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"编辑\" />");
-            strReport.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
+            strTree.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"编辑\" />");
+            strTree.Append("</td>");
         }
-        strReport.Append("</form>");
-        strReport.Append("</TR>");
+        strTree.Append("</form>");
+        strTree.Append("</TR>");
 
-        strReport.Append(backtotal);
-        strReport.Append("</TBODY>");
-        strReport.Append("</TABLE>");
-        return strReport.ToString();
+        strTree.Append(backtotal);
+        strTree.Append("</TBODY>");
+        strTree.Append("</TABLE>");
+        return strTree.ToString();
     }
 
 
@@ -547,16 +547,16 @@ public class _consgroups : Base
     {
         TblGroupstreetBLL bll = new TblGroupstreetBLL();
         String returnHTML = "<option value=''>请选择</option>";
-        String jsstr = "";
+        String strWhere = "";
         if (clientrights.contactsused == 1 && clientrights.contactstype == 1 && clientrights.contactsalluse == 1 && clientrights.contactsuserid != 0)
         {
-            jsstr += " (userid=" + clientrights.contactsuserid + " )";
+            strWhere += " (userid=" + clientrights.contactsuserid + " )";
         }
         else
         {
-            jsstr += " (userid=" + u.userid + " )";
+            strWhere += " (userid=" + u.userid + " )";
         }
-        DataSet ds = bll.GetList(jsstr);
+        DataSet ds = bll.GetList(strWhere);
         if (null == ds || ds.Tables.Count == 0)
         {
             return "<option value=''>暂无组</option>";

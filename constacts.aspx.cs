@@ -861,7 +861,7 @@ public partial class _constacts : Base
 
     public string getgroupList()
     {
-        StringBuilder strWhere = new StringBuilder();
+        StringBuilder strTree = new StringBuilder();
         string strSql = " 1=1 ";
         string _select = "";
         strSql += " ";
@@ -882,14 +882,14 @@ public partial class _constacts : Base
         BLL.TblGroupstreetBLL bll = new BLL.TblGroupstreetBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
         var models = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, strSql, fieldOrder, out recordCount, orderby);
-        strWhere.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
-        strWhere.Append("<TBODY>");
+        strTree.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
+        strTree.Append("<TBODY>");
 
-        strWhere.Append("<TR>");
-        strWhere.Append("<td colspan='2' style='line-height:17px;'>");
-        strWhere.Append("<script type='text/javascript'>");
-        strWhere.Append("d = new dTree('d');");
-        strWhere.Append("d.add(0,-1,0,' 社区群组','constacts.aspx?levels=0','','send.aspx?action=groupststreet&types=groups&groupid=all');");
+        strTree.Append("<TR>");
+        strTree.Append("<td colspan='2' style='line-height:17px;'>");
+        strTree.Append("<script type='text/javascript'>");
+        strTree.Append("d = new dTree('d');");
+        strTree.Append("d.add(0,-1,0,' 社区群组','constacts.aspx?levels=0','','send.aspx?action=groupststreet&types=groups&groupid=all');");
 
 
         if (models != null && models.Count > 0)
@@ -901,36 +901,36 @@ public partial class _constacts : Base
                 {
                     groupname = ddd.groupname.Substring(0, 6) + "...";
                 }
-                strWhere.Append("d.add(").Append(ddd.groupid).Append(", ");
-                strWhere.Append(ddd.parentscodees).Append(", ");
-                strWhere.Append(ddd.groupid).Append(", ");
-                strWhere.Append("'").Append(jsHtmlEscape(groupname)).Append("', ");
-                strWhere.Append("'constacts.aspx?groupid=").Append(ddd.groupid);
-                strWhere.Append("&codees=").Append(ddd.codees).Append("");
-                strWhere.Append("&parentscodees=").Append(ddd.parentscodees).Append("");
-                strWhere.Append("&levels=").Append(ddd.levels).Append("', ");
+                strTree.Append("d.add(").Append(ddd.groupid).Append(", ");
+                strTree.Append(ddd.parentscodees).Append(", ");
+                strTree.Append(ddd.groupid).Append(", ");
+                strTree.Append("'").Append(jsHtmlEscape(groupname)).Append("', ");
+                strTree.Append("'constacts.aspx?groupid=").Append(ddd.groupid);
+                strTree.Append("&codees=").Append(ddd.codees).Append("");
+                strTree.Append("&parentscodees=").Append(ddd.parentscodees).Append("");
+                strTree.Append("&levels=").Append(ddd.levels).Append("', ");
 
                 if (checknewright(130204))
                 {
                     if (ddd.codees == -2)
                     {
-                        strWhere.Append("'', ");
+                        strTree.Append("'', ");
                     }
                     else
                     {
-                        strWhere.Append("'constacts.aspx?action=delgroup&groupid=").Append(ddd.groupid).Append("', ");
+                        strTree.Append("'constacts.aspx?action=delgroup&groupid=").Append(ddd.groupid).Append("', ");
                     }
 
                 }
                 else
                 {
-                    strWhere.Append("'', ");
+                    strTree.Append("'', ");
                 }
-                strWhere.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(ddd.groupid).Append("', ");
-                strWhere.Append("'").Append(jsHtmlEscape(ddd.groupname)).Append("', ");
-                strWhere.Append("'', ");
-                strWhere.Append("'', ");
-                strWhere.Append("'');");
+                strTree.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(ddd.groupid).Append("', ");
+                strTree.Append("'").Append(jsHtmlEscape(ddd.groupname)).Append("', ");
+                strTree.Append("'', ");
+                strTree.Append("'', ");
+                strTree.Append("'');");
             }
             //添加转移
             if (checknewright(130204))
@@ -952,27 +952,27 @@ public partial class _constacts : Base
             cscodees = checkg.codees;
             cslevels = checkg.levels;
         }
-        strWhere.Append("document.write(d);");
-        strWhere.Append("</script>");
-        strWhere.Append("</td></tr>");
-        strWhere.Append("<TR id='form' style='border-bottom: none;'>");
-        strWhere.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"constacts.aspx?action=addgroup&groupid=").Append(csgroupid).Append("&codees=").Append(cscodees).Append("&levels=").Append(cslevels).Append("\" name=\"groupForm\" id=\"groupForm\">");
+        strTree.Append("document.write(d);");
+        strTree.Append("</script>");
+        strTree.Append("</td></tr>");
+        strTree.Append("<TR id='form' style='border-bottom: none;'>");
+        strTree.Append("<form method=\"post\" onsubmit='return subCheck()' action=\"constacts.aspx?action=addgroup&groupid=").Append(csgroupid).Append("&codees=").Append(cscodees).Append("&levels=").Append(cslevels).Append("\" name=\"groupForm\" id=\"groupForm\">");
         if (checknewright(130204))
         {
-            strWhere.Append("<td>");
-            strWhere.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
-            strWhere.Append("</td>");
-            strWhere.Append("<td>");
-            strWhere.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"添加\" />");
-            strWhere.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input type='text' name='groupname' value='' id='groupname' maxlength='25' minLength='1' nullable='false' errMsg='建立群组' valueType='STRING'>");
+            strTree.Append("</td>");
+            strTree.Append("<td>");
+            strTree.Append("<input name=\"btnAdd\" ID=\"btnAdd\" class='button' type=\"submit\" value=\"添加\" />");
+            strTree.Append("</td>");
         }
-        strWhere.Append("</form>");
-        strWhere.Append("</TR>");
+        strTree.Append("</form>");
+        strTree.Append("</TR>");
 
-        strWhere.Append(_select);
-        strWhere.Append("</TBODY>");
-        strWhere.Append("</TABLE>");
-        return strWhere.ToString();
+        strTree.Append(_select);
+        strTree.Append("</TBODY>");
+        strTree.Append("</TABLE>");
+        return strTree.ToString();
     }
     #endregion
 
