@@ -96,7 +96,7 @@ public class _subusercount :Base, IRequiresSessionState
         string str = "";
         // The clause starts with " 1=1 " so every later filter can be appended with " and ..."
         // whatever branch ran.
-        string str1 = " 1=1 ";
+        string strWhere = " 1=1 ";
         string userid = base.Request["userid"];
         UserBLL Users_Bll = new UserBLL();
         
@@ -104,16 +104,16 @@ public class _subusercount :Base, IRequiresSessionState
         // serviceuserid or manageruserid equals this account; any other type adds no limit.
         if (u.usertype == 1)  //短信网关客户
         {
-            str1 += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
+            strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         else if (u.usertype == 3)  //财务
         {
-            str1 += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
+            strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
         else if (u.usertype == 2)
-            str1 += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
+            strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         else if (u.usertype == 6)
-            str1 += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
+            strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         starttime = Request["starttime"];
         endtime = Request["endtime"];
         DateTime startDate;
@@ -121,16 +121,16 @@ public class _subusercount :Base, IRequiresSessionState
         // to midnight, e.g. "2020/3/5" becomes '2020-03-05 00:00:00'.
         if (!string.IsNullOrEmpty(starttime) && DateTime.TryParse(starttime, out startDate))
         {
-            str1 += " and createTime>='" + startDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 00:00:00'";
+            strWhere += " and createTime>='" + startDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 00:00:00'";
         }
         DateTime endDate;
         if (!string.IsNullOrEmpty(endtime) && DateTime.TryParse(endtime, out endDate))
         {
             // The end day is made inclusive by running to 23:59:59 of that date.
-            str1 += " and createTime<='" + endDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 23:59:59'";
+            strWhere += " and createTime<='" + endDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + " 23:59:59'";
         }
         TaskBLL Task_Bll = new TaskBLL();
-        List<counttask> list = Task_Bll.GetCountList(str1);
+        List<counttask> list = Task_Bll.GetCountList(strWhere);
         if (list != null && list.Count >0)
         {
             // These are int sums, so very large volumes could overflow.

@@ -95,10 +95,10 @@ public class _adddraft : global::Common.Base, System.Web.SessionState.IRequiresS
         }
         draft.userid = this.u.userid;
         BLL.DraftBLL draftbll = new BLL.DraftBLL();
-        int num = draftbll.Add(draft);
+        int newId = draftbll.Add(draft);
         // A result greater than zero counts as saved. Both outcomes write a log entry with the
         // client IP before replying.
-        if ((num > 0))
+        if ((newId > 0))
         {
             Model.Log log = new Model.Log();
             log.ip = Common.Utils.GetIp();

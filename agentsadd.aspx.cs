@@ -86,8 +86,8 @@ public class _agentsadd : Common.Base, System.Web.SessionState.IRequiresSessionS
         model.email = Request["email"];
         model.remark = Request["remark"];
         agentsBLL bll = new agentsBLL();
-        int flag = bll.Add(model);
-        if (flag == -1)
+        int newId = bll.Add(model);
+        if (newId == -1)
         {
             Response.Write("<script type='text/javascript'>alert('添加代理商失败');history.go(-1);</script>");
             Response.End();

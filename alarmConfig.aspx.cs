@@ -147,10 +147,10 @@ public partial class _alarmConfig : Common.Base, System.Web.SessionState.IRequir
             configInfo.alarmEmail = Request["email"];
             // Builds a fresh config carrying only the two alarm fields; a missing mobile or email
             // field arrives as null.
-            int flag2 = bll2.setalarmConfig(configInfo);
+            int alarmResult = bll2.setalarmConfig(configInfo);
             // Notices and the success message happen only when both saves return 1; any other
             // result from either store is logged and reported as a failure.
-            if (result == 1 && flag2 == 1)
+            if (result == 1 && alarmResult == 1)
             {
                 BLL.NotifyBLL notify = new BLL.NotifyBLL();
                 notify.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_SYSCONFIGSORT);

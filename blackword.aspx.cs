@@ -247,14 +247,14 @@ public partial class _blackword : Base
     private int ReadStreamPhones(Stream stream)
     {
         StreamReader sr = new StreamReader(stream);
-        string text = "";
+        string line = "";
         int i = 1;
-        while ((text = sr.ReadLine()) != null)
+        while ((line = sr.ReadLine()) != null)
         {
-            if (!string.IsNullOrEmpty(text) && DataValidate.IsMobile(text))
+            if (!string.IsNullOrEmpty(line) && DataValidate.IsMobile(line))
             {
                 blackword entity = new blackword();
-                entity.blackkeyword = text;
+                entity.blackkeyword = line;
                 BlackwordBLL back = new BlackwordBLL();
                 back.Add(entity);
             }

@@ -70,14 +70,14 @@ public class call_api : Common.Base
             BLL.CallBLL bll = new BLL.CallBLL();
 
             //获取上行短信，默认50条
-            int num = 50;
+            int fetchCount = 50;
             if (statusNum != null && statusNum != "")
             {
-                if (!int.TryParse(statusNum, out num)) num = 50;
+                if (!int.TryParse(statusNum, out fetchCount)) fetchCount = 50;
             }
-            if (num < 0) num = 50;
+            if (fetchCount < 0) fetchCount = 50;
             try{
-                List<tempcall> modelList = bll.GetTempModelList(num, strWhere, " id asc","tbl_sms_call_temp");
+                List<tempcall> modelList = bll.GetTempModelList(fetchCount, strWhere, " id asc","tbl_sms_call_temp");
                 result = CreateResponseXml.getCallXml(modelList, "tbl_sms_call_temp");
                 if (modelList != null && modelList.Count > 0)
                 {

@@ -150,19 +150,19 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
             enddate = year + "-" + month + "-" + endtime;
         }
 
-        string day1 = startdate.Split(' ')[0];
-        DateTime dt1 = DateTime.Parse(startdate);
-        int i1 = dt1.DayOfYear / 7;
+        string startDay = startdate.Split(' ')[0];
+        DateTime startDt = DateTime.Parse(startdate);
+        int startWeek = startDt.DayOfYear / 7;
 
-        whereStr += " and DeliverTime>='" + dt1.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+        whereStr += " and DeliverTime>='" + startDt.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
 
-        string day2 = enddate.Split(' ')[0];
-        DateTime dt2 = DateTime.Parse(enddate);
-        int i2 = dt2.DayOfYear / 7;
+        string endDay = enddate.Split(' ')[0];
+        DateTime endDt = DateTime.Parse(enddate);
+        int endWeek = endDt.DayOfYear / 7;
 
-        whereStr += " and DeliverTime<='" + dt2.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+        whereStr += " and DeliverTime<='" + endDt.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
 
-        whereStr += MyPage.weekIndexStr(i1, i2);
+        whereStr += MyPage.weekIndexStr(startWeek, endWeek);
 
         //获取指定页数据表
         List<Model.call> calls = calbll.GetPageList(pageSize, PageIndex, whereStr, col, ref recordCount, order, "tbl_mo_log");

@@ -79,8 +79,8 @@ public partial class _curmmstask : Common.Base
         //更新子任务状态 等待发送-》手工完成
         new BLL.InterfaceBLL().Update("update tbl_mms_sub_task set status=3 where SubTaskID="+int.Parse(Request["subtaskid"]));
         mmstask mt = new MMSTaskBLL().GetModel(int.Parse(Request["subtaskid"]));
-        bool flag =new ParentMMSTaskBLL().isExistOtherTask(mt.TaskID,mt.SubTaskID);
-        if (flag)
+        bool hasOtherTask =new ParentMMSTaskBLL().isExistOtherTask(mt.TaskID,mt.SubTaskID);
+        if (hasOtherTask)
         {
             //其他子任务存在，任务状态正在发送
             new TaskBLL().UpdateSql("update tbl_mms_task set status=1 where taskid=" + mt.TaskID);
@@ -116,9 +116,9 @@ public partial class _curmmstask : Common.Base
             List<string> list = new List<string>();
             for (int i = 1; i <= arr.Length; i++)
             {
-                bool flag1 = DataValidate.IsMobile(arr[i - 1]);
+                bool isMobile = DataValidate.IsMobile(arr[i - 1]);
                 string mmsid = DateTime.Now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + i;
-                if (flag1)
+                if (isMobile)
                 {
                     if (i % 20 == 0)
                     {

@@ -124,7 +124,7 @@ public partial class _curtask : Base,IRequiresSessionState
         DataTable dtLog = new DataTable(string.Format("tbl_sms_log"));
 
         int i = 0;
-        bool flag = false;
+        bool hasOtherTask = false;
         try
         {
             #region 日志
@@ -194,8 +194,8 @@ public partial class _curtask : Base,IRequiresSessionState
             LogsHelper.Error("curtask {0} # ", e.ToString());
         }
 
-        flag = new TaskBLL().isExistOtherTask(taskM.parenttaskid, taskM.taskID);
-        if (flag == false)
+        hasOtherTask = new TaskBLL().isExistOtherTask(taskM.parenttaskid, taskM.taskID);
+        if (hasOtherTask == false)
         {
             new TaskBLL().UpdateSql("update tbl_sms_task set issend=2 where taskid=" + taskM.parenttaskid);
         }

@@ -201,11 +201,11 @@ public partial class _downloaddata : Base, IRequiresSessionState
             {
                 string ismmstr = "短信";
                 if (l.ismms == 0 || l.ismms == 2) { ismmstr = "彩信"; }
-                string s = "";
-                string s1 = "";
-                if (udic.ContainsKey(l.userid)) { s = udic[l.userid]; }
-                if (udic.ContainsKey(l.optuserid)) { s1= udic[l.optuserid]; }
-                coments = coments + s + "," + s1+ "," + l.voucher + ","
+                string userAccount = "";
+                string optAccount = "";
+                if (udic.ContainsKey(l.userid)) { userAccount = udic[l.userid]; }
+                if (udic.ContainsKey(l.optuserid)) { optAccount= udic[l.optuserid]; }
+                coments = coments + userAccount + "," + optAccount+ "," + l.voucher + ","
                           + l.createtime + "," + ismmstr + "," + l.vouchertype;
                 if (u.SeeVoucherMark == 1) {
                     coments = coments + "," + l.remark;

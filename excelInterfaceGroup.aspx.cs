@@ -56,12 +56,12 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
     public void getList()
     {
         BLL.ExcelBLL excel = new BLL.ExcelBLL();
-        DataSet ds = excel.GetBakNameList("tbl_interfaceGroup");
-        DataSet ds1 = excel.GetBakDataList("tbl_interfaceGroup");
+        DataSet nameList = excel.GetBakNameList("tbl_interfaceGroup");
+        DataSet dataList = excel.GetBakDataList("tbl_interfaceGroup");
 
         // The download name carries the current date as yyyyMMdd, so each day's backup gets its
         // own file.
-        CreateExcel(ds, ds1, "interfaceGroup" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
+        CreateExcel(nameList, dataList, "interfaceGroup" + DateTime.Now.ToString("yyyyMMdd") + ".csv");
     }
 
     public void CreateExcel(DataSet listName, DataSet listData, string FileName)
@@ -77,11 +77,11 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
         string strLine = "";
         string strvalue = "";
 
-        DataTable dt = listName.Tables[0];
-        DataTable dt1 = listData.Tables[0];
+        DataTable nameTable = listName.Tables[0];
+        DataTable dataTable = listData.Tables[0];
         //列名的处理
 
-        int iColCount = dt.Rows.Count;
+        int iColCount = nameTable.Rows.Count;
 
         if (iColCount > 0)
         {
@@ -91,11 +91,11 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
                 if (i == iColCount - 1)
                 {
 
-                    strLine = strLine + dt.Rows[i]["name"].ToString() + "\n";
+                    strLine = strLine + nameTable.Rows[i]["name"].ToString() + "\n";
                 }
                 else
                 {
-                    strLine = strLine + dt.Rows[i]["name"].ToString() + ",";
+                    strLine = strLine + nameTable.Rows[i]["name"].ToString() + ",";
                 }
 
             }
@@ -104,7 +104,7 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
         resp.Write(strLine);
         //数据列处理 
 
-        int iRow = dt1.Rows.Count;
+        int iRow = dataTable.Rows.Count;
 
         if (iRow > 0)
         {
@@ -120,8 +120,8 @@ public partial class excelInterfaceGroup : Common.Base, System.Web.SessionState.
                     {
                         // Data cells are looked up by the stored column names, so each row follows
                         // the heading order.
-                        name = dt.Rows[j]["name"].ToString();
-                        strvalue = strvalue + Common.StringHelper.CsvField(dt1.Rows[i][name].ToString()) + ",";
+                        name = nameTable.Rows[j]["name"].ToString();
+                        strvalue = strvalue + Common.StringHelper.CsvField(dataTable.Rows[i][name].ToString()) + ",";
                     }
                     strvalue += "\n";
                     resp.Write(strvalue);

@@ -110,9 +110,9 @@ public partial class _group : Common.Base, IRequiresSessionState
     }
     public void deletegroup(int groupid)
     {
-        int num = 0;
+        int totalCount = 0;
         string condition = " 1=1  and ( userid=" + u.userid + " ) and ( groupid=" + groupid + " )";
-        List<Model.Group> owned = new BLL.GroupBLL().GetPageList(pageSize, 1, condition, "*", out num, "order by groupid desc");
+        List<Model.Group> owned = new BLL.GroupBLL().GetPageList(pageSize, 1, condition, "*", out totalCount, "order by groupid desc");
         if (owned == null || owned.Count == 0)
         {
             return;
@@ -130,13 +130,13 @@ public partial class _group : Common.Base, IRequiresSessionState
     {
         string th = "";
         string condition = " 1=1 ";
-        int num = 0;
+        int totalCount = 0;
         condition = condition + " and ( userid=" + u.userid + " )";
         string filedOrder = "*";
         string orderby = "order by groupid desc";
         BLL.GroupBLL bll = new BLL.GroupBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.Group> uList = bll.GetPageList(pageSize, PageIndex, condition, filedOrder, out num, orderby);
+        List<Model.Group> uList = bll.GetPageList(pageSize, PageIndex, condition, filedOrder, out totalCount, orderby);
         th = th + "<TABLE style='border:1px solid #cccccc;' border='0' ><TBODY>";
         th = th + "<TR><td colspan='2' style='line-height:17px;'>";
 
