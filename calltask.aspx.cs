@@ -310,11 +310,11 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
                     DbHelperSQL.ExecuteSql(strSql.ToString());
                 }
             }
-            catch (Exception abc)
+            catch (Exception ex)
             {
-                LogsHelper.Error("calltask {0} # ", abc.Message);
-                LogsHelper.Error("calltask {0} # ", abc.Source);
-                LogsHelper.Error("calltask {0} # ", abc.ToString());
+                LogsHelper.Error("calltask {0} # ", ex.Message);
+                LogsHelper.Error("calltask {0} # ", ex.Source);
+                LogsHelper.Error("calltask {0} # ", ex.ToString());
             }
             //记录日志
             Model.Log log = new Model.Log();

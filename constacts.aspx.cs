@@ -894,31 +894,31 @@ public partial class _constacts : Base
 
         if (models != null && models.Count > 0)
         {
-            foreach (TblGroupstreet ddd in models)
+            foreach (TblGroupstreet cgroup in models)
             {
-                string groupname = ddd.groupname;
-                if (ddd.groupname.Length > 6)
+                string groupname = cgroup.groupname;
+                if (cgroup.groupname.Length > 6)
                 {
-                    groupname = ddd.groupname.Substring(0, 6) + "...";
+                    groupname = cgroup.groupname.Substring(0, 6) + "...";
                 }
-                strTree.Append("d.add(").Append(ddd.groupid).Append(", ");
-                strTree.Append(ddd.parentscodees).Append(", ");
-                strTree.Append(ddd.groupid).Append(", ");
+                strTree.Append("d.add(").Append(cgroup.groupid).Append(", ");
+                strTree.Append(cgroup.parentscodees).Append(", ");
+                strTree.Append(cgroup.groupid).Append(", ");
                 strTree.Append("'").Append(jsHtmlEscape(groupname)).Append("', ");
-                strTree.Append("'constacts.aspx?groupid=").Append(ddd.groupid);
-                strTree.Append("&codees=").Append(ddd.codees).Append("");
-                strTree.Append("&parentscodees=").Append(ddd.parentscodees).Append("");
-                strTree.Append("&levels=").Append(ddd.levels).Append("', ");
+                strTree.Append("'constacts.aspx?groupid=").Append(cgroup.groupid);
+                strTree.Append("&codees=").Append(cgroup.codees).Append("");
+                strTree.Append("&parentscodees=").Append(cgroup.parentscodees).Append("");
+                strTree.Append("&levels=").Append(cgroup.levels).Append("', ");
 
                 if (checknewright(130204))
                 {
-                    if (ddd.codees == -2)
+                    if (cgroup.codees == -2)
                     {
                         strTree.Append("'', ");
                     }
                     else
                     {
-                        strTree.Append("'constacts.aspx?action=delgroup&groupid=").Append(ddd.groupid).Append("', ");
+                        strTree.Append("'constacts.aspx?action=delgroup&groupid=").Append(cgroup.groupid).Append("', ");
                     }
 
                 }
@@ -926,8 +926,8 @@ public partial class _constacts : Base
                 {
                     strTree.Append("'', ");
                 }
-                strTree.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(ddd.groupid).Append("', ");
-                strTree.Append("'").Append(jsHtmlEscape(ddd.groupname)).Append("', ");
+                strTree.Append("'send.aspx?action=groupststreet&types=groups&groupid=").Append(cgroup.groupid).Append("', ");
+                strTree.Append("'").Append(jsHtmlEscape(cgroup.groupname)).Append("', ");
                 strTree.Append("'', ");
                 strTree.Append("'', ");
                 strTree.Append("'');");

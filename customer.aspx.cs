@@ -176,12 +176,12 @@ public partial class _customer : Common.Base
                 string birthday = "";
                 if (c.birthday != null && !c.birthday.ToString().Equals("1901-01-01") && !c.birthday.ToString().Equals("0001-1-1"))
                 {
-                    string s = c.birthday.ToString().Replace(".", "-");
-                    string[] ss = s.Split(" ".ToCharArray());
-                    string[] sss = ss[0].Split("-".ToCharArray());
-                    if (sss.Length >= 2)
+                    string birthdayText = c.birthday.ToString().Replace(".", "-");
+                    string[] dateAndTime = birthdayText.Split(" ".ToCharArray());
+                    string[] dateParts = dateAndTime[0].Split("-".ToCharArray());
+                    if (dateParts.Length >= 2)
                     {
-                        birthday = sss[1] + "-" + sss[2];
+                        birthday = dateParts[1] + "-" + dateParts[2];
                     }
                 }
                 str = str + "<TR><td style='padding-left:5px;'><input type='checkbox' name='mobile' value='" + c.clientid + "|" + System.Web.HttpUtility.HtmlEncode(c.mobile) + "' /></td><td>" + System.Web.HttpUtility.HtmlEncode(c.clientname) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.groupname) + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.mobile) + "</td><td>" + birthday + "</td><td>" + System.Web.HttpUtility.HtmlEncode(c.company) + "</td><td>";
