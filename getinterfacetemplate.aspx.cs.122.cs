@@ -19,7 +19,7 @@ public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionSta
     }
     protected void gettemplate() {
         int height = 35;
-        string s1 = "";
+        string formHtml = "";
         Model.Template tempmodel = new Model.Template();
 
         string remark = "";
@@ -32,30 +32,30 @@ public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionSta
             tempmodel = new BLL.TemplateBLL().GetModel(int.Parse(templateid));
             // Line breaks are removed because this markup is written inside one double-quoted
             // script string.
-            s1 = "<input id='classname'  type='hidden' value='" + HttpUtility.HtmlEncode(tempmodel.classname.Replace("\r\n", "").Replace("\n", "")) + "' name='classname' />"
+            formHtml = "<input id='classname'  type='hidden' value='" + HttpUtility.HtmlEncode(tempmodel.classname.Replace("\r\n", "").Replace("\n", "")) + "' name='classname' />"
             + "<input id='dllpath'  type='hidden' value='" + HttpUtility.HtmlEncode(tempmodel.dllpath.Replace("\r\n", "").Replace("\n", "")) + "' name='dllpath' />";
             string basicname = tempmodel.basicname.Replace("\r\n", "").Replace("\n", "");
             if (!string.IsNullOrEmpty(basicname)) {
-                s1 += "<table cellpadding='3' style='width:500px;'>";
+                formHtml += "<table cellpadding='3' style='width:500px;'>";
                 // Settings are separated by '|'.
-                string[] basicname1 = basicname.Split(("|").ToCharArray());
-                if (basicname1 != null && basicname1.Length > 0) {
-                    foreach (string s in basicname1) {
-                        string[] str1 = s.Replace("\r\n", "").Replace("\n", "").Split((",").ToCharArray());
+                string[] settings = basicname.Split(("|").ToCharArray());
+                if (settings != null && settings.Length > 0) {
+                    foreach (string setting in settings) {
+                        string[] parts = setting.Replace("\r\n", "").Replace("\n", "").Split((",").ToCharArray());
                         // Each entry is read as label, field name and default value split by
                         // commas, so an entry with fewer than three parts throws. The box grows 33
                         // per row: three settings give 35 + 99 = 134.
-                        s1 += "<tr><td style='width:100px;'>" + HttpUtility.HtmlEncode(str1[0]) + "：</td><td style='padding-left:5px;padding-right:5px;'><input id='bc_" + HttpUtility.HtmlEncode(str1[1]) + "' style='width:95%' type='text' name='bc_" + HttpUtility.HtmlEncode(str1[1]) + "' value='" + HttpUtility.HtmlEncode(str1[2]) + "' ></td></tr>";
+                        formHtml += "<tr><td style='width:100px;'>" + HttpUtility.HtmlEncode(parts[0]) + "：</td><td style='padding-left:5px;padding-right:5px;'><input id='bc_" + HttpUtility.HtmlEncode(parts[1]) + "' style='width:95%' type='text' name='bc_" + HttpUtility.HtmlEncode(parts[1]) + "' value='" + HttpUtility.HtmlEncode(parts[2]) + "' ></td></tr>";
                         height += 33;
                     }
                 }
-                s1 += "</table>";
+                formHtml += "</table>";
             }
             // Line breaks, quotes and backslashes are escaped so the remark stays within its
             // script string literal.
             remark = HttpUtility.JavaScriptStringEncode(tempmodel.remark);
         }
-        Response.Write("$('#showtemplate').html(\"" + HttpUtility.JavaScriptStringEncode(s1) + "\");");
+        Response.Write("$('#showtemplate').html(\"" + HttpUtility.JavaScriptStringEncode(formHtml) + "\");");
         Response.Write("$('#interfaceRemark').height(" + height + ");");
         Response.Write("$('#interfaceRemark').val(\"" + remark + "\");");
         // Ending here keeps page markup out of the script response.
