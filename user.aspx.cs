@@ -581,7 +581,7 @@ public partial class _user : Base
             }
         }
         Model.config config = getConfigInfo();
-        if (u.userid != 10 && config != null && config.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1)
         {
             where +=" and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid +") ";
         }

@@ -84,7 +84,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
 
         String strWhere = " 1=1 ";
         config cf = getConfigInfo();
-        if (u.userid != 10 && cf != null && cf.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cf != null && cf.setuseagents == 1)
         {
             strWhere = strWhere + " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -141,7 +141,7 @@ public partial class userInterfacenum : Common.Base, System.Web.SessionState.IRe
         Model.config c = getConfigInfo();
         // User 10 sees every interface group. Others are limited to their own groups only when the
         // config exists and setuseagents is 1.
-        if (u.userid != 10)
+        if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS)
         {
             if (c != null && c.setuseagents == 1)
             {

@@ -51,7 +51,7 @@ public partial class userNoticeSend : Common.Base
         strHtml.Append("<option value=\"\">--请选择--</option>");
         string strWhere = " interfacetype=1 and ErrStatus=1 ";
         Model.config config = this.getConfigInfo();
-        if (u.userid != 10 && config != null && config.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1)
         { strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") "; }
         List<Model.Interface> interfacelist = new BLL.InterfaceBLL().GetModelList(strWhere);
         int selectedinterface = -10;

@@ -731,7 +731,7 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
         string s = "";
         string w = " interfacetype=" + interfacetype + " and IsMms=" + IsMms + "";
         Model.config conf = getConfigInfo();
-        if (u.userid != 10 && conf != null && conf.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
             w += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
@@ -767,7 +767,7 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
         string s = "";
         string w = "" + " IsMms=" + IsMms + "";
         Model.config conf = getConfigInfo();
-        if (u.userid != 10 && conf != null && conf.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
             w += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -1282,7 +1282,7 @@ public partial class _useredit : Base, IRequiresSessionState
         string s = " ";
         string strWhere = " interfacetype=" + interfacetype + " and IsMms=" + IsMms;
         Model.config config = getConfigInfo();
-        if ((u.userid != 10) && (config != null) && (config.setuseagents == 1))
+        if ((u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS) && (config != null) && (config.setuseagents == 1))
         {
             strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
@@ -1337,7 +1337,7 @@ public partial class _useredit : Base, IRequiresSessionState
         string s = "";
         string strWhere = " IsMms=" + IsMms;
         Model.config config = getConfigInfo();
-        if ((u.userid != 10) && (config != null) && (config.setuseagents == 1))
+        if ((u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS) && (config != null) && (config.setuseagents == 1))
         {
             strWhere += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

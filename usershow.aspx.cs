@@ -44,7 +44,7 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
         string _sql = " interfacetype=" + interfacetype + " and IsMms=" + IsMms;
         // 判断当前用户 根据权限
         Model.config config = base.getConfigInfo();
-        if (u.userid != 10 && config != null && config.setuseagents == 1) {
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1) {
             _sql += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
         DataSet ds = bll.GetList(_sql);

@@ -126,7 +126,7 @@ public partial class _vmssubrecharge : Common.Base
         if (chargeType == "充值")
         {
             //当前登陆用户可用数量大于充值的数量才可充值
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //添加日志
@@ -145,7 +145,7 @@ public partial class _vmssubrecharge : Common.Base
         else if (chargeType == "返还")
         {
             //当前登陆用户可用数量大于充值的数量才可充值
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //添加日志
@@ -164,7 +164,7 @@ public partial class _vmssubrecharge : Common.Base
         else if (chargeType == "失败返还")
         {
             //当前登陆用户可用数量大于充值的数量才可充值
-            if (u.payinfo == 1 || u.userid == 10 || u.Vmspoint - u.Vmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.Vmspoint - u.Vmsisusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //添加日志

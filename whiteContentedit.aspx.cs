@@ -68,7 +68,7 @@ public partial class _whiteContentedit : Common.Base
         string options;
         // When the per-user channel setting is on, the list is narrowed to channels granted in
         // tbl_right. User 10 always sees the unrestricted list.
-        if (u.userid != 10 && config != null && config.setuseagents == 1)
+        if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1)
         {
             where = where + " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -269,7 +269,7 @@ public class _zuservoucher : Base, System.Web.SessionState.IRequiresSessionState
             }
         }
         Model.config c = getConfigInfo();
-        if (u.userid != 10 && c != null && c.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && c != null && c.setuseagents == 1)
         {
             wherestr += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }
