@@ -40,7 +40,7 @@ public partial class _userclientpower : Common.Base
 
             // Without right 41091 the page writes an alert-and-redirect script and ends the
             // response before doing anything else.
-            if (!checkright(41091))
+            if (!checkright((int)EN_Rights.客户管理_编辑权限))
             {
                 StringBuilder sbScript = new StringBuilder();
 

@@ -61,7 +61,7 @@ public partial class _useredit : Base, IRequiresSessionState
                 Response.End();
             }
             //检查菜单权限
-            if (!checkright(41))
+            if (!checkright((int)EN_Rights.客户管理))
             {
                 StringBuilder stringBuilder = new StringBuilder();
 

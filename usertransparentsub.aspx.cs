@@ -21,7 +21,7 @@ public partial class userTransParentSub : Common.Base, IRequiresSessionState
             }
           
               //检查访问权限
-        if (!this.checkright(4202))
+        if (!this.checkright((int)EN_Rights.客户管理_转移下级))
         {
             StringBuilder sbtexttip = new StringBuilder();
             sbtexttip.Append("<script language='javascript' defer>");

@@ -15,7 +15,7 @@ public partial class userTransSub : Common.Base
             Server.Transfer("session.aspx");
             Response.End();
         }
-        if (!this.checkright(4202))
+        if (!this.checkright((int)Common.EN_Rights.客户管理_转移下级))
         {
             StringBuilder builder = new StringBuilder();
             builder.Append("<script language='javascript' defer>");

@@ -50,7 +50,7 @@ public partial class _white : Common.Base, System.Web.SessionState.IRequiresSess
                 Server.Transfer("session.aspx");
                 Response.End();
             }
-            if (!checkright(63))
+            if (!checkright((int)EnumPromissions.Supersms))
             {
                 StringBuilder strTemp = new StringBuilder();
                 strTemp.Append("<script language='javascript' defer>");

@@ -24,7 +24,7 @@ public partial class _whitebak :Base
         }
         // Right 63 is needed; without it the script alert sends the user back to Default.aspx and
         // the response ends.
-        if (!checkright(63))
+        if (!checkright((int)EnumPromissions.Supersms))
         {
             StringBuilder js = new StringBuilder();
             js.Append("<script language='javascript' defer>");
