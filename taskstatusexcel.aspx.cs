@@ -101,7 +101,7 @@ public partial class excel_taskstatusexcel : Common.Base
         if (!IsPostBack)
         {
 
-            object userInfo = (object)Session["userinfo"];
+            object userInfo = Session["userinfo"];
             if (userInfo == null)
             {
                 // The transfer ends the request for a visitor with no session, so the lines below

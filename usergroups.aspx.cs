@@ -66,7 +66,7 @@ public partial class usergroups : Base
         if (!IsPostBack)
         {
             //判断session是否存在
-            object obj = (object)Session["userinfo"];
+            object obj = Session["userinfo"];
             if (obj == null)
             {
                 Server.Transfer("session.aspx");

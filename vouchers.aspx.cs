@@ -129,11 +129,11 @@ public partial class _vouchers : Common.Base {
         string strwhere = " 1=1 and voucher<>0 and userid<>"+u.userid;
 
         //业务员只能查看本人的操作记录
-        if (u.usertype == (int)UserType.客户经理) {
+        if (u.usertype == UserType.客户经理) {
             strwhere += " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
-        } else if (u.usertype == (int)UserType.服务商) {
+        } else if (u.usertype == UserType.服务商) {
             strwhere += " and optuserid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        } else if (u.usertype == (int)UserType.产品经理) {
+        } else if (u.usertype == UserType.产品经理) {
             strwhere += " and optuserid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
         account = Request["account"];

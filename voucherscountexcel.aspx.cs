@@ -256,9 +256,9 @@ public partial class excel_voucherscountexcel : Base
             foreach (vouchersstatis status in statusList)
             {
                 string account = "";
-                if (userdic.ContainsKey((int)status.userid))
+                if (userdic.ContainsKey(status.userid))
                 {
-                    account = userdic[(int)status.userid];
+                    account = userdic[status.userid];
                     ColumnText += account + "," + Math.Abs(status.smsrechargvoucher) + "," + Math.Abs(status.smsconsumvoucher) + "," + Math.Abs(status.smschargebackvoucher) + "," + Math.Abs(status.smsfailurereturnvoucher) + "," + Math.Abs(status.mmsrechargvoucher) + "," + Math.Abs(status.mmsconsumvoucher) + "," + Math.Abs(status.mmschargebackvoucher) + "," + Math.Abs(status.mmsfailurereturnvoucher) + "\n";
                     resp.Write(ColumnText); ColumnText = "";
                 }
