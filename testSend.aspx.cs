@@ -175,8 +175,7 @@ public partial class testSend : Common.Base, System.Web.SessionState.IRequiresSe
         ptask.isaudit = 2;
 
         ptask.mobiles = phones;
-        int ptaskid = new TaskBLL().AddParent(ptask);
-        return ptaskid;
+        return new TaskBLL().AddParent(ptask);
     }
 
     // 添加子任务到指定通道

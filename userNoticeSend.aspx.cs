@@ -207,8 +207,7 @@ public partial class userNoticeSend : Common.Base
         }
         p.isaudit = 2;
 
-        int newID = new TaskBLL().AddParent(p);
-        return newID;
+        return new TaskBLL().AddParent(p);
     }
     // 添加子任务到指定通道
     private bool addtask(string sendTime, string phones, string taskname, string content, Model.user u, int phonelength, int romdom, int parenttaskid, string isbad, string iscall, int number, int priority, string interfaceid)
