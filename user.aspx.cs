@@ -527,18 +527,18 @@ public partial class _user : Base
         StringBuilder cgStr = new StringBuilder();
         cgStr.Append("<option value=\"\">全部</option>");
         CustgroupBLL cg = new CustgroupBLL();
-        int sv = 0;
+        int selectedGroupId = 0;
         usergroupses = Request["usergroupses"];
         if (!string.IsNullOrEmpty(usergroupses))
         {
-            sv = int.Parse(usergroupses);
+            selectedGroupId = int.Parse(usergroupses);
         }
         List<Custgroup> cList = cg.GetModelList("");
         if (cList != null && cList.Count > 0)
         {
             foreach (Custgroup ccg in cList)
             {
-                if (ccg.custgroupid == sv)
+                if (ccg.custgroupid == selectedGroupId)
                 {
                     cgStr.Append("<option value=\"").Append(ccg.custgroupid).Append("\" selected>").Append(ccg.custgroupname).Append("</option>");
                 }
@@ -556,20 +556,20 @@ public partial class _user : Base
         igStr.Append("<option value=\"\">全部</option>");
         InterfaceGroupBLL iBLL = new InterfaceGroupBLL();
         string where = "IsMms=0";
-        int sv = 0;
+        int selectedGroupId = 0;
         smsinterfacegroup = Request["smsinterfacegroup"];
         mmsinterfacegroup = Request["mmsinterfacegroup"];
         vmsinterfacegroup = Request["vmsinterfacegroup"];
         if (!string.IsNullOrEmpty(smsinterfacegroup))
         {
-            sv = int.Parse(smsinterfacegroup);
+            selectedGroupId = int.Parse(smsinterfacegroup);
         }
         if (smstype == 1)
         {
             where = "IsMms=1";
             if (!string.IsNullOrEmpty(mmsinterfacegroup))
             {
-                sv = int.Parse(mmsinterfacegroup);
+                selectedGroupId = int.Parse(mmsinterfacegroup);
             }
         }
         else if(smstype==2)
@@ -577,7 +577,7 @@ public partial class _user : Base
             where = "IsMms=2";
             if (!string.IsNullOrEmpty(vmsinterfacegroup))
             {
-                sv = int.Parse(vmsinterfacegroup);
+                selectedGroupId = int.Parse(vmsinterfacegroup);
             }
         }
         Model.config config = getConfigInfo();
@@ -590,7 +590,7 @@ public partial class _user : Base
         {
             foreach (InterfaceGroup ig in iList)
             {
-                if (ig.interfaceGroupID == sv)
+                if (ig.interfaceGroupID == selectedGroupId)
                 {
                     igStr.Append("<option value=\"").Append(ig.interfaceGroupID).Append("\" selected>").Append(ig.interfaceGroupName).Append("</option>");
                 }
@@ -665,45 +665,45 @@ public partial class _user : Base
     {
         UserBLL userBLL = new UserBLL();
         Model.user user1 = new SQLServerDAL.UserDao().GetModel(userid);
-        int y = user1.point - user1.isusedpoint;
-        int m = user1.mmspoint - user1.mmsisusedpoint;
-        int v = user1.Vmspoint - user1.Vmsisusedpoint;
+        int smsBalance = user1.point - user1.isusedpoint;
+        int mmsBalance = user1.mmspoint - user1.mmsisusedpoint;
+        int vmsBalance = user1.Vmspoint - user1.Vmsisusedpoint;
         int optuserid = u.userid;
-        Model.user u2 = new SQLServerDAL.UserDao().GetModel(optuserid);
+        Model.user operatorUser = new SQLServerDAL.UserDao().GetModel(optuserid);
         Model.Log log = new Model.Log();
         log.ip = Common.Utils.GetIp();
-        log.content = user1.realname + "作废客户:" + user1.account + ";作废退回短信余额:" + y + ";作废退回彩信余额:" + m + ";作废退回语音余额:" + v;
+        log.content = user1.realname + "作废客户:" + user1.account + ";作废退回短信余额:" + smsBalance + ";作废退回彩信余额:" + mmsBalance + ";作废退回语音余额:" + vmsBalance;
         log.userid = u.userid;
         new LogBLL().Add(log);
-        if (y < 0) y = 0;
-        if (m < 0) m = 0;
-        if (v < 0) v = 0;
+        if (smsBalance < 0) smsBalance = 0;
+        if (mmsBalance < 0) mmsBalance = 0;
+        if (vmsBalance < 0) vmsBalance = 0;
 
         string optcompany = SqlText(u.company);
         string sqlstr;
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-          + (y) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还短信','0'," + (u2.point - u2.isusedpoint + Math.Abs(y)) + "," + u.userid + ")";
+          + (smsBalance) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还短信','0'," + (operatorUser.point - operatorUser.isusedpoint + Math.Abs(smsBalance)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-           + (m) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还彩信','1'," + (u2.mmspoint - u2.mmsisusedpoint + Math.Abs(m)) + "," + u.userid + ")";
+           + (mmsBalance) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还彩信','1'," + (operatorUser.mmspoint - operatorUser.mmsisusedpoint + Math.Abs(mmsBalance)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-           + (v) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还语音','2'," + (u2.Vmspoint - u2.Vmsisusedpoint + Math.Abs(v)) + "," + u.userid + ")";
+           + (vmsBalance) + "," + optuserid + "," + optuserid + ",'" + optcompany + "','删除返还语音','2'," + (operatorUser.Vmspoint - operatorUser.Vmsisusedpoint + Math.Abs(vmsBalance)) + "," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-           + "-" + (y) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除短信','0',0," + u.userid + ")";
+           + "-" + (smsBalance) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除短信','0',0," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-           + "-" + (m) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除彩信','1',0," + u.userid + ")";
+           + "-" + (mmsBalance) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除彩信','1',0," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
         sqlstr = "insert into tbl_voucher(voucher,userid,optuserid,company,vouchertype,ismms,remainpoint,actoptuserid) values("
-           + "-" + (v) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除语音','2',0," + u.userid + ")";
+           + "-" + (vmsBalance) + "," + user1.userid + "," + optuserid + ",'" + optcompany + "','删除扣除语音','2',0," + u.userid + ")";
         DbHelperSQL.ExecuteSql(sqlstr);
-        sqlstr = "update tbl_user set remainpoint=remainpoint+" + Math.Abs(y) + ",mmsremainpoint=mmsremainpoint+" + Math.Abs(m) + ",vmsremainpoint=vmsremainpoint+" + Math.Abs(v) + ",isusedpoint=isusedpoint-" + Math.Abs(y) + ",mmsisusedpoint=mmsisusedpoint-" + Math.Abs(m) + ",vmsisusedpoint=vmsisusedpoint-" + Math.Abs(v) + "  where userid=" + optuserid + " ";
+        sqlstr = "update tbl_user set remainpoint=remainpoint+" + Math.Abs(smsBalance) + ",mmsremainpoint=mmsremainpoint+" + Math.Abs(mmsBalance) + ",vmsremainpoint=vmsremainpoint+" + Math.Abs(vmsBalance) + ",isusedpoint=isusedpoint-" + Math.Abs(smsBalance) + ",mmsisusedpoint=mmsisusedpoint-" + Math.Abs(mmsBalance) + ",vmsisusedpoint=vmsisusedpoint-" + Math.Abs(vmsBalance) + "  where userid=" + optuserid + " ";
         DbHelperSQL.ExecuteSql(sqlstr);
 
 
-        sqlstr = "update tbl_user set remainpoint=remainpoint-" + Math.Abs(y) + ",mmsremainpoint=mmsremainpoint-" + Math.Abs(m) + ",vmsremainpoint=vmsremainpoint-" + Math.Abs(v) + ",isusedpoint=isusedpoint+" + Math.Abs(y) + ",mmsisusedpoint=mmsisusedpoint+" + Math.Abs(m) + ",vmsisusedpoint=vmsisusedpoint+" + Math.Abs(v) + "  where userid=" + user1.userid + " ";
+        sqlstr = "update tbl_user set remainpoint=remainpoint-" + Math.Abs(smsBalance) + ",mmsremainpoint=mmsremainpoint-" + Math.Abs(mmsBalance) + ",vmsremainpoint=vmsremainpoint-" + Math.Abs(vmsBalance) + ",isusedpoint=isusedpoint+" + Math.Abs(smsBalance) + ",mmsisusedpoint=mmsisusedpoint+" + Math.Abs(mmsBalance) + ",vmsisusedpoint=vmsisusedpoint+" + Math.Abs(vmsBalance) + "  where userid=" + user1.userid + " ";
         DbHelperSQL.ExecuteSql(sqlstr);
 
         userBLL.Delete(userid);
