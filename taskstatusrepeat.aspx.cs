@@ -78,9 +78,9 @@ public partial class _taskstatusrepeat : Common.Base
                 Response.End();
             }
 
-            Model.parenttask tmm = new BLL.TaskBLL().GetParentLogModel(int.Parse(taskid));
+            Model.parenttask parentTask = new BLL.TaskBLL().GetParentLogModel(int.Parse(taskid));
 
-            content = tmm.msgContent;
+            content = parentTask.msgContent;
             smstaskrepeat = new Model.SmsTaskRepeat();
 
         }
@@ -156,44 +156,44 @@ public partial class _taskstatusrepeat : Common.Base
     /// </summary>
     public void setmtmoconfig()
     {
-        BLL.SmsTaskRepeatBLL mtmobll = new BLL.SmsTaskRepeatBLL();
-        Model.SmsTaskRepeat tmm = new Model.SmsTaskRepeat();
+        BLL.SmsTaskRepeatBLL repeatBll = new BLL.SmsTaskRepeatBLL();
+        Model.SmsTaskRepeat repeatSetting = new Model.SmsTaskRepeat();
 
 
-        tmm.reportendestime = "";
-        tmm.Delivered = int.Parse(Request["Delivered"].ToString());
-        tmm.UNDelivered = int.Parse(Request["UNDelivered"].ToString());
-        tmm.SUDelivered = int.Parse(Request["SUDelivered"].ToString());
-        tmm.NOStatus = int.Parse(Request["NOStatus"].ToString());
-        tmm.DeliveredStr = Request["DeliveredStr"].ToString();
-        tmm.UNDeliveredStr = Request["UNDeliveredStr"].ToString();
-        tmm.SUDeliveredStr = Request["SUDeliveredStr"].ToString();
-        tmm.iscuts = int.Parse(Request["iscuts"].ToString());
-        tmm.UserID = Request["UserID"].ToString();
-        tmm.InterfaceID = Request["InterfaceID"].ToString();
-        tmm.TaskID = int.Parse(Request["taskid"].ToString());
-        tmm.timetypes = int.Parse(Request["timetypes"].ToString());
+        repeatSetting.reportendestime = "";
+        repeatSetting.Delivered = int.Parse(Request["Delivered"].ToString());
+        repeatSetting.UNDelivered = int.Parse(Request["UNDelivered"].ToString());
+        repeatSetting.SUDelivered = int.Parse(Request["SUDelivered"].ToString());
+        repeatSetting.NOStatus = int.Parse(Request["NOStatus"].ToString());
+        repeatSetting.DeliveredStr = Request["DeliveredStr"].ToString();
+        repeatSetting.UNDeliveredStr = Request["UNDeliveredStr"].ToString();
+        repeatSetting.SUDeliveredStr = Request["SUDeliveredStr"].ToString();
+        repeatSetting.iscuts = int.Parse(Request["iscuts"].ToString());
+        repeatSetting.UserID = Request["UserID"].ToString();
+        repeatSetting.InterfaceID = Request["InterfaceID"].ToString();
+        repeatSetting.TaskID = int.Parse(Request["taskid"].ToString());
+        repeatSetting.timetypes = int.Parse(Request["timetypes"].ToString());
         if (string.IsNullOrEmpty(Request["timelongs"]))
         {
-            tmm.timelongs = 20;
+            repeatSetting.timelongs = 20;
         }
         else
         {
-            tmm.timelongs = int.Parse(Request["timelongs"].ToString());
+            repeatSetting.timelongs = int.Parse(Request["timelongs"].ToString());
         }
-        tmm.ismms = 0;
+        repeatSetting.ismms = 0;
         
-        int num = mtmobll.Add(tmm);
+        int num = repeatBll.Add(repeatSetting);
 
         if (num > 0)
         {
             Model.Log lg = new Model.Log();
             lg.ip = Utils.GetIp();
-            lg.content = "添加处理任务设置(" + tmm.TaskID + ")成功";
+            lg.content = "添加处理任务设置(" + repeatSetting.TaskID + ")成功";
             lg.userid = u.userid;
             new BLL.LogBLL().Add(lg);
-            string ss = "<script type='text/javascript'>alert('设置成功');location.href='parenttask.aspx?cylaniastr=" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"]) + "';</script>";
-            Response.Write(ss);
+            string script = "<script type='text/javascript'>alert('设置成功');location.href='parenttask.aspx?cylaniastr=" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"]) + "';</script>";
+            Response.Write(script);
             Response.End();
        
         }
@@ -201,11 +201,11 @@ public partial class _taskstatusrepeat : Common.Base
         {
             Model.Log lg = new Model.Log();
             lg.ip = Utils.GetIp();
-            lg.content = "添加处理任务设置(" + tmm.TaskID + ")失败";
+            lg.content = "添加处理任务设置(" + repeatSetting.TaskID + ")失败";
             lg.userid = u.userid;
             new BLL.LogBLL().Add(lg);
-            string ss = "<script type='text/javascript'>alert('设置失败');location.href='parenttask.aspx?cylaniastr=" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"]) + "';</script>";
-            Response.Write(ss);
+            string script = "<script type='text/javascript'>alert('设置失败');location.href='parenttask.aspx?cylaniastr=" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"]) + "';</script>";
+            Response.Write(script);
             Response.End();
         }
 
@@ -245,37 +245,37 @@ public partial class _taskstatusrepeat : Common.Base
 
         BLL.InterfaceBLL bll = new BLL.InterfaceBLL();
 
-        string whe = " ismms=0 and interfaceid<>0 and errstatus=1 ";
+        string where = " ismms=0 and interfaceid<>0 and errstatus=1 ";
         if (types == 1)
         {
-            whe += " and interfacetype=1 ";
+            where += " and interfacetype=1 ";
         }
         else if (types == 2)
         {
-            whe += " and interfacetype=2 ";
+            where += " and interfacetype=2 ";
         }
         else if (types == 21)
         {
-            whe += " and (interfacetype=2 or interfacetype=1 or interfaceid=1) ";
+            where += " and (interfacetype=2 or interfacetype=1 or interfaceid=1) ";
         }
         else if (types == 3)
         {
-            whe += " and interfacetype=3 ";
+            where += " and interfacetype=3 ";
         }
         else if (types == 31)
         {
-            whe += " and (interfacetype=3 or interfacetype=1 or interfaceid=1) ";
+            where += " and (interfacetype=3 or interfacetype=1 or interfaceid=1) ";
         }
         else if (types == 4)
         {
-            whe += " and interfacetype=4 ";
+            where += " and interfacetype=4 ";
         }
         else if (types == 41)
         {
-            whe += " and (interfacetype=4 or interfacetype=1 or interfaceid=1)  ";
+            where += " and (interfacetype=4 or interfacetype=1 or interfaceid=1)  ";
         }
 
-        DataSet ds = bll.GetList(whe); string msg = "";
+        DataSet ds = bll.GetList(where); string msg = "";
 
         if (ds == null || ds.Tables.Count == 0)
         {
@@ -304,9 +304,9 @@ public partial class _taskstatusrepeat : Common.Base
     /// </summary>
     public Model.SmsTaskRepeat gemtmoconfig()
     {
-        BLL.SmsTaskRepeatBLL mtmobll = new BLL.SmsTaskRepeatBLL();
+        BLL.SmsTaskRepeatBLL repeatBll = new BLL.SmsTaskRepeatBLL();
        
-       return  mtmobll.GetModels(smstaskrepeat);
+       return  repeatBll.GetModels(smstaskrepeat);
 
         
     }
