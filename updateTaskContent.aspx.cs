@@ -16,8 +16,8 @@ public partial class updateTaskContent : Base
     private string _dealpage = "0";
     protected void Page_Load(object sender, EventArgs e)
     {
-        object a = Session["userinfo"];
-        if (a == null)
+        object userInfo = Session["userinfo"];
+        if (userInfo == null)
         {
             Server.Transfer("session.aspx");
             Response.End();
@@ -63,7 +63,7 @@ public partial class updateTaskContent : Base
 
         InterfaceBLL inbll = new InterfaceBLL();
         string[] taskArr = taskstr.Split(",".ToCharArray());
-        int all = taskArr.Length;
+        int taskCount = taskArr.Length;
         int dealnum = 0;
         string errorids = "";
         if (taskArr != null && taskArr.Length > 0)
@@ -88,8 +88,8 @@ public partial class updateTaskContent : Base
                     }
                     else
                     {
-                        int c = scount - ocount;
-                        int money = parenttask.msgCount * c;
+                        int partCountChange = scount - ocount;
+                        int money = parenttask.msgCount * partCountChange;
                         if (user.payinfo == 0 && money > (user.point - user.isusedpoint))
                         {
                             Log log = new Log();
@@ -160,7 +160,7 @@ public partial class updateTaskContent : Base
         user u2 = new UserBLL().GetModel(u.userid);
         Session["userinfo"] = u2;
 
-        if (dealnum == all)
+        if (dealnum == taskCount)
         {
             if (!string.IsNullOrEmpty(dealpage))
             {
@@ -180,7 +180,7 @@ public partial class updateTaskContent : Base
 
             Response.End();
         }
-        else if (dealnum < all && dealnum > 0)
+        else if (dealnum < taskCount && dealnum > 0)
         {
             if (!string.IsNullOrEmpty(dealpage))
             {
