@@ -48,12 +48,12 @@ public partial class upload : Common.Base
         try
         {
             //读取请求对象中的文件
-            HttpPostedFile fy = file1.PostedFile;
+            HttpPostedFile postedFile = file1.PostedFile;
             //类型转换为数据流类型
-            Stream r = fy.InputStream;
+            Stream stream = postedFile.InputStream;
             //读取数据流中的数据
-            string dst = ReadStreamPhones(r);
-            if (dst != null)
+            string phones = ReadStreamPhones(stream);
+            if (phones != null)
             {
                 #region 记录日志
                 // Success is logged as soon as the file is read, before any number is checked.
@@ -63,40 +63,40 @@ public partial class upload : Common.Base
                 logmodel.userid = u.userid;
                 new LogBLL().Add(logmodel);
                 #endregion
-                int i = 0;
+                int importedCount = 0;
                 //指定换行符
-                string[] hy = dst.Replace("\r\n", ",").Split(",".ToCharArray());
+                string[] entries = phones.Replace("\r\n", ",").Split(",".ToCharArray());
                 StringBuilder sb = new StringBuilder();
                 sb.Append("");
-                if (hy != null && hy.Length > 0)
+                if (entries != null && entries.Length > 0)
                 {
                     Dictionary<string, string> dic = new Dictionary<string, string>();
-                    foreach (string ur in hy)
+                    foreach (string entry in entries)
                     {
                         // Keeps entries of ten or more characters. The content is not checked for
                         // digits.
-                        if (ur != null && ur.Length > 9)
+                        if (entry != null && entry.Length > 9)
                         {
-                            if (dic.ContainsKey(ur)==false)
+                            if (dic.ContainsKey(entry)==false)
                             {
-                                sb.Append(ur).Append(",");
-                                i++;
+                                sb.Append(entry).Append(",");
+                                importedCount++;
                             }
                         }
                         // Every entry is recorded here, short ones too. Only the keys are used, as
                         // a set of lines already seen, so the first copy of a number is the one
                         // kept.
-                        dic[ur] = ur;
+                        dic[entry] = entry;
                     }
                 }
                 // Drops the comma appended after the last kept number.
-                int li = sb.Length-1;
-                if (li>0)
+                int trimmedLength = sb.Length-1;
+                if (trimmedLength>0)
                 {
-                    dst = sb.ToString().Substring(0, li);
+                    phones = sb.ToString().Substring(0, trimmedLength);
                 }
                 /***将分流出的号码进行回传给parent页中的输入框***/
-                WriteJs("alert('共计导入" + i + "个接受号码','');parent.setPhone('" + HttpUtility.JavaScriptStringEncode(dst) + "');");
+                WriteJs("alert('共计导入" + importedCount + "个接受号码','');parent.setPhone('" + HttpUtility.JavaScriptStringEncode(phones) + "');");
             }
             else
             {
