@@ -19,8 +19,8 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
     {
         if (!IsPostBack)
         {
-            object o = Session["userinfo"];
-            if (o == null)
+            object userInfo = Session["userinfo"];
+            if (userInfo == null)
             {
                 Server.Transfer("session.aspx");
                 Response.End();
@@ -36,7 +36,7 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
                 Response.Write(sb.ToString());
                 Response.End();
             }
-            u = (Model.user)o;
+            u = (Model.user)userInfo;
             string action = Request["action"];
             if (!string.IsNullOrEmpty(action))
             {
@@ -562,40 +562,40 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
         }
         if (!string.IsNullOrEmpty(Request["interfaceGroupId"]))
         {
-            BLL.InterfaceGroupBLL b = new BLL.InterfaceGroupBLL();
-            List<Model.InterfaceRelation> list1 = b.GetRelationModelList(int.Parse(Request["interfaceGroupId"]));
-            if (list1 != null && list1.Count > 0)
+            BLL.InterfaceGroupBLL groupBll = new BLL.InterfaceGroupBLL();
+            List<Model.InterfaceRelation> relations = groupBll.GetRelationModelList(int.Parse(Request["interfaceGroupId"]));
+            if (relations != null && relations.Count > 0)
             {
-                foreach (Model.InterfaceRelation m1 in list1)
+                foreach (Model.InterfaceRelation relation in relations)
                 {
-                    bll.AddInterface(result.ToString(), m1.interfaceID.ToString(), "0");
+                    bll.AddInterface(result.ToString(), relation.interfaceID.ToString(), "0");
                 }
             }
         }
         if (!string.IsNullOrEmpty(Request["interfaceMMSGroupId"]))
         {
-            BLL.InterfaceGroupBLL b = new BLL.InterfaceGroupBLL();
-            List<Model.InterfaceRelation> list1 = b.GetRelationModelList(int.Parse(Request["interfaceMMSGroupId"]));
-            if (list1 != null && list1.Count > 0)
+            BLL.InterfaceGroupBLL groupBll = new BLL.InterfaceGroupBLL();
+            List<Model.InterfaceRelation> relations = groupBll.GetRelationModelList(int.Parse(Request["interfaceMMSGroupId"]));
+            if (relations != null && relations.Count > 0)
             {
-                foreach (Model.InterfaceRelation m1 in list1)
+                foreach (Model.InterfaceRelation relation in relations)
                 {
-                    bll.AddInterface(result.ToString(), m1.interfaceID.ToString(), "1");
+                    bll.AddInterface(result.ToString(), relation.interfaceID.ToString(), "1");
                 }
             }
         }
-        Model.user mm = bll.GetModel(result);
-        if (string.IsNullOrEmpty(mm.extno))
+        Model.user newUser = bll.GetModel(result);
+        if (string.IsNullOrEmpty(newUser.extno))
         {
-            DbHelperSQL.ExecuteSql("update tbl_user set extno='" + mm.userid + "' where userid=" + mm.userid + "");
+            DbHelperSQL.ExecuteSql("update tbl_user set extno='" + newUser.userid + "' where userid=" + newUser.userid + "");
         }
         Model.Log log = new Model.Log();
         log.ip = Utils.GetIp();
-        log.content = u.realname + "添加客户" + mm.account + "信息成功";
+        log.content = u.realname + "添加客户" + newUser.account + "信息成功";
         log.userid = u.userid;
         BLL.LogBLL logbll = new BLL.LogBLL();
         logbll.Add(log);
-        addnews(mm.userid);
+        addnews(newUser.userid);
         Response.Write("<script type='text/javascript'>alert('添加客户成功');location.href='user.aspx';</script>");
         Response.End();
     }
@@ -631,13 +631,13 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
         Dictionary<string, string> dic = new Dictionary<string, string>();
         if (news != null && news.Count > 0)
         {
-            string val = "";
+            string newsKey = "";
             foreach (Model.news n in news)
             {
-                val = n.title + "=" + n.content + "=0";
-                if (!dic.ContainsKey(val))
+                newsKey = n.title + "=" + n.content + "=0";
+                if (!dic.ContainsKey(newsKey))
                 {
-                    dic[val] = n.optuserid.ToString();
+                    dic[newsKey] = n.optuserid.ToString();
                 }
             }
         }
@@ -665,14 +665,14 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
     /// </summary>
     public string getUser(int usertype)
     {
-        string ss = " (usertype=" + usertype + " or usertype=0)";
+        string where = " (usertype=" + usertype + " or usertype=0)";
         if (u.usertype == usertype)
         {
-            ss += " and userid=" + u.userid + "";
+            where += " and userid=" + u.userid + "";
         }
-        ss += " order by userid desc";
+        where += " order by userid desc";
         BLL.UserBLL bll = new BLL.UserBLL();
-        DataSet ds = bll.GetList(ss);
+        DataSet ds = bll.GetList(where);
         string s = "";
         if (ds != null && ds.Tables.Count > 0)
         {
@@ -729,17 +729,17 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
     {
         BLL.InterfaceBLL bll = new BLL.InterfaceBLL();
         string s = "";
-        string w = " interfacetype=" + interfacetype + " and IsMms=" + IsMms + "";
+        string where = " interfacetype=" + interfacetype + " and IsMms=" + IsMms + "";
         Model.config conf = getConfigInfo();
         if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
-            w += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
+            where += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
-        DataSet dt = bll.GetList(w);
-        if (dt != null && dt.Tables.Count > 0)
+        DataSet ds = bll.GetList(where);
+        if (ds != null && ds.Tables.Count > 0)
         {
             int i = 1;
-            foreach (DataRow dr in dt.Tables[0].Rows)
+            foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 s += "<input name='interfaceid' type='checkbox' value=\"" + dr["interfaceid"] + "\">" + dr["interfaceName"] + "&nbsp;&nbsp;&nbsp;";
                 if (i % 5 == 0)
@@ -765,13 +765,13 @@ public class _useraddFast : Base, System.Web.SessionState.IRequiresSessionState
     {
         BLL.InterfaceGroupBLL bll = new BLL.InterfaceGroupBLL();
         string s = "";
-        string w = "" + " IsMms=" + IsMms + "";
+        string where = "" + " IsMms=" + IsMms + "";
         Model.config conf = getConfigInfo();
         if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
-            w += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
+            where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }
-        List<Model.InterfaceGroup> list = bll.GetModelList(w);
+        List<Model.InterfaceGroup> list = bll.GetModelList(where);
         if (list == null || list.Count == 0)
         {
             if (IsMms == 0)//智能短信
