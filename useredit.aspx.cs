@@ -844,12 +844,12 @@ public partial class _useredit : Base, IRequiresSessionState
                 BLL.InterfaceGroupBLL ibll = new BLL.InterfaceGroupBLL();
                 List<Model.InterfaceRelation> ilist = ibll.GetRelationModelList(ui.interfaceGroupId);
                 string interfaces = "";
-                int h = 0;
+                int index = 0;
                 if (ilist != null && ilist.Count > 0)
                 {
                     foreach (Model.InterfaceRelation ir in ilist)
                     {
-                        if (h == 0)
+                        if (index == 0)
                         {
                             interfaces = ir.interfaceID + "";
                         }
@@ -857,7 +857,7 @@ public partial class _useredit : Base, IRequiresSessionState
                         {
                             interfaces = interfaces + "," + ir.interfaceID;
                         }
-                        h++;
+                        index++;
                     }
                 }
                 if (interfaces != null && interfaces != "")
@@ -870,12 +870,12 @@ public partial class _useredit : Base, IRequiresSessionState
                 BLL.InterfaceGroupBLL ibll = new BLL.InterfaceGroupBLL();
                 List<Model.InterfaceRelation> ilist = ibll.GetRelationModelList(ui.interfaceMMSGroupId);
                 string interfaces = "";
-                int h = 0;
+                int index = 0;
                 if (ilist != null && ilist.Count > 0)
                 {
                     foreach (Model.InterfaceRelation ir in ilist)
                     {
-                        if (h == 0)
+                        if (index == 0)
                         {
                             interfaces = ir.interfaceID + "";
                         }
@@ -883,7 +883,7 @@ public partial class _useredit : Base, IRequiresSessionState
                         {
                             interfaces = interfaces + "," + ir.interfaceID;
                         }
-                        h++;
+                        index++;
                     }
                     if (interfaces != null && interfaces != "")
                     {
@@ -897,12 +897,12 @@ public partial class _useredit : Base, IRequiresSessionState
                 BLL.InterfaceGroupBLL ibll = new BLL.InterfaceGroupBLL();
                 List<Model.InterfaceRelation> ilist = ibll.GetRelationModelList(ui.InterfacevmsGroupId);
                 string interfaces = "";
-                int h = 0;
+                int index = 0;
                 if (ilist != null && ilist.Count > 0)
                 {
                     foreach (Model.InterfaceRelation ir in ilist)
                     {
-                        if (h == 0)
+                        if (index == 0)
                         {
                             interfaces = ir.interfaceID + "";
                         }
@@ -910,7 +910,7 @@ public partial class _useredit : Base, IRequiresSessionState
                         {
                             interfaces = interfaces + "," + ir.interfaceID;
                         }
-                        h++;
+                        index++;
                     }
                     if (interfaces != null && interfaces != "")
                     {
@@ -1302,15 +1302,15 @@ public partial class _useredit : Base, IRequiresSessionState
         int i = 1;
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            bool flag = false;
-            foreach (Model.userinterface ub in list)
+            bool isGranted = false;
+            foreach (Model.userinterface granted in list)
             {
-                if (ub.interfaceid + "" == dr["interfaceid"].ToString())
+                if (granted.interfaceid + "" == dr["interfaceid"].ToString())
                 {
-                    flag = true;
+                    isGranted = true;
                 }
             }
-            if (flag)
+            if (isGranted)
             {
                 s += "<input name='interfaceid' type='checkbox' checked='checked' value=\"" + dr["interfaceid"].ToString() + "\">"
             + dr["interfaceName"].ToString() + "&nbsp;&nbsp;";
@@ -1372,20 +1372,20 @@ public partial class _useredit : Base, IRequiresSessionState
                 s += "<select name='interfaceVMSGroupId'><option value=''>--请选择--</option>";
             }
 
-            foreach (Model.InterfaceGroup ibll in list)
+            foreach (Model.InterfaceGroup group in list)
             {
-                bool flag = false;
-                if (ibll.interfaceGroupID == inerfaceGroupId)
+                bool isSelected = false;
+                if (group.interfaceGroupID == inerfaceGroupId)
                 {
-                    flag = true;
+                    isSelected = true;
                 }
-                if (flag)
+                if (isSelected)
                 {
-                    s += "<option selected='selected' value='" + ibll.interfaceGroupID + "'>" + ibll.interfaceGroupName + "</option>";
+                    s += "<option selected='selected' value='" + group.interfaceGroupID + "'>" + group.interfaceGroupName + "</option>";
                 }
                 else
                 {
-                    s += "<option value='" + ibll.interfaceGroupID + "'>" + ibll.interfaceGroupName + "</option>";
+                    s += "<option value='" + group.interfaceGroupID + "'>" + group.interfaceGroupName + "</option>";
                 }
             }
             s += "</select>";
@@ -1405,20 +1405,20 @@ public partial class _useredit : Base, IRequiresSessionState
         else
         {
             s += "<select name='packageGroupId'><option value=''>--请选择--</option>";
-            foreach (Model.TblPackagegroup ibll in list)
+            foreach (Model.TblPackagegroup packageGroup in list)
             {
-                bool flag = false;
-                if (ibll.packageGroupId == packageGroupId)
+                bool isSelected = false;
+                if (packageGroup.packageGroupId == packageGroupId)
                 {
-                    flag = true;
+                    isSelected = true;
                 }
-                if (flag)
+                if (isSelected)
                 {
-                    s += "<option selected='selected' value='" + ibll.packageGroupId + "'>" + ibll.packageGroupName + "</option>";
+                    s += "<option selected='selected' value='" + packageGroup.packageGroupId + "'>" + packageGroup.packageGroupName + "</option>";
                 }
                 else
                 {
-                    s += "<option value='" + ibll.packageGroupId + "'>" + ibll.packageGroupName + "</option>";
+                    s += "<option value='" + packageGroup.packageGroupId + "'>" + packageGroup.packageGroupName + "</option>";
                 }
             }
             s += "</select>";
@@ -1547,8 +1547,8 @@ public partial class _useredit : Base, IRequiresSessionState
         }
         foreach (DataRow dr in ds.Tables[0].Rows)
         {
-            string s3 = dr["userid"].ToString();
-            if ((userid + "") == s3)
+            string rowUserid = dr["userid"].ToString();
+            if ((userid + "") == rowUserid)
             {
                 s += "<option value=\"" + dr["userid"].ToString() + "\" selected='selected'>" + HttpUtility.HtmlEncode(dr["realname"].ToString()) + "</option>";
             }
