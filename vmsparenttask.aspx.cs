@@ -299,7 +299,7 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
                 foreach (Model.vmsparenttask info in list)
                 {
                     DateTime dt = info.SendTime;
-                    string jhsj = dt.ToString();
+                    string sendTimeText = dt.ToString();
 
                     string zxztmc = "";
 
@@ -319,9 +319,9 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
                     {
                         zxztmc += "<td>异常完成</td>";
                     }
-                    if (string.IsNullOrEmpty(jhsj) || jhsj.Equals("1900-1-1") || jhsj.Equals("1900-1-1 00:00:00") || jhsj.IndexOf("1900-1-1") != -1)
+                    if (string.IsNullOrEmpty(sendTimeText) || sendTimeText.Equals("1900-1-1") || sendTimeText.Equals("1900-1-1 00:00:00") || sendTimeText.IndexOf("1900-1-1") != -1)
                     {
-                        jhsj = "立即发送";
+                        sendTimeText = "立即发送";
                     }
 
 
@@ -353,7 +353,7 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
                     "</td>" + ((checkright(1033) || checkright(1032)) ? ("<td>" +
                     (checkright(1033) ? ("<a href='vmssubdftask.aspx?taskid=" + info.TaskID + "'>子任务</a> |") : "") +
                     (checkright(1032) ? ("  <a href='vmsstatustask.aspx?taskid=" + info.TaskID + "'>详情</a> |") : "") +(checkright(1034)?(info.FileRelativePath.Substring(info.FileRelativePath.Length-4,4)==".mp3"? (" <object type='application/x-shockwave-flash' data='dewplayer.swf?mp3=" + info.FileRelativePath+"' width='60' height='20' id='dewplayer'><param name='wmode' value='transparent' /><param name='movie' value='dewplayer.swf?mp3=" + info.FileRelativePath+"' /></object> "):(" <object classid='clsid:d27cdb6e-ae6d-11cf-96b8-444553540000' width='18' height='18' id='audio" + info.TaskID + "' align='middle'><embed src='wavplayer.swf?gui=mini&h=38&w=38&sound=" + info.FileRelativePath + "' bgcolor='#ffffff' width='18' height='18' allowScriptAccess='always' type='application/x-shockwave-flash' pluginspage='http://www.macromedia.com/go/getflashplayer' /></object> ")):"") + "</td>") : "") + "</TR>"
-                    + "<TR><td colspan='14' align='right' style='text-align:right;'><div>发送时间：<font color='#ff9900'>" + jhsj + "</font>   提交时间：<font color='#ff9900'>" + info.CreateTime + "</font> &nbsp;&nbsp;" + HttpUtility.HtmlEncode(info.TaskName) + "</div></td></TR>";
+                    + "<TR><td colspan='14' align='right' style='text-align:right;'><div>发送时间：<font color='#ff9900'>" + sendTimeText + "</font>   提交时间：<font color='#ff9900'>" + info.CreateTime + "</font> &nbsp;&nbsp;" + HttpUtility.HtmlEncode(info.TaskName) + "</div></td></TR>";
 
                 }
 
