@@ -146,15 +146,15 @@ public partial class _voucher : Base ,System.Web.SessionState.IRequiresSessionSt
             Dictionary< int, string> udic=getuseraccountdic(ulist);
             foreach (Voucher v in list)
             {
-                string e = "短信";
+                string typeName = "短信";
                 // ismms 1 is shown as MMS and 2 as voice. Any other value is shown as SMS.
                 if (v.ismms == 1)
                 {
-                    e = "彩信";
+                    typeName = "彩信";
                 }
                 else if (v.ismms == 2)
                 {
-                    e = "语音";
+                    typeName = "语音";
                 }
                 string userstr = "";
                 string optstr = "";
@@ -169,7 +169,7 @@ public partial class _voucher : Base ,System.Web.SessionState.IRequiresSessionSt
                 // Text fields are HTML-encoded before they go into the row. Numeric and date
                 // fields are written as they are.
                 result += "<TR><td style='padding-left:5px;'>"
-                    + HttpUtility.HtmlEncode(userstr) + "</td><td>" + HttpUtility.HtmlEncode(optstr) + "</td><td>" + v.voucher + "</td><td>" + v.remainpoint + "</td><td>" + v.createtime + "</td><td>" + e + "</td><td>" + HttpUtility.HtmlEncode(v.vouchertype) + "</td></TR>";
+                    + HttpUtility.HtmlEncode(userstr) + "</td><td>" + HttpUtility.HtmlEncode(optstr) + "</td><td>" + v.voucher + "</td><td>" + v.remainpoint + "</td><td>" + v.createtime + "</td><td>" + typeName + "</td><td>" + HttpUtility.HtmlEncode(v.vouchertype) + "</td></TR>";
             }
         }
         else
@@ -177,12 +177,12 @@ public partial class _voucher : Base ,System.Web.SessionState.IRequiresSessionSt
             result = result + "<TR><td colspan='6' style='padding-left:5px;'>暂无消费记录</td></TR>";
         }
         this.RecordCount = totalCount;
-        // n and PageIndex both come from the "page" parameter and default to 1 when it is missing
+        // requestedPage and PageIndex both come from the "page" parameter and default to 1 when it is missing
         // or not a number.
-        int n = DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
+        int requestedPage = DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
         int PageSize = pageSize;
         int RecordCount = this.RecordCount;
-        int CurrPageIndex = n;
+        int CurrPageIndex = requestedPage;
         int pageNumber = this.PageIndex;
         // The resolved start and end times are carried into the paging links. Later pages then
         // keep the same window even after the clock moves on.

@@ -226,36 +226,36 @@ public class excel_vouchersexcel : Common.Base, System.Web.SessionState.IRequire
 
             foreach (Model.Voucher s in statusList)
             {
-                string ism = "短信";
+                string typeName = "短信";
                 if (s.ismms == 1)
                 {
-                    ism = "彩信";
+                    typeName = "彩信";
                 }
                 else if (s.ismms == 2)
                 {
-                    ism = "语音";
+                    typeName = "语音";
                 }
 
 
-                string xf = "";
-                string cz = "";
+                string userAccount = "";
+                string operatorAccount = "";
 
                 if (udic.ContainsKey(s.userid))
                 {
-                    xf = udic[s.userid];
+                    userAccount = udic[s.userid];
                 }
 
                 if (udic.ContainsKey(s.optuserid))
                 {
-                    cz = udic[s.optuserid];
+                    operatorAccount = udic[s.optuserid];
                 }
 
-                sb.Append(xf + "," +
-                    cz + "," +
+                sb.Append(userAccount + "," +
+                    operatorAccount + "," +
                     s.voucher + "," +
                     s.remainpoint + "," +
                     s.createtime + "," +
-                    ism + "," +
+                    typeName + "," +
                     s.vouchertype + "," +
                     s.remark + "\n");
                 response.Write(sb.ToString());
