@@ -159,12 +159,12 @@ public partial class excel_taskstatusexcel : Common.Base
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         if (!string.IsNullOrEmpty(pt.startTime))
         {
-            DateTime env = System.DateTime.Parse(pt.startTime);
+            DateTime startTime = System.DateTime.Parse(pt.startTime);
             // The week number is the day of the year divided by 7, so a batch started on day 41
-            // gives w = 5 and the range 5 to 6 is passed on. The start time also bounds addtime
+            // gives weekIndex = 5 and the range 5 to 6 is passed on. The start time also bounds addtime
             // from below.
-            int w = env.DayOfYear / 7;
-            strWhere += Common.MyPage.weekIndexStr(w, w + 1);
+            int weekIndex = startTime.DayOfYear / 7;
+            strWhere += Common.MyPage.weekIndexStr(weekIndex, weekIndex + 1);
             strWhere += " and addtime>='" + pt.startTime + "'";
         }
 
@@ -246,12 +246,12 @@ public partial class excel_taskstatusexcel : Common.Base
                 // An unset receipt time prints as the year 0001 (DateTime.MinValue), so its cell
                 // is left blank instead.
                 if (receiveTime.IndexOf("0001") != -1) { receiveTime = ""; }
-                string M = "";
+                string extension = "";
                 // The extension column is the part of mid before the first hyphen, so "123-abc"
                 // gives "123". A mid with no hyphen leaves the column empty.
                 if (item.mid.IndexOf("-") != -1)
                 {
-                    M = item.mid.Substring(0, item.mid.IndexOf("-"));
+                    extension = item.mid.Substring(0, item.mid.IndexOf("-"));
                 }
 
                 // Commas inside a cell become full-width commas and line breaks are removed, so
@@ -261,7 +261,7 @@ public partial class excel_taskstatusexcel : Common.Base
                     .Append(username).Append(",")
                     .Append(item.mobile).Append(",")
                    .Append(item.mobilearea.Replace(",", "，").Replace("\r\n", "").Replace("\n", "")).Append(",")
-                    .Append(M).Append(",")
+                    .Append(extension).Append(",")
                     .Append(ifname).Append(",")
                     .Append(statusStr).Append(",")
                     .Append(item.SubmitErrorCode.Replace(",", "，").Replace("\r\n", "").Replace("\n", "")).Append(",")
