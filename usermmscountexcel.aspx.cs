@@ -112,9 +112,9 @@ public class _excel_usermmscountexcel : Common.Base, System.Web.SessionState.IRe
         {
             where = where + " and userid in (select userid from tbl_user where account like '%" + account.Replace("'", "''") + "%')";
         }
-        MMSTaskBLL tbb = new MMSTaskBLL();
+        MMSTaskBLL mmsTaskBll = new MMSTaskBLL();
 
-        List<counttask> countList = tbb.GetCountList( where);
+        List<counttask> countList = mmsTaskBll.GetCountList( where);
         CreateExcel(countList, title1, "usercount" + System.DateTime.Now.ToString("yyyyMMddhhmmssffff") + ".csv");
     }
     public void CreateExcel(List<counttask> statusList, string[] title, string FileName)
@@ -129,20 +129,20 @@ public class _excel_usermmscountexcel : Common.Base, System.Web.SessionState.IRe
 
 
 
-        string x = "";
+        string titleRow = "";
         string data = "";
         for (int i = 0; i < title.Length; i++)
         {
             if (i == title.Length - 1)
             {
-                x = x + title[i] + "\n";
+                titleRow = titleRow + title[i] + "\n";
             }
             else
             {
-                x = x + title[i] + ",";
+                titleRow = titleRow + title[i] + ",";
             }
         }
-        res.Write(x);
+        res.Write(titleRow);
         if (statusList != null)
         {
             int countmobile = 0;

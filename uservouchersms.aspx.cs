@@ -201,16 +201,16 @@ public partial class uservouchersms : Common.Base
                 smsallmoney += item.smsallmoney;
                 // Customers missing from the user list fall back to group 0, and groups missing
                 // from the group map show the default group name.
-                int zid = 0;
+                int groupId = 0;
                 if (ulistDic.ContainsKey(item.userid))
                 {
-                    zid = ulistDic[item.userid];
+                    groupId = ulistDic[item.userid];
                 }
 
-                string zname = "默认群组";
-                if (utagDic.ContainsKey(zid))
+                string groupName = "默认群组";
+                if (utagDic.ContainsKey(groupId))
                 {
-                    zname = utagDic[zid];
+                    groupName = utagDic[groupId];
                 }
                 strHtml += "<TR>"
                             + "<td style='padding-left:5px;'>" + Server.HtmlEncode(item.account) + "</td>"
@@ -220,7 +220,7 @@ public partial class uservouchersms : Common.Base
                             + "<td>" + item.smsallvoucher.ToString("0") + "</td>"
                             + "<td>" + item.smsaverage + "</td>"
                             + "<td>" + item.smsallmoney.ToString("0") + "</td>"
-                            + "<td>" + Server.HtmlEncode(zname) + "</td>"
+                            + "<td>" + Server.HtmlEncode(groupName) + "</td>"
                             + "<td>";
                 //充值详情
                 strHtml += "<a href='vouchershowsms.aspx?showtype=sms&vouvherType=1&userid=" + item.userid + "&account=" + Server.UrlEncode(item.account) + "&starttime=" + Server.UrlEncode(starttime) + "&endtime=" + Server.UrlEncode(endtime) + "'>充值详情</a> | ";
