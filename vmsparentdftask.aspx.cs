@@ -131,8 +131,8 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
                         parenttaskBll.executeSql("update tbl_vms_task set isread=0,readerror='',issend=0,status=9,errnum=0,blackNum=0,DeductNum=0,ErrMobiles='',blackMobiles='',DeductMobiles='' where taskid=" + task.Trim());
                         StringBuilder strWeek = new StringBuilder("");
                         strWeek.Append(" and StartTime>='").Append(m.SendTime.ToString("yyyy-MM-dd HH:mm:ss")).Append("'");
-                        int dw = m.SendTime.DayOfYear / 7;
-                        strWeek.Append(MyPage.weekIndexStr(dw, dw + 1));
+                        int weekIndex = m.SendTime.DayOfYear / 7;
+                        strWeek.Append(MyPage.weekIndexStr(weekIndex, weekIndex + 1));
                         parenttaskBll.executeSql("delete from tbl_vms_log where 1=1 " + strWeek + " and TaskID=" + task.Trim());
                        
                     }
@@ -205,15 +205,15 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
               DateTime sendtime = parentmodel.SendTime;
 
               //计费周索引
-              int dw = sendtime.DayOfYear / 7;
+              int weekIndex = sendtime.DayOfYear / 7;
               for (int i = 1; i <= arrlist.Length; i++)
               {
-                  bool flag = Common.DataValidate.IsMobile(arrlist[i - 1]);
-                  if (flag)
+                  bool isMobile = Common.DataValidate.IsMobile(arrlist[i - 1]);
+                  if (isMobile)
                   {
 					    if(!m.Contains(arrlist[i - 1])){
                       DataRow dr = dt.NewRow();
-                      dr["WeekIndex"] = dw;
+                      dr["WeekIndex"] = weekIndex;
                       dr["UserID"] = parentmodel.UserID;
                       dr["InterfaceID"] = parentmodel.Interfaceid;
                       dr["TaskName"] = parentmodel.TaskName;

@@ -360,8 +360,8 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         myTr += "</TBODY></TABLE>";
         //统计计数
         RecordCount = recordCount;
-        int pg = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
-        pageStr = Common.MyPage.PageShow(pageSize, RecordCount, pg, PageIndex, "account=" + account, "", "", "个任务信息") ?? "";
+        int requestedPage = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(System.Web.HttpContext.Current.Request["page"]), 1);
+        pageStr = Common.MyPage.PageShow(pageSize, RecordCount, requestedPage, PageIndex, "account=" + account, "", "", "个任务信息") ?? "";
         return myTr;
     }
     private string _account;
