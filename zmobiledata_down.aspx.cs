@@ -69,12 +69,12 @@ public class zmobiledata_down : Common.Base, System.Web.SessionState.IRequiresSe
             }
             // A download needs an existing relation row for this user and file. When there is
             // none, downflag stays false and the request ends without a response body.
-            Model.zmobiledatarelation zr = new BLL.ZmobiledataRelationBLL().GetModel(u.userid, model.id);
-            if (zr != null)
+            Model.zmobiledatarelation relation = new BLL.ZmobiledataRelationBLL().GetModel(u.userid, model.id);
+            if (relation != null)
             {
                 // A positive downmark means this file was already paid for, so it is served with
                 // no further charge.
-                if (zr.downmark > 0)
+                if (relation.downmark > 0)
                 {
                     downflag = true;
                 }

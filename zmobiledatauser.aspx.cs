@@ -110,10 +110,10 @@ public partial class _zmobiledatauser : Base
             bll.Delete(rr.groupid);
             if (!string.IsNullOrEmpty(userids))
             {
-                string[] zseritem = userids.Split(",".ToCharArray());
-                if (zseritem != null && zseritem.Length > 0)
+                string[] useridArr = userids.Split(",".ToCharArray());
+                if (useridArr != null && useridArr.Length > 0)
                 {
-                    foreach (string item in zseritem)
+                    foreach (string item in useridArr)
                     {
 
                         if (!string.IsNullOrEmpty(item))
@@ -185,9 +185,9 @@ public partial class _zmobiledatauser : Base
         if (lists != null && lists.Count > 0)
         {
 
-            ZmobiledataRelationBLL zrbll = new ZmobiledataRelationBLL();
-            List<zmobiledatarelation> zrs=zrbll.GetModelList("");
-            Dictionary<int, int> udic = getudic(zrs);
+            ZmobiledataRelationBLL relationBll = new ZmobiledataRelationBLL();
+            List<zmobiledatarelation> relations=relationBll.GetModelList("");
+            Dictionary<int, int> udic = getudic(relations);
 
             string sltstr = "";
             foreach (user item in lists)
@@ -231,12 +231,12 @@ public partial class _zmobiledatauser : Base
         }
         return pstr;
     }
-    private Dictionary<int, int> getudic(List<zmobiledatarelation> zr)
+    private Dictionary<int, int> getudic(List<zmobiledatarelation> relations)
     {
         Dictionary<int, int> udic = new Dictionary<int, int>();
-        if (zr != null && zr.Count > 0)
+        if (relations != null && relations.Count > 0)
         {
-            foreach (zmobiledatarelation item in zr)
+            foreach (zmobiledatarelation item in relations)
             {
                 {
                     udic[item.userid] = item.userid;
