@@ -134,8 +134,8 @@ public partial class _taskstatusuploadesmms : Base
     /// </summary>
     public String getInterface()
     {
-        BLL.InterfaceBLL Interfalacebll = new BLL.InterfaceBLL();
-        List<Model.Interface> list = Interfalacebll.GetModelList("");
+        BLL.InterfaceBLL interfaceBll = new BLL.InterfaceBLL();
+        List<Model.Interface> list = interfaceBll.GetModelList("");
 
         String selec = "<select name='interfaceid' id='interfaceid'><option value=''>系统自动分配</option>";
         // With no channels at all an empty string is returned instead of an empty select.

@@ -80,7 +80,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
 
     public void inits()
     {
-        InterfaceGroupBLL ganimgroupblsl = new InterfaceGroupBLL();
+        InterfaceGroupBLL groupBll = new InterfaceGroupBLL();
 
         String strWhere = " 1=1 ";
         config cf = getConfigInfo();
@@ -88,7 +88,7 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         {
             strWhere = strWhere + " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }
-        List<InterfaceGroup> glist = ganimgroupblsl.GetModelList(strWhere);
+        List<InterfaceGroup> glist = groupBll.GetModelList(strWhere);
         string smsinterfaceGroupIds = "<select name='smsinterfaceGroupIds'><option value=''>--保持不变--</option><option value='x'>--置空--</option>";
         string mmsinterfaceGroupIds = "<select name='mmsinterfaceGroupIds'><option value=''>--保持不变--</option><option value='x'>--置空--</option>";
         string vmsinterfaceGroupIds = "<select name='vmsinterfaceGroupIds'><option value=''>--保持不变--</option><option value='x'>--置空--</option>";

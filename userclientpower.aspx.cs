@@ -133,21 +133,21 @@ public partial class _userclientpower : Common.Base
         }
 
         int k = 1;
-        bool kk;
+        bool isGranted;
 
         foreach (menuclient mm in menulist)
         {
-            kk = false;
+            isGranted = false;
             foreach (usermenuclient m in usermenulist)
             {
                 // Both ids are compared as text, so the two types do not have to match. The inner
                 // loop keeps going after a match, costing menus × user rows comparisons.
                 if (m.menuid + "" == mm.menuid.ToString())
                 {
-                    kk = true;
+                    isGranted = true;
                 }
             }
-            if (kk)
+            if (isGranted)
             {
                 str = str + "<div style='width:130px;float:left;'><input name='interfaceid' type='checkbox' checked='checked' value=\"" + mm.menuid +
                 "\">" + mm.menuname + "</div>";

@@ -132,8 +132,8 @@ public partial class usergroups : Base
         ll.ip = Utils.GetIp();
         ll.content = "添加建立群组成功";
         ll.userid = u.userid;
-        LogBLL lllLogBLL = new LogBLL();
-        lllLogBLL.Add(ll);
+        LogBLL logBll = new LogBLL();
+        logBll.Add(ll);
         // Success moves the browser back to the bare page, so a refresh does not repeat the add.
         Response.Write("<script language=\"javascript\" type=\"text/javascript\">" + "alert('添加建立群组成功！');location='usergroups.aspx'" + "</script>");
         Response.End();
@@ -195,8 +195,8 @@ public partial class usergroups : Base
         ll.ip = Utils.GetIp();
         ll.content = "修改群组成功";
         ll.userid = u.userid;
-        LogBLL lllLogBLL = new LogBLL();
-        lllLogBLL.Add(ll);
+        LogBLL logBll = new LogBLL();
+        logBll.Add(ll);
         Response.Write("<script language=\"javascript\" type=\"text/javascript\">" + "alert('修改群组成功！');location='usergroups.aspx'" + "</script>");
         Response.End();
     }

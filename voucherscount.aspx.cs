@@ -184,13 +184,13 @@ public class _voucherscount :Base, System.Web.SessionState.IRequiresSessionState
 
 
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<Model.vouchersstatis> sttistis = bll.getVouchersCount(str, strField, strOrder);
-        if (sttistis != null && sttistis.Count > 0)
+        List<Model.vouchersstatis> statisList = bll.getVouchersCount(str, strField, strOrder);
+        if (statisList != null && statisList.Count > 0)
         {
             List<Model.user> Ulists = new BLL.UserBLL().GetModelList("");
 
             Dictionary<int, string> dictUser = getuseraccountdic(Ulists);
-            foreach (Model.vouchersstatis v in sttistis)
+            foreach (Model.vouchersstatis v in statisList)
             {
                 string vuser = "";
                 if (dictUser.ContainsKey(v.userid))

@@ -208,9 +208,9 @@ public partial class weixs : Common.Base
                     cc.Add("【.*】");
                     returnsignstr = "短信必须带【】格式签名";
                 }
-                string qamm = cc.MatchReturnStr(content);
-                LogsHelper.Info(qamm);
-                if (qamm == "")
+                string signMatch = cc.MatchReturnStr(content);
+                LogsHelper.Info(signMatch);
+                if (signMatch == "")
                 {
                     returnstr = CreateResponseXml.getSendStatusXml("Faild", returnsignstr, 0, "0", "0");
                     Response.Write(returnstr);
@@ -955,8 +955,8 @@ public partial class weixs : Common.Base
             }
             if (dic.ContainsKey(1))
             {
-                RegexpTester qw = (RegexpTester)dic[1];
-                string rst = qw.MatchReturnStr(content);
+                RegexpTester tester = (RegexpTester)dic[1];
+                string rst = tester.MatchReturnStr(content);
                 if (rst != "")
                 {
                     return rst;
@@ -1000,8 +1000,8 @@ public partial class weixs : Common.Base
                 }
                 if (dic.ContainsKey(1))
                 {
-                    RegexpTester qw = (RegexpTester)dic[1];
-                    string rst = qw.MatchReturnStr(content);
+                    RegexpTester tester = (RegexpTester)dic[1];
+                    string rst = tester.MatchReturnStr(content);
                     if (rst != "")
                     {
                         return rst;

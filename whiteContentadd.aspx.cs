@@ -108,7 +108,7 @@ public partial class _whiteContentadd : Base
         }
         WhiteContentBLL mobilewhitebll = new WhiteContentBLL();
 
-        int uidd = ub.GetUserId(account);
+        int userId = ub.GetUserId(account);
 
         Model.whiteContent _M = new Model.whiteContent();
         _M.WhiteContent = whiteContent;
@@ -119,10 +119,10 @@ public partial class _whiteContentadd : Base
         _M.ForceInterfaceLT = int.Parse(Request["forceInterfaceLT"]);
         _M.ForceInterfaceDX = int.Parse(Request["forceInterfaceDX"]);
 
-        _M.UserId = uidd;
+        _M.UserId = userId;
         // A second not-found check. An id of 0 from GetUserId is treated the same as a missing
         // account, even after AccountExists passed.
-        if (uidd == 0)
+        if (userId == 0)
         {
             Response.Write("<script type='text/javascript'>alert('添加报备客户失败，该客户账号不存在，请确认');history.go(-1);</script>");
             Response.End();

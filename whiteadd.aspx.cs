@@ -149,16 +149,16 @@ public partial class whiteadd : Base, System.Web.SessionState.IRequiresSessionSt
     public string useradds()
     {
         StringBuilder sw = new StringBuilder();
-        BLL.UserBLL tx = new BLL.UserBLL();
+        BLL.UserBLL userBll = new BLL.UserBLL();
         // Only users with no row in tbl_white are offered. If the list is empty, the page
         // redirects instead of rendering the select.
-        List<Model.user> alist = tx.GetModelList(" userid not in(select userid from tbl_white)");
+        List<Model.user> alist = userBll.GetModelList(" userid not in(select userid from tbl_white)");
         sw.Append("<select name=\"suisuse\" id=\"suisuse\" style=\"line-height:30px;height:24px;padding-top:3px;padding-bottom:3px;\">");
         if (alist != null && alist.Count > 0)
         {
-            foreach (Model.user kk in alist)
+            foreach (Model.user noWhiteUser in alist)
             {
-                sw.Append("<option value=\"").Append(kk.userid).Append("\">").Append(kk.account).Append("</option>");
+                sw.Append("<option value=\"").Append(noWhiteUser.userid).Append("\">").Append(noWhiteUser.account).Append("</option>");
             }
         }
         else
