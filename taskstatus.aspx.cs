@@ -179,13 +179,13 @@ public partial class _taskstatus : Common.Base
             where += " and taskid=" + "'" + taskid + "'";
             where2 += " and taskid=" + "'" + taskid + "'";
         }
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
             where += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         int SumCount = 0;
         if (!string.IsNullOrEmpty(parentLogModel.startTime))

@@ -149,13 +149,13 @@ public partial class excel_taskstatusexcel : Common.Base
             strWhere += " and taskid='" + taskid + "'";
             subtablewhere += " and taskid='" + taskid + "'";
         }
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         if (!string.IsNullOrEmpty(pt.startTime))
         {

@@ -202,19 +202,19 @@ public partial class _user : Base
         string returnStr = "";
         string strWhere = " 1=1 and isdelete=0 and usertype=4 ";
         int recordCount;
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -372,19 +372,19 @@ public partial class userInterfaceGroup : Base, System.Web.SessionState.IRequire
         if (matchedUsers != null) return matchedUsers;
         string strsql = " 1=1 and isdelete=0 and usertype in(4, 5) ";
         UserBLL userbll = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strsql = strsql + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             strsql = strsql + " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strsql = strsql + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strsql = strsql + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

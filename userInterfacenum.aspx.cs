@@ -228,22 +228,22 @@ public partial class userInterfacenum : Common.Base, System.Web.SessionState.IRe
         // the accounts assigned to them. Other roles get no narrowing.
         string strWhere = " 1=1 and isdelete=0 and usertype in(4, 5) ";
         BLL.UserBLL bll = new BLL.UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             //市场人员，到自己名下的用户
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             //财务人员，到自己名下的用户
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             //客服人员，到自己名下的用户
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             //上级代理，可以查看所有下级用户
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";

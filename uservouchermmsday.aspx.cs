@@ -107,18 +107,18 @@ public partial class _uservouchermmsday : Common.Base
         string html = "";
         StringBuilder builder = new StringBuilder();
         builder.Append(" 1=1 ");
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             builder.Append("  and userid in (select userid from tbl_user where userid=" + u.userid + " or  businessuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {//销售经理可以看到全部客户的数据统计结果
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             builder.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  serviceuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 6)//财务账号
+        else if (u.usertype == UserType.manager)//财务账号
         {
             builder.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  manageruserid=" + u.userid + ")");
         }

@@ -79,18 +79,18 @@ public partial class uservouchersms : Common.Base
         // Role scoping: type 1 sees its own and its business-assigned customers, type 2 its
         // service-assigned ones, type 6 its managed ones; type 3 and any other type get no
         // restriction.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strTmp.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or businessuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strTmp.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  serviceuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strTmp.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  manageruserid=" + u.userid + ")");
         }

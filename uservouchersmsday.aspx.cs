@@ -85,18 +85,18 @@ public partial class _uservouchersmsday : Base
         string result = "";
         StringBuilder wheres = new StringBuilder();
         wheres.Append(" 1=1 ");
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             wheres.Append(" and userid in (select userid from tbl_user where userid=").Append(u.userid).Append(" or  businessuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             wheres.Append(" and userid in (select userid from tbl_user where userid=").Append(u.userid).Append(" or  serviceuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             wheres.Append(" and userid in (select userid from tbl_user where userid=").Append(u.userid).Append(" or  manageruserid=").Append(u.userid).Append(")");
         }

@@ -162,16 +162,16 @@ public partial class _uservouchersmsmonth : Base, System.Web.SessionState.IRequi
 
         // Each usertype sees only its own records plus the customers linked to it. Any other
         // usertype gets no user restriction here.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             sblist.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  businessuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             //客服
             sblist.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  serviceuserid=" + u.userid + ")");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             //管理员
             sblist.Append(" and userid in (select userid from tbl_user where userid=" + u.userid + " or  manageruserid=" + u.userid + ")");

@@ -384,19 +384,19 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         UserBLL ubll = new UserBLL();
         int recordCount = 0;
         //用户参数
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -173,18 +173,18 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
 
             string filter = " 1=1 ";
             UserBLL bll = new UserBLL();
-            if (u.usertype == 1)
+            if (u.usertype == UserType.business)
             {
                 filter += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 2)
+            else if (u.usertype == UserType.service)
             {
                 filter += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 3)
+            else if (u.usertype == UserType.finance)
             {
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                 filter += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }
@@ -218,18 +218,18 @@ public partial class _vmsparenttask : Base, System.Web.SessionState.IRequiresSes
             UserBLL bllUser = new UserBLL();
     
 
-            if (u.usertype == 1)
+            if (u.usertype == UserType.business)
             {
                 filter += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 2)
+            else if (u.usertype == UserType.service)
             {
                 filter += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 3)
+            else if (u.usertype == UserType.finance)
             {
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                 filter += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }

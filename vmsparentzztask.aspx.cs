@@ -221,17 +221,17 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         }
         string strWhere = " 1=1 ";
         BLL.UserBLL bll2 = new BLL.UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         else if (u.usertype != 3)
         {
-            if (u.usertype == 2)
+            if (u.usertype == UserType.service)
             {
                 strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                 strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }
@@ -288,17 +288,17 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         string myTr = "";
         string strWhere = "( status=1) ";
         BLL.UserBLL bll2 = new BLL.UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         else if (u.usertype != 3)
         {
-            if (u.usertype == 2)
+            if (u.usertype == UserType.service)
             {
                 strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                 strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }

@@ -145,19 +145,19 @@ public partial class _vmsstatustask : Common.Base
         // Only customers with ismms=1 are listed. The same owner rules as the record list apply,
         // so the dropdown offers only customers this staff member can see.
         string where = " (ismms=1)";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if(u.usertype==6)
+        else if(u.usertype==UserType.manager)
         {
             where += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -219,19 +219,19 @@ public partial class _vmsstatustask : Common.Base
 
         // Staff of types 1, 2, 3 and 6 see only the customers linked to them through the matching
         // column of tbl_user. Any other type gets no owner filter.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if(u.usertype==6)
+        else if(u.usertype==UserType.manager)
         {
             where += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

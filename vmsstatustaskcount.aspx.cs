@@ -129,22 +129,22 @@ public partial class _vmsstatustaskcount : Base
         }
         string conn = " (ismms=1)";
         //如果用户是业务员，只显示该业务员发展的客户
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             conn += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         //如果用户是财务员，只显示该财务员发展的客户
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             conn += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
         //如果用户是客服，只显示该客服发展的客户
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             conn += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
         //如果用户是客户经理，只显示该客户经理发展的客户
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             conn += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -178,22 +178,22 @@ public partial class _vmsstatustaskcount : Base
         string conn = " 1=1 ";
         int totalcount = 0;
         //如果用户是业务员，只显示该业务员发展的客户
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             conn += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         //如果用户是财务员，只显示该财务员发展的客户
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             conn += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
         //如果用户是客服，只显示该客服发展的客户
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             conn += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
         //如果用户是客户经理，只显示该客户经理发展的客户
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             conn += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -83,21 +83,21 @@ public class _voucherscount :Base, System.Web.SessionState.IRequiresSessionState
     {
         string retValue = "";
         string str = " 1=1 and voucher<>0 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
 
             str = str + " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
 
             str = str + " and optuserid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             str = str + " and optuserid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

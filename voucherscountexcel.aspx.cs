@@ -138,18 +138,18 @@ public partial class excel_voucherscountexcel : Base
     {
         string[] titles = new string[] {"消费客户", "短信充值(条)", "短信消费(条)", "短信扣费(条)","短信失败返还(条)","彩信充值(条)", "彩信消费(条)", "彩信扣费(条)" ,"彩信失败返还(条)"};
         string where = " 1=1 and voucher<>0 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and optuserid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and optuserid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

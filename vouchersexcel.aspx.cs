@@ -102,19 +102,19 @@ public class excel_vouchersexcel : Common.Base, System.Web.SessionState.IRequire
     {
         string[] title = new string[] { "消费客户", "操作客户", "消费数量(条)", "余额(条)", "消费日期", "消费类型", "操作类型", "备注" };
         string where = " 1=1 and voucher<>0 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and optuserid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and optuserid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

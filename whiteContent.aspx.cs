@@ -81,18 +81,18 @@ public partial class _whiteContent : Base, IRequiresSessionState
                     + Company.Replace("'", "''") + "')";
         }
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {//业务
             WhereSql = WhereSql + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {//管理员	
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {//客服组
             WhereSql = WhereSql + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6) // 客服主管
+        else if (u.usertype == UserType.manager) // 客服主管
         {//客服组
             WhereSql = WhereSql + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

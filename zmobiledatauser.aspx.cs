@@ -159,19 +159,19 @@ public partial class _zmobiledatauser : Base
     {
         string pstr = "";
         string ptable = " 1=1 and isdelete=0 and parentuserid<>0 and usertype in (4,5) ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             ptable += " and userid in (select userid from tbl_user where businessuserid="+u.userid+")";
         }
-        else if(u.usertype == 3)
+        else if(u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             ptable += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             ptable += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

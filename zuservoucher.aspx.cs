@@ -97,19 +97,19 @@ public class _zuservoucher : Base, System.Web.SessionState.IRequiresSessionState
         StringBuilder sReturn = new StringBuilder();
         string wherestr = " 1=1 and isdelete=0 and usertype in (4, 5) ";
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             wherestr += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             wherestr += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             wherestr += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             wherestr += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
