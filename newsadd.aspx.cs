@@ -103,15 +103,15 @@ public class _newsadd : Common.Base
                 // User types 1, 2 and 6 limit recipients to the users linked to the poster through
                 // businessuserid, serviceuserid or manageruserid. Any other type keeps only the
                 // base filter, which matches every non-deleted user whose parentuserid is not 0.
-                if (u.usertype == 1)
+                if (u.usertype == Common.UserType.business)
                 {
                     strWhere += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
                 }
-                else if (u.usertype == 2)
+                else if (u.usertype == Common.UserType.service)
                 {
                     strWhere += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
                 }
-                else if (u.usertype == 6)
+                else if (u.usertype == Common.UserType.manager)
                 {
                     strWhere += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
                 }

@@ -81,19 +81,19 @@ public partial class _newspreview : Common.Base
         string strWhere = " 1=1 and isdelete=0 and parentuserid<>0 ";
         int count = 0;
         //权限查询判断
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strWhere += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)//管家经理
+        else if (u.usertype == UserType.manager)//管家经理
         {
             strWhere += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

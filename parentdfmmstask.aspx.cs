@@ -284,19 +284,19 @@ public partial class _parentdfmmstask : Common.Base
         }
         string where = " 1=1 ";
         UserBLL sb = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             where += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -500,19 +500,19 @@ public partial class _parentdfmmstask : Common.Base
         string table = "";
         string where = " status in(0,6,7,8) ";
         UserBLL sb = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + " or userid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             where += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + " or userid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + " or userid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
         }

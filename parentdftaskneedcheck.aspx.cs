@@ -43,10 +43,10 @@ public partial class _parentdftaskneedcheck : parentdstask
     {
         string where = " issend in(0,6,7,8) and isaudit=0 ";
         List<SqlParameter> ps = new List<SqlParameter> { new SqlParameter("@userid", u.userid) };
-        if (u.usertype == 1) where += " and userid in(select userid from tbl_user where businessuserid=@userid or userid=@userid)";
-        else if (u.usertype == 3) where += " and userid in(select userid from tbl_user where financialuserid=@userid or userid=@userid)";
-        else if (u.usertype == 2) where += " and userid in(select userid from tbl_user where serviceuserid=@userid or userid=@userid)";
-        else if (u.usertype == 6) where += " and userid in(select userid from tbl_user where manageruserid=@userid or userid=@userid)";
+        if (u.usertype == UserType.business) where += " and userid in(select userid from tbl_user where businessuserid=@userid or userid=@userid)";
+        else if (u.usertype == UserType.finance) where += " and userid in(select userid from tbl_user where financialuserid=@userid or userid=@userid)";
+        else if (u.usertype == UserType.service) where += " and userid in(select userid from tbl_user where serviceuserid=@userid or userid=@userid)";
+        else if (u.usertype == UserType.manager) where += " and userid in(select userid from tbl_user where manageruserid=@userid or userid=@userid)";
         account = Request["account"]; taskidcheck = Request["taskidcheck"]; scontent = Request["scontent"]; company = Request["company"];
         starttime = Request["starttime"]; endtime = Request["endtime"]; issend = Request["issend"]; minNum = Request["minNum"]; maxNum = Request["maxNum"];
         if (!string.IsNullOrEmpty(account)) { where += " and userid in (select userid from tbl_user where account like @account)"; ps.Add(new SqlParameter("@account", "%" + account + "%")); }

@@ -145,22 +145,22 @@ public partial class parentdstask : Common.Base
         int checknum = 0;
 
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where = where + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + " or userid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where = where + " and userid in(select userid from tbl_user where financialuserid=" + u.userid + " or userid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where = where + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + " or userid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where = where + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
 
@@ -250,27 +250,27 @@ public partial class parentdstask : Common.Base
             where = where + " or (TaskID in (select Parenttaskid from tbl_sms_sub_task where Status=10 and StartTime>GETDATE()) " +
                 " and starttime>getdate() ";
 
-            if (u.usertype == 1)
+            if (u.usertype == UserType.business)
             {
                
 
                 where = where + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
 
             }
-            else if (u.usertype == 3)
+            else if (u.usertype == UserType.finance)
             {
                
                 where = where + " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
 
             }
-            else if (u.usertype == 2)
+            else if (u.usertype == UserType.service)
             {
                
 
                 where = where + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
 
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                
 
@@ -554,21 +554,21 @@ public partial class parentdstask : Common.Base
         string where = " 1=1 ";
         UserBLL userBLL = new UserBLL();
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where = where + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where = where + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where = where + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
 
@@ -969,22 +969,22 @@ public partial class parentdstask : Common.Base
         string where = "";
      
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where = where + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where = where + " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where = where + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
 
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where = where + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
 

@@ -192,20 +192,20 @@ public partial class _parentmmstask:Common.Base
         string where = " 1=1 ";
 
         UserBLL ubll = new UserBLL();
-        if (u.usertype == 1)//业务经理
+        if (u.usertype == UserType.business)//业务经理
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
             
         }
-        else if (u.usertype == 3)//财务
+        else if (u.usertype == UserType.finance)//财务
         {
         }
-        else if (u.usertype == 2)//客服
+        else if (u.usertype == UserType.service)//客服
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             
         }
-        else if (u.usertype == 6)//客户经理
+        else if (u.usertype == UserType.manager)//客户经理
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             
@@ -244,22 +244,22 @@ public partial class _parentmmstask:Common.Base
         string where = " status in (2,3,4,5) ";
        
         UserBLL ubll = new UserBLL();
-        if (u.usertype == 1)//业务经理
+        if (u.usertype == UserType.business)//业务经理
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + " or userid=" + u.userid + ")";
             
         }
-        else if (u.usertype == 3)//财务
+        else if (u.usertype == UserType.finance)//财务
         {
             where += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + " or userid=" + u.userid+ ")";
             
         }
-        else if (u.usertype == 2)//客服
+        else if (u.usertype == UserType.service)//客服
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + " or userid=" + u.userid + ")";
            
         }
-        else if (u.usertype == 6)//客户经理
+        else if (u.usertype == UserType.manager)//客户经理
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
            

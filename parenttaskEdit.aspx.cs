@@ -175,19 +175,19 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         if (string.IsNullOrEmpty(userid)) { userid = ""; }
         //条件
         string where = " 1=1 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -220,18 +220,18 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         string s = "";
         string where = " 1=1 ";
         UserBLL userBLL = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + " or userid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + " or userid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + " or userid=" + u.userid + ")";
         }

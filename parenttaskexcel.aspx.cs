@@ -214,17 +214,17 @@ public partial class excel_parenttaskexcel : Common.Base
         string where = " (issend=2 or issend=3 or issend=4) ";
         new BLL.UserBLL();
         int totalCount = 0;
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         { }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -111,15 +111,15 @@ public class _parenttaskmmsmonth : Common.Base
         builder.Append(" 1=1 ");
         // Only user types 1, 2 and 6 are limited to the customers linked to them through the
         // matching tbl_user column. Any other type gets no customer restriction.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             builder.Append(" and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             builder.Append(" and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             builder.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(")");
         }

@@ -152,19 +152,19 @@ public partial class _parenttasksendday : Common.Base
         // Role scoping. Type 1 sees only users whose businessuserid is itself, type 2 those whose
         // serviceuserid is itself, and type 6 those whose manageruserid is itself. Type 3 and any
         // other type get no user restriction here.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere.Append("  and (smsoptuserid=").Append(u.userid).Append(") and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(")");
             strWhereCopy.Append("  and (mmsoptuserid=").Append(u.userid).Append(") and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype != 3)
+        else if (u.usertype != UserType.finance)
         {
-            if (u.usertype == 2)
+            if (u.usertype == UserType.service)
             {
                 strWhere.Append(" and (smsoptuserid=").Append(u.userid).Append(") and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(")");
                 strWhereCopy.Append(" and (mmsoptuserid=").Append(u.userid).Append(") and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(")");
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == UserType.manager)
             {
                 strWhere.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(")");
                 strWhereCopy.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(")");

@@ -155,18 +155,18 @@ public class _parentzztask : Base
         UserBLL userbll = new UserBLL();
         int total = default(Int32);
         
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             wheresql = wheresql + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             wheresql = wheresql + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             wheresql = wheresql + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -418,18 +418,18 @@ public class _parentzztask : Base
             userid = "";
 
         string strwhere = " 1=1 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strwhere = strwhere + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strwhere = strwhere + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strwhere = strwhere + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

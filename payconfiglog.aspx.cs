@@ -181,19 +181,19 @@ public class _payconfiglog : Common.Base, IRequiresSessionState
             selectedUserId = "";
         }
         string where = " 1=1 ";
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where = where + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             where = where + " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             where = where + " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             where = where + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -232,17 +232,17 @@ public class _payconfiglog : Common.Base, IRequiresSessionState
         int totalCount = 0;
         // Unlike getUser, type 3 adds no customer restriction here, and neither does any type
         // other than 1, 2 or 6.
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where = where + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype != 3)
+        else if (u.usertype != Common.UserType.finance)
         {
-            if (u.usertype == 2)
+            if (u.usertype == Common.UserType.service)
             {
                 where = where + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            else if (u.usertype == 6)
+            else if (u.usertype == Common.UserType.manager)
             {
                 where = where + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }

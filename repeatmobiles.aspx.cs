@@ -95,20 +95,20 @@ public class _repeatmobiles : Common.Base, System.Web.SessionState.IRequiresSess
         string where = " 1=1 ";
 
         BLL.UserBLL ubll = new BLL.UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")"; ;
 
         }
         //客户经理管理的客户
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")"; ;
         }

@@ -138,22 +138,22 @@ public partial class _repeatmobilesLarge : Base
         BLL.UserBLL ulml = new BLL.UserBLL();
 
         // 用户类型为分销商
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         // 用户类型为集团客户
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
         // 用户类型为代理商
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
         // 用户类型为客户经理
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
