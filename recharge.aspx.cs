@@ -187,7 +187,7 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
         //充值
         if (chargeType == "充值")
         {
-            if (u.payinfo== 1 || u.userid == 10  || u.point - u.isusedpoint >= point)
+            if (u.payinfo== 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS  || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //记录充值操作日志
@@ -208,7 +208,7 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
         }
         else if (chargeType == "返还")//返还
         {
-            if (u.payinfo==1 || u.userid == 10  || u.point - u.isusedpoint >= point)
+            if (u.payinfo==1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS  || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //记录充值操作日志
@@ -228,7 +228,7 @@ public class recharge : Common.Base, System.Web.SessionState.IRequiresSessionSta
         }
         else if (chargeType == "失败返还")
         {
-            if (u.payinfo==1|| u.userid == 10  || u.point - u.isusedpoint >= point)
+            if (u.payinfo==1|| u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS  || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 //记录充值操作日志

@@ -95,7 +95,7 @@ public class _regmodel : Common.Base, System.Web.SessionState.IRequiresSessionSt
             // User 10 and sites without the agent setting see every group of the requested kind;
             // everyone else only sees groups granted to them in tbl_right. A missing config row
             // counts as the setting being off.
-            if (u.userid != 10 && configinfo != null && configinfo.setuseagents == 1)
+            if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configinfo != null && configinfo.setuseagents == 1)
             {
                 strWhere += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
             }
@@ -173,7 +173,7 @@ public class _regmodel : Common.Base, System.Web.SessionState.IRequiresSessionSt
             // parentuserid or int.Parse throws.
             if (regmodel.usertype == 4)
             {
-                regmodel.parentuserid = 10;
+                regmodel.parentuserid = Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
             }
             else
             {
