@@ -353,23 +353,23 @@ public partial class _parentdfmmstask : Common.Base
                 parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 string sendTime = task.CreateTime.ToString();
                 string[] ss = sendTime.Split("-".ToCharArray());
-                string y = "";
+                string yearMonth = "";
                 for (int i = 0; i < ss.Length; i++)
                 {
-                    string d = ss[i];
+                    string part = ss[i];
                     if (i == 0)
                     {
-                        y = d;
+                        yearMonth = part;
                     }
                     else if (i == 1)
                     {
-                        if (int.Parse(d) >= 10)
+                        if (int.Parse(part) >= 10)
                         {
-                            y += d;
+                            yearMonth += part;
                         }
                         else
                         {
-                            y = y + "0" + d;
+                            yearMonth = yearMonth + "0" + part;
                         }
                     }
                 }
@@ -380,25 +380,25 @@ public partial class _parentdfmmstask : Common.Base
 
                 string[] mobiles = sendMobs.Split(",".ToCharArray());
                 StringBuilder str = new StringBuilder("");
-                DateTime sd = task.AtTime;
-                DateTime cd = task.CreateTime;
-                int week = cd.DayOfYear / 7;
+                DateTime sendAt = task.AtTime;
+                DateTime createTime = task.CreateTime;
+                int week = createTime.DayOfYear / 7;
                 List<string> sql = new List<string>();
                 for (int i = 1; i <= mobiles.Length; i++)
                 {
-                    bool i1 = Common.DataValidate.IsMobile(mobiles[i - 1]);
+                    bool isMobile = Common.DataValidate.IsMobile(mobiles[i - 1]);
                     string mmsId = DateTime.Now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + i.ToString();
-                    if (i1 && !(blackSet.Contains(mobiles[i - 1])))
+                    if (isMobile && !(blackSet.Contains(mobiles[i - 1])))
                     {
                         if (i % 20 == 0)
                         {
-                            sd = sd.AddSeconds(2);
+                            sendAt = sendAt.AddSeconds(2);
                         }
                         System.Text.StringBuilder strSql = new System.Text.StringBuilder();
                         strSql.Append("insert into tbl_mms_log(");
                         strSql.Append("WeekIndex, MMsID,mobile,taskid,userid,status,SendTime,TaskName,interfaceid) ");
                         strSql.Append(" values (");
-                        strSql.Append(week + ",'" + mmsId + mobiles[i - 1] + i + "','" + mobiles[i - 1] + "','" + task.TaskID + "','" + task.UserID + "','" + 0 + "','" + sd + "','" + (task.TaskName == null ? null : task.TaskName.Replace("'", "''")) + "',0)");
+                        strSql.Append(week + ",'" + mmsId + mobiles[i - 1] + i + "','" + mobiles[i - 1] + "','" + task.TaskID + "','" + task.UserID + "','" + 0 + "','" + sendAt + "','" + (task.TaskName == null ? null : task.TaskName.Replace("'", "''")) + "',0)");
                         sql.Add(strSql.ToString());
                     }
                 }
@@ -480,9 +480,9 @@ public partial class _parentdfmmstask : Common.Base
         {
             foreach (string id in ids)
             {
-                parentmmstask tm = new ParentMMSTaskBLL().GetModel(int.Parse(id));
+                parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 int count = 0;
-                new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), tm.UserID, out count);
+                new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), task.UserID, out count);
             }
         }
 
@@ -545,7 +545,7 @@ public partial class _parentdfmmstask : Common.Base
             foreach (var m in data)
             {
                 string sendTime = m.AtTime.ToString();
-                string ks = "";
+                string statusCell = "";
                 string isaudit = "";
                 if (m.isaudit == 0)
                 {
@@ -565,27 +565,27 @@ public partial class _parentdfmmstask : Common.Base
                 }
                 if (m.Status == 0 && m.isread == 0)
                 {
-                    ks += "<td>正在分包</td>";
+                    statusCell += "<td>正在分包</td>";
                 }
                 else if (m.Status == 0 && m.isread == 1 && m.issend == 6)
                 {
-                    ks += "<td>分包完成，待发送</td>";
+                    statusCell += "<td>分包完成，待发送</td>";
                 }
                 else if (m.Status == 6)
                 {
-                    ks += "<td>分包完成，待发送</td>";
+                    statusCell += "<td>分包完成，待发送</td>";
                 }
                 else if (m.Status == 7)
                 {
-                    ks += "<td>分包异常，待处理<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
+                    statusCell += "<td>分包异常，待处理<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
                 }
                 else if (m.Status == 8)
                 {
-                    ks += "<td>分包完成，包含未分配通道<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
+                    statusCell += "<td>分包完成，包含未分配通道<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
                 }
                 else
                 {
-                    ks += "<td>分包异常，待处理<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
+                    statusCell += "<td>分包异常，待处理<br>" + HttpUtility.HtmlEncode(m.Remark) + "</td>";
                 }
                 string ismms = "";
                 if (m.Ismms == 1)
@@ -600,7 +600,7 @@ public partial class _parentdfmmstask : Common.Base
                 {
                     sendTime = "立即发送";
                 }
-                table += "<TR ><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + m.TaskID + "' /> " + m.TaskID + "</td><td>" + HttpUtility.HtmlEncode(m.account) + "</td><td>" + m.Priority + "</td><td>" + isaudit + "</td><td>" + m.TotalCount + "</td>" + ks + "<td><font color='#ff9900'>" + m.CreateTime + "</font></td><td><font color='#ff9900'>" + sendTime + "</font></td><td>" + HttpUtility.HtmlEncode(m.TaskName) + "</td>";
+                table += "<TR ><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + m.TaskID + "' /> " + m.TaskID + "</td><td>" + HttpUtility.HtmlEncode(m.account) + "</td><td>" + m.Priority + "</td><td>" + isaudit + "</td><td>" + m.TotalCount + "</td>" + statusCell + "<td><font color='#ff9900'>" + m.CreateTime + "</font></td><td><font color='#ff9900'>" + sendTime + "</font></td><td>" + HttpUtility.HtmlEncode(m.TaskName) + "</td>";
                 table += "<td>" + ismms + "</td>";
                 table += "<td>";
                 if (checkright(816))
