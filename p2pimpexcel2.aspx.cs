@@ -94,8 +94,8 @@ public partial class p2pimpexcel2 : Base
             string randomCode = Common.StringHelper.GetRandomCode(10);
             string savePath = Common.Utils.GetSaveFilePath3(u.userid, randomCode);
 
-            string sendfile1 = "~/sendfile/smssendp2puploads/" + savePath + ex_name;
-            string diskfilename = Server.MapPath(sendfile1);
+            string sendFilePath = "~/sendfile/smssendp2puploads/" + savePath + ex_name;
+            string diskfilename = Server.MapPath(sendFilePath);
 
             file.SaveAs(diskfilename);
 
@@ -120,18 +120,18 @@ public partial class p2pimpexcel2 : Base
 
                 #region 程序区域
                 StringBuilder noNumber = new StringBuilder();
-                int mn = dtExcel.Rows.Count;
+                int rowCount = dtExcel.Rows.Count;
                 int scount = 0;
                 int succ = 0;
-                if (mn < 1)
+                if (rowCount < 1)
                 {
                     WriteJs("alert('导入信息失败，请至少保留信息头和一行号码数据！','');");
                     return;
                 }
                 // Row 0 is treated as the header, and its cells become the labels in
                 // "header:value" pairs. Data starts at row 1.
-                DataRow dr1 = dtExcel.Rows[0];
-                object[] headerRow = dr1.ItemArray;
+                DataRow firstRow = dtExcel.Rows[0];
+                object[] headerRow = firstRow.ItemArray;
 
                 // A missing or non-numeric phoneRow value throws here, and the catch below logs
                 // the import as failed and shows the exception message.
@@ -144,39 +144,39 @@ public partial class p2pimpexcel2 : Base
                     return;
                 } 
                 Common.LogsHelper.Temps("导入信息失败{0}",phoneRowIndex);
-                string p1 = "";
+                string phone = "";
 
-                string phone1 = "";
+                string rowText = "";
 
-                for (int ia = 1; ia < mn; ia++)//mn行数,dc列数
+                for (int rowIndex = 1; rowIndex < rowCount; rowIndex++)//rowCount行数,colIndex列数
                 {
 
-                    p1 = "";
-                    phone1 = "";
-                    DataRow dr = dtExcel.Rows[ia];
+                    phone = "";
+                    rowText = "";
+                    DataRow dr = dtExcel.Rows[rowIndex];
 
                     object[] dataRow = dr.ItemArray;
-                    for (int dc = 0; dc < dataRow.Length; dc++)
+                    for (int colIndex = 0; colIndex < dataRow.Length; colIndex++)
                     {
-                        string content1 = dataRow[dc].ToString();
-                        // Blank cells add no "header:" label. A blank phone cell leaves p1 empty,
+                        string cell = dataRow[colIndex].ToString();
+                        // Blank cells add no "header:" label. A blank phone cell leaves phone empty,
                         // so that row is skipped.
-                        if (content1 != null && !content1.Equals(""))
+                        if (cell != null && !cell.Equals(""))
                         {
-                            content1 = content1.Trim();
-                            if (phoneRowIndex == dc)//扫描到对应的号码字段
+                            cell = cell.Trim();
+                            if (phoneRowIndex == colIndex)//扫描到对应的号码字段
                             {
-                                if (!DataValidate.IsMobile(content1))//不是手机号码不接受
+                                if (!DataValidate.IsMobile(cell))//不是手机号码不接受
                                 {
                                     // A cell that is not a mobile number in the phone column ends
-                                    // the scan of this row. p1 stays empty, so the row is skipped
+                                    // the scan of this row. phone stays empty, so the row is skipped
                                     // and any text already gathered from earlier columns is
                                     // discarded.
                                     break;
                                 }
                                 else
                                 {
-                                    p1 = content1;
+                                    phone = cell;
                                 }
 
                             }
@@ -184,18 +184,18 @@ public partial class p2pimpexcel2 : Base
                             {
 
                                 //读完整行内容
-                                phone1 += headerRow[dc] + ":" + content1 + Request["splitStr"].ToString();
+                                rowText += headerRow[colIndex] + ":" + cell + Request["splitStr"].ToString();
                             }
                         }
                     }
 
                     //如果不是空的
-                    if (!string.IsNullOrEmpty(p1))
+                    if (!string.IsNullOrEmpty(phone))
                     {
                         succ++;//成功导入号码统计
-                        if (phone1.EndsWith(Request["splitStr"].ToString()))
+                        if (rowText.EndsWith(Request["splitStr"].ToString()))
                         {
-                            phone1 = phone1.Substring(0, phone1.Length - 1);
+                            rowText = rowText.Substring(0, rowText.Length - 1);
                         }
 
 
@@ -206,14 +206,14 @@ public partial class p2pimpexcel2 : Base
                             if (!string.IsNullOrEmpty(u.forceSign))//
                             {
                                 //在内行中,可能包含签名,要剔除
-                                string[] tm = u.forceSign.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] signLines = u.forceSign.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
                                 // Only the first non-empty line of a multi-line signature is
                                 // appended.
-                                phone1 += tm[0];
+                                rowText += signLines[0];
                             }
                             else
                             {
-                                phone1 += u.forceSign;//不是强制签名，在这里合并，后台系统自动加
+                                rowText += u.forceSign;//不是强制签名，在这里合并，后台系统自动加
                             }
 
 
@@ -222,22 +222,22 @@ public partial class p2pimpexcel2 : Base
                         // The signature is already appended, so it counts toward the limit. The
                         // first row over msgLength stops the whole import, so no later rows are
                         // read.
-                        if (phone1.Length > msgLength)
+                        if (rowText.Length > msgLength)
                         {
                             flagLength = 1;
                             break;
                         }
 
 
-                        scount += mobilecount(phone1.Length, u.smslong, 1);
-                        noNumber.Append(p1);
+                        scount += mobilecount(rowText.Length, u.smslong, 1);
+                        noNumber.Append(phone);
                         noNumber.Append("\t");
 
-                        noNumber.Append(phone1.Replace("&", "＆"));
+                        noNumber.Append(rowText.Replace("&", "＆"));
                         // A line break is added only when this is not the last table row. The
                         // result is "phone<TAB>text" lines joined by CRLF, with no trailing break
                         // after the last row.
-                        if (ia < mn - 1)
+                        if (rowIndex < rowCount - 1)
                         {
                             noNumber.Append("\r\n");
                         }
