@@ -226,41 +226,41 @@ public partial class _parentdftaskmy : Common.Base
        
         if (tasklist != null && tasklist.Count > 0)
         {
-            foreach (parenttask tm in tasklist)
+            foreach (parenttask parentTask in tasklist)
             {
               
                 string isaudit="";
-                if (tm.isaudit == 0)
+                if (parentTask.isaudit == 0)
                 {
                     isaudit = "<font color='blue'>待审核</font>";
                 }
-                else if (tm.isaudit == 1)
+                else if (parentTask.isaudit == 1)
                 {
                     isaudit = "<font color='green'>自动通过</font>";
                 }
-                else if (tm.isaudit == 2)
+                else if (parentTask.isaudit == 2)
                 {
                     isaudit = "<font color='green'>手动通过</font>";
                 }
-                else if (tm.isaudit == 3)
+                else if (parentTask.isaudit == 3)
                 {
                     isaudit = "<font color='red'>审核不通过</font>";
                 }
-                else if (tm.isaudit == 4)
+                else if (parentTask.isaudit == 4)
                 {
                     isaudit = "<font color='red'>待鉴定</font>";
                 }
-                string starttime=tm.startTime;
+                string starttime=parentTask.startTime;
               
-                string chanduan = "";
-                if (tm.num > tm.msgCount) {
-                    chanduan = "(长短信)";
+                string longSmsMark = "";
+                if (parentTask.num > parentTask.msgCount) {
+                    longSmsMark = "(长短信)";
                 }
                 if (string.IsNullOrEmpty(starttime) || starttime.Equals("1900-1-1") || starttime.Equals("1900-1-1 00:00:00") || starttime.IndexOf("1900-1-1") != -1)
                 {
                     starttime = "立即发送";
                 }
-                strsql = strsql + "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + tm.taskID + "|" + tm.issend + "' />" + tm.taskID + "</td>";
+                strsql = strsql + "<TR><td style='padding-left:5px;'><input type='checkbox' name='checkbox' value='" + parentTask.taskID + "|" + parentTask.issend + "' />" + parentTask.taskID + "</td>";
                   
                 //判断权限是否是自动审核权限
                 if (checknewright(40101))
@@ -269,24 +269,24 @@ public partial class _parentdftaskmy : Common.Base
                 }
                 if (u.isshouwaccount == 0)
                 {
-                    strsql = strsql + "<td>" + tm.Account + "</td>";
+                    strsql = strsql + "<td>" + parentTask.Account + "</td>";
                 }
                 if (u.SeeRealname == 1)
                 {
-                     strsql = strsql + "<td>" + tm.realname + "</td>";
+                     strsql = strsql + "<td>" + parentTask.realname + "</td>";
                 
                 }
                int sendcount=0;
-                if(tm.issend==3)
+                if(parentTask.issend==3)
                 {
                     sendcount=0;
                 }
                 else
                 {
-                    sendcount=tm.num;
+                    sendcount=parentTask.num;
                 }
-                strsql=strsql+"<td>"+tm.msgCount+"</td><td>"+sendcount+chanduan+"</td><td><font color='#ff9900'>" + tm.createTime + "</font></td>";
-                if(tm.createTime.ToString()==tm.startTime)
+                strsql=strsql+"<td>"+parentTask.msgCount+"</td><td>"+sendcount+longSmsMark+"</td><td><font color='#ff9900'>" + parentTask.createTime + "</font></td>";
+                if(parentTask.createTime.ToString()==parentTask.startTime)
                 {
                     strsql=strsql+"<td><font color='#ff9900'>"+starttime+"</font></td>";
                 }
@@ -295,12 +295,12 @@ public partial class _parentdftaskmy : Common.Base
                     strsql=strsql+"<td><font color='#ff000'>"+starttime+"</font></td>";
                 }
 
-                if (tm.createTime.ToString() == tm.startTime)
+                if (parentTask.createTime.ToString() == parentTask.startTime)
                 {
                     strsql += "<td>&nbsp;</td>";
                 }
-                else if (tm.userid == u.userid) {
-                    strsql = strsql + "<td><a onclick='return confirm(\"是否立即终止，终止后将返还未发送的条数？\")' href='parentdftaskmy.aspx?action=stop&taskid=" + tm.taskID + "'>终止</a></td>";
+                else if (parentTask.userid == u.userid) {
+                    strsql = strsql + "<td><a onclick='return confirm(\"是否立即终止，终止后将返还未发送的条数？\")' href='parentdftaskmy.aspx?action=stop&taskid=" + parentTask.taskID + "'>终止</a></td>";
                 }
                 else 
                 {
@@ -309,7 +309,7 @@ public partial class _parentdftaskmy : Common.Base
                 strsql +="</TR>";
                 
                 strsql += "<tr>";
-                strsql = strsql+"<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + tm.taskID + "\"))' ><div onclick='copyText(document.all.taskid" + tm.taskID + ")' id='taskid" + tm.taskID + "'>" + HttpUtility.HtmlEncode(tm.msgContent) + "</div></td>";
+                strsql = strsql+"<td colspan='12' style='text-align:right' onclick='copyText(document.getElementById(\"taskid" + parentTask.taskID + "\"))' ><div onclick='copyText(document.all.taskid" + parentTask.taskID + ")' id='taskid" + parentTask.taskID + "'>" + HttpUtility.HtmlEncode(parentTask.msgContent) + "</div></td>";
                 strsql += "</tr>";
             }
         }
@@ -407,12 +407,12 @@ public partial class _parentdftaskmy : Common.Base
             uids[u.userid] = u.userid;
         }
         uids = getchilduser(uids, u.userid);
-        string ddd = "0";
+        string idList = "0";
         foreach (KeyValuePair<int, int> kvp in uids)
         {
-            ddd = ddd + "," + kvp.Key;
+            idList = idList + "," + kvp.Key;
         }
-        return ddd;
+        return idList;
     }
 
 

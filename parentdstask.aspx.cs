@@ -522,20 +522,20 @@ public partial class parentdstask : Common.Base
             contentLength = 1;
         }
 
-        int st = phonelength;
-        int oth = firstLength - 3;
+        int count = phonelength;
+        int laterLength = firstLength - 3;
 
         if (contentLength <= firstLength)
         {
 
-            st = phonelength;
+            count = phonelength;
         }
         else
         {
-            st = Convert.ToInt32(Math.Ceiling(((double)contentLength / (double)oth))) * phonelength;
+            count = Convert.ToInt32(Math.Ceiling(((double)contentLength / (double)laterLength))) * phonelength;
         }
 
-        return st;
+        return count;
     }
 
 
@@ -917,7 +917,7 @@ public partial class parentdstask : Common.Base
     {
         TaskBLL taskBLL = new TaskBLL();
         string[] task_arry = taskid.Split(",".ToCharArray());
-        string tmpstr = "";
+        string resortedIds = "";
         if (task_arry != null && task_arry.Length > 0)
         {
 
@@ -930,7 +930,7 @@ public partial class parentdstask : Common.Base
                     if (parentModel.issend == 0 || parentModel.issend == 6 || parentModel.issend == 7 || parentModel.issend == 8)
                     {
 
-                        tmpstr = tmpstr + "," + id;
+                        resortedIds = resortedIds + "," + id;
 
                         taskBLL.executeSql("delete from tbl_sms_sub_task where parenttaskid=" + id.Trim());
 
@@ -946,7 +946,7 @@ public partial class parentdstask : Common.Base
 
         Model.Log log = new Model.Log();
         log.ip = Common.Utils.GetIp();
-        log.content = "任务" + tmpstr + "重新分包";
+        log.content = "任务" + resortedIds + "重新分包";
         log.userid = u.userid;
         new LogBLL().Add(log);
 
@@ -954,7 +954,7 @@ public partial class parentdstask : Common.Base
 
         strb = new StringBuilder();
         strb.Append("<script language='javascript'>");
-        strb.AppendFormat("alert('{0}');", "任务" + tmpstr + "重新分包！");
+        strb.AppendFormat("alert('{0}');", "任务" + resortedIds + "重新分包！");
         strb.Append("</script>");
         Response.Write(strb.ToString());
       
@@ -993,7 +993,7 @@ public partial class parentdstask : Common.Base
         TaskBLL taskBLL = new TaskBLL();
         List<Model.parenttask> parentList = taskBLL.GetParentModelForResort(where);
 
-        string tmpstr = "";
+        string resortedIds = "";
 
         if (parentList != null && parentList.Count > 0)
         {
@@ -1001,7 +1001,7 @@ public partial class parentdstask : Common.Base
 
             foreach (Model.parenttask task in parentList)
             {
-                tmpstr = tmpstr + task.taskID + ",";
+                resortedIds = resortedIds + task.taskID + ",";
            
 
                 taskBLL.executeSql("delete from tbl_sms_sub_task where parenttaskid=" + task.taskID);
@@ -1015,7 +1015,7 @@ public partial class parentdstask : Common.Base
 
         Model.Log log = new Model.Log();
         log.ip = Common.Utils.GetIp();
-        log.content = "任务" + tmpstr + "重新分包";
+        log.content = "任务" + resortedIds + "重新分包";
         log.userid = u.userid;
         new LogBLL().Add(log);
 
@@ -1023,7 +1023,7 @@ public partial class parentdstask : Common.Base
 
         strb = new StringBuilder();
         strb.Append("<script language='javascript'>");
-        strb.AppendFormat("alert('{0}');", "任务" + tmpstr + "重新分包！");
+        strb.AppendFormat("alert('{0}');", "任务" + resortedIds + "重新分包！");
         strb.Append("</script>");
         Response.Write(strb.ToString());
       

@@ -309,13 +309,13 @@ public partial class excel_parenttaskexcel : Common.Base
         resp.AppendHeader("Content-Disposition", "attachment;filename=" + FileName);
         string tit = "";
         string tits = "";
-        string[] thh = titles.Split(",".ToCharArray());
-        for (int i = 0; i < thh.Length; i++)
+        string[] columns = titles.Split(",".ToCharArray());
+        for (int i = 0; i < columns.Length; i++)
         {
-            if (i == thh.Length - 1)
-                tit += thh[i] + "\n";
+            if (i == columns.Length - 1)
+                tit += columns[i] + "\n";
             else
-                tit += thh[i] + ",";
+                tit += columns[i] + ",";
         }
         //第一行
         resp.Write(tit);
