@@ -578,16 +578,16 @@ public partial class p2p : Base, IRequiresSessionState
     #region 统计模式
     private static string getPayInfo(int payinfo)
     {
-        string cfangshi = "";
+        string payMode = "";
         if (payinfo == 0)
         {
-            cfangshi = "预付费";
+            payMode = "预付费";
         }
         else
         {
-            cfangshi = "后付费";
+            payMode = "后付费";
         }
-        return cfangshi;
+        return payMode;
     }
     #endregion
 

@@ -43,8 +43,8 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
                     Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('导致验证码失效，请刷新验证码！');history.go(-1);</script>");
                     Response.End();
                 }
-                string Code1 = Code.ToString().ToLower();
-                if (Code1 != code.ToLower())
+                string expectedCode = Code.ToString().ToLower();
+                if (expectedCode != code.ToLower())
                 {
                     Session["Code"] = null;
                     Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('验证码错误！');history.go(-1);</script>");
@@ -83,10 +83,10 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
                     {
                         rng.GetBytes(randomBytes);
                     }
-                    int sc = 100000 + (int)(BitConverter.ToUInt32(randomBytes, 0) % 899999);
-                    Session["SmsCode"] = sc.ToString();
+                    int smsCode = 100000 + (int)(BitConverter.ToUInt32(randomBytes, 0) % 899999);
+                    Session["SmsCode"] = smsCode.ToString();
                     string content = regmodel.regmsg;
-                    content = content.Replace("{code}", sc.ToString());
+                    content = content.Replace("{code}", smsCode.ToString());
                     bool isawaitingpayment = addAlarmtask(Request["mobile"], "注册", content);
                     if (isawaitingpayment)
                     {
@@ -115,8 +115,8 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
                     Response.Write("<script language=\"javascript\" type=\"text/javascript\">alert('短信验证码失效，请重新注册！');location='reg.aspx'</script>");
                     Response.End();
                 }
-                string Code1 = msCode.ToString();
-                if (Code1==code)
+                string expectedCode = msCode.ToString();
+                if (expectedCode==code)
                 {
                     add();
                 }
@@ -413,12 +413,12 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
         if (news != null && news.Count > 0)
         {
             string newquery = "";
-            foreach (Model.news v in news)
+            foreach (Model.news item in news)
             {
-                newquery = v.title + "=" + v.content + "=0";
+                newquery = item.title + "=" + item.content + "=0";
                 if (!newsdic.ContainsKey(newquery))
                 {
-                    newsdic[newquery] = v.optuserid.ToString();
+                    newsdic[newquery] = item.optuserid.ToString();
                 }
 
             }

@@ -129,8 +129,8 @@ public class reg_api : Common.Base, System.Web.SessionState.IRequiresSessionStat
             if (user != null)
             {
                 //返回帐号密码
-                string content3 = model.sendregsmsg.Replace("{account}", user.account).Replace("{password}", user.password);
-                result = addAlarmtask(reg_mobile, "注册发送帐号密码", content3);
+                string accountMessage = model.sendregsmsg.Replace("{account}", user.account).Replace("{password}", user.password);
+                result = addAlarmtask(reg_mobile, "注册发送帐号密码", accountMessage);
                 if (result)
                 {
                     returnXml = BLL.CreateResponseXml.getCommonsXml(CommonsParamatersHelper.RETURN_REG_CODE_101
