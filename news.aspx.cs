@@ -242,8 +242,8 @@ public partial class _news : Base,IRequiresSessionState
             return;
         }
         string sql = "delete from tbl_news where newid in(" + safeIds + ") ";
-        int ii = DbHelperSQL.ExecuteSql(sql);
-        if (ii > 0)
+        int deletedCount = DbHelperSQL.ExecuteSql(sql);
+        if (deletedCount > 0)
         {
             sql = "delete from tbl_news_relation where newid in(" + safeIds + ") ";
             DbHelperSQL.ExecuteSql(sql);

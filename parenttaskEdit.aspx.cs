@@ -265,9 +265,9 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
             starttime = DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00";
             where += " and createtime>='" + starttime + "'";
         }
-        DateTime starttime1 = DateTime.Parse(starttime);
-        int weekIndex1 = starttime1.DayOfYear / 7;
-        string weekWhere = " and WeekIndex>=" + weekIndex1;
+        DateTime startDate = DateTime.Parse(starttime);
+        int startWeek = startDate.DayOfYear / 7;
+        string weekWhere = " and WeekIndex>=" + startWeek;
 
         endtime = Request["endtime"];
         if (!string.IsNullOrEmpty(endtime))
@@ -279,11 +279,11 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
             endtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             where += " and createtime<='" + endtime + "'";
         }
-        DateTime endtime1 = DateTime.Parse(endtime);
-        int weekIndex2 = endtime1.DayOfYear / 7;
-        if (endtime1.Year == starttime1.Year)
+        DateTime endDate = DateTime.Parse(endtime);
+        int endWeek = endDate.DayOfYear / 7;
+        if (endDate.Year == startDate.Year)
         {
-            where += weekWhere + " and WeekIndex<=" + weekIndex2;
+            where += weekWhere + " and WeekIndex<=" + endWeek;
         }
         company = Request["company"];
         if (!string.IsNullOrEmpty(company))
@@ -301,10 +301,10 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         {
             foreach (parenttask m in taskList)
             {
-                string starttime2 = m.startTime;
-                if (string.IsNullOrEmpty(starttime2) || starttime2.Equals("1900-1-1") || starttime2.Equals("1900-1-1 00:00:00") || starttime2.IndexOf("1900-1-1") != -1)
+                string shownStartTime = m.startTime;
+                if (string.IsNullOrEmpty(shownStartTime) || shownStartTime.Equals("1900-1-1") || shownStartTime.Equals("1900-1-1 00:00:00") || shownStartTime.IndexOf("1900-1-1") != -1)
                 {
-                    starttime2 = m.createTime.ToString("yyyy-MM-dd HH:mm:ss");
+                    shownStartTime = m.createTime.ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 s += "<form action='parenttaskEdit.aspx' id='Form" + m.taskID + "'><TR><input type='hidden' name='action' value='edit'><input type='hidden' name='taskid_1' value='" + m.taskID + "'>";
                 s = s + "<input type='hidden' name='account' value='" + HttpUtility.HtmlEncode(account) + "'>";
@@ -343,16 +343,16 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
                 s += ">异常完成</option>";
                 s += "</select></td>";
 
-                int num2 = 0;
-                if (m.issend == 3) { num2 = 0; } else { num2 = m.num; }
+                int shownNum = 0;
+                if (m.issend == 3) { shownNum = 0; } else { shownNum = m.num; }
                 s += "<td><input type='text' style='width:30px'  name='msgCount_1' value='" + m.msgCount + "'></td>";
-                s += "<td><input type='text' style='width:30px' name='num_1' value='" + num2 + "'></td>";
+                s += "<td><input type='text' style='width:30px' name='num_1' value='" + shownNum + "'></td>";
                 s += "<td><input type='text' style='width:30px' name='errnum_1' value='" + m.errnum + "'></td>";
                 s += "<td><input type='text' style='width:30px' name='BlackNum_1' value='" + m.BlackNum + "'></td>";
                 s += "<td><input type='text' style='width:30px' name='klnum_1' value='" + m.klnum + "'></td>";
                 s += "<td><input type='text' style='width:30px' name='ydnum_1' value='" + m.ydnum + "'></td><td><input type='text' style='width:30px' name='dxnum_1' value='" + m.dxnum + "'></td><td><input type='text' style='width:30px' name='ltnum_1' value='" + m.ltnum + "'></td>";
 
-                s = s + "<td><input type='text' style='width:130px' name='startTime_1' value='" + HttpUtility.HtmlEncode(starttime2) + "'  onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
+                s = s + "<td><input type='text' style='width:130px' name='startTime_1' value='" + HttpUtility.HtmlEncode(shownStartTime) + "'  onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
                 s = s + "<td><input type='text' style='width:130px' name='createTime_1' value='" + m.createTime.ToString("yyyy-MM-dd HH:mm:ss") + "' onfocus=\"WdatePicker({skin:'whyGreen',dateFmt:'yyyy-MM-dd HH:mm:ss'})\" class=\"Wdate\"></td>";
                 s += "</TR>";
                 s += "<TR><td colspan='15' align='right' style='text-align:right;'><textarea name='msgContent_1' rows='3' cols='130'>" + HttpUtility.HtmlEncode(m.msgContent) + "</textarea> <input type='submit' class='button'  name='sub' value='保存'> <a href='parenttaskEdit.aspx?action=del&taskid_1=" + m.taskID + "&endtime=" + HttpUtility.HtmlEncode(endtime) + "&starttime=" + HttpUtility.HtmlEncode(starttime) + "&account=" + HttpUtility.HtmlEncode(account) + "&msgcontent=" + HttpUtility.HtmlEncode(msgcontent) + "&taskid=" + HttpUtility.HtmlEncode(TaskID) + "&userid=" + HttpUtility.HtmlEncode(userid) + "&company=" + HttpUtility.HtmlEncode(company) + "' onclick='if(confirm(\"你确定要删除吗？该操作不可能撤销！\")){return true;} else{return false;}'>删除</a></td></TR></form>";
@@ -365,8 +365,8 @@ public partial class _parenttaskEdit : Base, System.Web.SessionState.IRequiresSe
         }
         RecordCount = totalCount;
         //生成页码
-        int pageIndex2 = DataConverter.StrToInt(StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
-        this.pageStr += MyPage.PageShow(this.pageSize, RecordCount, pageIndex2, PageIndex, "endtime=" + endtime + "&starttime=" + starttime + "&account=" + account + "&msgcontent=" + msgcontent + "&taskid=" + TaskID + "&userid=" + userid + "&company=" + company, "", "", "个任务信息");
+        int currentPage = DataConverter.StrToInt(StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
+        this.pageStr += MyPage.PageShow(this.pageSize, RecordCount, currentPage, PageIndex, "endtime=" + endtime + "&starttime=" + starttime + "&account=" + account + "&msgcontent=" + msgcontent + "&taskid=" + TaskID + "&userid=" + userid + "&company=" + company, "", "", "个任务信息");
         return s;
     }
     private static string safeSql(string value)

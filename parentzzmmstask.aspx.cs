@@ -120,20 +120,20 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                     string ym="";
                     for (int i = 0; i < datetimes.Length; i++)
                     {
-                        string v = datetimes[i];
+                        string part = datetimes[i];
                         if (i == 0)
                         {
-                            ym =v;
+                            ym =part;
                         }
                         else if (i == 1)
                         {
-                            if (int.Parse(v) >= 10)
+                            if (int.Parse(part) >= 10)
                             {
-                                ym += v;
+                                ym += part;
                             }
                             else
                             {
-                                ym = ym + "0" + v;
+                                ym = ym + "0" + part;
                             }
                         }
                     }
@@ -159,7 +159,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                                 for (int i = 1; i <= uiscontentss.Length; i++)
                                 {
                                     bool isMobile = DataValidate.IsMobile(uiscontentss[i - 1]);
-                                    string bh = System.DateTime.Now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + i;
+                                    string mmsIdPrefix = System.DateTime.Now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + i;
                                     if (isMobile)
                                     {
                                         if (i % 20 == 0)
@@ -170,7 +170,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                                         strSql2.Append("insert into tbl_mms_log(");
                                         strSql2.Append("MMsID,mobile,taskid,userid,status,SendTime,TaskName,interfaceid)");
                                         strSql2.Append(" values (");
-                                        strSql2.Append("'" + bh + uiscontentss[i-1] + i + "',");
+                                        strSql2.Append("'" + mmsIdPrefix + uiscontentss[i-1] + i + "',");
                                         strSql2.Append("'" + uiscontentss[i-1] + "',");
                                         strSql2.Append("'" + pmt.TaskID + "',");
                                         strSql2.Append("'" + pmt.UserID + "',");

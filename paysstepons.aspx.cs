@@ -33,8 +33,8 @@ public partial class _paysstepons : Common.Base
     {
         if (!IsPostBack)
         {
-            object ck = Session["userinfo"];
-            if (ck == null)
+            object userInfo = Session["userinfo"];
+            if (userInfo == null)
             {
 
                 Server.Transfer("session.aspx");

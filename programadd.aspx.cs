@@ -23,8 +23,8 @@ public partial class _programadd : Common.Base
         if (!IsPostBack)
         {
 
-            object userinfooo = this.Session["userinfo"];
-            if (userinfooo == null)
+            object userInfo = this.Session["userinfo"];
+            if (userInfo == null)
             {
                 // Server.Transfer ends the response itself, so the cast below is never reached
                 // with a null session.
@@ -47,7 +47,7 @@ public partial class _programadd : Common.Base
             }
  
             // This must follow the session check, because add() reads u.userid for the log entry.
-            u = (user)userinfooo;
+            u = (user)userInfo;
 
             string l_action = Request["action"];
             if (!string.IsNullOrEmpty(l_action))
