@@ -91,21 +91,21 @@ public partial class parentdftaskexcel : Base
         UserBLL userBll = new UserBLL();
         int recordCount;
         //判断登录角色权限
-        if (u.usertype == (int)UserType.business)
+        if (u.usertype == UserType.business)
         {
             // Each staff role sees only the customers it is assigned to, matched on the column for
             // that role. Any other user type gets no customer restriction.
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.businessuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.finance)
+        else if (u.usertype == UserType.finance)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.financialuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.service)
+        else if (u.usertype == UserType.service)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.serviceuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.manager)
+        else if (u.usertype == UserType.manager)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.manageruserid + "=" + u.userid + ")";
         }
@@ -163,20 +163,20 @@ public partial class parentdftaskexcel : Base
         UserBLL userBll = new UserBLL();
         int recordCount;
         //判断登录角色权限
-        if (u.usertype == (int)UserType.business)
+        if (u.usertype == UserType.business)
         {
             // Same role scoping as the checked-task export.
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.businessuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.finance)
+        else if (u.usertype == UserType.finance)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.financialuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.service)
+        else if (u.usertype == UserType.service)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.serviceuserid + "=" + u.userid + ")";
         }
-        else if (u.usertype == (int)UserType.manager)
+        else if (u.usertype == UserType.manager)
         {
             strWhere = strWhere + " and userid in(select userid from " + TableName.user + " where " + DbFields.User.manageruserid + "=" + u.userid + ")";
         }

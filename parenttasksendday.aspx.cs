@@ -57,7 +57,7 @@ public partial class _parenttasksendday : Common.Base
             // above.
             Common.DataSecurity.ProcessRequest();
             u = (Model.user)this.Session["userinfo"];
-            string action = ((string)base.Request["action"]);
+            string action = base.Request["action"];
             if (string.IsNullOrEmpty(action))
             {
                 action = "";
