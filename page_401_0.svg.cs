@@ -750,8 +750,7 @@ public class smssend : Base, System.Web.SessionState.IRequiresSessionState
     {
         DateTime currentDate = System.DateTime.Now;
         // The name combines the current time to ten-thousandths of a second with the given number.
-        string strFileName = "log" + currentDate.ToString("yyyyMMddhhmmssffff") + rondom + ".txt";
-        return strFileName;
+        return "log" + currentDate.ToString("yyyyMMddhhmmssffff") + rondom + ".txt";
     }
 
     /// <summary>
