@@ -576,7 +576,7 @@ public partial class parentdstask : Common.Base
 
         UserBLL userblll = new UserBLL();
 
-        string strts = "<option value=''>全部</option>";
+        string options = "<option value=''>全部</option>";
         DataSet ds = userblll.GetList( where);
 
 
@@ -590,16 +590,16 @@ public partial class parentdstask : Common.Base
             {
                 if (userid.Equals(rows["userid"].ToString()))
                 {
-                    strts = strts + "<option value=\"" + rows["userid"].ToString() + "\" selected='selected'>" + rows["account"].ToString() + "：" + rows["company"].ToString() + "</option>";
+                    options = options + "<option value=\"" + rows["userid"].ToString() + "\" selected='selected'>" + rows["account"].ToString() + "：" + rows["company"].ToString() + "</option>";
                 }
                 else
                 {
-                    strts = strts + "<option value=\"" + rows["userid"].ToString() + "\">" + rows["account"].ToString() + "：" + rows["company"].ToString() + "</option>";
+                    options = options + "<option value=\"" + rows["userid"].ToString() + "\">" + rows["account"].ToString() + "：" + rows["company"].ToString() + "</option>";
                 }
             }
         }
 
-        return strts;
+        return options;
     }
 
 

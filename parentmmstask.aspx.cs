@@ -410,17 +410,17 @@ public partial class _parentmmstask:Common.Base
 
                     str += "</td>";
                 }
-                string tstr = "";
+                string mmsKind = "";
                 if (mt.Ismms == 1)
                 {
-                    tstr = "彩信";
+                    mmsKind = "彩信";
                 }
                 else
                 {
-                    tstr = "手机报";
+                    mmsKind = "手机报";
                 }
 
-				str += "<td>"+tstr+"</td>";
+				str += "<td>"+mmsKind+"</td>";
                 str += "<td>";
 
 				if (checkright(219))

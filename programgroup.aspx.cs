@@ -250,24 +250,24 @@ public partial class _programgroup : Common.Base
                 str.Append("<TR id='tr").Append(item.packageGroupId).Append("' style='display:none;'>");
                 str.Append("<td colspan='6' align='center'>");
                 str.Append("<table align='center' style='width:80%'>");
-                List<TblPackagerelation> list1 = bll.GetRelationModelList(item.packageGroupId);
-                if (list1 != null && list1.Count > 0)
+                List<TblPackagerelation> relations = bll.GetRelationModelList(item.packageGroupId);
+                if (relations != null && relations.Count > 0)
                 {
                     str.Append("<thead>");
                     str.Append("<tr><th style='height:15px;'>套餐名称</th><th>类型</th><th>条数</th><th>金额</th><th>套餐说明</th></tr></thead><tbody>");
-                    foreach (var item1 in list1)
+                    foreach (var relation in relations)
                     {
                         coefficientType = "短信";
-                        if (item1.packagetype == 0)
+                        if (relation.packagetype == 0)
                         {
                             coefficientType = "短信";
                         }
-                        else if (item1.packagetype == 1)
+                        else if (relation.packagetype == 1)
                         {
                             coefficientType = "彩信";
 
                         }
-                        else if (item1.packagetype == 2)
+                        else if (relation.packagetype == 2)
                         {
                             coefficientType = "语音";
 
@@ -276,19 +276,19 @@ public partial class _programgroup : Common.Base
 
                         str.Append("<TR>");
                         str.Append("<td style='height:15px;'>");
-                        str.Append(HttpUtility.HtmlEncode(item1.packageinfo));
+                        str.Append(HttpUtility.HtmlEncode(relation.packageinfo));
                         str.Append("</td>");
                         str.Append("<td>");
                         str.Append(coefficientType);
                         str.Append("</td>");
                         str.Append("<td>");
-                        str.Append(item1.point);
+                        str.Append(relation.point);
                         str.Append("</td>");
                         str.Append("<td>");
-                        str.Append(item1.money);
+                        str.Append(relation.money);
                         str.Append("</td>");
                         str.Append("<td>");
-                        str.Append(HttpUtility.HtmlEncode(item1.packagedesc));
+                        str.Append(HttpUtility.HtmlEncode(relation.packagedesc));
                         str.Append("</td>");
                         str.Append("</TR>");
                     }
