@@ -13,8 +13,8 @@ public partial class p2psend_2 : Common.Base
     public int msgLength = 280;
     protected void Page_Load(object sender, EventArgs e)
     {
-        object _obj = Session["userinfo"];
-        if (_obj == null)
+        object userInfo = Session["userinfo"];
+        if (userInfo == null)
         {
             Server.Transfer("session.aspx");
             Response.End();

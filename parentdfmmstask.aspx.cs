@@ -535,9 +535,9 @@ public partial class _parentdfmmstask : Common.Base
 
         string field = "*";
         string order = "order by priority desc,taskid desc";
-        ParentMMSTaskBLL b = new ParentMMSTaskBLL();
+        ParentMMSTaskBLL taskBLL = new ParentMMSTaskBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
-        List<parentmmstask> data = b.GetPageParentList(pageSize, PageIndex, where, field, out recordCount, order);
+        List<parentmmstask> data = taskBLL.GetPageParentList(pageSize, PageIndex, where, field, out recordCount, order);
         RecordCount = recordCount;
         int currentIndex = Common.DataConverter.StrToInt(Common.StringHelper.NullToSting(HttpContext.Current.Request["page"]), 1);
         if (data != null && data.Count > 0)
