@@ -214,9 +214,8 @@ namespace BLL{
             // 统计基础信息
             if (ds.Tables.Count > 0)
             {
-                // Reused for each loop's category text; despite its name it never holds a mobile
-                // number here.
-                string clientmobile = "";
+                // Reused for each loop's category text.
+                string category = "";
 
                 int countnum = 0;
 
@@ -271,15 +270,15 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_2.Tables[0].Rows[i]["familycitizens"].ToString().Trim();
+                    category = ds_2.Tables[0].Rows[i]["familycitizens"].ToString().Trim();
                     // The match is exact after trimming. Any value other than these two, including
                     // an empty one, is not counted in either total.
-                    if (clientmobile == "是")
+                    if (category == "是")
                     {
 
                         tmpmodel.familycitizens1 += 1;
                     }
-                    else if (clientmobile == "否")
+                    else if (category == "否")
                     {
                         tmpmodel.familycitizens2 += 1;
                     }
@@ -301,9 +300,9 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_3.Tables[0].Rows[i]["familylives"].ToString().Trim();
+                    category = ds_3.Tables[0].Rows[i]["familylives"].ToString().Trim();
                     countnum = int.Parse(ds_3.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "租赁")
+                    if (category == "租赁")
                     {
 
                         // This is assignment, not addition. That works because the query groups by
@@ -311,7 +310,7 @@ namespace BLL{
                         // values that differ only in padding would overwrite each other.
                         tmpmodel.familylives1 = countnum;
                     }
-                    else if (clientmobile == "常住")
+                    else if (category == "常住")
                     {
                         tmpmodel.familylives2 = countnum;
                     }
@@ -333,19 +332,19 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_4.Tables[0].Rows[i]["familymoney"].ToString().Trim();
+                    category = ds_4.Tables[0].Rows[i]["familymoney"].ToString().Trim();
                     countnum = int.Parse(ds_4.Tables[0].Rows[i]["countnums"].ToString());
                     // Values outside the listed labels are dropped, so the three money totals can
                     // add up to less than clientnums.
-                    if (clientmobile == "低保")
+                    if (category == "低保")
                     {
                         tmpmodel.familymoney1 = countnum;
                     }
-                    else if (clientmobile == "低边")
+                    else if (category == "低边")
                     {
                         tmpmodel.familymoney2 = countnum;
                     }
-                    else if (clientmobile == "其它")
+                    else if (category == "其它")
                     {
                         tmpmodel.familymoney3 = countnum;
                     }
@@ -373,31 +372,31 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_5.Tables[0].Rows[i]["familyspecial"].ToString().Trim();
+                    category = ds_5.Tables[0].Rows[i]["familyspecial"].ToString().Trim();
                     countnum = int.Parse(ds_5.Tables[0].Rows[i]["countnums"].ToString());
                     // The six labels must match the stored text exactly. An unknown label leaves
                     // every special total at its default.
-                    if (clientmobile == "两参")
+                    if (category == "两参")
                     {
                         tmpmodel.familyspecial1 = countnum;
                     }
-                    else if (clientmobile == "伤残军人")
+                    else if (category == "伤残军人")
                     {
                         tmpmodel.familyspecial2 = countnum;
                     }
-                    else if (clientmobile == "烈属")
+                    else if (category == "烈属")
                     {
                         tmpmodel.familyspecial3 = countnum;
                     }
-                    else if (clientmobile == "复员军人")
+                    else if (category == "复员军人")
                     {
                         tmpmodel.familyspecial4 = countnum;
                     }
-                    else if (clientmobile == "义务兵")
+                    else if (category == "义务兵")
                     {
                         tmpmodel.familyspecial5 = countnum;
                     }
-                    else if (clientmobile == "其它")
+                    else if (category == "其它")
                     {
                         tmpmodel.familyspecial6 = countnum;
                     }
@@ -421,13 +420,13 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_6.Tables[0].Rows[i]["familychildbearing"].ToString().Trim();
+                    category = ds_6.Tables[0].Rows[i]["familychildbearing"].ToString().Trim();
                     countnum = int.Parse(ds_6.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "是")
+                    if (category == "是")
                     {
                         tmpmodel.familychildbearing1 = countnum;
                     }
-                    else if (clientmobile == "否")
+                    else if (category == "否")
                     {
                         tmpmodel.familychildbearing2 = countnum;
                     }
@@ -452,13 +451,13 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_7.Tables[0].Rows[i]["familyalone"].ToString().Trim();
+                    category = ds_7.Tables[0].Rows[i]["familyalone"].ToString().Trim();
                     countnum = int.Parse(ds_7.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "是")
+                    if (category == "是")
                     {
                         tmpmodel.familyalone1 = countnum;
                     }
-                    else if (clientmobile == "否")
+                    else if (category == "否")
                     {
                         tmpmodel.familyalone2 = countnum;
                     }
@@ -483,13 +482,13 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_8.Tables[0].Rows[i]["familyfront"].ToString().Trim();
+                    category = ds_8.Tables[0].Rows[i]["familyfront"].ToString().Trim();
                     countnum = int.Parse(ds_8.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "是")
+                    if (category == "是")
                     {
                         tmpmodel.familyfront1 = countnum;
                     }
-                    else if (clientmobile == "否")
+                    else if (category == "否")
                     {
                         tmpmodel.familyfront2 = countnum;
                     }
@@ -516,13 +515,13 @@ namespace BLL{
 
                     // The second Trim has no further effect; one Trim already strips the
                     // whitespace at both ends.
-                    clientmobile = ds_9.Tables[0].Rows[i]["familysexs"].ToString().Trim().Trim();
+                    category = ds_9.Tables[0].Rows[i]["familysexs"].ToString().Trim().Trim();
                     countnum = int.Parse(ds_9.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "男")
+                    if (category == "男")
                     {
                         tmpmodel.familysexs1 = countnum;
                     }
-                    else if (clientmobile == "女")
+                    else if (category == "女")
                     {
                         tmpmodel.familysexs2 = countnum;
                     }
@@ -547,17 +546,17 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_10.Tables[0].Rows[i]["familyhealth"].ToString().Trim();
+                    category = ds_10.Tables[0].Rows[i]["familyhealth"].ToString().Trim();
                     countnum = int.Parse(ds_10.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "良好")
+                    if (category == "良好")
                     {
                         tmpmodel.familyhealth1 = countnum;
                     }
-                    else if (clientmobile == "大病")
+                    else if (category == "大病")
                     {
                         tmpmodel.familyhealth2 = countnum;
                     }
-                    else if (clientmobile == "残疾")
+                    else if (category == "残疾")
                     {
                         tmpmodel.familyhealth3 = countnum;
                     }
@@ -582,13 +581,13 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_11.Tables[0].Rows[i]["familypolitics"].ToString().Trim();
+                    category = ds_11.Tables[0].Rows[i]["familypolitics"].ToString().Trim();
                     countnum = int.Parse(ds_11.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "群众")
+                    if (category == "群众")
                     {
                         tmpmodel.familypolitics1 = countnum;
                     }
-                    else if (clientmobile == "党员")
+                    else if (category == "党员")
                     {
                         tmpmodel.familypolitics2 = countnum;
                     }
@@ -613,13 +612,13 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_12.Tables[0].Rows[i]["familyretire"].ToString().Trim();
+                    category = ds_12.Tables[0].Rows[i]["familyretire"].ToString().Trim();
                     countnum = int.Parse(ds_12.Tables[0].Rows[i]["countnums"].ToString());
-                    if (clientmobile == "是")
+                    if (category == "是")
                     {
                         tmpmodel.familyretire1 = countnum;
                     }
-                    else if (clientmobile == "否")
+                    else if (category == "否")
                     {
                         tmpmodel.familyretire2 = countnum;
                     }
@@ -643,21 +642,21 @@ namespace BLL{
                     TblClientstreetCounts tmpmodel = new TblClientstreetCounts();
                     tmpmodel = dic[groupid];
 
-                    clientmobile = ds_13.Tables[0].Rows[i]["familyemployment"].ToString().Trim();
+                    category = ds_13.Tables[0].Rows[i]["familyemployment"].ToString().Trim();
                     countnum = int.Parse(ds_13.Tables[0].Rows[i]["countnums"].ToString());
 
                     // "退休" is tallied here as an employment state, separately from the yes/no
                     // retirement flag counted in the loop above, so the two figures come from
                     // different columns.
-                    if (clientmobile == "就业")
+                    if (category == "就业")
                     {
                         tmpmodel.familyemployment1 = countnum;
                     }
-                    else if (clientmobile == "退休")
+                    else if (category == "退休")
                     {
                         tmpmodel.familyemployment2 = countnum;
                     }
-                    else if (clientmobile == "失业")
+                    else if (category == "失业")
                     {
                         tmpmodel.familyemployment3 = countnum;
                     }
