@@ -36,16 +36,16 @@ namespace BLL
         public notify GetNotify(Int32 notify_type)
         {
 
-            DataSet test = dal.GetAllList(notify_type);
+            DataSet ds = dal.GetAllList(notify_type);
 
-            if (test.Tables[0].Rows.Count == 0)
+            if (ds.Tables[0].Rows.Count == 0)
             {
                 dal.Add(notify_type);
-                test = dal.GetAllList(notify_type);
+                ds = dal.GetAllList(notify_type);
             }
             notify model = new notify();
-            model.NotifyType = test.Tables[0].Rows[0]["Notify_Type"].ToString();
-            model.NotifyTime = test.Tables[0].Rows[0]["Notify_Time"].ToString();
+            model.NotifyType = ds.Tables[0].Rows[0]["Notify_Type"].ToString();
+            model.NotifyTime = ds.Tables[0].Rows[0]["Notify_Time"].ToString();
             return model;
         }
         /// <summary>

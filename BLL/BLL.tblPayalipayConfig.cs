@@ -138,10 +138,10 @@ namespace BLL
                     {
                         if (!string.IsNullOrEmpty(model.partner))
                         {
-                            string[] tt = model.partner.Split(",".ToCharArray());
-                            foreach (string tts in tt)
+                            string[] partners = model.partner.Split(",".ToCharArray());
+                            foreach (string partner in partners)
                             {
-                                dic[tts] = tts;
+                                dic[partner] = partner;
                             }
                         }
                     }
