@@ -31,9 +31,7 @@ namespace BLL
 		public bool Exists(int userid)
 		{
 
-            bool r= dal.Exists(userid);
-
-            return r;
+            return dal.Exists(userid);
 		}
 
 
@@ -43,9 +41,7 @@ namespace BLL
 		public int  Add(Model.blackword model)
         {
 
-            int r = dal.Add(model);
-
-            return r ;
+            return dal.Add(model);
 		}
 		/// <summary>
 		/// 更新一条数据

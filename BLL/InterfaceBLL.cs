@@ -216,8 +216,7 @@ namespace BLL
             // interfaceid 0, so callers must treat 0 as no channel found.
             try
             {
-                int flag1 = dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out interfaceid);
-                return flag1;
+                return dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out interfaceid);
             }
 
             catch (Exception ex)
@@ -239,8 +238,7 @@ namespace BLL
         {
             try
             {
-                int flag1 = dal.GetMMSList(starttime, endtime, userid, flag, phonelength, interfacetype, out interfaceid);
-                return flag1;
+                return dal.GetMMSList(starttime, endtime, userid, flag, phonelength, interfacetype, out interfaceid);
             }
             catch (Exception ex)
             {
@@ -259,8 +257,7 @@ namespace BLL
         {
             try
             {
-                int flag1 = dal.GetActiveMMSInterface(out interfaceid);
-                return flag1;
+                return dal.GetActiveMMSInterface(out interfaceid);
             }
             catch (Exception ex)
             {
@@ -276,8 +273,7 @@ namespace BLL
         {
             try
             {
-                int flag1 = dal.GetInterface(out interfaceid);
-                return flag1;
+                return dal.GetInterface(out interfaceid);
             }
             catch (Exception ex)
             {
@@ -296,16 +292,14 @@ namespace BLL
         {
             // Unlike the methods above this one has no catch, so data-layer exceptions reach the
             // caller.
-            int flag1 = dal.GetList(interfaceid, out maximum);
-            return flag1;
+            return dal.GetList(interfaceid, out maximum);
         }
         /// <summary>
         /// 获得通道的剩余发送量
         /// </summary>
         public int remainPointTask()
         {
-            int flag1 = dal.GetInterfaceRemain();
-            return flag1;
+            return dal.GetInterfaceRemain();
         }
 
         /// <summary>
@@ -313,8 +307,7 @@ namespace BLL
         /// </summary>
         public int GetInterfaceUse()
         {
-            int flag1 = dal.GetInterfaceUse();
-            return flag1;
+            return dal.GetInterfaceUse();
         }
 
         /// <summary>

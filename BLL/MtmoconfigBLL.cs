@@ -224,8 +224,7 @@ namespace BLL
             // interfaceid 0. Callers should treat 0 as "no channel".
             try
             {
-                int state = dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out  interfaceid);
-                return state;
+                return dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out  interfaceid);
             }
             catch ( Exception ex)
             {
@@ -246,8 +245,7 @@ namespace BLL
 
             try
             {
-                int state = dal.GetMMSList(starttime, endtime, userid, flag, phonelength,  interfacetype, out  interfaceid);
-                return state;
+                return dal.GetMMSList(starttime, endtime, userid, flag, phonelength,  interfacetype, out  interfaceid);
             }
             catch ( Exception ex)
             {
@@ -267,8 +265,7 @@ namespace BLL
 
             try
             {
-                int state = dal.GetActiveMMSInterface( out  interfaceid);
-                return state;
+                return dal.GetActiveMMSInterface( out  interfaceid);
             }
             catch ( Exception ex)
             {
@@ -288,8 +285,7 @@ namespace BLL
 
             try
             {
-                int state =dal.GetInterface( out interfaceid);
-                return state;
+                return dal.GetInterface( out interfaceid);
             }
             catch ( Exception ex)
             {
@@ -308,8 +304,7 @@ namespace BLL
         {
             // Unlike the lookups above, this one has no catch, so a database exception reaches the
             // caller.
-            int state = dal.GetList(interfaceid, out  maximum);
-            return state;
+            return dal.GetList(interfaceid, out  maximum);
 
         }
         
@@ -318,15 +313,13 @@ namespace BLL
         /// </summary>
         public int remainPointTask()
         {
-            int state = dal.GetInterfaceRemain();
-            return state;
+            return dal.GetInterfaceRemain();
         }   /// <summary>
         /// 更新剩余行数
         /// </summary>
         public int GetInterfaceUse()
         {
-            int state = dal.GetInterfaceUse();
-            return state;
+            return dal.GetInterfaceUse();
         }
         public void SetInterface()
         {

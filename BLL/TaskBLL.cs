@@ -281,8 +281,7 @@ namespace BLL
         {
             try
             {
-                int flag = dal.StopZZTask(taskid, userid, num, out interfaceid);
-                return flag;
+                return dal.StopZZTask(taskid, userid, num, out interfaceid);
             }
             catch (Exception ex)
             {
@@ -304,8 +303,7 @@ namespace BLL
         {
             try
             {
-                int flag = dal.FinishStatus(taskid, table, out interfaceid);
-                return flag;
+                return dal.FinishStatus(taskid, table, out interfaceid);
             }
             catch (Exception ex)
             {

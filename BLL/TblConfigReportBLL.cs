@@ -257,8 +257,7 @@ namespace BLL
 
                 // The value returned is the count, and the chosen channel id comes back through
                 // the out parameter.
-                int maximum = dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out interfaceid);
-                return maximum;
+                return dal.GetList(starttime, endtime, userid, flag, phonelength, iscall, interfacetype, out interfaceid);
             }
             catch (Exception ex)
             {
@@ -288,8 +287,7 @@ namespace BLL
             try
             {
 
-                int maximum = dal.GetMMSList(starttime, endtime, userid, flag, phonelength, interfacetype, out interfaceid);
-                return maximum;
+                return dal.GetMMSList(starttime, endtime, userid, flag, phonelength, interfacetype, out interfaceid);
             }
             catch (Exception ex)
             {
@@ -311,8 +309,7 @@ namespace BLL
             try
             {
 
-                int maximum = dal.GetActiveMMSInterface(out interfaceid);
-                return maximum;
+                return dal.GetActiveMMSInterface(out interfaceid);
             }
             catch (Exception ex)
             {
@@ -333,8 +330,7 @@ namespace BLL
             try
             {
 
-                int maximum = dal.GetInterface(out interfaceid); ;
-                return maximum;
+                return dal.GetInterface(out interfaceid);
             }
             catch (Exception ex)
             {
@@ -356,8 +352,7 @@ namespace BLL
         public int GetInterfaceMaxNum(int interfaceid, out int maximum)
         {
             // The return value is the remaining count, and the quota comes back through maximum.
-            int Num = dal.GetList(interfaceid, out maximum);
-            return Num;
+            return dal.GetList(interfaceid, out maximum);
         }
 
         /// <summary>
@@ -366,8 +361,7 @@ namespace BLL
         /// <returns></returns>
         public int remainPointTask()
         {
-            int maximum = dal.GetInterfaceRemain();
-            return maximum;
+            return dal.GetInterfaceRemain();
         }
 
         /// <summary>
@@ -376,8 +370,7 @@ namespace BLL
         /// <returns></returns>
         public int GetInterfaceUse()
         {
-            int interfaceid = dal.GetInterfaceUse();
-            return interfaceid;
+            return dal.GetInterfaceUse();
         }
 
         /// <summary>
