@@ -124,8 +124,7 @@ namespace BLL
 		/// </summary>
 		public DataSet GetModelListMobile(string strWhere)
 		{
-			DataSet ds = dal.GetList(strWhere);
-			return ds;
+			return dal.GetList(strWhere);
 		}
 		/// <summary>
 		/// Numeric and date columns are parsed only when their text is non-empty; malformed text

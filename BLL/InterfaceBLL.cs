@@ -350,8 +350,7 @@ namespace BLL
         public List<Interface> GetInterfaceForSort1Alls(int interfacetype, int phonelength, int userid)
         {
             DataSet ds = dal.GetInterfaceForSort1Alls(interfacetype, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
 
 
@@ -383,8 +382,7 @@ namespace BLL
         public List<Interface> GetInterfaceForSortSplit(int interfacetype, int phonelength, int userid)
         {
             DataSet ds = dal.GetInterfaceForSortSplit(interfacetype, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
 
         /// <summary>
@@ -393,8 +391,7 @@ namespace BLL
         public List<Interface> GetInterfacesAlls(int interfacetype, int ismms, int phonelength, int userid)
         {
             DataSet ds = dal.GetInterfacesAlls(interfacetype, ismms, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
         #endregion  ExtensionMethod
 
@@ -427,8 +424,7 @@ namespace BLL
         public List<Interface> GetVmsInterfaceForSortSplit(int interfacetype, int phonelength, int userid)
         {
             DataSet ds = dal.GetVmsInterfaceForSortSplit(interfacetype, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
         #endregion  ExtensionMethod
 
@@ -488,8 +484,7 @@ namespace BLL
             // segs is passed straight through to the data layer to pick channels for that segment
             // count.
             DataSet ds = dal.GetInterfaceForSortDataSeg(interfacetype, phonelength, userid, segs);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
         #endregion  ExtensionMethod
 

@@ -144,8 +144,7 @@ namespace BLL{
         /// </summary>
         public DataSet GetModelListMobile(string strWhere)
         {
-            DataSet ds = dal.GetList(strWhere);
-            return ds;
+            return dal.GetList(strWhere);
         }
 
 
@@ -154,8 +153,7 @@ namespace BLL{
         /// </summary>
         public DataSet GetDateSetGroupby(string selects, string groupbys, string strWhere)
         {
-            DataSet ds = dal.GetDateSetGroupby(selects,groupbys, strWhere);
-            return ds;
+            return dal.GetDateSetGroupby(selects,groupbys, strWhere);
         }
 
         /// <summary>

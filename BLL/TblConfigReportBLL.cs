@@ -439,8 +439,7 @@ namespace BLL
         public List<Model.Interface> GetInterfaceForSortSplit(int interfacetype, int phonelength, int userid)
         {
             DataSet ds = dal.GetInterfaceForSortSplit(interfacetype, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
 
         }
         public Model.Interface GetVmsInterfaceForSort(int interfacetype, int phonelength, int userid)
@@ -464,8 +463,7 @@ namespace BLL
         public List<Model.Interface> GetVmsInterfaceForSortSplit(int interfacetype, int phonelength, int userid)
         {
             DataSet ds = dal.GetVmsInterfaceForSortSplit(interfacetype, phonelength, userid);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
 
         }
         /// <summary>
@@ -521,8 +519,7 @@ namespace BLL
         public List<Model.Interface> GetInterfaceForSortDataSeg(int interfacetype, int phonelength, int userid, int segs)
         {
             DataSet ds = dal.GetInterfaceForSortDataSeg(interfacetype, phonelength, userid, segs);
-            List<Model.Interface> modelList = DataTableToSortList(ds.Tables[0]);
-            return modelList;
+            return DataTableToSortList(ds.Tables[0]);
         }
         #endregion  Method
     }

@@ -264,8 +264,7 @@ namespace BLL
             {
                 // The return value is the row count reported by the stored procedure for this
                 // re-send run.
-                int rowsCount = dal.SpTblSmsLogRepushs(InterfaceID, UserID, TaskID, AddTimeSt, AddTimeEt);
-                return rowsCount;
+                return dal.SpTblSmsLogRepushs(InterfaceID, UserID, TaskID, AddTimeSt, AddTimeEt);
             }
             catch (Exception ex)
             {
@@ -287,8 +286,7 @@ namespace BLL
         {
             try
             {
-                int rowsCount = dal.SpTblSmsLogRepushs(items.InterfaceID, items.UserID, items.TaskID, items.AddTimeSt, items.AddTimeEt);
-                return rowsCount;
+                return dal.SpTblSmsLogRepushs(items.InterfaceID, items.UserID, items.TaskID, items.AddTimeSt, items.AddTimeEt);
             }
             catch (Exception ex)
             {

@@ -91,8 +91,7 @@ namespace BLL
             int st = int.Parse(repeatst);
             int et = int.Parse(repeatet);
             DataSet ds = dal.GetListsmsLogs(strWhere);
-            List<Model.repeatmobiles> result = WhiteDealDataTableToListLogs(ds.Tables[0], st, et);
-            return result;
+            return WhiteDealDataTableToListLogs(ds.Tables[0], st, et);
         }
         public List<Model.repeatmobiles> WhiteDealDataTableToListLogs(DataTable dt,int st,int et)
         {
