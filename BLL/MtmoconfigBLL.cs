@@ -376,9 +376,7 @@ namespace BLL
            // The whole list is returned so the caller can spread the messages over several
            // channels. It may be empty.
            DataSet ds = dal.GetInterfaceForSortSplit(interfacetype,  phonelength, userid);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
-          
-           return intList;
+           return DataTableToSortList(ds.Tables[0]);
        }
 
          /// <summary>
@@ -407,9 +405,7 @@ namespace BLL
        public List<Model.Interface> GetVmsInterfaceForSortSplit(int interfacetype, int phonelength, int userid)
        {
            DataSet ds = dal.GetVmsInterfaceForSortSplit(interfacetype,  phonelength, userid);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
-
-           return intList;
+           return DataTableToSortList(ds.Tables[0]);
        }
 
        /// <summary>
@@ -457,9 +453,7 @@ namespace BLL
            // The segs value goes to the data layer, which hands out a block of rows so that number
            // ranges do not overlap between channels.
            DataSet ds = dal.GetInterfaceForSortDataSeg(interfacetype, phonelength, userid, segs);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
-
-           return intList;
+           return DataTableToSortList(ds.Tables[0]);
        }
         #endregion  BasicMethod
 
