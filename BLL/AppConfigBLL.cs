@@ -102,7 +102,7 @@ namespace BLL
                     Dictionary<long, Dictionary<int, object>> loaded = new Dictionary<long, Dictionary<int, object>>();
                     foreach (Model.keyword entity in listKeyword)
                     {
-                        Dictionary<int, object> kkz = new Dictionary<int, object>();
+                        Dictionary<int, object> keywordEntry = new Dictionary<int, object>();
                         string keywordinfo = "";
                         string keywordz = "";
                         Common.RegexpTester regexpTester = new Common.RegexpTester();
@@ -126,16 +126,16 @@ namespace BLL
                                 }
                             }
                         }
-                        kkz.Add(0, keywordinfo);
+                        keywordEntry.Add(0, keywordinfo);
 
-                        kkz.Add(1, regexpTester);
+                        keywordEntry.Add(1, regexpTester);
                         if (!loaded.ContainsKey(entity.InterfaceID))
                         {
-                            loaded.Add(entity.InterfaceID, kkz);
+                            loaded.Add(entity.InterfaceID, keywordEntry);
                         }
                         else
                         {
-                            loaded[entity.InterfaceID] = kkz;
+                            loaded[entity.InterfaceID] = keywordEntry;
                         }
                     }
                     keyword = loaded;

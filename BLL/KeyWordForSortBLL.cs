@@ -155,7 +155,7 @@ namespace BLL
         /// </summary>
         public Dictionary<int, string> getinterName(List<Model.Interface> interList)
         {
-            Dictionary<int, string> intn = new Dictionary<int, string>();
+            Dictionary<int, string> interfaceNames = new Dictionary<int, string>();
             if (interList != null && interList.Count > 0)
             {
 
@@ -164,11 +164,11 @@ namespace BLL
 
                     // Using the indexer rather than Add means a duplicate id does not throw: the
                     // last name seen for that id is kept.
-                    intn[_interface.interfaceID] = _interface.interfaceName;
+                    interfaceNames[_interface.interfaceID] = _interface.interfaceName;
                 }
 
             }
-            return intn;
+            return interfaceNames;
         }
         #endregion  BasicMethod
 

@@ -333,9 +333,9 @@ namespace BLL
            // If no channel is found, the method still returns an object, never null. That object
            // has interfaceID 0 and DailyThreshold 0, so callers must check for the id 0.
            DataSet ds = dal.GetInterfaceForSort(interfacetype, phonelength, userid);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
+           List<Model.Interface> interfaceList = DataTableToSortList(ds.Tables[0]);
            Model.Interface model = new Model.Interface();
-           if (intList.Count < 1)
+           if (interfaceList.Count < 1)
            {
                model.interfaceID = 0;
                model.DailyThreshold = 0;
@@ -344,7 +344,7 @@ namespace BLL
            {
                // When several rows come back, only the first is used, so the order the data layer
                // returns decides which channel wins.
-               model = intList[0];
+               model = interfaceList[0];
            }
            return model;
        }
@@ -355,16 +355,16 @@ namespace BLL
            // The behaviour on empty results is the same as GetInterfaceForSort: a placeholder with
            // id 0, never null.
            DataSet ds = dal.GetInterfaceForUserSort(interfacetype,ismms, phonelength, userid);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
+           List<Model.Interface> interfaceList = DataTableToSortList(ds.Tables[0]);
            Model.Interface model = new Model.Interface();
-           if (intList.Count < 1)
+           if (interfaceList.Count < 1)
            {
                model.interfaceID = 0;
                model.DailyThreshold = 0;
            }
            else
            {
-               model = intList[0];
+               model = interfaceList[0];
            }
            return model;
        }
@@ -386,16 +386,16 @@ namespace BLL
        {
            // If no channel is found, the result is a placeholder with id 0 and threshold 0.
            DataSet ds = dal.GetVmsInterfaceForSort(interfacetype, phonelength, userid);
-           List<Model.Interface> intList = DataTableToSortList(ds.Tables[0]);
+           List<Model.Interface> interfaceList = DataTableToSortList(ds.Tables[0]);
            Model.Interface model = new Model.Interface();
-           if (intList.Count < 1)
+           if (interfaceList.Count < 1)
            {
                model.interfaceID = 0;
                model.DailyThreshold = 0;
            }
            else
            {
-               model = intList[0];
+               model = interfaceList[0];
            }
            return model;
        }
