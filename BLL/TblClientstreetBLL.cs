@@ -681,10 +681,10 @@ namespace BLL{
             {
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    Model.TblClientstreet lw_r1_c4Data = new Model.TblClientstreet();
+                    Model.TblClientstreet model = new Model.TblClientstreet();
                  
-                    lw_r1_c4Data.familycalls = dt.Rows[n]["familycalls"].ToString();
-                    modelList.Add(lw_r1_c4Data);
+                    model.familycalls = dt.Rows[n]["familycalls"].ToString();
+                    modelList.Add(model);
                 }
 
             }
@@ -702,10 +702,10 @@ namespace BLL{
             {
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    Model.TblClientstreet getlw_r1_c4Dataall = Common.DataTablesHelper.getTblClientstreetall(dt.Rows[n]);
-                    if (getlw_r1_c4Dataall != null)
+                    Model.TblClientstreet model = Common.DataTablesHelper.getTblClientstreetall(dt.Rows[n]);
+                    if (model != null)
                     {
-                        modelList.Add(getlw_r1_c4Dataall);
+                        modelList.Add(model);
                     }
                 }
 

@@ -148,10 +148,10 @@ namespace BLL
             {
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    Model.TblExScschoolinfos getlw_r1_c4Dataall = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
-                    if (getlw_r1_c4Dataall != null)
+                    Model.TblExScschoolinfos model = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
+                    if (model != null)
                     {
-                        modelList.Add(getlw_r1_c4Dataall);
+                        modelList.Add(model);
                     }
                 }
 
@@ -170,10 +170,10 @@ namespace BLL
             {
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    Model.TblExScschoolinfos getlw_r1_c4Dataall = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
-                    if (getlw_r1_c4Dataall != null)
+                    Model.TblExScschoolinfos model = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
+                    if (model != null)
                     {
-                        modelList.Add(getlw_r1_c4Dataall);
+                        modelList.Add(model);
                     }
                 }
 
@@ -243,10 +243,10 @@ namespace BLL
             {
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    Model.TblExScschoolinfos getlw_r1_c4Dataall = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
-                    if (getlw_r1_c4Dataall != null)
+                    Model.TblExScschoolinfos model = Common.DataTablesHelper.getTblExScschoolinfos(dt.Rows[n]);
+                    if (model != null)
                     {
-                        modelList.Add(getlw_r1_c4Dataall);
+                        modelList.Add(model);
                     }
                 }
 
