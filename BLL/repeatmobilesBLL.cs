@@ -97,8 +97,8 @@ namespace BLL
         {
             List<Model.repeatmobiles> modelList = new List<Model.repeatmobiles>();
             int rowsCount = dt.Rows.Count;
-            Dictionary<int, string> dic = new Dictionary<int, string>();
-            Dictionary<int, int> dicint = new Dictionary<int, int>();
+            Dictionary<int, string> mobilesByRepeatCount = new Dictionary<int, string>();
+            Dictionary<int, int> mobileCountByRepeatCount = new Dictionary<int, int>();
             if (rowsCount > 0)
             {
                 string mobile = "";
@@ -117,26 +117,26 @@ namespace BLL
                     }
                     if (count > 0 && !string.IsNullOrEmpty(mobile) && count >= st && count<=et)
                     {
-                        if (dic.ContainsKey(count))
+                        if (mobilesByRepeatCount.ContainsKey(count))
                         {
-                            dic[count] = dic[count] + "," + mobile;
-                            dicint[count] = dicint[count] + 1;
+                            mobilesByRepeatCount[count] = mobilesByRepeatCount[count] + "," + mobile;
+                            mobileCountByRepeatCount[count] = mobileCountByRepeatCount[count] + 1;
                         }
                         else
                         {
-                            dic[count] = mobile;
-                            dicint[count] = 1;
+                            mobilesByRepeatCount[count] = mobile;
+                            mobileCountByRepeatCount[count] = 1;
                         }
                     }
                 }
                 for (int i = st; i <= et; i++)
                 {
-                    if (dicint.ContainsKey(i))
+                    if (mobileCountByRepeatCount.ContainsKey(i))
                     {
                         Model.repeatmobiles repeat = new Model.repeatmobiles();
                         repeat.Count = i;
-                        repeat.mobiles = dic[i];
-                        repeat.sums = dicint[i];
+                        repeat.mobiles = mobilesByRepeatCount[i];
+                        repeat.sums = mobileCountByRepeatCount[i];
                         modelList.Add(repeat);
                     }
                 }
@@ -165,32 +165,32 @@ namespace BLL
                     modelList.Add(DataTablesHelper.getrepeatmobiles(dt.Rows[n]));
                 }
 
-                Dictionary<int, string> d = new Dictionary<int, string>();
-                Dictionary<int, int> dp = new Dictionary<int, int>();
+                Dictionary<int, string> mobilesByRepeatCount = new Dictionary<int, string>();
+                Dictionary<int, int> phonenumberSumByRepeatCount = new Dictionary<int, int>();
                 // 将信息先保存到字典中
                 foreach (repeatmobiles r in modelList)
                 {
-                    if (d.ContainsKey(r.Count))
+                    if (mobilesByRepeatCount.ContainsKey(r.Count))
                     {
-                        d[r.Count] = d[r.Count] + "," + r.mobiles;
-                        dp[r.Count] = dp[r.Count] + r.phonenumber;
+                        mobilesByRepeatCount[r.Count] = mobilesByRepeatCount[r.Count] + "," + r.mobiles;
+                        phonenumberSumByRepeatCount[r.Count] = phonenumberSumByRepeatCount[r.Count] + r.phonenumber;
                     }
                     else
                     {
-                        d[r.Count] = r.mobiles;
-                        dp[r.Count] = r.phonenumber;
+                        mobilesByRepeatCount[r.Count] = r.mobiles;
+                        phonenumberSumByRepeatCount[r.Count] = r.phonenumber;
                     }
                 }
                 // 重新创建集合
                 modelList = new List<repeatmobiles>();
-                repeatmobiles rrr = null;
-                foreach (KeyValuePair<int, string> kv in d)
+                repeatmobiles repeat = null;
+                foreach (KeyValuePair<int, string> kv in mobilesByRepeatCount)
                 {
-                    rrr = new repeatmobiles();
-                    rrr.Count = kv.Key;
-                    rrr.mobiles = kv.Value;
-                    rrr.phonenumber = dp[kv.Key];
-                    modelList.Add(rrr);
+                    repeat = new repeatmobiles();
+                    repeat.Count = kv.Key;
+                    repeat.mobiles = kv.Value;
+                    repeat.phonenumber = phonenumberSumByRepeatCount[kv.Key];
+                    modelList.Add(repeat);
                 }
             }
 
