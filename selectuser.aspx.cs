@@ -104,25 +104,25 @@ public partial class _selectuser : Base
         // customers remain.
         string strWhere = " 1=1 and isdelete=0 and parentuserid<>0 ";
         //业务员
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             // Sales staff (usertype 1) see only customers whose businessuserid is their own id;
             // the id is an int, so the concatenated text is only digits.
             strWhere += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         else
-        if (u.usertype == 3)
+        if (u.usertype == UserType.finance)
         {
             //不限                       
         }
         else
-        if (u.usertype == 2)
+        if (u.usertype == UserType.service)
         {
             // Service staff (usertype 2) see only customers whose serviceuserid matches their id.
             strWhere += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
         else
-        if (u.usertype == 6)
+        if (u.usertype == UserType.manager)
         {
             // Managers (usertype 6) see only customers whose manageruserid matches their id; any
             // usertype other than 1, 2, 3 or 6 keeps just the base filter.

@@ -74,19 +74,19 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
         }
         // Staff of types 1, 3, 2 and 6 see only customers linked to them by the matching column;
         // any other type gets no customer restriction.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             strwherea += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             strwherea += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strwherea += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strwherea += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -192,13 +192,13 @@ public partial class _webstatus : Common.Base
             sqlwhere += " and taskid='" + taskid + "'";
         }
         // Staff see the tasks of the customers they look after, as statustaskcount.aspx lists them.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
             sqlwhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
             sqlwhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
             sqlwhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
             sqlwhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         #endregion
 

@@ -60,18 +60,18 @@ public partial class excel_statuscountexcel : Base
         UserBLL ubll = new UserBLL();
         // Types 1, 2 and 6 restrict rows to users linked to the current user as business, service
         // or manager user; type 3 and any other type add no restriction.
-        if (this.u.usertype == 1)
+        if (this.u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 3)
+        else if (this.u.usertype == UserType.finance)
         {
         }
-        else if (this.u.usertype == 2)
+        else if (this.u.usertype == UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 6)
+        else if (this.u.usertype == UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + this.u.userid + ")";
         }

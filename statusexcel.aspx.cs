@@ -143,18 +143,18 @@ public partial class excel_statusexcel : Common.Base
         strwhere.Append(" 1=1 ");
         UserBLL userBLL = new UserBLL();
 
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strwhere.Append(" and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strwhere.Append(" and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(")");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strwhere.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(")");
         }

@@ -122,13 +122,13 @@ public partial class _statustaskcount : Common.Base, System.Web.SessionState.IRe
         if (String.IsNullOrEmpty(userid))
             userid = "";
         string strWhere = "";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
             strWhere += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
             strWhere += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
             strWhere += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
             strWhere += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         BLL.UserBLL userRes = new BLL.UserBLL();
         string s = "<option value=''>全部</option>";
@@ -152,13 +152,13 @@ public partial class _statustaskcount : Common.Base, System.Web.SessionState.IRe
 
         string strWhere = " (istongji=1 and (issend=2 or issend=4)) ";
         UserBLL userRes = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         string userid = Request["userid"];
         long userIdValue;

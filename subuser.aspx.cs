@@ -94,10 +94,10 @@ public partial class _subuser : Base
             strWhere += " and parentuserid=@parentuserid";
             parameters.Add(new SqlParameter("@parentuserid", userinfo.userid));
         }
-        if (u.usertype == 1) strWhere += " and parentuserid in(select userid from tbl_user where businessuserid=@myuserid)";
-        else if (u.usertype == 3) strWhere += " and parentuserid in(select userid from tbl_user where financialuserid=@myuserid)";
-        else if (u.usertype == 2) strWhere += " and parentuserid in(select userid from tbl_user where serviceuserid=@myuserid)";
-        else if (u.usertype == 6) strWhere += " and parentuserid in(select userid from tbl_user where manageruserid=@myuserid)";
+        if (u.usertype == UserType.business) strWhere += " and parentuserid in(select userid from tbl_user where businessuserid=@myuserid)";
+        else if (u.usertype == UserType.finance) strWhere += " and parentuserid in(select userid from tbl_user where financialuserid=@myuserid)";
+        else if (u.usertype == UserType.service) strWhere += " and parentuserid in(select userid from tbl_user where serviceuserid=@myuserid)";
+        else if (u.usertype == UserType.manager) strWhere += " and parentuserid in(select userid from tbl_user where manageruserid=@myuserid)";
         else if (u.usertype == 4 || u.usertype == 5) strWhere += " and parentuserid=@myuserid";
         if ((mobile = Get("mobile", false)) != "") strWhere += " and mobile like '%'+@mobile+'%'";
         if ((account = Get("account", false)) != "") strWhere += " and account like '%'+@account+'%'";

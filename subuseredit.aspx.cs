@@ -730,7 +730,7 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
     /// </summary>
     private bool isSubUser(int userid)
     {
-        string owner = u.usertype == 1 ? "businessuserid" : u.usertype == 3 ? "financialuserid" : u.usertype == 2 ? "serviceuserid" : u.usertype == 6 ? "manageruserid" : "";
+        string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
         string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
         List<user> owned = new UserBLL().GetModelList(" userid=" + userid + scope);
         return owned != null && owned.Count > 0;

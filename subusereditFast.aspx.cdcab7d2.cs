@@ -144,7 +144,7 @@ public class _subusereditFast : Base
         // The account may edit the sub-users subuser.aspx lists to it: staff by the customer's
         // businessuserid, financialuserid, serviceuserid or manageruserid, a customer its own
         // sub-users, the administrator all.
-        string owner = u.usertype == 1 ? "businessuserid" : u.usertype == 3 ? "financialuserid" : u.usertype == 2 ? "serviceuserid" : u.usertype == 6 ? "manageruserid" : "";
+        string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
         string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
         List<user> ownedList = userBLL.GetModelList(" userid=" + int.Parse(Request["userid"]) + scope);
         if (user == null || ownedList == null || ownedList.Count == 0)
