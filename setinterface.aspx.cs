@@ -126,7 +126,7 @@ public partial class setinterface : Base, System.Web.SessionState.IRequiresSessi
         string serchSql = " ismms=0 and interfaceid<>0 and errstatus=1 ";//出问题的通道
         config _config = this.getConfigInfo();
 
-        if (u.userid != 10&&_config!=null&&_config.setuseagents==1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS&&_config!=null&&_config.setuseagents==1)
             serchSql += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         DataSet ds_interface = bll_interface.GetList(serchSql);
         string spinter = "<select name='interfaceid' id='interfaceid'>";

@@ -101,7 +101,7 @@ public partial class setparentinterface : Common.Base
         BLL.InterfaceBLL bll = new InterfaceBLL();
         string strWhere = "  ismms=0 and interfaceid<>0 and errstatus=1 ";
         config configm = getConfigInfo();
-        if (u.userid != 10 && configm != null && configm.setuseagents==1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configm != null && configm.setuseagents==1)
         {
             strWhere = strWhere + " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -86,7 +86,7 @@ public class setparentzzinterface : Common.Base
         string where = " ismms=0 and interfaceid<>0  and errstatus=1"; //去掉彩信
           
         Model.config config1 = getConfigInfo();
-        if (u.userid != 10 && config1!=null && config1.setuseagents==1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config1!=null && config1.setuseagents==1)
         { 
              where = where + " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") "; ;
         }

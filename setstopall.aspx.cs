@@ -181,7 +181,7 @@ public partial class _setstopall : Base, System.Web.SessionState.IRequiresSessio
         Model.config conf = getConfigInfo();
         // User 10 and configs without setuseagents = 1 see every interface; other users see only
         // interfaces granted in tbl_right.
-        if (u.userid != 10 && conf != null && conf.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
             strwherea += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -164,7 +164,7 @@ public partial class _sort : Base, System.Web.SessionState.IRequiresSessionState
         InterfaceBLL ifc = new InterfaceBLL();
         string WhereClause = " 1=1 ";
         config cfilemodel = getConfigInfo();
-        if (u.userid != 10 && cfilemodel != null && cfilemodel.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cfilemodel != null && cfilemodel.setuseagents == 1)
         {
             WhereClause += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -530,7 +530,7 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
         InterfaceBLL ibll = new InterfaceBLL();
         string str = " ismms=0 and errstatus=1 ";
         Model.config config = getConfigInfo();
-        if (u.userid != 10 && config != null && config.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1)
         {
             str = str + " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

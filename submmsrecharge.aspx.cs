@@ -150,7 +150,7 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
 
         if (chargeType == "充值")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.mmspoint - u.mmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.mmspoint - u.mmsisusedpoint >= point)
             {
                 voucherRecharge(point, i_userid, money, price, remark, chargeType);
                 Model.Log log = new Model.Log();
@@ -168,7 +168,7 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
         }
         else if (chargeType == "返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.mmspoint - u.mmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.mmspoint - u.mmsisusedpoint >= point)
             {
                 voucherRecharge(point, i_userid, money, price, remark, chargeType);
                 Model.Log log = new Model.Log();
@@ -185,7 +185,7 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
         }
         else if (chargeType == "失败返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.mmspoint - u.mmsisusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.mmspoint - u.mmsisusedpoint >= point)
             {
                 voucherRecharge(point, i_userid, money, price, remark, chargeType);
                 Model.Log log = new Model.Log();

@@ -162,7 +162,7 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
 
         if (chargeType == "充值")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.point - u.isusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 
@@ -181,7 +181,7 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
         }
         else if (chargeType == "返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.point - u.isusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 
@@ -202,7 +202,7 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
 
         else if (chargeType == "失败返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || u.point - u.isusedpoint >= point)
+            if (u.payinfo == 1 || u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || u.point - u.isusedpoint >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
 

@@ -823,7 +823,7 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
         string where = " interfacetype=" + interfacetype + " and IsMms=" + IsMms;
 
         Model.config cm = getConfigInfo();
-        if (u.userid != 10 && cm != null && cm.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cm != null && cm.setuseagents == 1)
         {
             where += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
@@ -875,7 +875,7 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
         string where = " IsMms=" + IsMms;
 
         Model.config cm = getConfigInfo();
-        if (u.userid != 10 && cm != null && cm.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cm != null && cm.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -95,7 +95,7 @@ public class _subusereditFast : Base
         String str = " ";
         String where = " interfacetype=" + interfacetype + " and IsMms=" + IsMms + "";
         config configInfo = getConfigInfo();
-        if (u.userid != 10 && configInfo != null && configInfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configInfo != null && configInfo.setuseagents == 1)
         {
             where += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }
@@ -418,7 +418,7 @@ public class _subusereditFast : Base
         String str = "";
         String where = " IsMms=" + IsMms + "";
         config configInfo = getConfigInfo();
-        if (u.userid != 10 && configInfo != null && configInfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configInfo != null && configInfo.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

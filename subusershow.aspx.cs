@@ -74,7 +74,7 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
         string where = " interfacetype=" + interfacetype + " and IsMms=" + IsMms;
         //如果开启了代理商界面权限，则显示代理商配置了的接口列表，一般方法类型)
         Model.config config = getConfigInfo();
-        if (u.userid != 10 && config != null && config.setuseagents == 1)
+        if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null && config.setuseagents == 1)
         {
 
             where += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
