@@ -199,8 +199,8 @@ namespace ASP
             {
                 global::ASP.exschool_scstudentsignadd_aspx.__stringResource = this.ReadStringResource();
                 object[] dependencies = new object[2];
-                dependencies[0] = ((object)("~/exschool/scstudentsignadd.aspx"));
-                dependencies[1] = ((object)("~/exschool/scstudentsignadd.aspx.cs"));
+                dependencies[0] = "~/exschool/scstudentsignadd.aspx";
+                dependencies[1] = "~/exschool/scstudentsignadd.aspx.cs";
                 global::ASP.exschool_scstudentsignadd_aspx.__fileDependencies = this.GetWrappedFileDependencies(System.Array.ConvertAll(dependencies, System.Convert.ToString));
                 global::ASP.exschool_scstudentsignadd_aspx.__initialized = true;
             }

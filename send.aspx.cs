@@ -75,7 +75,7 @@ public partial class send : Common.Base
 
         if (u.islongsms == 0)
         {
-            msgLength = (int)u.smslong;
+            msgLength = u.smslong;
         }
         if (Request["taskName"] != null) { taskName = Request["taskName"]; }
         if (Request["startTime"] != null) { startTime = Request["startTime"]; }

@@ -799,9 +799,9 @@ public class SmsPage : Common.Base
         {
 
            Dictionary<int, object>  _mykeyword = mykeyword[(long)(-1)];
-            if (_mykeyword.ContainsKey((int)(0)))
+            if (_mykeyword.ContainsKey(0))
             {
-               string _content = _mykeyword[(int)(0)].ToString();
+               string _content = _mykeyword[0].ToString();
                 //检测全局普通短信是否包含询屏蔽词
                 string[] _contenrArray = _content.Split(",".ToCharArray());
                 foreach (string _tc in _contenrArray)
@@ -818,9 +818,9 @@ public class SmsPage : Common.Base
                 LogsHelper.Info("通道id" + (long)(-1) + "中未找到普通屏蔽词");
             }
             // 检测是否包含正则屏蔽词
-            if (_mykeyword.ContainsKey((int)(1)))
+            if (_mykeyword.ContainsKey(1))
             {
-                RegexpTester _regexpTester = (RegexpTester)(_mykeyword[(int)(1)] );
+                RegexpTester _regexpTester = (RegexpTester)(_mykeyword[1] );
                 string _tmpupc= _regexpTester.MatchReturnStr(content);
                 if (_tmpupc != "")
                 {
@@ -842,15 +842,15 @@ public class SmsPage : Common.Base
         List<Model.userinterface> userInterfaceList = userBLL.GetInterfaceList(" userid=" + userid);
         foreach (Model.userinterface model in userInterfaceList)
         {
-            long channel = (long)(model.interfaceid);
+            long channel = model.interfaceid;
              //检测该通道是否有屏蔽词
             if (mykeyword.ContainsKey(channel))
             {
 
                 Dictionary<int, object>  _mykeyword = mykeyword[channel];
-                if (_mykeyword.ContainsKey((int)(0)))
+                if (_mykeyword.ContainsKey(0))
                 {
-                    string _content = _mykeyword[(int)(0)].ToString();
+                    string _content = _mykeyword[0].ToString();
                     //检测普通短信是否包含询屏蔽词
                     string[] _contenrArray = _content.Split(",".ToCharArray());
                     foreach (string _tc in _contenrArray)
@@ -867,9 +867,9 @@ public class SmsPage : Common.Base
                     LogsHelper.Info("通道id:" + channel + "中未找到普通屏蔽词");
                 }
                 // 检测是否包含正则屏蔽词
-                if (_mykeyword.ContainsKey((int)(1)))
+                if (_mykeyword.ContainsKey(1))
                 {
-                    RegexpTester _regexpTester = (RegexpTester)(_mykeyword[(int)(1)] );
+                    RegexpTester _regexpTester = (RegexpTester)(_mykeyword[1] );
                     string _tmpupc= _regexpTester.MatchReturnStr(content);
                     if (_tmpupc != "")
                     {

@@ -781,7 +781,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                         {
                             var taskenum = new BLL.TaskBLL();
                             string sqls = "select  ISNULL(sum(msgcount),0) as msgnum from tbl_sms_task where msgcontent='" + content.Replace("'", "''") + "' and userid='" + u.userid + "' and createtime>=DATEADD(hh,-" + u.previoustime + ",getdate()) ";
-                            string txds = ((object)(taskenum.GetScar(sqls))).ToString();
+                            string txds = taskenum.GetScar(sqls).ToString();
 
                             if (string.IsNullOrEmpty(txds))
                             {
