@@ -717,21 +717,18 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
 
                 if (minVal != 0 && arrmobile.Length < minVal)
                 {
-                    String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "提交号码数小于最小号码数" + minVal + "，请增加号码后提交", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "提交号码数小于最小号码数" + minVal + "，请增加号码后提交", 0, "0", "0");
                 }
                 if (maxVal != 0 && arrmobile.Length > maxVal)
                 {
-                    String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "提交号码数大于最大号码数" + maxVal + "，请减少号码后提交", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "提交号码数大于最大号码数" + maxVal + "，请减少号码后提交", 0, "0", "0");
                 }
             }
             if (u.payinfo == 0)
             {
                 if (totalcount > (u.point - u.isusedpoint))
                 {
-                    String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
                 }
             }
             int iscallValue = 0;
@@ -741,19 +738,16 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
             if (taskid > 0)
             {
                 int phonelength = arrmobile.Length;
-                String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Success", "ok", u.point - u.isusedpoint - totalcount, taskid + "", phonelength + "");
-                return retUrl;
+                return BLL.CreateGbkResponseXml.getSendStatusXml("Success", "ok", u.point - u.isusedpoint - totalcount, taskid + "", phonelength + "");
             }
             else
             {
-                String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！1", 0, taskid + "", arrmobile.Length + "");
-                return retUrl;
+                return BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！1", 0, taskid + "", arrmobile.Length + "");
             }
         }
         catch (Exception ex)
         {
-            String retUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！" + ex.Message, 0, "0", "0");
-            return retUrl;
+            return BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！" + ex.Message, 0, "0", "0");
         }
     }
 
@@ -1297,21 +1291,18 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
 
                 if (minVal != 0 && phonecount < minVal)
                 {
-                    String retUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "提交号码数小于最小号码数" + minVal + "，请增加号码后提交", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateResponseXml.getSendStatusXml("Faild", "提交号码数小于最小号码数" + minVal + "，请增加号码后提交", 0, "0", "0");
                 }
                 if (maxVal != 0 && phonecount > maxVal)
                 {
-                    String retUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "提交号码数大于最大号码数" + maxVal + "，请减少号码后提交", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateResponseXml.getSendStatusXml("Faild", "提交号码数大于最大号码数" + maxVal + "，请减少号码后提交", 0, "0", "0");
                 }
             }
             if (u.payinfo == 0)
             {
                 if (msgcount > (u.point - u.isusedpoint))
                 {
-                    String retUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
-                    return retUrl;
+                    return BLL.CreateResponseXml.getSendStatusXml("Faild", "账户余额不足，请充值！", 0, "0", "0");
                 }
             }
             int iscallValue = 0;
@@ -1320,19 +1311,16 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
             int taskid = addparenttaskp2p(mobiles.ToString(), contents, phonecount, u, 2, isbad + "", iscallValue, startTime, msgcount, extno, out filepath);
             if (taskid > 0)
             {
-                String retUrl = BLL.CreateResponseXml.getSendStatusXml("Success", "ok", u.point - u.isusedpoint - msgcount, taskid + "", phonecount + "");
-                return retUrl;
+                return BLL.CreateResponseXml.getSendStatusXml("Success", "ok", u.point - u.isusedpoint - msgcount, taskid + "", phonecount + "");
             }
             else
             {
-                String retUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！1", 0, taskid + "", phonecount + "");
-                return retUrl;
+                return BLL.CreateResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！1", 0, taskid + "", phonecount + "");
             }
         }
         catch (Exception ex)
         {
-            String retUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！" + ex.Message, 0, "0", "0");
-            return retUrl;
+            return BLL.CreateResponseXml.getSendStatusXml("Faild", "程序异常，请重试或联系客服！" + ex.Message, 0, "0", "0");
         }
     }
     private int addparenttaskp2p(string mobiles, string phones, int phonelength, Model.user u, int romdom, string isbad, int iscall, string startime, int number, string extno, out string filepath)

@@ -256,14 +256,11 @@ public partial class status_api : Common.Base
 
     private string getcheckinfos()
     {
-        string data = "";
-        return data;
+        return "";
     }
 
     public bool ispass(string str)
     {
-        bool flag = true;
-
-        return flag;
+        return true;
     }
 }

@@ -122,8 +122,7 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
     public string GetInterfaceGroupName(int interfaceGroupId)
     {
         UserBLL bll = new UserBLL();
-        string name = bll.GetInterfaceGroupName(interfaceGroupId);
-        return name;
+        return bll.GetInterfaceGroupName(interfaceGroupId);
     }
 
     public string GetPackagesGroupName(int packageGroupId)
