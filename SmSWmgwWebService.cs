@@ -1162,7 +1162,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
     /// <param name="rondom"></param>
     private string writePhone(string phones, int rondom)
     {
-        int txtinder = 0;
+        int txtIndex = 0;
 
         Application.Lock();//为了防止多个用户同时访问这段代码，我们使用Lock()和UnLock()方法来锁定应用程序变量，使得在一个特定的时刻只有一个用户可以修改这个变量                    
         Application["txtIndex"] = ((int)Application["txtIndex"]) + 1;
@@ -1170,13 +1170,13 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         {
             Application["txtIndex"] = 1;
         }
-        txtinder = (int)Application["txtIndex"];
+        txtIndex = (int)Application["txtIndex"];
         Application.UnLock();
 
         string filePath = PubConstant.Path + @"clientsite\sendfile\";
 
-        string filepath = Utils.GetSaveFilePath(txtinder);
-        Console.WriteLine(filepath + ":" + txtinder);
+        string filepath = Utils.GetSaveFilePath(txtIndex);
+        Console.WriteLine(filepath + ":" + txtIndex);
         FileStream fs = new FileStream(filePath + filepath, FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         sw.Write(phones);
@@ -2342,7 +2342,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
 
     private string writeP2PPhone(string phones, int rondom)
     {
-        int txtinder = 0;
+        int txtIndex = 0;
 
         Application.Lock();//为了防止多个用户同时访问这段代码，我们使用Lock()和UnLock()方法来锁定应用程序变量，使得在一个特定的时刻只有一个用户可以修改这个变量                    
         Application["txtIndex"] = ((int)Application["txtIndex"]) + 1;
@@ -2350,12 +2350,12 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         {
             Application["txtIndex"] = 1;
         }
-        txtinder = (int)Application["txtIndex"];
+        txtIndex = (int)Application["txtIndex"];
         Application.UnLock();
 
         string filePath = PubConstant.Path + @"clientsite\sendfile\";
-        string filepath = Utils.GetSaveFilePath(txtinder);
-        Console.WriteLine(filepath + ":" + txtinder);
+        string filepath = Utils.GetSaveFilePath(txtIndex);
+        Console.WriteLine(filepath + ":" + txtIndex);
         FileStream fs = new FileStream(filePath + filepath, FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         sw.Write(phones);

@@ -1059,7 +1059,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
     /// <returns>文件名称</returns>
     private string writePhone(string phones, int rondom)
     {
-        int nums = 0;
+        int txtIndex = 0;
         Application.Lock();
 
         Application["txtIndex"] = ((int)Application["txtIndex"]) + 1;
@@ -1069,13 +1069,13 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
             Application["txtIndex"] = 1;
         }
 
-        nums = (int)Application["txtIndex"];
+        txtIndex = (int)Application["txtIndex"];
         Application.UnLock();
 
         //创建txt文件
         string path = Common.PubConstant.Path + "clientsite\\sendfile\\";
-        string filepath = Common.Utils.GetSaveFilePath(nums);
-        Console.WriteLine(filepath + ":" + nums);
+        string filepath = Common.Utils.GetSaveFilePath(txtIndex);
+        Console.WriteLine(filepath + ":" + txtIndex);
 
         System.IO.FileStream fs = new System.IO.FileStream(path + filepath, System.IO.FileMode.Create);
         System.IO.StreamWriter sw = new System.IO.StreamWriter(fs);

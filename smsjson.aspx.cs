@@ -914,7 +914,7 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
     //把任务写入一个文件，返回文件地址
     private string writePhone(string phones, int rondom)
     {
-        int code = 0;
+        int txtIndex = 0;
 
         Application.Lock();
         Application["txtIndex"] = (int)Application["txtIndex"] + 1;//保证线程安全
@@ -922,13 +922,13 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
         {
             Application["txtIndex"] = 1;
         }
-        code = (int)Application["txtIndex"];
+        txtIndex = (int)Application["txtIndex"];
         Application.UnLock();
 
         string ParentPath = PubConstant.Path + "clientsite\\sendfile\\";
-        string DestPath = Common.Utils.GetSaveFilePath(code);
+        string DestPath = Common.Utils.GetSaveFilePath(txtIndex);
 
-        Console.WriteLine(DestPath + ":" + code);
+        Console.WriteLine(DestPath + ":" + txtIndex);
         FileStream fs = new FileStream(ParentPath + DestPath, FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         sw.Write(phones);

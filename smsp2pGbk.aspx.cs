@@ -1094,18 +1094,18 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
     private string writePhone(string phones, int rondom)
     {
 
-        int a = 0;
+        int txtIndex = 0;
         this.Application.Lock();
         this.Application["txtIndex"] = (int)this.Application["txtIndex"] + 1;
         if ((int)this.Application["txtIndex"] > 9999999)
         {
             this.Application["txtIndex"] = 1;
         }
-        a = (int)this.Application["txtIndex"];
+        txtIndex = (int)this.Application["txtIndex"];
         this.Application.UnLock();
         string path = PubConstant.Path + "clientsite\\sendfile\\";
-        string filename = Utils.GetSaveFilePath(a);
-        Console.WriteLine(filename + ":" + a);
+        string filename = Utils.GetSaveFilePath(txtIndex);
+        Console.WriteLine(filename + ":" + txtIndex);
         FileStream fs = new FileStream(path + filename, FileMode.Create);
         StreamWriter sw = new StreamWriter(fs);
         sw.Write(phones);
