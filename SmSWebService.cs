@@ -397,18 +397,18 @@ public class SmSWebService : System.Web.Services.WebService
         string sql = " userid=" + userid + " ";
 
         BLL.StatusBLL statusBLL = new BLL.StatusBLL();
-        int num = 4000;
+        int statusCount = 4000;
         if (statusNum != null && statusNum != "")
         {
-            num = int.Parse(statusNum);
+            statusCount = int.Parse(statusNum);
         }
-        if (num < 1)
+        if (statusCount < 1)
         {
             rsp = new WsStatusResponse(7, "号码数不能小于1");
             return rsp;
         }
 
-        if (num > 10000)
+        if (statusCount > 10000)
         {
             rsp = new WsStatusResponse(8, "号码数不能大于10000");
             return rsp;
@@ -416,7 +416,7 @@ public class SmSWebService : System.Web.Services.WebService
         try
         {
 
-            List<Model.tempstatus> statusresult = statusBLL.GetTempModelList(num, sql, " id asc", "tbl_sms_status_temp");
+            List<Model.tempstatus> statusresult = statusBLL.GetTempModelList(statusCount, sql, " id asc", "tbl_sms_status_temp");
             if (statusresult != null && statusresult.Count > 0)
             {
                 rsp.ReturnStatus = 1;
@@ -513,26 +513,26 @@ public class SmSWebService : System.Web.Services.WebService
         string sql = " userid=" + userid + " ";
 
         BLL.CallBLL callBLL = new BLL.CallBLL();
-        int num = 500;
+        int callCount = 500;
         if (callNum != null && callNum != "")
         {
-            num = int.Parse(callNum);
+            callCount = int.Parse(callNum);
         }
-        if (num < 10)
+        if (callCount < 10)
         {
             rsp = new WsCallResponse(7, "号码数不能小于10");
             return rsp;
         }
 
 
-        if (num > 10000)
+        if (callCount > 10000)
         {
             rsp = new WsCallResponse(8, "号码数不能大于10000");
             return rsp;
         }
         try
         {
-            List<Model.tempcall> statusresult = callBLL.GetTempModelList(num, sql, " id asc", "tbl_sms_call_temp");
+            List<Model.tempcall> statusresult = callBLL.GetTempModelList(callCount, sql, " id asc", "tbl_sms_call_temp");
             if (statusresult != null && statusresult.Count > 0)
             {
                 rsp.ReturnStatus = 1;
@@ -1186,18 +1186,18 @@ public class SmSWebService : System.Web.Services.WebService
         {
             contentLength = 1;//短信为空，则按一条短信计费
         }
-        int num = phonelength;
+        int count = phonelength;
         int long_SplitNumber = firstLength - 3;
         //获取实际需要收费的条数
         if (contentLength <= firstLength)
         {
-            num = phonelength;
+            count = phonelength;
         }
         else
         {
-            num = (System.Convert.ToInt32(Math.Ceiling((double)contentLength / (double)long_SplitNumber))) * phonelength;
+            count = (System.Convert.ToInt32(Math.Ceiling((double)contentLength / (double)long_SplitNumber))) * phonelength;
         }
-        return num;
+        return count;
     }
 
     /// <summary>

@@ -1038,19 +1038,19 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
         {
             contentLength = 1;
         }
-        int num = phonelength;
+        int count = phonelength;
 
         int nextLength = firstLength - 3;
 
         if (contentLength <= firstLength)
         {
-            num = phonelength;
+            count = phonelength;
         }
         else
         {
-            num = Convert.ToInt32(Math.Ceiling(((double)contentLength / (double)nextLength))) * phonelength;
+            count = Convert.ToInt32(Math.Ceiling(((double)contentLength / (double)nextLength))) * phonelength;
         }
-        return num;
+        return count;
     }
     /// <summary>
     /// 文件名称

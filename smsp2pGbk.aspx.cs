@@ -1036,24 +1036,24 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
     /// <returns>短信条数</returns>
     public static int telcount(int contentLength, int telNum)
     {
-        int num = telNum;
+        int count = telNum;
         if (contentLength > 60 && contentLength <= 114)
         {
-            num = telNum * 2;
+            count = telNum * 2;
         }
         else if (contentLength > 114 && contentLength <= 168)
         {
-            num = telNum * 3;
+            count = telNum * 3;
         }
         else if (contentLength > 168 && contentLength <= 222)
         {
-            num = telNum * 4;
+            count = telNum * 4;
         }
         else if (contentLength > 222)
         {
-            num = telNum * 5;
+            count = telNum * 5;
         }
-        return num;
+        return count;
     }
     /// <summary>
     /// 计算短信计费条数（国内包）

@@ -68,18 +68,18 @@ public partial class statusApi : Common.Base, System.Web.SessionState.IRequiresS
             string stridname = " userid=" + userid + " ";
 
             BLL.StatusBLL bllStatus = new BLL.StatusBLL();
-            int num = 4000;
+            int statusCount = 4000;
             if (statusnum != null && statusnum != "")
             {
-                num = int.Parse(statusnum);
+                statusCount = int.Parse(statusnum);
             }
-            if (num < 1)
+            if (statusCount < 1)
             {
                 responseStatus = CreateResponseXml.getErrorStatusXml("4", "号码数不能小于1");
                 Response.Write(responseStatus);
                 Response.End();
             }
-            else if (num > 10000)
+            else if (statusCount > 10000)
             {
                 responseStatus = CreateResponseXml.getErrorStatusXml("4", "号码数不能大于10000");
                 Response.Write(responseStatus);
@@ -88,7 +88,7 @@ public partial class statusApi : Common.Base, System.Web.SessionState.IRequiresS
 
             try
             {
-                List<Model.tempstatus> models = bllStatus.GetTempModelList(num, stridname, " id asc", "tbl_sms_status_temp");
+                List<Model.tempstatus> models = bllStatus.GetTempModelList(statusCount, stridname, " id asc", "tbl_sms_status_temp");
 
                 responseStatus = CreateResponseXml.getStatusXml(models, "tbl_sms_status_temp");
                 if (models != null && models.Count > 0)

@@ -81,18 +81,18 @@ public partial class statusApiGBK : Common.Base, System.Web.SessionState.IRequir
 
             StatusBLL statusbll = new StatusBLL();
 
-            int num = 30;
+            int statusCount = 30;
             if (statusNum != null && statusNum != "")
             {
-                num = int.Parse(statusNum);
+                statusCount = int.Parse(statusNum);
             }
-            if (num < 1)
+            if (statusCount < 1)
             {
                 retval = CreateResponseXml.getErrorStatusXml("4", "号码数不能小于1");
                 Response.Write(retval);
                 Response.End();
             }
-            else if (num > 10000)
+            else if (statusCount > 10000)
             {
                 retval = CreateResponseXml.getErrorStatusXml("4", "号码数不能大于10000");
                 Response.Write(retval);
@@ -100,7 +100,7 @@ public partial class statusApiGBK : Common.Base, System.Web.SessionState.IRequir
             }
             try// ''输出信息 # 输出报告
             {
-                List<Model.tempstatus> tempstatuslist = statusbll.GetTempModelList(num, where, " id asc", "tbl_sms_status_temp");//获取短信状态信息
+                List<Model.tempstatus> tempstatuslist = statusbll.GetTempModelList(statusCount, where, " id asc", "tbl_sms_status_temp");//获取短信状态信息
                 retval = CreateGbkResponseXml.getStatusXml(tempstatuslist, "tbl_sms_status_temp");
                 if (tempstatuslist != null && tempstatuslist.Count > 0)
                 {
