@@ -203,7 +203,7 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                 Response.Write(returnUrl);
                 Response.End();
             }
-            int flag2 = 0;
+            int overLength = 0;
             foreach (KeyValuePair<string, string> item in p2pdic3)
             {
                 if (u.islongsms == 1)
@@ -211,7 +211,7 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
 
                     if (item.Value.Length > configInfo.smslongs)
                     {
-                        flag2 = 1;
+                        overLength = 1;
                         break;
                     }
                 }
@@ -220,44 +220,44 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
 
                     if (item.Value.Length > u.smslong)
                     {
-                        flag2 = 2;
+                        overLength = 2;
                         break;
 
                     }
                 }
             }
-            if (flag2 == 1)
+            if (overLength == 1)
             {
 
                 returnUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "短信内容不能大于" + configInfo.smslongs + "字符", 0, "0", "0");
                 Response.Write(returnUrl);
                 Response.End();
             }
-            else if (flag2 == 2)
+            else if (overLength == 2)
             {
                 returnUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "该账号不支持长短，短信内容不能大于" + u.smslong + "字符", 0, "0", "0");
                 Response.Write(returnUrl);
                 Response.End();
             }
 
-            int flag = 0;//短信结尾强制必须为签名的标志
+            int missingSign = 0;//短信结尾强制必须为签名的标志
             if ((configInfo != null && configInfo.MustSign == 2) || (configInfo.MustSign == 1 && u.MustSign == 1))
             {
                 RegexpTester helper = new RegexpTester();
                 helper.Add(@"【.*】$");
-                string str = "";
+                string sign = "";
                 foreach (KeyValuePair<string, string> item in p2pdic3)
                 {
-                    str = helper.MatchReturnStr(item.Value);
-                    if (str == "")
+                    sign = helper.MatchReturnStr(item.Value);
+                    if (sign == "")
                     {
-                        flag = 1;
+                        missingSign = 1;
                         break;
                     }
                 }
             }
 
-            if (flag == 1)
+            if (missingSign == 1)
             {
                 returnUrl = BLL.CreateResponseXml.getSendStatusXml("Faild", "短信结尾必须带【】格式签名", 0, "0", "0");
                 Response.Write(returnUrl);

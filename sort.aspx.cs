@@ -172,8 +172,8 @@ public partial class _sort : Base, System.Web.SessionState.IRequiresSessionState
         string result = "<select name='interfaceid' id='interfaceid'><option value=''>系统自动分配</option>";
         if (list == null || list.Count == 0)
             return "";
-        List<userinterface> list2 = new UserBLL().GetInterfaceList(" userid=" + u.userid);
-        foreach (userinterface guserinterface in list2)
+        List<userinterface> userInterfaces = new UserBLL().GetInterfaceList(" userid=" + u.userid);
+        foreach (userinterface guserinterface in userInterfaces)
         {
             foreach (Interface gInterface in list)
             {
