@@ -456,11 +456,11 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                 Response.End();
             }
             var mykeyword = getMyKeyword();
-            string str = checkMyKeyword(model.userid, content, mykeyword);
+            string keyword = checkMyKeyword(model.userid, content, mykeyword);
             string returnstr = "没有包含屏蔽词";
-            if (str != "")
+            if (keyword != "")
             {
-                returnstr = "包含屏蔽字符：" + str;
+                returnstr = "包含屏蔽字符：" + keyword;
             }
             result = BLL.CreateResponseXml.getCheckWordStatusXml("Success", returnstr, content);
             Response.Write(result);
@@ -879,8 +879,8 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
         sMobiledx = sMobiledx.Replace("dx,", "").Replace("dx", "");
         if (!string.IsNullOrEmpty(sMobileyd.ToString()) && sMobileyd.ToString().Length > 5)
         {
-            var is1 = configInfo.AlarmYD;
-            if (is1 != 1)
+            var alarmYD = configInfo.AlarmYD;
+            if (alarmYD != 1)
             {
                 var arraymobileold = sMobileyd.ToString().Split(",".ToCharArray());
                 string filepath = writePhone(sMobileyd.ToString(), 100101);
@@ -904,7 +904,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                 var task = new Model.task();
                 task.startTime = stimenew;
                 task.mobiles = sMobileyd.ToString();
-                task.interfaceID = is1;
+                task.interfaceID = alarmYD;
                 task.taskName = taskname;
                 task.filepath = Common.PubConstant.WwwneUrl + "sendfile/" + filepath;
                 task.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\" + filepath;
@@ -922,8 +922,8 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
         if (!string.IsNullOrEmpty(sMobilelt.ToString()) && sMobilelt.ToString().Length > 5)
         {
             //联通
-            var is2 = configInfo.AlarmLT;
-            if (is2 != 1)
+            var alarmLT = configInfo.AlarmLT;
+            if (alarmLT != 1)
             {
                 var arraymobileold = sMobilelt.ToString().Split(",".ToCharArray());
                 string filepath = writePhone(sMobilelt.ToString(), 100102);
@@ -947,7 +947,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                 var task = new Model.task();
                 task.startTime = stimenew;
                 task.mobiles = sMobilelt.ToString();
-                task.interfaceID = is2;
+                task.interfaceID = alarmLT;
                 task.taskName = taskname;
                 task.filepath = Common.PubConstant.WwwneUrl + "sendfile/" + filepath;
                 task.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\" + filepath;
@@ -965,8 +965,8 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
         if (!string.IsNullOrEmpty(sMobiledx.ToString()) && sMobiledx.ToString().Length > 5)
         {
             //电信
-            var is3 = configInfo.AlarmDX;
-            if (is3 != 1)
+            var alarmDX = configInfo.AlarmDX;
+            if (alarmDX != 1)
             {
                 var arraymobileold = sMobiledx.ToString().Split(",".ToCharArray());
                 string filepath = writePhone(sMobiledx.ToString(), 100103);
@@ -990,7 +990,7 @@ public class sms : Common.Base,System.Web.SessionState.IRequiresSessionState
                 var task = new Model.task();
                 task.startTime = stimenew;
                 task.mobiles = sMobiledx.ToString();
-                task.interfaceID = is3;
+                task.interfaceID = alarmDX;
                 task.taskName = taskname;
                 task.filepath = Common.PubConstant.WwwneUrl + "sendfile/" + filepath;
                 task.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\" + filepath;

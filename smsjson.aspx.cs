@@ -644,8 +644,8 @@ public partial class smsJson : Common.Base, System.Web.SessionState.IRequiresSes
                     }
                     string time = "0";
 
-                    int p3 = int.Parse(resh) + int.Parse(time);//累加间隔时间内本次后的条数和
-                    if ((p3 + phonelength) > u.accumulate)
+                    int accumulatedCount = int.Parse(resh) + int.Parse(time);//累加间隔时间内本次后的条数和
+                    if ((accumulatedCount + phonelength) > u.accumulate)
                     {
                         int isaudit = 0;
                         ut.isaudit = isaudit;//如果累积条数大于预设的自动审核条数 ？待审核 ，1审核中，2审核通过，-1审核失败

@@ -417,8 +417,8 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
             {
                 RegexpTester helper = new RegexpTester();
                 helper.Add(@"【.*】$");
-                string str = helper.MatchReturnStr(content);
-                if (str == "")
+                string sign = helper.MatchReturnStr(content);
+                if (sign == "")
                 {
                     returnUrl = BLL.CreateGbkResponseXml.getSendStatusXml("Faild", "短信结尾必须带【】格式签名", 0, "0", "0");
                     Response.Write(returnUrl);
@@ -502,13 +502,13 @@ public partial class smsp2pGbk : Base, System.Web.SessionState.IRequiresSessionS
                 Response.End();
             }
             Dictionary<long, Dictionary<int, object>> mykeyword = getMyKeyword();
-            String str = checkMyKeyword(u.userid, content, mykeyword);
-            string str2 = "没有包含屏蔽词";
-            if (str != "")
+            String keyword = checkMyKeyword(u.userid, content, mykeyword);
+            string returnstr = "没有包含屏蔽词";
+            if (keyword != "")
             {
-                str2 = "包含屏蔽字符：" + str;
+                returnstr = "包含屏蔽字符：" + keyword;
             }
-            returnUrl = BLL.CreateGbkResponseXml.getCheckWordStatusXml("Success", str2, content);
+            returnUrl = BLL.CreateGbkResponseXml.getCheckWordStatusXml("Success", returnstr, content);
             Response.Write(returnUrl);
             Response.End();
         }

@@ -303,9 +303,9 @@ public partial class _webstatus : Common.Base
                     carrierName = "未知";
                 }
                 
-                string dt1 = statusModel.wapPushUrl;
+                string pushUrl = statusModel.wapPushUrl;
                 string push = "";
-                if (!string.IsNullOrEmpty(dt1))
+                if (!string.IsNullOrEmpty(pushUrl))
                 {
                     push = "已点击";
                 }

@@ -247,8 +247,8 @@ public partial class status_api : Common.Base
         }
         else
         {
-            string xx = CreateResponseXml.getErrorStatusXml("4", "参数不正确");
-            Response.Write(xx);
+            string errorXml = CreateResponseXml.getErrorStatusXml("4", "参数不正确");
+            Response.Write(errorXml);
             Response.End();
         }
 

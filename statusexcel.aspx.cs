@@ -247,25 +247,25 @@ public partial class excel_statusexcel : Common.Base
                 month = DateTime.Now.Month.ToString();
             }
         }
-        string d1 = "";
-        string d2 = "";
+        string startText = "";
+        string endText = "";
         starttime = Request["starttime"];
         if (string.IsNullOrEmpty(starttime))
         {
             starttime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))) + " 00:00:00";
         }
-        d1 = year + "-" + month + "-" + starttime;
+        startText = year + "-" + month + "-" + starttime;
         endtime = Request["endtime"];
         if (string.IsNullOrEmpty(endtime))
         {
             endtime = Math.Min(DateTime.Now.Day, DateTime.DaysInMonth(int.Parse(year), int.Parse(month))).ToString("00") + DateTime.Now.ToString(" HH:mm:ss");
         }
-        d2 = year + "-" + month + "-" + endtime;
-        DateTime startTime = DateTime.Parse(d1);
+        endText = year + "-" + month + "-" + endtime;
+        DateTime startTime = DateTime.Parse(startText);
         int weekstart = startTime.DayOfYear / 7;
 
         strwhere.Append(" and addtime>='").Append(startTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("'");
-        DateTime endTime = DateTime.Parse(d2);
+        DateTime endTime = DateTime.Parse(endText);
         int weekend = endTime.DayOfYear / 7;
         strwhere.Append(" and addtime<='").Append(endTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append("'");
 
