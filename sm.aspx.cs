@@ -806,10 +806,9 @@ public class SmsPage : Common.Base
                 string[] _contenrArray = _content.Split(",".ToCharArray());
                 foreach (string _tc in _contenrArray)
                 {
-                    string _str3 = _tc;
-                    if ((!string.IsNullOrEmpty(_str3.Trim()) && (content.IndexOf(_str3) != -1)))
+                    if ((!string.IsNullOrEmpty(_tc.Trim()) && (content.IndexOf(_tc) != -1)))
                     {
-                        return _str3;
+                        return _tc;
                     }
                 }
             }
@@ -855,10 +854,9 @@ public class SmsPage : Common.Base
                     string[] _contenrArray = _content.Split(",".ToCharArray());
                     foreach (string _tc in _contenrArray)
                     {
-                        string _str3 = _tc;
-                        if ((!string.IsNullOrEmpty(_str3.Trim()) && (content.IndexOf(_str3) != -1)))
+                        if ((!string.IsNullOrEmpty(_tc.Trim()) && (content.IndexOf(_tc) != -1)))
                         {
-                            return _str3;
+                            return _tc;
                         }
                     }
                 }
