@@ -715,8 +715,8 @@ public class SmSWmgwWebService : System.Web.Services.WebService
 
         try
         {
-            string l = mobile.Substring(mobile.Length - 1);
-            if (l.Equals(","))
+            string lastChar = mobile.Substring(mobile.Length - 1);
+            if (lastChar.Equals(","))
             {
                 mobile = mobile.Substring(0, mobile.Length - 1);
             }
@@ -1714,7 +1714,7 @@ public class SmSWmgwWebService : System.Web.Services.WebService
 
     public string sendpmsgs(string userId, string password, string pszMobis, string pszMsg, int iMobiCount, string pszSubPort, string MsgId)
     {
-        string l;
+        string result;
         string forceSign = "";
         int forceSignLocs = 0;
         if (!DataValidate.IsNumber(MsgId))
@@ -1725,16 +1725,16 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         if (string.IsNullOrEmpty(userId) || string.IsNullOrEmpty(password) || string.IsNullOrEmpty(pszMobis) || string.IsNullOrEmpty(pszMsg))
         {
 
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100001 + "";
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100001 + "";
 
-            return l;
+            return result;
         }
         if (!DataSecurity.checkSqlStr(pszMobis))
         {
 
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100001 + "";
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100001 + "";
 
-            return l;
+            return result;
 
         }
 
@@ -1742,9 +1742,9 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         if (u == null)
         {
 
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_110001 + "";
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_110001 + "";
 
-            return l;
+            return result;
         }
 
         config configInfo = this.getConfigInfo();
@@ -1838,8 +1838,8 @@ public class SmSWmgwWebService : System.Web.Services.WebService
 
             if (string.IsNullOrEmpty(matchstr))
             {
-                l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-                return l;
+                result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+                return result;
             }
 
             {
@@ -1863,8 +1863,8 @@ public class SmSWmgwWebService : System.Web.Services.WebService
                     }
                     else
                     {
-                        l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-                        return l;
+                        result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+                        return result;
                     }
                 }
             }
@@ -1872,24 +1872,24 @@ public class SmSWmgwWebService : System.Web.Services.WebService
 
         if (string.IsNullOrEmpty(pszMsg))
         {
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-            return l;
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+            return result;
         }
 
         if (u.islongsms == 1)
         {
             if (pszMsg.Length > configInfo.smslongs)
             {
-                l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-                return l;
+                result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+                return result;
             }
         }
         else
         {
             if (pszMsg.Length > u.smslong)
             {
-                l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-                return l;
+                result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+                return result;
             }
         }
 
@@ -1899,13 +1899,13 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         string keywords = checkMyKeyword(u.userid, content, mykeyword);
         if (keywords != "")
         {
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
-            return l;
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_100102 + "";
+            return result;
         }
 
 
         pszMobis = pszMobis.Replace("\r\n", ",").Replace("'", "");
-        l = sendsmsgw(pszMobis, pszMsg, u, pszSubPort, "",MsgId);
+        result = sendsmsgw(pszMobis, pszMsg, u, pszSubPort, "",MsgId);
         try
         {
             LogsHelper.Smsi("输出信息 # 输出提交 # 用户地址:{0} # 用户ID{1} # 用户账号:{2} # 提交内容:{3} # 提交号码:{4} # 返回内容:{5}", Utils.GetIp(), u.userid, userId, pszMsg, pszMobis, MsgId);
@@ -1917,12 +1917,12 @@ public class SmSWmgwWebService : System.Web.Services.WebService
             LogsHelper.Error("sms.aspx # {0}", ex.Source);
             LogsHelper.Error("sms.aspx # {0}", ex.ToString());
             LogsHelper.Error(ex);
-            l = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_110009 + "";
+            result = CommonsParamatersHelper.SMSAPI_APPS_CODES_SMSWMGWWEBSERVICE_110009 + "";
 
         }
 
 
-        return l;
+        return result;
     }
 
     private string sendsmsgw(string mobile, string content, user u, string extno, string startime, string MsgId)
@@ -1931,8 +1931,8 @@ public class SmSWmgwWebService : System.Web.Services.WebService
         try
         {
 
-            string l = mobile.Substring(mobile.Length - 1);
-            if (l.Equals(","))
+            string lastChar = mobile.Substring(mobile.Length - 1);
+            if (lastChar.Equals(","))
             {
                 mobile = mobile.Substring(0, mobile.Length - 1);
             }

@@ -319,8 +319,8 @@ public class SmsPage : Common.Base
             {
                 telephonenumber = Request["telephonenumber"];
             }
-            string m = mobile.Substring(mobile.Length - 1);
-            if (m.Equals(","))
+            string lastChar = mobile.Substring(mobile.Length - 1);
+            if (lastChar.Equals(","))
             {
                 mobile = mobile.Substring(0, mobile.Length - 1);
             }
