@@ -640,69 +640,69 @@ namespace Common
         public static Model.SmsTaskRepeat getSmsTaskRepeatall(DataRow rows)
         {
             // The variable name is reused from the rule mapper, but it holds a SmsTaskRepeat.
-            Model.SmsTaskRepeat mtmoconfig = null;
+            Model.SmsTaskRepeat smsTaskRepeat = null;
             try
             {
                 if (rows != null)
                 {
-                    mtmoconfig = new Model.SmsTaskRepeat();
+                    smsTaskRepeat = new Model.SmsTaskRepeat();
                     if (rows["id"].ToString() != "")
                     {
-                        mtmoconfig.id = int.Parse(rows["id"].ToString());
+                        smsTaskRepeat.id = int.Parse(rows["id"].ToString());
                     }
                     if (rows["reportendestime"].ToString() != "")
-                        mtmoconfig.reportendestime = rows["reportendestime"].ToString();
+                        smsTaskRepeat.reportendestime = rows["reportendestime"].ToString();
 
                     if (rows["Delivered"].ToString() != "")
-                        mtmoconfig.Delivered = int.Parse(rows["Delivered"].ToString());
+                        smsTaskRepeat.Delivered = int.Parse(rows["Delivered"].ToString());
 
                     if (rows["UNDelivered"].ToString() != "")
-                        mtmoconfig.UNDelivered = int.Parse(rows["UNDelivered"].ToString());
+                        smsTaskRepeat.UNDelivered = int.Parse(rows["UNDelivered"].ToString());
 
                     if (rows["SUDelivered"].ToString() != "")
-                        mtmoconfig.SUDelivered = int.Parse(rows["SUDelivered"].ToString());
+                        smsTaskRepeat.SUDelivered = int.Parse(rows["SUDelivered"].ToString());
 
                     if (rows["NOStatus"].ToString() != "")
-                        mtmoconfig.NOStatus = int.Parse(rows["NOStatus"].ToString());
+                        smsTaskRepeat.NOStatus = int.Parse(rows["NOStatus"].ToString());
 
                     if (rows["UserID"].ToString() != "")
-                        mtmoconfig.UserID = rows["UserID"].ToString();
+                        smsTaskRepeat.UserID = rows["UserID"].ToString();
 
                     // TaskID is parsed as an int here, while the rule row keeps its TaskID as
                     // text. Text that is not a plain whole number throws at this point.
                     if (rows["TaskID"].ToString() != "")
-                        mtmoconfig.TaskID = int.Parse(rows["TaskID"].ToString());
+                        smsTaskRepeat.TaskID = int.Parse(rows["TaskID"].ToString());
 
                     if (rows["iscuts"].ToString() != "")
-                        mtmoconfig.iscuts = int.Parse(rows["iscuts"].ToString());
+                        smsTaskRepeat.iscuts = int.Parse(rows["iscuts"].ToString());
 
                     if (rows["isdeals"].ToString() != "")
-                        mtmoconfig.isdeals = int.Parse(rows["isdeals"].ToString());
+                        smsTaskRepeat.isdeals = int.Parse(rows["isdeals"].ToString());
 
                     if (rows["InterfaceID"].ToString() != "")
-                        mtmoconfig.InterfaceID = rows["InterfaceID"].ToString();
+                        smsTaskRepeat.InterfaceID = rows["InterfaceID"].ToString();
 
                     if (rows["DeliveredStr"].ToString() != "")
-                        mtmoconfig.DeliveredStr = rows["DeliveredStr"].ToString();
+                        smsTaskRepeat.DeliveredStr = rows["DeliveredStr"].ToString();
 
                     if (rows["UNDeliveredStr"].ToString() != "")
-                        mtmoconfig.UNDeliveredStr = rows["UNDeliveredStr"].ToString();
+                        smsTaskRepeat.UNDeliveredStr = rows["UNDeliveredStr"].ToString();
 
                     if (rows["SUDeliveredStr"].ToString() != "")
-                        mtmoconfig.SUDeliveredStr = rows["SUDeliveredStr"].ToString();
+                        smsTaskRepeat.SUDeliveredStr = rows["SUDeliveredStr"].ToString();
 
                     // TaskIDArr is copied as raw text. This method does no splitting of it.
                     if (rows["TaskIDArr"].ToString() != "")
-                        mtmoconfig.TaskIDArr = rows["TaskIDArr"].ToString();
+                        smsTaskRepeat.TaskIDArr = rows["TaskIDArr"].ToString();
 
                     if (rows["timetypes"].ToString() != "")
-                        mtmoconfig.timetypes = int.Parse(rows["timetypes"].ToString());
+                        smsTaskRepeat.timetypes = int.Parse(rows["timetypes"].ToString());
 
                     if (rows["timelongs"].ToString() != "")
-                        mtmoconfig.timelongs = int.Parse(rows["timelongs"].ToString());
+                        smsTaskRepeat.timelongs = int.Parse(rows["timelongs"].ToString());
 
                     if (rows["ismms"].ToString() != "")
-                        mtmoconfig.ismms = int.Parse(rows["ismms"].ToString());
+                        smsTaskRepeat.ismms = int.Parse(rows["ismms"].ToString());
                 }
             }
             catch (Exception e)
@@ -712,7 +712,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getSmsTaskRepeatall # {0} ", e.ToString());
                 LogsHelper.Error(e);
             }
-            return mtmoconfig;
+            return smsTaskRepeat;
         }
         /* ---------------------------大任务表------------------------------*/
         public static Model.parenttask getparenttaskall1(DataRow rows)

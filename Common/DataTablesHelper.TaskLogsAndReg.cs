@@ -373,12 +373,12 @@ namespace Common
         public static TblExconfigParams getTblExconfigParamsAll(DataRow rows)
         {
             // Null only when the row is null.
-            TblExconfigParams id = null;
+            TblExconfigParams exconfigParams = null;
             try
             {
                 if (rows != null)
                 {
-                    id = new TblExconfigParams();
+                    exconfigParams = new TblExconfigParams();
 
 
 
@@ -386,37 +386,37 @@ namespace Common
                     // ToString() on a column value never returns null for DBNull.
                     if (!string.IsNullOrEmpty(rows["id"].ToString()))
                     {
-                        id.id = int.Parse(rows["id"].ToString());
+                        exconfigParams.id = int.Parse(rows["id"].ToString());
                     }
                     if (!string.IsNullOrEmpty(rows["ctype"].ToString()))
                     {
-                        id.ctype = int.Parse(rows["ctype"].ToString());
+                        exconfigParams.ctype = int.Parse(rows["ctype"].ToString());
                     }
                     // The number lists are copied only when non-empty, so NULL columns leave the
                     // properties at their defaults.
                     if (!string.IsNullOrEmpty(rows["ydmobile"].ToString()))
                     {
-                        id.ydmobile = rows["ydmobile"].ToString();
+                        exconfigParams.ydmobile = rows["ydmobile"].ToString();
                     }
                     if (!string.IsNullOrEmpty(rows["ltmobile"].ToString()))
                     {
-                        id.ltmobile = rows["ltmobile"].ToString();
+                        exconfigParams.ltmobile = rows["ltmobile"].ToString();
                     }
                     if (!string.IsNullOrEmpty(rows["dxmobile"].ToString()))
                     {
-                        id.dxmobile = rows["dxmobile"].ToString();
+                        exconfigParams.dxmobile = rows["dxmobile"].ToString();
                     }
                     if (!string.IsNullOrEmpty(rows["dxltmobile"].ToString()))
                     {
-                        id.dxltmobile = rows["dxltmobile"].ToString();
+                        exconfigParams.dxltmobile = rows["dxltmobile"].ToString();
                     }
                     if (!string.IsNullOrEmpty(rows["mobiles"].ToString()))
                     {
-                        id.mobiles = rows["mobiles"].ToString();
+                        exconfigParams.mobiles = rows["mobiles"].ToString();
                     }
                     if (!string.IsNullOrEmpty(rows["telephones"].ToString()))
                     {
-                        id.telephones = rows["telephones"].ToString();
+                        exconfigParams.telephones = rows["telephones"].ToString();
                     }
 
                 }
@@ -429,7 +429,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getTblExconfigParamsAll # {0} ", ex.ToString());
                 LogsHelper.Error(ex);
             }
-            return id;
+            return exconfigParams;
         }
 
         #endregion
