@@ -101,55 +101,54 @@ namespace Common
         public static string PageShow(int pageSize, int recordCount, int currentPage, int PageIndex, string parm, string relativePath, string currentPath, string tip)
         {
             StringBuilder strb = new StringBuilder();
-            int PageCount = 0;
+            int pageCount = 0;
             if (recordCount > 0)
             {
                 // Ceiling division: 45 records at 10 per page gives 5 pages, and 40 gives 4.
                 if (recordCount % pageSize > 0)
                 {
-                    PageCount = recordCount / pageSize + 1;
+                    pageCount = recordCount / pageSize + 1;
                 }
                 else
                 {
-                    PageCount = recordCount / pageSize;
+                    pageCount = recordCount / pageSize;
                 }
             }
             if (recordCount > 0)
             {
                 // A page past the end shows the last page.
-                if (PageCount < currentPage)
+                if (pageCount < currentPage)
                 {
-                    currentPage = PageCount;
+                    currentPage = pageCount;
                 }
 
-                // Despite the names, startpageindex is the last page number listed and
-                // endpageindex the first. The default window is pages 1 to 6, cut to PageCount.
-                int startpageindex = 6;
+                // The default window is pages 1 to 6, cut to pageCount.
+                int lastListedPage = 6;
 
-                int endpageindex = 1;
-                if (startpageindex > PageCount) startpageindex = PageCount;
+                int firstListedPage = 1;
+                if (lastListedPage > pageCount) lastListedPage = pageCount;
 
                 // Centred window from page 4 on: page 10 of 20 lists 7 to 13. Near the end it
                 // keeps six pages, so page 19 of 20 lists 15 to 20.
                 if (currentPage >= 4)
                 {
-                    startpageindex = currentPage + 3;
-                    if (startpageindex > PageCount)
+                    lastListedPage = currentPage + 3;
+                    if (lastListedPage > pageCount)
                     {
-                        startpageindex = PageCount;
-                        endpageindex = startpageindex - 5;
-                        if (endpageindex < 1) endpageindex = 1;
+                        lastListedPage = pageCount;
+                        firstListedPage = lastListedPage - 5;
+                        if (firstListedPage < 1) firstListedPage = 1;
                     }
                     else
                     {
-                        endpageindex = currentPage - 3;
+                        firstListedPage = currentPage - 3;
                     }
                 }
                 // Both land in single-quoted attributes. Encoding turns "a=1&b=2" into
                 // "a=1&amp;b=2", the form an href needs.
                 string pathAttr = HttpUtility.HtmlAttributeEncode(currentPath);
                 string parmAttr = HttpUtility.HtmlAttributeEncode(parm);
-                strb.Append("<form action='" + pathAttr + "?'name='formpage'  method=post><a>共有 <B>" + recordCount + "条/" + PageCount + "页</B> </a>");
+                strb.Append("<form action='" + pathAttr + "?'name='formpage'  method=post><a>共有 <B>" + recordCount + "条/" + pageCount + "页</B> </a>");
                 // On page 1 the label is an anchor with no href, so it shows but does not
                 // navigate.
                 if (currentPage > 1)
@@ -159,18 +158,18 @@ namespace Common
                 else
                     strb.Append("<a class=\"number\">上一页</a> ");
 
-                if (endpageindex <= 0)
+                if (firstListedPage <= 0)
                 {
-                    endpageindex = 1;
+                    firstListedPage = 1;
                 }
-                for (int i = endpageindex; i <= startpageindex; i++)
+                for (int i = firstListedPage; i <= lastListedPage; i++)
                 {
                     if (i == currentPage)
                         strb.Append("<a class=\"number current\">" + i + "</a> ");
                     else
                         strb.Append("<a class=\"number\" href='" + pathAttr + "?page=" + i + "&amp;" + parmAttr + "'>" + i + "</a> ");
                 }
-                if (currentPage < PageCount)
+                if (currentPage < pageCount)
                 {
                     strb.Append("<a href='" + pathAttr + "?page=" + (currentPage + 1) + "&amp;" + parmAttr + "'class=\"number\">下一页</a>");
                 }
@@ -179,23 +178,23 @@ namespace Common
 
                 // Each parm pair is re-posted as a hidden field so a jump keeps the filters.
                 // PageIndex and pageSize are left out, and the typed number posts as "page".
-                string[] strs = parm.Split('&');
-                int n = strs.Length;
+                string[] pairs = parm.Split('&');
+                int n = pairs.Length;
                 for (int i = 0; i < n; i++)
                 {
-                    string[] strs1 = strs[i].Split('=');
-                    if (strs1.Length == 1)
+                    string[] pair = pairs[i].Split('=');
+                    if (pair.Length == 1)
                     {
-                        if (!strs1[0].Equals("PageIndex") && !strs1[0].Equals("pageSize"))//加入的参数没有值的情况下
+                        if (!pair[0].Equals("PageIndex") && !pair[0].Equals("pageSize"))//加入的参数没有值的情况下
                         {
-                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(strs1[0]) + "' value=''>");
+                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(pair[0]) + "' value=''>");
                         }
                     }
                     else
                     {
-                        if (!strs1[0].Equals("PageIndex") && !strs1[0].Equals("pageSize"))
+                        if (!pair[0].Equals("PageIndex") && !pair[0].Equals("pageSize"))
                         {
-                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(strs1[0]) + "' value='" + HttpUtility.HtmlAttributeEncode(strs1[1]) + "'>");
+                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(pair[0]) + "' value='" + HttpUtility.HtmlAttributeEncode(pair[1]) + "'>");
                         }
                     }
                 }
@@ -209,52 +208,52 @@ namespace Common
         public static string PageShow(int pageSize, int recordCount, int currentPage, int PageIndex, string parm, string relativePath, string currentPath, string tip, string other)
         {
             StringBuilder strb = new StringBuilder();
-            int PageCount = 0;
+            int pageCount = 0;
             if (recordCount > 0)
             {
                 if (recordCount % pageSize > 0)
                 {
-                    PageCount = recordCount / pageSize + 1;
+                    pageCount = recordCount / pageSize + 1;
                 }
                 else
                 {
-                    PageCount = recordCount / pageSize;
+                    pageCount = recordCount / pageSize;
                 }
             }
             if (recordCount > 0)
             {
-                if (PageCount < currentPage)
+                if (pageCount < currentPage)
                 {
-                    currentPage = PageCount;
+                    currentPage = pageCount;
                 }
 
-                // Default window is pages 1 to 4, cut to PageCount.
-                int startpageindex = 4;
+                // Default window is pages 1 to 4, cut to pageCount.
+                int lastListedPage = 4;
 
-                int endpageindex = 1;
-                if (startpageindex > PageCount) startpageindex = PageCount;
+                int firstListedPage = 1;
+                if (lastListedPage > pageCount) lastListedPage = pageCount;
 
                 // From page 2 on it lists three pages below and two above: page 5 of 20 lists 2 to
                 // 7. Near the end it keeps four, so page 20 of 20 lists 17 to 20.
                 if (currentPage >= 2)
                 {
-                    startpageindex = currentPage + 2;
-                    if (startpageindex > PageCount)
+                    lastListedPage = currentPage + 2;
+                    if (lastListedPage > pageCount)
                     {
-                        startpageindex = PageCount;
-                        endpageindex = startpageindex - 3;
-                        if (endpageindex < 1) endpageindex = 1;
+                        lastListedPage = pageCount;
+                        firstListedPage = lastListedPage - 3;
+                        if (firstListedPage < 1) firstListedPage = 1;
                     }
                     else
                     {
-                        endpageindex = currentPage - 3;
+                        firstListedPage = currentPage - 3;
                     }
                 }
                 string pathAttr = HttpUtility.HtmlAttributeEncode(currentPath);
                 string parmAttr = HttpUtility.HtmlAttributeEncode(parm);
                 // The summary sits in a text input named recordCount1 inside the form, so it is
                 // posted with a jump. other is encoded because it lands in the value attribute.
-                strb.Append("<form action='" + pathAttr + "?'name='formpage'  method=post><a><B><input name='recordCount1' type='text' value='共有" + recordCount + "条/" + PageCount + "页 " + HttpUtility.HtmlAttributeEncode(other) + "' style='background:#F3F9FE;border:none;color: #1D6E83;font-weight:bold;height: 21px;line-height:21px;text-align:left;width:640px;'/></a>");
+                strb.Append("<form action='" + pathAttr + "?'name='formpage'  method=post><a><B><input name='recordCount1' type='text' value='共有" + recordCount + "条/" + pageCount + "页 " + HttpUtility.HtmlAttributeEncode(other) + "' style='background:#F3F9FE;border:none;color: #1D6E83;font-weight:bold;height: 21px;line-height:21px;text-align:left;width:640px;'/></a>");
                 if (currentPage > 1)
                 {
                     strb.Append("<a href='" + pathAttr + "?page=" + (currentPage - 1) + "&amp;" + parmAttr + "'class=\"number\">上一页</a>");
@@ -264,41 +263,41 @@ namespace Common
 
                 // This guard matters here: page 2 gives a lower bound of -1 and page 3 gives 0,
                 // both raised to 1.
-                if (endpageindex <= 0)
+                if (firstListedPage <= 0)
                 {
-                    endpageindex = 1;
+                    firstListedPage = 1;
                 }
-                for (int i = endpageindex; i <= startpageindex; i++)
+                for (int i = firstListedPage; i <= lastListedPage; i++)
                 {
                     if (i == currentPage)
                         strb.Append("<a class=\"number current\">" + i + "</a> ");
                     else
                         strb.Append("<a class=\"number\" href='" + pathAttr + "?page=" + i + "&amp;" + parmAttr + "'>" + i + "</a> ");
                 }
-                if (currentPage < PageCount)
+                if (currentPage < pageCount)
                 {
                     strb.Append("<a href='" + pathAttr + "?page=" + (currentPage + 1) + "&amp;" + parmAttr + "'class=\"number\">下一页</a>");
                 }
                 else
                     strb.Append("<a class=\"number\" class='nolink nextpage'>下一页</a>");
 
-                string[] strs = parm.Split('&');
-                int n = strs.Length;
+                string[] pairs = parm.Split('&');
+                int n = pairs.Length;
                 for (int i = 0; i < n; i++)
                 {
-                    string[] strs1 = strs[i].Split('=');
-                    if (strs1.Length == 1)
+                    string[] pair = pairs[i].Split('=');
+                    if (pair.Length == 1)
                     {
-                        if (!strs1[0].Equals("PageIndex") && !strs1[0].Equals("pageSize"))//加入的参数没有值的情况下
+                        if (!pair[0].Equals("PageIndex") && !pair[0].Equals("pageSize"))//加入的参数没有值的情况下
                         {
-                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(strs1[0]) + "' value=''>");
+                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(pair[0]) + "' value=''>");
                         }
                     }
                     else
                     {
-                        if (!strs1[0].Equals("PageIndex") && !strs1[0].Equals("pageSize"))
+                        if (!pair[0].Equals("PageIndex") && !pair[0].Equals("pageSize"))
                         {
-                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(strs1[0]) + "' value='" + HttpUtility.HtmlAttributeEncode(strs1[1]) + "'>");
+                            strb.Append("<input type='hidden' name='" + HttpUtility.HtmlAttributeEncode(pair[0]) + "' value='" + HttpUtility.HtmlAttributeEncode(pair[1]) + "'>");
                         }
                     }
                 }
