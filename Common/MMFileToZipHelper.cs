@@ -135,11 +135,11 @@ namespace Common
                 }
                 if (frame.Audio.Data.Length > 0)
                 {
-                    string textID = GetContentID(frameIndex, frame.Audio.Type);
-                    MM7Content content = new MM7Content() { FileID = textID, Data = frame.Audio.Data };
+                    string audioID = GetContentID(frameIndex, frame.Audio.Type);
+                    MM7Content content = new MM7Content() { FileID = audioID, Data = frame.Audio.Data };
                     contentList.Add(content);
                     // Audio has no region, so it plays alongside the frame's image and text.
-                    builder.Append("<audio src=\"" + textID + "\"/>");
+                    builder.Append("<audio src=\"" + audioID + "\"/>");
                 }
                 builder.Append("</par>");
                 frameIndex++;
@@ -194,10 +194,10 @@ namespace Common
                 }
                 if (frame.Audio.Data.Length > 0)
                 {
-                    string textID = GetContentID(frameIndex, frame.Audio.Type);
-                    MM7Content content = new MM7Content() { FileID = textID, Data = frame.Audio.Data };
+                    string audioID = GetContentID(frameIndex, frame.Audio.Type);
+                    MM7Content content = new MM7Content() { FileID = audioID, Data = frame.Audio.Data };
                     contentList.Add(content);
-                    builder.Append("<audio src=\"" + textID + "\"/>");
+                    builder.Append("<audio src=\"" + audioID + "\"/>");
                 }
                 builder.Append("</par>");
                 frameIndex++;

@@ -173,7 +173,7 @@ namespace Common
                 // Convert.ToInt32 throws FormatException when the element is missing (empty
                 // string) or not an integer, and this also reaches the caller.
                 int remainpoint = Convert.ToInt32(FormatNodeValue(doc.SelectSingleNode("/returnsms/overage/text()")));
-                int taskID = Convert.ToInt32(FormatNodeValue(doc.SelectSingleNode("/returnsms/sendTotal/text()")));
+                int sendTotal = Convert.ToInt32(FormatNodeValue(doc.SelectSingleNode("/returnsms/sendTotal/text()")));
             }
             else
             {
