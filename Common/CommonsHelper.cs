@@ -202,23 +202,23 @@ namespace Common
             {
                 string[] result = new String[arr.Length];
                 int len = arr.Length;
-                int knum = 0;
-                int k = 0;
-                int ran = 0;
+                int pickedCount = 0;
+                int pickIndex = 0;
+                int resultIndex = 0;
                 // The seed takes only the millisecond part of the clock. Calls that land on the
                 // same millisecond value produce the same order.
                 Random r = new Random(System.DateTime.Now.Millisecond);
                 do
                 {
-                    int tmp = len - knum;
-                    k = r.Next(tmp);
-                    result[ran++] = arr[k];
-                    knum++;
+                    int remaining = len - pickedCount;
+                    pickIndex = r.Next(remaining);
+                    result[resultIndex++] = arr[pickIndex];
+                    pickedCount++;
                     // Moves the last still-unpicked item into the slot just taken, so the front
-                    // tmp - 1 entries stay unpicked. This overwrites the caller's array; only the
+                    // remaining - 1 entries stay unpicked. This overwrites the caller's array; only the
                     // returned array holds every item.
-                    arr[k] = arr[tmp - 1];
-                } while (knum < len);
+                    arr[pickIndex] = arr[remaining - 1];
+                } while (pickedCount < len);
                 return result;
             }
             catch (Exception ex)
@@ -241,20 +241,20 @@ namespace Common
             {
                 string[] result = new String[arr.Length];
                 int len = arr.Length;
-                int knum = 0;
-                int k = 0;
-                int ran = 0;
+                int pickedCount = 0;
+                int pickIndex = 0;
+                int resultIndex = 0;
                 // The same routine as arrRoundAlls, and the callers in this class depend on it. It
                 // overwrites the passed array, which here is always a temporary copy.
                 Random r = new Random(System.DateTime.Now.Millisecond);
                 do
                 {
-                    int tmp = len - knum;
-                    k = r.Next(tmp);
-                    result[ran++] = arr[k];
-                    knum++;
-                    arr[k] = arr[tmp - 1];
-                } while (knum < len);
+                    int remaining = len - pickedCount;
+                    pickIndex = r.Next(remaining);
+                    result[resultIndex++] = arr[pickIndex];
+                    pickedCount++;
+                    arr[pickIndex] = arr[remaining - 1];
+                } while (pickedCount < len);
                 return result;
             }
             catch (Exception ex)
@@ -273,44 +273,44 @@ namespace Common
         /// <returns></returns>
         public static string[] getArrRandomsRate(string[] arr, int randomtype)
         {
-            int lenss = arr.Length;
+            int length = arr.Length;
             // Arrays shorter than 5 have no full fifth to set aside, so they are returned
             // unchanged.
-            if (lenss < 5)
+            if (length < 5)
             {
                 return arr;
             }
             // The first and last fifths keep their order and are moved to the front; only the
             // middle part is shuffled and placed after them. For example, with 10 items the output
             // is items 0, 1, 8, 9, followed by items 2 to 7 in random order.
-            int random_fivepren = lenss / 5;
-            int firstnums = lenss - random_fivepren;
-            int radmon_num = firstnums - random_fivepren;
-            string[] newAll = new String[lenss];
-            string[] arrtemp = new String[radmon_num];
-            int sip = 0;
-            for (int i = random_fivepren; i < firstnums; i++)
+            int edgeCount = length / 5;
+            int tailStart = length - edgeCount;
+            int middleCount = tailStart - edgeCount;
+            string[] newAll = new String[length];
+            string[] middle = new String[middleCount];
+            int position = 0;
+            for (int i = edgeCount; i < tailStart; i++)
             {
-                arrtemp[sip] = arr[i];
-                sip++;
+                middle[position] = arr[i];
+                position++;
             }
             //顺序
-            sip = 0;
-            for (int i = 0; i < random_fivepren; i++)
+            position = 0;
+            for (int i = 0; i < edgeCount; i++)
             {
-                newAll[sip] = arr[i];
-                sip++;
+                newAll[position] = arr[i];
+                position++;
             }
-            for (int i = firstnums; i < lenss; i++)
+            for (int i = tailStart; i < length; i++)
             {
-                newAll[sip] = arr[i];
-                sip++;
+                newAll[position] = arr[i];
+                position++;
             }
-            string[] roundstr = getArrRoundAll(arrtemp);
-            for (int i = 0; i < radmon_num; i++)
+            string[] shuffledMiddle = getArrRoundAll(middle);
+            for (int i = 0; i < middleCount; i++)
             {
-                newAll[sip] = roundstr[i];
-                sip++;
+                newAll[position] = shuffledMiddle[i];
+                position++;
             }
             return newAll;
         }
@@ -322,44 +322,44 @@ namespace Common
         /// <returns></returns>
         public static string[] getArrRandomsRateCounts(string[] arr, int randomnums)
         {
-            int lenss = arr.Length;
-            int bitnyn = randomnums * 2;
+            int length = arr.Length;
+            int edgeTotal = randomnums * 2;
             // Both ends need randomnums items each, so an array no longer than twice that is
             // returned unchanged. For example, with 10 items and randomnums 3, items 0-2 and 7-9
             // come first, followed by items 3-6 shuffled. With randomnums 0 the whole array is
             // shuffled.
-            if (lenss <= bitnyn)
+            if (length <= edgeTotal)
             {
                 return arr;
             }
 
-            int firstnums = lenss - randomnums;
-            int radmon_num = firstnums - randomnums;
-            string[] newAll = new String[lenss];
-            string[] arrtemp = new String[radmon_num];
-            int sip = 0;
-            for (int i = randomnums; i < firstnums; i++)
+            int tailStart = length - randomnums;
+            int middleCount = tailStart - randomnums;
+            string[] newAll = new String[length];
+            string[] middle = new String[middleCount];
+            int position = 0;
+            for (int i = randomnums; i < tailStart; i++)
             {
-                arrtemp[sip] = arr[i];
-                sip++;
+                middle[position] = arr[i];
+                position++;
             }
             //顺序
-            sip = 0;
+            position = 0;
             for (int i = 0; i < randomnums; i++)
             {
-                newAll[sip] = arr[i];
-                sip++;
+                newAll[position] = arr[i];
+                position++;
             }
-            for (int i = firstnums; i < lenss; i++)
+            for (int i = tailStart; i < length; i++)
             {
-                newAll[sip] = arr[i];
-                sip++;
+                newAll[position] = arr[i];
+                position++;
             }
-            string[] roundstr = getArrRoundAll(arrtemp);
-            for (int i = 0; i < radmon_num; i++)
+            string[] shuffledMiddle = getArrRoundAll(middle);
+            for (int i = 0; i < middleCount; i++)
             {
-                newAll[sip] = roundstr[i];
-                sip++;
+                newAll[position] = shuffledMiddle[i];
+                position++;
             }
             return newAll;
         }
