@@ -130,7 +130,7 @@ namespace Common
                 contentLength = 1;
             }
             int count = phonelength;
-            int subComplete = firstLength - 3;
+            int partLength = firstLength - 3;
             if (contentLength <= firstLength)
             {
                 count = phonelength;
@@ -141,7 +141,7 @@ namespace Common
                 // characters. For example, 150 characters with firstLength 70 gives ceil(150 / 67)
                 // = 3 parts; with 2 phones that is 6. Content of exactly 70 counts 1 part per
                 // phone, and 71 counts 2.
-                count = Convert.ToInt32(Math.Ceiling((double)contentLength / subComplete)) * phonelength;
+                count = Convert.ToInt32(Math.Ceiling((double)contentLength / partLength)) * phonelength;
             }
             return count;
         }
@@ -813,7 +813,7 @@ namespace Common
         public static int getMobileSystemType(string mobiles)
         {
             // Any number that matches no group keeps this value.
-            int SysteMobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAWHOLES;//默认类型
+            int mobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAWHOLES;//默认类型
             // Groups are tested in order and the first match wins, so a number that fits several
             // groups takes the earlier one. For example, a number starting 149 matches both
             // mobileyds and mobiledxm1, and resolves to SITE_INTERFACE_MOBILE_CHINAUNICOM. The
@@ -821,17 +821,17 @@ namespace Common
             // Regex.IsMatch throw, and nothing here catches it.
             if (Regex.IsMatch(mobiles, mobilelt3) || Regex.IsMatch(mobiles, mobilelt5) || Regex.IsMatch(mobiles, mobilelt1) || Regex.IsMatch(mobiles, mobilelt4) || Regex.IsMatch(mobiles, mobilelt7))//移动
             {
-                SysteMobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAMOBILE;
+                mobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAMOBILE;
             }
             else if (Regex.IsMatch(mobiles, mobileyd3) || Regex.IsMatch(mobiles, mobileyd5) || Regex.IsMatch(mobiles, mobileyd8) || Regex.IsMatch(mobiles, mobileyd9) || Regex.IsMatch(mobiles, mobileyd7) || Regex.IsMatch(mobiles, mobileyds))//联通
             {
-                SysteMobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAUNICOM;
+                mobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINAUNICOM;
             }
             else if (Regex.IsMatch(mobiles, mobiledxm1) || Regex.IsMatch(mobiles, mobiledxm2) || Regex.IsMatch(mobiles, mobiledxm3) || Regex.IsMatch(mobiles, mobiledxm4) || Regex.IsMatch(mobiles, mobiledxm7) || Regex.IsMatch(mobiles, mobiledxlt1))
             {
-                SysteMobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINATELCOM;
+                mobileType = CommonsParamatersHelper.SITE_INTERFACE_MOBILE_CHINATELCOM;
             }
-            return SysteMobileType;
+            return mobileType;
         }
         /// <summary>
         /// 获取当前时间
@@ -924,16 +924,16 @@ namespace Common
                     index = 0;
                 }
                 weekIndex[0] = index;
-                int index1 = index - 1;
+                int lastWeekIndex = index - 1;
                 // During the first six days of the year the previous week comes from the last day
                 // of the previous year. That day is 365 or 366, and both give 52.
                 if (index == 0)
                 {
-                    string fisttime = (int.Parse(dt.ToString("yyyy")) - 1) + "-12-31";//找到上年开始的日期
-                    dt = DateTime.Parse(fisttime);
-                    index1 = (dt.DayOfYear) / 7;
+                    string lastYearEnd = (int.Parse(dt.ToString("yyyy")) - 1) + "-12-31";//找到上年开始的日期
+                    dt = DateTime.Parse(lastYearEnd);
+                    lastWeekIndex = (dt.DayOfYear) / 7;
                 }
-                weekIndex[1] = index1;
+                weekIndex[1] = lastWeekIndex;
             }
             catch (Exception ex)
             {
