@@ -41,14 +41,14 @@ namespace Common
                 msg.IsBodyHtml = false; //是否HTML
                 msg.Priority = MailPriority.High; //设置邮件优先级
 
-                SmtpClient wjz = new SmtpClient();
-                wjz.Credentials = new NetworkCredential("alerts@mail.example", "SMTP_PASSWORD_PLACEHOLDER");//邮箱的用户名和密码
-                wjz.Port = 25;//端口号
-                wjz.Host = "smtp.exmail.qq.com";
+                SmtpClient smtpClient = new SmtpClient();
+                smtpClient.Credentials = new NetworkCredential("alerts@mail.example", "SMTP_PASSWORD_PLACEHOLDER");//邮箱的用户名和密码
+                smtpClient.Port = 25;//端口号
+                smtpClient.Host = "smtp.exmail.qq.com";
                 object userState = msg;
                 // If no entry passed validation, To is empty and Send throws; the catch below
                 // handles that.
-                wjz.Send(msg);
+                smtpClient.Send(msg);
             }
             catch (Exception e)
             {
