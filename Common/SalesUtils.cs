@@ -112,32 +112,32 @@ namespace Common
         /// <date>2012/10/09</date>
         public static IDictionary getPagePath(string keystr,string formKey)//取得传入参数
         {
-            string tmpStr = HttpContext.Current.Request.ServerVariables["Query_String"];
+            string queryString = HttpContext.Current.Request.ServerVariables["Query_String"];
 
             IDictionary pageMap = new Dictionary<string, string>();
 
-            if (!string.IsNullOrEmpty(tmpStr))
+            if (!string.IsNullOrEmpty(queryString))
             {
-                string[] tmpKey;
+                string[] queryValues;
                 //URL中存在&
-                if (tmpStr.IndexOf('&') > 0)
+                if (queryString.IndexOf('&') > 0)
                 {
-                    string[] tmp = StringHelper.SplitString(tmpStr, "&");//传入头部参数
-                    string tmpStr2 = tmp[tmp.Length - 1];
-                    tmpKey = StringHelper.SplitString(tmpStr2, "_");//取回头部参数
+                    string[] queryParts = StringHelper.SplitString(queryString, "&");//传入头部参数
+                    string lastQueryPart = queryParts[queryParts.Length - 1];
+                    queryValues = StringHelper.SplitString(lastQueryPart, "_");//取回头部参数
                 }
                 else
                 {
-                    tmpKey = StringHelper.SplitString(tmpStr, "_");//取回头部参数
+                    queryValues = StringHelper.SplitString(queryString, "_");//取回头部参数
                 }
                 //比对key值（页面跳转或传递参数的格式）数量和，取回头部参数的数量 是否相同来保证参数的正确性。
                 string[] arr = StringHelper.SplitString(keystr, ",");//截取keystr传进来的格式匹配地址中参数值；
                 //判断keystr，对应参数值是否与页面地址中参数值相匹配
-                if (tmpKey.Length == arr.Length)
+                if (queryValues.Length == arr.Length)
                 {
                     for (int i = 0; i < arr.Length; i++)
                     {
-                        pageMap.Add(arr[i], tmpKey[i]);//格式匹配
+                        pageMap.Add(arr[i], queryValues[i]);//格式匹配
                     }
                 }
                 else
@@ -180,32 +180,32 @@ namespace Common
         /// <date>2012/10/09</date>
         public static IDictionary getPagePath(string keystr)//取得传入参数
         {
-            string tmpStr = HttpContext.Current.Request.ServerVariables["Query_String"];
+            string queryString = HttpContext.Current.Request.ServerVariables["Query_String"];
 
             IDictionary pageMap = new Dictionary<string, string>();
 
-            if (!string.IsNullOrEmpty(tmpStr))
+            if (!string.IsNullOrEmpty(queryString))
             {
-                string[] tmpKey;
-                if (tmpStr.IndexOf('&') > 0)
+                string[] queryValues;
+                if (queryString.IndexOf('&') > 0)
                 {
-                    string[] tmp = StringHelper.SplitString(tmpStr, "&");//传入头部参数
-                    tmpKey = StringHelper.SplitString(tmp[1], "_");//传入头部参数
+                    string[] queryParts = StringHelper.SplitString(queryString, "&");//传入头部参数
+                    queryValues = StringHelper.SplitString(queryParts[1], "_");//传入头部参数
 
                 }
                 else
                 {
-                    tmpKey = StringHelper.SplitString(tmpStr, "_");
+                    queryValues = StringHelper.SplitString(queryString, "_");
                 }
 
                 string[] arr = StringHelper.SplitString(keystr, ",");
 
 
-                if (tmpKey.Length == arr.Length)
+                if (queryValues.Length == arr.Length)
                 {
                     for (int i = 0; i < arr.Length; i++)
                     {
-                        pageMap.Add(arr[i], tmpKey[i]);//格式匹配
+                        pageMap.Add(arr[i], queryValues[i]);//格式匹配
                     }
                 }
                 else
