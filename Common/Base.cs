@@ -51,15 +51,15 @@ namespace Common
         public string userScope()
         {
             Model.user u = Session["userinfo"] as Model.user;
-            if (u != null && u.usertype == 1)
+            if (u != null && u.usertype == UserType.business)
             {
                 return " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
             }
-            if (u != null && u.usertype == 2)
+            if (u != null && u.usertype == UserType.service)
             {
                 return " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
             }
-            if (u != null && u.usertype == 6)
+            if (u != null && u.usertype == UserType.manager)
             {
                 return " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }
