@@ -132,41 +132,41 @@ namespace SeldeVan.MMs.MMLib
 			}
 		}
 
-		private static void ToWriter(MMFile file, XmlTextWriter xr)
+		private static void ToWriter(MMFile file, XmlTextWriter xw)
 		{
 			// FromReader relies on this indented layout and on the text, audio, image order below.
-			xr.Formatting = Formatting.Indented;
-			xr.WriteStartDocument();
-			xr.WriteStartElement("mm");
-			xr.WriteElementString("subject", file.Subject);
+			xw.Formatting = Formatting.Indented;
+			xw.WriteStartDocument();
+			xw.WriteStartElement("mm");
+			xw.WriteElementString("subject", file.Subject);
 
 			foreach (MMFrame fr in file) 
 			{
-				xr.WriteStartElement("frame");
-				xr.WriteElementString("duration", fr.Duration.ToString());
+				xw.WriteStartElement("frame");
+				xw.WriteElementString("duration", fr.Duration.ToString());
 
-				xr.WriteStartElement("text");
+				xw.WriteStartElement("text");
 				// Mime is stored as its integer value, so renumbering the enum changes the meaning
 				// of existing files.
-				xr.WriteElementString("type", ((int)fr.Text.Type).ToString());
-				xr.WriteElementString("data", Convert.ToBase64String(fr.Text.Data));
-				xr.WriteEndElement();
+				xw.WriteElementString("type", ((int)fr.Text.Type).ToString());
+				xw.WriteElementString("data", Convert.ToBase64String(fr.Text.Data));
+				xw.WriteEndElement();
 
-				xr.WriteStartElement("audio");
-				xr.WriteElementString("type", ((int)fr.Audio.Type).ToString());
-				xr.WriteElementString("data", Convert.ToBase64String(fr.Audio.Data));
-				xr.WriteEndElement();
+				xw.WriteStartElement("audio");
+				xw.WriteElementString("type", ((int)fr.Audio.Type).ToString());
+				xw.WriteElementString("data", Convert.ToBase64String(fr.Audio.Data));
+				xw.WriteEndElement();
 
-				xr.WriteStartElement("image");
-				xr.WriteElementString("type", ((int)fr.Image.Type).ToString());
-				xr.WriteElementString("data", Convert.ToBase64String(fr.Image.Data));
-				xr.WriteEndElement();
+				xw.WriteStartElement("image");
+				xw.WriteElementString("type", ((int)fr.Image.Type).ToString());
+				xw.WriteElementString("data", Convert.ToBase64String(fr.Image.Data));
+				xw.WriteEndElement();
 
-				xr.WriteEndElement();
+				xw.WriteEndElement();
 			}
 
-			xr.WriteEndElement();
-			xr.WriteEndDocument();
+			xw.WriteEndElement();
+			xw.WriteEndDocument();
 		}
 
 		private static MMFile InternalRead(string filePath)
@@ -181,55 +181,55 @@ namespace SeldeVan.MMs.MMLib
 			return f;
 		}
 
-		private static void FromReader(MMFile file, XmlTextReader sr)
+		private static void FromReader(MMFile file, XmlTextReader xr)
 		{
 			// A null resolver stops external references in the document from being fetched.
-			sr.XmlResolver = null;
-			sr.ReadStartElement("mm");
-			file.Subject = sr.ReadElementString("subject");
+			xr.XmlResolver = null;
+			xr.ReadStartElement("mm");
+			file.Subject = xr.ReadElementString("subject");
 
 			// Each Read() steps over the single whitespace node that indented output leaves
 			// between elements. It reaches the next frame or the closing mm, which ends the loop,
 			// so empty frame lists are fine.
-			while(sr.Read() && sr.Name == "frame")
+			while(xr.Read() && xr.Name == "frame")
 			{
-				sr.ReadStartElement("frame");
+				xr.ReadStartElement("frame");
 
 				MMFrame f = new MMFrame();
 				
-				if (sr.Read())
-					f.Duration = sr.ReadElementContentAsInt("duration", sr.NamespaceURI);
+				if (xr.Read())
+					f.Duration = xr.ReadElementContentAsInt("duration", xr.NamespaceURI);
 
 				// The Read() consumes a node even when the name does not match, so a missing
 				// element shifts the rest of the frame.
-				if (sr.Read() && sr.Name == "text")
+				if (xr.Read() && xr.Name == "text")
 				{
-					sr.ReadStartElement("text");
-					f.Text.Type = (Mime)Convert.ToInt32(sr.ReadElementString("type"));
-					f.Text.Data = Convert.FromBase64String(sr.ReadElementString("data"));
-					sr.ReadEndElement();
+					xr.ReadStartElement("text");
+					f.Text.Type = (Mime)Convert.ToInt32(xr.ReadElementString("type"));
+					f.Text.Data = Convert.FromBase64String(xr.ReadElementString("data"));
+					xr.ReadEndElement();
 				}
-				if (sr.Read() && sr.Name == "audio")
+				if (xr.Read() && xr.Name == "audio")
 				{
-					sr.ReadStartElement("audio");
-					f.Audio.Type = (Mime)Convert.ToInt32(sr.ReadElementString("type"));
-					f.Audio.Data = Convert.FromBase64String(sr.ReadElementString("data"));
-					sr.ReadEndElement();
+					xr.ReadStartElement("audio");
+					f.Audio.Type = (Mime)Convert.ToInt32(xr.ReadElementString("type"));
+					f.Audio.Data = Convert.FromBase64String(xr.ReadElementString("data"));
+					xr.ReadEndElement();
 				}
-				if (sr.Read() && sr.Name == "image")
+				if (xr.Read() && xr.Name == "image")
 				{
-					sr.ReadStartElement("image");
-					f.Image.Type = (Mime)Convert.ToInt32(sr.ReadElementString("type"));
-					f.Image.Data = Convert.FromBase64String(sr.ReadElementString("data"));
-					sr.ReadEndElement();
+					xr.ReadStartElement("image");
+					f.Image.Type = (Mime)Convert.ToInt32(xr.ReadElementString("type"));
+					f.Image.Data = Convert.FromBase64String(xr.ReadElementString("data"));
+					xr.ReadEndElement();
 				}
 
-				sr.ReadEndElement();
+				xr.ReadEndElement();
 
 				file.AddFrame(f);
 			}
 
-			sr.ReadEndElement();
+			xr.ReadEndElement();
 		}
 
 		#endregion
