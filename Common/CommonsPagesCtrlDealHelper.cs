@@ -46,7 +46,7 @@ namespace Common
                 // With firstLength 70, restlength is 67. A contentLength of 150 gives
                 // Ceiling(150/67) = 3, returning 3 × phonelength. Content up to 70 returns
                 // phonelength alone.
-                mobilenum = Convert.ToInt32(Math.Ceiling((double)contentLength / (double)restlength)) * phonelength;//计算条数
+                mobilenum = Convert.ToInt32(Math.Ceiling((double)contentLength / restlength)) * phonelength;//计算条数
             }
             return mobilenum;
         }

@@ -45,7 +45,6 @@ namespace Common
                 smtpClient.Credentials = new NetworkCredential("alerts@mail.example", "SMTP_PASSWORD_PLACEHOLDER");//邮箱的用户名和密码
                 smtpClient.Port = 25;//端口号
                 smtpClient.Host = "smtp.exmail.qq.com";
-                object userState = msg;
                 // If no entry passed validation, To is empty and Send throws; the catch below
                 // handles that.
                 smtpClient.Send(msg);
