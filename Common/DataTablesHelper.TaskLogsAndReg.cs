@@ -21,7 +21,7 @@ namespace Common
         {
             // Stays null when the row is null, so callers get null back with nothing logged. Once
             // the object is created, any later failure still returns it half-filled.
-            taskuserinterface dbstatus = null;
+            taskuserinterface taskUserInterface = null;
             try
             {
                 // A null row is the only input that yields null from this method. A row missing
@@ -29,7 +29,7 @@ namespace Common
                 // up to that point.
                 if (rows != null)
                 {
-                    dbstatus = new taskuserinterface();
+                    taskUserInterface = new taskuserinterface();
 
                     // A database NULL arrives as DBNull, whose ToString() is the empty string, so
                     // this test skips NULL columns and the property keeps its default.
@@ -38,90 +38,90 @@ namespace Common
                         // int.Parse uses the current culture and rejects decimals such as "3.0" or
                         // values over Int32.MaxValue. The resulting exception stops the mapping at
                         // this column.
-                        dbstatus.taskID = int.Parse(rows["taskID"].ToString());
+                        taskUserInterface.taskID = int.Parse(rows["taskID"].ToString());
                     }
 
                     if (rows["WeekIndex"].ToString() != "")
                     {
-                        dbstatus.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
+                        taskUserInterface.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
                     }
                     if (rows["interfaceID"].ToString() != "")
                     {
-                        dbstatus.interfaceID = int.Parse(rows["interfaceID"].ToString());
+                        taskUserInterface.interfaceID = int.Parse(rows["interfaceID"].ToString());
                     }
 
                     if (rows["userid"].ToString() != "")
                     {
-                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                        taskUserInterface.userid = int.Parse(rows["userid"].ToString());
                     }
                     // Copied without a check, so a NULL column becomes the empty string here
                     // rather than the property's default.
-                    dbstatus.taskName = rows["taskName"].ToString();
-                    dbstatus.msgContent = rows["msgContent"].ToString();
+                    taskUserInterface.taskName = rows["taskName"].ToString();
+                    taskUserInterface.msgContent = rows["msgContent"].ToString();
                     if (rows["msgCount"].ToString() != "")
                     {
-                        dbstatus.msgCount = int.Parse(rows["msgCount"].ToString());
+                        taskUserInterface.msgCount = int.Parse(rows["msgCount"].ToString());
                     }
                     if (rows["priority"].ToString() != "")
                     {
-                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                        taskUserInterface.priority = int.Parse(rows["priority"].ToString());
                     }
-                    dbstatus.remark = rows["remark"].ToString();
+                    taskUserInterface.remark = rows["remark"].ToString();
 
                     if (rows["status"].ToString() != "")
                     {
-                        dbstatus.status = int.Parse(rows["status"].ToString());
+                        taskUserInterface.status = int.Parse(rows["status"].ToString());
                     }
                     if (rows["currentIndex"].ToString() != "")
                     {
-                        dbstatus.currentIndex = int.Parse(rows["currentIndex"].ToString());
+                        taskUserInterface.currentIndex = int.Parse(rows["currentIndex"].ToString());
                     }
                     if (rows["parenttaskid"].ToString() != "")
                     {
-                        dbstatus.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
+                        taskUserInterface.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
                     }
 
                     // The start time stays text and is not parsed, so any format the column holds
                     // passes through unchanged.
                     if (rows["startTime"].ToString() != "")
                     {
-                        dbstatus.startTime = rows["startTime"].ToString();
+                        taskUserInterface.startTime = rows["startTime"].ToString();
                     }
-                    dbstatus.errorMsg = rows["errorMsg"].ToString();
+                    taskUserInterface.errorMsg = rows["errorMsg"].ToString();
 
                     if (rows["success"].ToString() != "")
                     {
-                        dbstatus.success = int.Parse(rows["success"].ToString());
+                        taskUserInterface.success = int.Parse(rows["success"].ToString());
                     }
 
                     // DateTime.Parse reads the text with the current culture, so the accepted date
                     // layout depends on the machine's regional settings.
                     if (rows["createTime"].ToString() != "")
                     {
-                        dbstatus.createTime = DateTime.Parse(rows["createTime"].ToString());
+                        taskUserInterface.createTime = DateTime.Parse(rows["createTime"].ToString());
                     }
 
                     // Guarded string fields keep their default on NULL, unlike taskName,
                     // msgContent, remark and errorMsg, which always become at least "".
                     if (rows["absolutepath"].ToString() != "")
                     {
-                        dbstatus.absolutepath = rows["absolutepath"].ToString();
+                        taskUserInterface.absolutepath = rows["absolutepath"].ToString();
                     }
                     if (rows["filepath"].ToString() != "")
                     {
-                        dbstatus.filepath = rows["filepath"].ToString();
+                        taskUserInterface.filepath = rows["filepath"].ToString();
                     }
                     if (rows["realname"].ToString() != "")
                     {
-                        dbstatus.realname = rows["realname"].ToString();
+                        taskUserInterface.realname = rows["realname"].ToString();
                     }
                     if (rows["company"].ToString() != "")
                     {
-                        dbstatus.company = rows["company"].ToString();
+                        taskUserInterface.company = rows["company"].ToString();
                     }
                     if (rows["interfaceName"].ToString() != "")
                     {
-                        dbstatus.interfaceName = rows["interfaceName"].ToString();
+                        taskUserInterface.interfaceName = rows["interfaceName"].ToString();
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace Common
             }
             // Returns null only for a null row. Otherwise it returns an object whose fields stop
             // at the first column that failed.
-            return dbstatus;
+            return taskUserInterface;
         }
         #endregion
 
@@ -151,105 +151,105 @@ namespace Common
         {
             // Same mapping as gettaskuserinterfaces2, plus the Mobiles column. The row must
             // therefore carry every column that method reads as well as Mobiles.
-            taskuserinterface dbstatus = null;
+            taskuserinterface taskUserInterface = null;
             try
             {
                 // A null row gives null without logging. Any other row gives an object, possibly
                 // partly filled.
                 if (rows != null)
                 {
-                    dbstatus = new taskuserinterface();
+                    taskUserInterface = new taskuserinterface();
 
                     // NULL columns read as "" through DBNull.ToString() and are skipped, leaving
                     // the property at its default.
                     if (rows["taskID"].ToString() != "")
                     {
-                        dbstatus.taskID = int.Parse(rows["taskID"].ToString());
+                        taskUserInterface.taskID = int.Parse(rows["taskID"].ToString());
                     }
 
                     if (rows["WeekIndex"].ToString() != "")
                     {
-                        dbstatus.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
+                        taskUserInterface.WeekIndex = int.Parse(rows["WeekIndex"].ToString());
                     }
                     if (rows["interfaceID"].ToString() != "")
                     {
-                        dbstatus.interfaceID = int.Parse(rows["interfaceID"].ToString());
+                        taskUserInterface.interfaceID = int.Parse(rows["interfaceID"].ToString());
                     }
 
                     if (rows["userid"].ToString() != "")
                     {
-                        dbstatus.userid = int.Parse(rows["userid"].ToString());
+                        taskUserInterface.userid = int.Parse(rows["userid"].ToString());
                     }
                     // Written unconditionally, so a NULL taskName or msgContent becomes "".
-                    dbstatus.taskName = rows["taskName"].ToString();
-                    dbstatus.msgContent = rows["msgContent"].ToString();
+                    taskUserInterface.taskName = rows["taskName"].ToString();
+                    taskUserInterface.msgContent = rows["msgContent"].ToString();
                     if (rows["msgCount"].ToString() != "")
                     {
-                        dbstatus.msgCount = int.Parse(rows["msgCount"].ToString());
+                        taskUserInterface.msgCount = int.Parse(rows["msgCount"].ToString());
                     }
                     if (rows["priority"].ToString() != "")
                     {
-                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                        taskUserInterface.priority = int.Parse(rows["priority"].ToString());
                     }
-                    dbstatus.remark = rows["remark"].ToString();
+                    taskUserInterface.remark = rows["remark"].ToString();
 
                     if (rows["status"].ToString() != "")
                     {
-                        dbstatus.status = int.Parse(rows["status"].ToString());
+                        taskUserInterface.status = int.Parse(rows["status"].ToString());
                     }
                     if (rows["currentIndex"].ToString() != "")
                     {
-                        dbstatus.currentIndex = int.Parse(rows["currentIndex"].ToString());
+                        taskUserInterface.currentIndex = int.Parse(rows["currentIndex"].ToString());
                     }
                     if (rows["parenttaskid"].ToString() != "")
                     {
-                        dbstatus.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
+                        taskUserInterface.parenttaskid = int.Parse(rows["parenttaskid"].ToString());
                     }
 
                     // Kept as text, not parsed into a date.
                     if (rows["startTime"].ToString() != "")
                     {
-                        dbstatus.startTime = rows["startTime"].ToString();
+                        taskUserInterface.startTime = rows["startTime"].ToString();
                     }
-                    dbstatus.errorMsg = rows["errorMsg"].ToString();
+                    taskUserInterface.errorMsg = rows["errorMsg"].ToString();
 
                     if (rows["success"].ToString() != "")
                     {
-                        dbstatus.success = int.Parse(rows["success"].ToString());
+                        taskUserInterface.success = int.Parse(rows["success"].ToString());
                     }
 
                     // Parsed with the current culture, so the date layout the column needs depends
                     // on the machine's regional settings.
                     if (rows["createTime"].ToString() != "")
                     {
-                        dbstatus.createTime = DateTime.Parse(rows["createTime"].ToString());
+                        taskUserInterface.createTime = DateTime.Parse(rows["createTime"].ToString());
                     }
 
                     if (rows["absolutepath"].ToString() != "")
                     {
-                        dbstatus.absolutepath = rows["absolutepath"].ToString();
+                        taskUserInterface.absolutepath = rows["absolutepath"].ToString();
                     }
                     if (rows["filepath"].ToString() != "")
                     {
-                        dbstatus.filepath = rows["filepath"].ToString();
+                        taskUserInterface.filepath = rows["filepath"].ToString();
                     }
                     if (rows["realname"].ToString() != "")
                     {
-                        dbstatus.realname = rows["realname"].ToString();
+                        taskUserInterface.realname = rows["realname"].ToString();
                     }
                     if (rows["company"].ToString() != "")
                     {
-                        dbstatus.company = rows["company"].ToString();
+                        taskUserInterface.company = rows["company"].ToString();
                     }
                     if (rows["interfaceName"].ToString() != "")
                     {
-                        dbstatus.interfaceName = rows["interfaceName"].ToString();
+                        taskUserInterface.interfaceName = rows["interfaceName"].ToString();
                     }
                     // The column is named Mobiles but lands in the singular mobile property. It is
                     // read last, so any earlier failure leaves mobile unset.
                     if (rows["Mobiles"].ToString() != "")
                     {
-                        dbstatus.mobile = rows["Mobiles"].ToString();
+                        taskUserInterface.mobile = rows["Mobiles"].ToString();
                     }
                 }
             }
@@ -262,7 +262,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getsubtasklogalls # {0} ", ex.ToString());
                 LogsHelper.Error(ex);
             }
-            return dbstatus;
+            return taskUserInterface;
         }
         #endregion
 
@@ -525,44 +525,44 @@ namespace Common
         public static TblSmsTaskResend getTblSmsTaskResendAlls(DataRow rows)
         {
             // Null only when the row is null.
-            TblSmsTaskResend dbstatus = null;
+            TblSmsTaskResend taskResend = null;
             try
             {
                 if (rows != null)
                 {
-                    dbstatus = new TblSmsTaskResend();
+                    taskResend = new TblSmsTaskResend();
 
 
 
                     if (rows["id"].ToString() != "")
                     {
-                        dbstatus.id = int.Parse(rows["id"].ToString());
+                        taskResend.id = int.Parse(rows["id"].ToString());
                     }
                     if (rows["TaskID"].ToString() != "")
                     {
-                        dbstatus.TaskID = int.Parse(rows["TaskID"].ToString());
+                        taskResend.TaskID = int.Parse(rows["TaskID"].ToString());
                     }
                     // Mobiles is copied as one string. Any list inside it is not split here.
                     if (rows["Mobiles"].ToString() != "")
                     {
-                        dbstatus.Mobiles = rows["Mobiles"].ToString();
+                        taskResend.Mobiles = rows["Mobiles"].ToString();
                     }
                     if (rows["status"].ToString() != "")
                     {
-                        dbstatus.status = int.Parse(rows["status"].ToString());
+                        taskResend.status = int.Parse(rows["status"].ToString());
                     }
                     if (rows["UserID"].ToString() != "")
                     {
-                        dbstatus.UserID = int.Parse(rows["UserID"].ToString());
+                        taskResend.UserID = int.Parse(rows["UserID"].ToString());
                     }
                     // CreateTime stays as text.
                     if (rows["CreateTime"].ToString() != "")
                     {
-                        dbstatus.CreateTime = rows["CreateTime"].ToString();
+                        taskResend.CreateTime = rows["CreateTime"].ToString();
                     }
                     if (rows["isdeals"].ToString() != "")
                     {
-                        dbstatus.isdeals = int.Parse(rows["isdeals"].ToString());
+                        taskResend.isdeals = int.Parse(rows["isdeals"].ToString());
                     }
 
                 }
@@ -575,7 +575,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getTblSmsTaskResendAlls # {0} ", ex.ToString());
                 LogsHelper.Error(ex);
             }
-            return dbstatus;
+            return taskResend;
         }
         #endregion
 
@@ -589,301 +589,301 @@ namespace Common
         {
             // Null only when the row is null. With around forty columns read, a single missing or
             // malformed one stops the mapping at that point.
-            reg dbstatus = null;
+            reg regModel = null;
             try
             {
                 if (rows != null)
                 {
-                    dbstatus = new reg();
+                    regModel = new reg();
 
                     // Text settings are copied only when non-empty.
                     if (rows["regvalicode"].ToString() != "")
                     {
-                        dbstatus.regvalicode = rows["regvalicode"].ToString();
+                        regModel.regvalicode = rows["regvalicode"].ToString();
                     }
                     if (rows["sendusedmsg"].ToString() != "")
                     {
-                        dbstatus.sendusedmsg = rows["sendusedmsg"].ToString();
+                        regModel.sendusedmsg = rows["sendusedmsg"].ToString();
                     }
                     if (rows["sendregsmsg"].ToString() != "")
                     {
-                        dbstatus.sendregsmsg = rows["sendregsmsg"].ToString();
+                        regModel.sendregsmsg = rows["sendregsmsg"].ToString();
                     }
                     if (rows["isopen"].ToString() != "")
                     {
-                        dbstatus.isopen = int.Parse(rows["isopen"].ToString());
+                        regModel.isopen = int.Parse(rows["isopen"].ToString());
                     }
                     if (rows["useip"].ToString() != "")
                     {
-                        dbstatus.useip = int.Parse(rows["useip"].ToString());
+                        regModel.useip = int.Parse(rows["useip"].ToString());
                     }
                     if (rows["usephone"].ToString() != "")
                     {
-                        dbstatus.usephone = int.Parse(rows["usephone"].ToString());
+                        regModel.usephone = int.Parse(rows["usephone"].ToString());
                     }
                     if (rows["point"].ToString() != "")
                     {
-                        dbstatus.point = int.Parse(rows["point"].ToString());
+                        regModel.point = int.Parse(rows["point"].ToString());
                     }
                     // The price column is parsed as an int, so a fractional value such as "0.05"
                     // throws here and every later setting stays at its default.
                     if (rows["price"].ToString() != "")
                     {
-                        dbstatus.price = int.Parse(rows["price"].ToString());
+                        regModel.price = int.Parse(rows["price"].ToString());
                     }
                     if (rows["price"].ToString() != "")
                     {
-                        dbstatus.price = int.Parse(rows["price"].ToString());
+                        regModel.price = int.Parse(rows["price"].ToString());
                     }
                     if (rows["parentuserid"].ToString() != "")
                     {
-                        dbstatus.parentuserid = int.Parse(rows["parentuserid"].ToString());
+                        regModel.parentuserid = int.Parse(rows["parentuserid"].ToString());
                     }
 
                     if (rows["payinfo"].ToString() != "")
                     {
-                        dbstatus.payinfo = int.Parse(rows["payinfo"].ToString());
+                        regModel.payinfo = int.Parse(rows["payinfo"].ToString());
                     }
                     if (rows["iscall"].ToString() != "")
                     {
-                        dbstatus.iscall = int.Parse(rows["iscall"].ToString());
+                        regModel.iscall = int.Parse(rows["iscall"].ToString());
                     }
                     if (rows["islongsms"].ToString() != "")
                     {
-                        dbstatus.islongsms = int.Parse(rows["islongsms"].ToString());
+                        regModel.islongsms = int.Parse(rows["islongsms"].ToString());
                     }
                     if (rows["issub"].ToString() != "")
                     {
-                        dbstatus.issub = int.Parse(rows["issub"].ToString());
+                        regModel.issub = int.Parse(rows["issub"].ToString());
                     }
                     if (rows["charge"].ToString() != "")
                     {
-                        dbstatus.charge = int.Parse(rows["charge"].ToString());
+                        regModel.charge = int.Parse(rows["charge"].ToString());
                     }
                     if (rows["isstatus"].ToString() != "")
                     {
-                        dbstatus.isstatus = int.Parse(rows["isstatus"].ToString());
+                        regModel.isstatus = int.Parse(rows["isstatus"].ToString());
                     }
                     if (rows["isdownload"].ToString() != "")
                     {
-                        dbstatus.isdownload = int.Parse(rows["isdownload"].ToString());
+                        regModel.isdownload = int.Parse(rows["isdownload"].ToString());
                     }
                     if (rows["isauto"].ToString() != "")
                     {
-                        dbstatus.isauto = int.Parse(rows["isauto"].ToString());
+                        regModel.isauto = int.Parse(rows["isauto"].ToString());
                     }
                     if (rows["deduct"].ToString() != "")
                     {
-                        dbstatus.deduct = int.Parse(rows["deduct"].ToString());
+                        regModel.deduct = int.Parse(rows["deduct"].ToString());
                     }
                     if (rows["smslong"].ToString() != "")
                     {
-                        dbstatus.smslong = int.Parse(rows["smslong"].ToString());
+                        regModel.smslong = int.Parse(rows["smslong"].ToString());
                     }
                     if (rows["usertype"].ToString() != "")
                     {
-                        dbstatus.usertype = int.Parse(rows["usertype"].ToString());
+                        regModel.usertype = int.Parse(rows["usertype"].ToString());
                     }
                     if (rows["mmspoint"].ToString() != "")
                     {
-                        dbstatus.mmspoint = int.Parse(rows["mmspoint"].ToString());
+                        regModel.mmspoint = int.Parse(rows["mmspoint"].ToString());
                     }
                     if (rows["ismms"].ToString() != "")
                     {
-                        dbstatus.ismms = int.Parse(rows["ismms"].ToString());
+                        regModel.ismms = int.Parse(rows["ismms"].ToString());
                     }
 
                     if (rows["businessuserid"].ToString() != "")
                     {
-                        dbstatus.businessuserid = int.Parse(rows["businessuserid"].ToString());
+                        regModel.businessuserid = int.Parse(rows["businessuserid"].ToString());
                     }
                     if (rows["financialuserid"].ToString() != "")
                     {
-                        dbstatus.financialuserid = int.Parse(rows["financialuserid"].ToString());
+                        regModel.financialuserid = int.Parse(rows["financialuserid"].ToString());
                     }
                     if (rows["serviceuserid"].ToString() != "")
                     {
-                        dbstatus.serviceuserid = int.Parse(rows["serviceuserid"].ToString());
+                        regModel.serviceuserid = int.Parse(rows["serviceuserid"].ToString());
                     }
                     if (rows["isaudit"].ToString() != "")
                     {
-                        dbstatus.isaudit = int.Parse(rows["isaudit"].ToString());
+                        regModel.isaudit = int.Parse(rows["isaudit"].ToString());
                     }
                     if (rows["isalarm"].ToString() != "")
                     {
-                        dbstatus.isalarm = int.Parse(rows["isalarm"].ToString());
+                        regModel.isalarm = int.Parse(rows["isalarm"].ToString());
                     }
                     if (rows["isshowinterface"].ToString() != "")
                     {
-                        dbstatus.isshowinterface = int.Parse(rows["isshowinterface"].ToString());
+                        regModel.isshowinterface = int.Parse(rows["isshowinterface"].ToString());
                     }
                     if (rows["isrestore"].ToString() != "")
                     {
-                        dbstatus.isrestore = int.Parse(rows["isrestore"].ToString());
+                        regModel.isrestore = int.Parse(rows["isrestore"].ToString());
                     }
                     if (rows["subpackage"].ToString() != "")
                     {
-                        dbstatus.subpackage = int.Parse(rows["subpackage"].ToString());
+                        regModel.subpackage = int.Parse(rows["subpackage"].ToString());
                     }
                     if (rows["isuse"].ToString() != "")
                     {
-                        dbstatus.isuse = int.Parse(rows["isuse"].ToString());
+                        regModel.isuse = int.Parse(rows["isuse"].ToString());
                     }
                     if (rows["isaccumulate"].ToString() != "")
                     {
-                        dbstatus.isaccumulate = int.Parse(rows["isaccumulate"].ToString());
+                        regModel.isaccumulate = int.Parse(rows["isaccumulate"].ToString());
                     }
                     if (rows["accumulate"].ToString() != "")
                     {
-                        dbstatus.accumulate = int.Parse(rows["accumulate"].ToString());
+                        regModel.accumulate = int.Parse(rows["accumulate"].ToString());
                     }
                     if (rows["previoustime"].ToString() != "")
                     {
-                        dbstatus.previoustime = int.Parse(rows["previoustime"].ToString());
+                        regModel.previoustime = int.Parse(rows["previoustime"].ToString());
                     }
                     if (rows["auditnum"].ToString() != "")
                     {
-                        dbstatus.auditnum = int.Parse(rows["auditnum"].ToString());
+                        regModel.auditnum = int.Parse(rows["auditnum"].ToString());
                     }
                     if (rows["isreissue"].ToString() != "")
                     {
-                        dbstatus.isreissue = int.Parse(rows["isreissue"].ToString());
+                        regModel.isreissue = int.Parse(rows["isreissue"].ToString());
                     }
                     if (rows["manageruserid"].ToString() != "")
                     {
-                        dbstatus.manageruserid = int.Parse(rows["manageruserid"].ToString());
+                        regModel.manageruserid = int.Parse(rows["manageruserid"].ToString());
                     }
                     if (rows["priority"].ToString() != "")
                     {
-                        dbstatus.priority = int.Parse(rows["priority"].ToString());
+                        regModel.priority = int.Parse(rows["priority"].ToString());
                     }
 
                     if (rows["isresend"].ToString() != "")
                     {
-                        dbstatus.isresend = int.Parse(rows["isresend"].ToString());
+                        regModel.isresend = int.Parse(rows["isresend"].ToString());
                     }
                     if (rows["deductstart"].ToString() != "")
                     {
-                        dbstatus.deductstart = int.Parse(rows["deductstart"].ToString());
+                        regModel.deductstart = int.Parse(rows["deductstart"].ToString());
                     }
                     if (rows["interfaceGroupId"].ToString() != "")
                     {
-                        dbstatus.interfaceGroupId = int.Parse(rows["interfaceGroupId"].ToString());
+                        regModel.interfaceGroupId = int.Parse(rows["interfaceGroupId"].ToString());
                     }
                     if (rows["interfaceMMSGroupId"].ToString() != "")
                     {
-                        dbstatus.interfaceMMSGroupId = int.Parse(rows["interfaceMMSGroupId"].ToString());
+                        regModel.interfaceMMSGroupId = int.Parse(rows["interfaceMMSGroupId"].ToString());
                     }
                     if (rows["sendForceSign"].ToString() != "")
                     {
-                        dbstatus.sendForceSign = int.Parse(rows["sendForceSign"].ToString());
+                        regModel.sendForceSign = int.Parse(rows["sendForceSign"].ToString());
                     }
                     // Written unconditionally, so NULL becomes "".
-                    dbstatus.forceSign = rows["forceSign"].ToString();
-                    dbstatus.regmsg = rows["regmsg"].ToString();
+                    regModel.forceSign = rows["forceSign"].ToString();
+                    regModel.regmsg = rows["regmsg"].ToString();
                     // From here each flag gets an explicit value when the column is NULL, instead
                     // of keeping the property default.
                     if (rows["iscollectwhite"].ToString() != "")
                     {
                         // Convert.ToInt32 on a non-null string parses the same way as int.Parse.
-                        dbstatus.iscollectwhite = Convert.ToInt32(rows["iscollectwhite"].ToString());
+                        regModel.iscollectwhite = Convert.ToInt32(rows["iscollectwhite"].ToString());
                     }
                     else
                     {
                         // A NULL iscollectwhite or isusewhite means 0.
-                        dbstatus.iscollectwhite = 0;
+                        regModel.iscollectwhite = 0;
                     }
                     if (rows["isusewhite"].ToString() != "")
                     {
-                        dbstatus.isusewhite = Convert.ToInt32(rows["isusewhite"].ToString());
+                        regModel.isusewhite = Convert.ToInt32(rows["isusewhite"].ToString());
                     }
                     else
                     {
-                        dbstatus.isusewhite = 0;
+                        regModel.isusewhite = 0;
                     }
                     if (rows["isbtnfilter"].ToString() != "")
                     {
-                        dbstatus.isbtnfilter = Convert.ToInt32(rows["isbtnfilter"].ToString());
+                        regModel.isbtnfilter = Convert.ToInt32(rows["isbtnfilter"].ToString());
                     }
                     else
                     {
                         // A NULL filter, query or resource flag means 1, so a missing setting
                         // turns that option on rather than off.
-                        dbstatus.isbtnfilter = 1;
+                        regModel.isbtnfilter = 1;
                     }
                     if (rows["isbtnsecfilter"].ToString() != "")
                     {
-                        dbstatus.isbtnsecfilter = Convert.ToInt32(rows["isbtnsecfilter"].ToString());
+                        regModel.isbtnsecfilter = Convert.ToInt32(rows["isbtnsecfilter"].ToString());
                     }
                     else
                     {
-                        dbstatus.isbtnsecfilter = 1;
+                        regModel.isbtnsecfilter = 1;
                     }
                     if (rows["isbtnsame"].ToString() != "")
                     {
-                        dbstatus.isbtnsame = Convert.ToInt32(rows["isbtnsame"].ToString());
+                        regModel.isbtnsame = Convert.ToInt32(rows["isbtnsame"].ToString());
                     }
                     else
                     {
-                        dbstatus.isbtnsame = 1;
+                        regModel.isbtnsame = 1;
                     }
                     if (rows["isqueryphone"].ToString() != "")
                     {
-                        dbstatus.isqueryphone = Convert.ToInt32(rows["isqueryphone"].ToString());
+                        regModel.isqueryphone = Convert.ToInt32(rows["isqueryphone"].ToString());
 
                     }
                     else
                     {
-                        dbstatus.isqueryphone = 1;
+                        regModel.isqueryphone = 1;
                     }
                     if (rows["isqueryvoucher"].ToString() != "")
                     {
-                        dbstatus.isqueryvoucher = Convert.ToInt32(rows["isqueryvoucher"].ToString());
+                        regModel.isqueryvoucher = Convert.ToInt32(rows["isqueryvoucher"].ToString());
                     }
                     else
                     {
-                        dbstatus.isqueryvoucher = 1;
+                        regModel.isqueryvoucher = 1;
                     }
                     if (rows["isfileresource"].ToString() != "")
                     {
-                        dbstatus.isfileresource = Convert.ToInt32(rows["isfileresource"].ToString());
+                        regModel.isfileresource = Convert.ToInt32(rows["isfileresource"].ToString());
                     }
                     else
                     {
-                        dbstatus.isfileresource = 1;
+                        regModel.isfileresource = 1;
                     }
                     if (rows["isresource"].ToString() != "")
                     {
-                        dbstatus.isresource = Convert.ToInt32(rows["isresource"].ToString());
+                        regModel.isresource = Convert.ToInt32(rows["isresource"].ToString());
                     }
                     else
                     {
-                        dbstatus.isresource = 1;
+                        regModel.isresource = 1;
                     }
                     if (rows["isordersms"].ToString() != "")
                     {
-                        dbstatus.isordersms = Convert.ToInt32(rows["isordersms"].ToString());
+                        regModel.isordersms = Convert.ToInt32(rows["isordersms"].ToString());
                     }
                     else
                     {
-                        dbstatus.isordersms = 1;
+                        regModel.isordersms = 1;
                     }
                     if (rows["isrepeat"].ToString() != "")
                     {
-                        dbstatus.isrepeat = Convert.ToInt32(rows["isrepeat"].ToString());
+                        regModel.isrepeat = Convert.ToInt32(rows["isrepeat"].ToString());
                     }
                     else
                     {
-                        dbstatus.isrepeat = 1;
+                        regModel.isrepeat = 1;
                     }
                     // A NULL mobilemaxsend means 0.
                     if (rows["mobilemaxsend"].ToString() != "")
                     {
-                        dbstatus.mobilemaxsend = Convert.ToInt32(rows["mobilemaxsend"].ToString());
+                        regModel.mobilemaxsend = Convert.ToInt32(rows["mobilemaxsend"].ToString());
                     }
                     else
                     {
-                        dbstatus.mobilemaxsend = 0;
+                        regModel.mobilemaxsend = 0;
                     }
                 }
             }
@@ -897,7 +897,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getregalls # {0} ", ex.ToString());
                 LogsHelper.Error(ex);
             }
-            return dbstatus;
+            return regModel;
         }
         #endregion
 
@@ -910,40 +910,40 @@ namespace Common
         public static repeatmobiles getrepeatmobiles(DataRow rows)
         {
             // Null only when the row is null.
-            repeatmobiles dbstatus = null;
+            repeatmobiles repeatMobiles = null;
             try
             {
                 if (rows != null)
                 {
-                    dbstatus = new repeatmobiles();
+                    repeatMobiles = new repeatmobiles();
 
                     // The id is parsed without an empty check, so a NULL id throws at once. The
                     // caller then gets an object with no fields set.
-                    dbstatus.id = int.Parse(rows["id"].ToString());
+                    repeatMobiles.id = int.Parse(rows["id"].ToString());
                     // StatTime stays as text.
                     if (rows["StatTime"].ToString() != "")
                     {
-                        dbstatus.StatTime = rows["StatTime"].ToString();
+                        repeatMobiles.StatTime = rows["StatTime"].ToString();
                     }
 
 
                     if (rows["UserID"].ToString() != "")
                     {
-                        dbstatus.UserID = int.Parse(rows["UserID"].ToString());
+                        repeatMobiles.UserID = int.Parse(rows["UserID"].ToString());
                     }
                     if (rows["Count"].ToString() != "")
                     {
-                        dbstatus.Count = int.Parse(rows["Count"].ToString());
+                        repeatMobiles.Count = int.Parse(rows["Count"].ToString());
                     }
                     if (rows["mobiles"].ToString() != "")
                     {
-                        dbstatus.mobiles = rows["mobiles"].ToString();
+                        repeatMobiles.mobiles = rows["mobiles"].ToString();
                     }
                     // The phonenumber column is parsed as an int, so it fails on values beyond
                     // Int32.MaxValue.
                     if (rows["phonenumber"].ToString() != "")
                     {
-                        dbstatus.phonenumber = int.Parse(rows["phonenumber"].ToString());
+                        repeatMobiles.phonenumber = int.Parse(rows["phonenumber"].ToString());
                     }
 
                 }
@@ -956,7 +956,7 @@ namespace Common
                 LogsHelper.Error("DataTablesHelper # getrepeatmobiles # {0} ", ex.ToString());
                 LogsHelper.Error(ex);
             }
-            return dbstatus;
+            return repeatMobiles;
         }
         #endregion
 
