@@ -327,7 +327,7 @@ namespace Common
         {
             List<Dictionary<int, string>> list = new List<Dictionary<int, string>>();
             Dictionary<int, string> dic = new Dictionary<int, string>();
-            int colmC = 0;
+            int columnIndex = 0;
 
             using (FileStream stream = System.IO.File.OpenRead(filePath))
             {
@@ -340,13 +340,13 @@ namespace Common
                     int cellCount = headerRow.LastCellNum;
                     int rowCount = sheet.LastRowNum;
                     dic = new Dictionary<int, string>();
-                    colmC = 0;
+                    columnIndex = 0;
                     for (int j = headerRow.FirstCellNum; j < cellCount; j++)
                     {
                         //这行必须要有，否则读取DataTable第j列时会抛错 "Header cell must be string type" 
                         headerRow.GetCell(j).SetCellType(NPOI.SS.UserModel.CellType.String);
-                        dic[colmC] = headerRow.GetCell(j).StringCellValue;
-                        colmC++;
+                        dic[columnIndex] = headerRow.GetCell(j).StringCellValue;
+                        columnIndex++;
                     }
 
                     list.Add(dic);
@@ -358,18 +358,18 @@ namespace Common
                         if (row != null)
                         {
                             dic = new Dictionary<int, string>();
-                            colmC = 0;
+                            columnIndex = 0;
                             for (int j = row.FirstCellNum; j < row.LastCellNum; j++)
                             {
                                 if (row.GetCell(j) != null)
                                 {
-                                    dic[colmC] = row.GetCell(j).StringCellValue.Trim();
+                                    dic[columnIndex] = row.GetCell(j).StringCellValue.Trim();
                                 }
                                 else 
                                 {
-                                    dic[colmC] = "";
+                                    dic[columnIndex] = "";
                                 }
-                                colmC++;
+                                columnIndex++;
 
                                 
                             }
@@ -394,7 +394,7 @@ namespace Common
         {
             List<Dictionary<int, string>> list = new List<Dictionary<int, string>>();
             Dictionary<int, string> dic = new Dictionary<int, string>();
-            int colmC = 0;
+            int columnIndex = 0;
 
             using (FileStream stream = System.IO.File.OpenRead(filePath))
             {
@@ -413,32 +413,32 @@ namespace Common
                             //获取总行数
                             int rowCount = dim.End.Row;
                             dic = new Dictionary<int, string>();
-                            colmC = 0;
+                            columnIndex = 0;
                             object cellStr;
                             for (int j = 1; j <= colCount; j++)
                             {
                                 cellStr = ((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[1, j])).Value;
                                 if (cellStr != null)
-                                    dic[colmC] = cellStr.ToString().Trim();
+                                    dic[columnIndex] = cellStr.ToString().Trim();
                                 else 
-                                    dic[colmC] = "";
-                                colmC++;
+                                    dic[columnIndex] = "";
+                                columnIndex++;
                             }
                             list.Add(dic);
 
                             for (int i = 1; i <= rowCount; i++)
                             {
                                 dic = new Dictionary<int, string>();
-                                colmC = 0;
+                                columnIndex = 0;
                                
                                 for (ushort j = 1; j <= colCount; j++)
                                 {
                                     cellStr = ((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[i, j])).Value;
                                     if (cellStr != null)
-                                        dic[colmC] = cellStr.ToString().Trim();
+                                        dic[columnIndex] = cellStr.ToString().Trim();
                                     else
-                                        dic[colmC] = "";
-                                    colmC++;
+                                        dic[columnIndex] = "";
+                                    columnIndex++;
                                 }
                                 list.Add(dic);
                             }
@@ -476,7 +476,7 @@ namespace Common
         {
             List<Dictionary<int, string>> list = new List<Dictionary<int, string>>();
             Dictionary<int, string> dic = new Dictionary<int, string>();
-            int colmC = 0;
+            int columnIndex = 0;
 
             using (FileStream stream = System.IO.File.OpenRead(filePath))
             {
@@ -496,18 +496,18 @@ namespace Common
                         if (row != null)
                         {
                             dic = new Dictionary<int, string>();
-                            colmC = 0;
+                            columnIndex = 0;
                             for (int j = row.FirstCellNum; j < row.LastCellNum; j++)
                             {
                                 if (row.GetCell(j) != null)
                                 {
-                                    dic[colmC] = row.GetCell(j).ToString().Trim(); 
+                                    dic[columnIndex] = row.GetCell(j).ToString().Trim(); 
                                 }
                                 else
                                 {
-                                    dic[colmC] = "";
+                                    dic[columnIndex] = "";
                                 }
-                                colmC++;
+                                columnIndex++;
 
 
                             }
@@ -532,7 +532,7 @@ namespace Common
         {
             List<Dictionary<int, string>> list = new List<Dictionary<int, string>>();
             Dictionary<int, string> dic = new Dictionary<int, string>();
-            int colmC = 0;
+            int columnIndex = 0;
 
             using (FileStream stream = System.IO.File.OpenRead(filePath))
             {
@@ -551,32 +551,32 @@ namespace Common
                             //获取总行数
                             int rowCount = dim.End.Row;
                             dic = new Dictionary<int, string>();
-                            colmC = 0;
+                            columnIndex = 0;
                             object cellStr;
                             for (int j = 1; j <= colCount; j++)
                             {
                                 cellStr = ((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[1, j])).Value;
                                 if (cellStr != null)
-                                    dic[colmC] = cellStr.ToString().Trim();
+                                    dic[columnIndex] = cellStr.ToString().Trim();
                                 else
-                                    dic[colmC] = "";
-                                colmC++;
+                                    dic[columnIndex] = "";
+                                columnIndex++;
                             }
                             list.Add(dic);
 
                             for (int i = 2; i <= rowCount; i++)
                             {
                                 dic = new Dictionary<int, string>();
-                                colmC = 0;
+                                columnIndex = 0;
 
                                 for (ushort j = 1; j <= colCount; j++)
                                 {
                                     cellStr = ((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[i, j])).Value;
                                     if (cellStr != null)
-                                        dic[colmC] = cellStr.ToString().Trim();
+                                        dic[columnIndex] = cellStr.ToString().Trim();
                                     else
-                                        dic[colmC] = "";
-                                    colmC++;
+                                        dic[columnIndex] = "";
+                                    columnIndex++;
                                 }
                                 list.Add(dic);
                             }
