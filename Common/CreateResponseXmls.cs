@@ -323,19 +323,19 @@ namespace Common
                 bufdel.Append("delete ").Append(table).Append(" where id in(-1");
                 foreach (tempstatus oneitem in statuslist)
                 {
-                    int tmpstatus = oneitem.status;
+                    int reportStatus = oneitem.status;
                     // Clients only ever see two codes: 10 stays 10, and every other status
                     // (including 0 or a negative value) becomes 20. Example: 10 stays 10, while 11
                     // or 30 become 20.
-                    if (tmpstatus != 10)
+                    if (reportStatus != 10)
                     {
-                        tmpstatus = 20;
+                        reportStatus = 20;
                     }
                     bufxml.Append("<statusbox>\n ");
                     // Mobile and taskid are appended as they are, without escaping.
                     bufxml.Append("<mobile>").Append(oneitem.mobile).Append("</mobile>\n ");
                     bufxml.Append("<taskid>").Append(oneitem.taskid).Append("</taskid>\n ");
-                    bufxml.Append("<status>").Append(tmpstatus).Append("</status>\n ");
+                    bufxml.Append("<status>").Append(reportStatus).Append("</status>\n ");
                     bufxml.Append("<receivetime>").Append(oneitem.ReportTime).Append("</receivetime>\n ");
                     // ErrorCode and Extno go through XmlFilter, which trims them; a null value
                     // gives an empty element.
@@ -361,24 +361,24 @@ namespace Common
         {
             StringBuilder bufxml = new StringBuilder();
             bufxml.Append("<?xml version=\"1.0\" encoding=\"utf-8\" ?><returnsms>\n ");
-            int tmpstatus = 10;
+            int reportStatus = 10;
             string errorcode = "";
             // Builds 4000 boxes: i runs from 1 to 4000. Boxes 1 to 2000 carry status 10 with OK,
             // and boxes 2001 to 4000 carry status 20 with UNDLV.
             for (int i = 1; i < 4001; i++)
             {
 
-                tmpstatus = 10;
+                reportStatus = 10;
                 errorcode = "OK";
                 if (i > 2000)
                 {
-                    tmpstatus = 20;
+                    reportStatus = 20;
                     errorcode = "UNDLV";
                 }
                 bufxml.Append("<statusbox>\n ");
                 bufxml.Append("<mobile>").Append("13900000002").Append("</mobile>\n ");
                 bufxml.Append("<taskid>").Append("23658").Append("</taskid>\n ");
-                bufxml.Append("<status>").Append(tmpstatus).Append("</status>\n ");
+                bufxml.Append("<status>").Append(reportStatus).Append("</status>\n ");
                 bufxml.Append("<receivetime>").Append("2005-05-05 05:05:05").Append("</receivetime>\n ");
                 bufxml.Append("<errorcode>").Append(errorcode).Append("</errorcode>\n ");
                 bufxml.Append("<extno>").Append("").Append("</extno>\n ");
