@@ -191,22 +191,22 @@ public class _statustask : Common.Base
         StringBuilder sb11 = new StringBuilder();
         sb.Append(" 1=1 ");
         sb11.Append(" 1=1 ");
-        if (u.usertype == 1 )
+        if (u.usertype == Common.UserType.business )
         {
             sb.Append(" and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");
             sb11.Append(" and userid in (select userid from tbl_user where businessuserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");
         }
-        if (u.usertype != 3 )
+        if (u.usertype != Common.UserType.finance )
         {
 
-            if (u.usertype == 2 )
+            if (u.usertype == Common.UserType.service )
             {
 
                 sb.Append(" and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");
                 sb11.Append(" and userid in (select userid from tbl_user where serviceuserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");
             }
 
-            else if (u.usertype == 6)
+            else if (u.usertype == Common.UserType.manager)
             {
                 sb.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");
                 sb11.Append(" and userid in (select userid from tbl_user where manageruserid=").Append(u.userid).Append(" or userid=" + u.userid + ")");

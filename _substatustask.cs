@@ -269,19 +269,19 @@ public class _substatustask : Common.Base, IRequiresSessionState
         }
         
         string where = " 1=1 ";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -313,19 +313,19 @@ public class _substatustask : Common.Base, IRequiresSessionState
 
         string where = " 1=1 ";
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             where += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -102,17 +102,17 @@ public class _subusercount :Base, IRequiresSessionState
         
         // Types 1, 3, 2 and 6 limit rows to users whose businessuserid, financialuserid,
         // serviceuserid or manageruserid equals this account; any other type adds no limit.
-        if (u.usertype == 1)  //短信网关客户
+        if (u.usertype == UserType.business)  //短信网关客户
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)  //财务
+        else if (u.usertype == UserType.finance)  //财务
         {
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         starttime = Request["starttime"];
         endtime = Request["endtime"];

@@ -169,19 +169,19 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
         String str = "";
         String where = " 1=1 and isdelete=0 and usertype=4 ";
         int n1 = 0;
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where = where + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             where = where + " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             where = where + " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             where = where + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -130,21 +130,21 @@ public partial class _blackuser : Base, IRequiresSessionState
             strWhere += " and userid in (select userid from tbl_user where company = '" + Company.Replace("'", "''") + "')";
         }
 
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
 
             strWhere = strWhere + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             strWhere = strWhere + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             strWhere = strWhere + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

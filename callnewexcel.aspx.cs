@@ -156,17 +156,17 @@ public partial class excel_callnewexcel : Common.Base
         string cmdText = " 1=1 ";
 
         //根据不同用户级别查看对应信息
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
             cmdText = cmdText + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             cmdText = cmdText + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             cmdText = cmdText + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -73,18 +73,18 @@ public partial class _calltask : Base, System.Web.SessionState.IRequiresSessionS
 
         //设置账号搜索范围
         UserBLL bll = new UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             whereStr += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             whereStr += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             whereStr += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -119,18 +119,18 @@ public class calltasknew : Base
         int oldPageIndex = 0;
         //如果不是管理员，根据当前用户的userid组装条件
         #region 获取顶级用户
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

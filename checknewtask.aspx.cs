@@ -72,19 +72,19 @@ public partial class _checknewtask : Common.Base
         strWhere.Append(" isaudit=0 and StarTtime<=GETDATE() ");
         // Each staff type is matched to its own link column on tbl_user. Any other type adds no
         // user filter, so pending tasks of all customers are counted.
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where businessuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where financialuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where manageruserid=" + u.userid + ") ");
         }
@@ -102,19 +102,19 @@ public partial class _checknewtask : Common.Base
 
         // Only unaudited tasks with status 0, 6, 7 or 8 count as awaiting approval.
         strWhere.Append(" isaudit=0 and CreateTime<=GETDATE() and status in(0,6,7,8) ");
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where businessuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where financialuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where manageruserid=" + u.userid + ") ");
         }
@@ -129,19 +129,19 @@ public partial class _checknewtask : Common.Base
     {
         StringBuilder strWhere = new StringBuilder();
         strWhere.Append(" isaudit=0 and CreateTime<=GETDATE() and status in(0,6,7,8) ");
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where businessuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where financialuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ") ");
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strWhere.Append(" and userid in(select userid from tbl_user where manageruserid=" + u.userid + ") ");
         }

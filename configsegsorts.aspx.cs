@@ -138,19 +138,19 @@ public partial class _configsegsorts : Base
             strWhere = strWhere + " and userid in (select userid from tbl_user where company = '" + SqlText(this.Company) + "')";
 
         }
-        if (this.u.usertype == 1)
+        if (this.u.usertype == UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + this.u.userid + ")";
 
         }
-        else if (this.u.usertype == 3)
+        else if (this.u.usertype == UserType.finance)
         {
         }
-        else if (this.u.usertype == 2)
+        else if (this.u.usertype == UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 6)
+        else if (this.u.usertype == UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + this.u.userid + ")";
         }
@@ -244,15 +244,15 @@ public partial class _configsegsorts : Base
         new BLL.LogBLL().Add(log);
         string safeIds = SafeIdList(id);
         string scope = "";
-        if (this.u.usertype == 1)
+        if (this.u.usertype == UserType.business)
         {
             scope = " and userid in(select userid from tbl_user where businessuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 2)
+        else if (this.u.usertype == UserType.service)
         {
             scope = " and userid in(select userid from tbl_user where serviceuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 6)
+        else if (this.u.usertype == UserType.manager)
         {
             scope = " and userid in(select userid from tbl_user where manageruserid=" + this.u.userid + ")";
         }

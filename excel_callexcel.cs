@@ -69,18 +69,18 @@ public class excel_callexcel : Common.Base, IRequiresSessionState
         BLL.UserBLL bll_user = new BLL.UserBLL();
         // Types 1, 2 and 6 see only customers linked to them as business, service or manager user;
         // type 3 and any other type get no customer filter.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             sqlWhere = sqlWhere + " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             sqlWhere = sqlWhere + " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             sqlWhere = sqlWhere + " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -133,19 +133,19 @@ public partial class _guestbook : Common.Base
   /// </summary>
   private string scopeCondition(string condition)
   {
-      if (u.usertype == 1)
+      if (u.usertype == UserType.business)
       {
           condition = condition + " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
       }
-      else if (u.usertype == 3)
+      else if (u.usertype == UserType.finance)
       {
           condition = condition + " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
       }
-      else if (u.usertype == 2)
+      else if (u.usertype == UserType.service)
       {
           condition = condition + " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
       }
-      else if (u.usertype == 6)
+      else if (u.usertype == UserType.manager)
       {
           condition = condition + " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
       }

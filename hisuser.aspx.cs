@@ -255,10 +255,10 @@ public class _hisuser : Common.Base
     /// </summary>
     private string ScopeWhere()
     {
-        if (u.usertype == 1) return " and businessuserid=" + u.userid;
-        if (u.usertype == 3) return " and financialuserid=" + u.userid;
-        if (u.usertype == 2) return " and serviceuserid=" + u.userid;
-        if (u.usertype == 6) return " and manageruserid=" + u.userid;
+        if (u.usertype == UserType.business) return " and businessuserid=" + u.userid;
+        if (u.usertype == UserType.finance) return " and financialuserid=" + u.userid;
+        if (u.usertype == UserType.service) return " and serviceuserid=" + u.userid;
+        if (u.usertype == UserType.manager) return " and manageruserid=" + u.userid;
         return "";
     }
 
@@ -296,19 +296,19 @@ public class _hisuser : Common.Base
         // 精确查询条件
         string strWhere = " 1=1 and isdelete=1 ";
         //检查账户类型，分级查看                           
-        if (u.usertype == 1) //业务员
+        if (u.usertype == UserType.business) //业务员
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3) //财务
+        else if (u.usertype == UserType.finance) //财务
         {
             strWhere += " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2) //客服
+        else if (u.usertype == UserType.service) //客服
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6) //客户经理
+        else if (u.usertype == UserType.manager) //客户经理
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -225,7 +225,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype != 3)
+        else if (u.usertype != UserType.finance)
         {
             if (u.usertype == UserType.service)
             {
@@ -292,7 +292,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype != 3)
+        else if (u.usertype != UserType.finance)
         {
             if (u.usertype == UserType.service)
             {
