@@ -129,22 +129,22 @@ public class _loopsend :
             }
             model.userid = this.u.userid;
             if ((cycBLL.Add(model) > 0)) {
-                Model.Log model2 = new Model.Log();
-                model2.ip = Common.Utils.GetIp();
-                model2.content = ("添加循环短信成功" + this.u.userid);
-                model2.userid = this.u.userid;
+                Model.Log successLog = new Model.Log();
+                successLog.ip = Common.Utils.GetIp();
+                successLog.content = ("添加循环短信成功" + this.u.userid);
+                successLog.userid = this.u.userid;
                 BLL.LogBLL logBLL = new BLL.LogBLL();
-                logBLL.Add(model2);
+                logBLL.Add(successLog);
                 base.Response.Write("<script type=\'text/javascript\'>alert(\'添加循环短信成功\');location.href=\'loopsend.aspx\';</script>");
                 base.Response.End();
             }
             else {
-                Model.Log model3 = new Model.Log();
-                model3.ip = Common.Utils.GetIp();
-                model3.content = "添加循环短信失败";
-                model3.userid = this.u.userid;
-                BLL.LogBLL logBLL2 = new BLL.LogBLL();
-                logBLL2.Add(model3);
+                Model.Log failLog = new Model.Log();
+                failLog.ip = Common.Utils.GetIp();
+                failLog.content = "添加循环短信失败";
+                failLog.userid = this.u.userid;
+                BLL.LogBLL logBLL = new BLL.LogBLL();
+                logBLL.Add(failLog);
                 base.Response.Write("<script type=\'text/javascript\'>alert(\'添加循环短信失败\');location.href=\'loopsend.aspx\';</script>");
                 base.Response.End();
             }
@@ -168,58 +168,58 @@ public class _loopsend :
     protected string checkKeyword(string content) {
         string result = "";
         BLL.KeyWordBLL keyWordBLL = new BLL.KeyWordBLL();
-        string text = ("InterfaceID in (select interfaceId from tbl_interfaceRelation where interfaceGroupId in (select interfaceGroup" +
+        string interfaceWhere = ("InterfaceID in (select interfaceId from tbl_interfaceRelation where interfaceGroupId in (select interfaceGroup" +
                     "Id from tbl_user where userid=" + (this.u.userid + "))"));
-        System.Collections.Generic.List<Model.keyword> modelList = keyWordBLL.GetModelList(text);
-        BLL.KeyWordBLL keyWordBLL2 = new BLL.KeyWordBLL();
+        System.Collections.Generic.List<Model.keyword> interfaceKeywords = keyWordBLL.GetModelList(interfaceWhere);
+        BLL.KeyWordBLL defaultKeyWordBLL = new BLL.KeyWordBLL();
         // The rule row with InterfaceID -1 or null applies to every user and is merged with the
         // rules of the interfaces linked to this user's group.
-        Model.keyword model = keyWordBLL2.GetModel("InterfaceID=-1 or InterfaceID is null");
-        string text2 = "";
-        string text3 = "";
-        if ((model != null)) {
-            text2 = model.keywordinfo;
-            text3 = model.keywordz;
+        Model.keyword defaultKeyword = defaultKeyWordBLL.GetModel("InterfaceID=-1 or InterfaceID is null");
+        string words = "";
+        string patterns = "";
+        if ((defaultKeyword != null)) {
+            words = defaultKeyword.keywordinfo;
+            patterns = defaultKeyword.keywordz;
         }
-        if (((modelList != null) 
-                    && (modelList.Count > 0))) {
-            foreach (Model.keyword current in modelList) {
+        if (((interfaceKeywords != null) 
+                    && (interfaceKeywords.Count > 0))) {
+            foreach (Model.keyword current in interfaceKeywords) {
                 // Word lists are joined with commas and pattern lists with newlines, matching how
                 // each is split below.
-                text2 = ((text2 + ",") + current.keywordinfo);
-                text3 = ((text3 + "\n") + current.keywordz);
+                words = ((words + ",") + current.keywordinfo);
+                patterns = ((patterns + "\n") + current.keywordz);
             }
         }
-        if ((string.IsNullOrEmpty(text2.Trim()) == false)) {
+        if ((string.IsNullOrEmpty(words.Trim()) == false)) {
             // Full-width commas are normalised so lists typed with either comma split the same
             // way.
-            text2 = text2.Replace("，", ",");
-            string[] array = text2.Split(",".ToCharArray());
-            string[] array2 = array;
-            foreach (string text4 in array2) {
+            words = words.Replace("，", ",");
+            string[] wordList = words.Split(",".ToCharArray());
+            string[] array2 = wordList;
+            foreach (string word in array2) {
                 // Empty entries are skipped, since IndexOf of an empty string is 0 and would flag
                 // every message.
-                if (((string.IsNullOrEmpty(text4) == false) 
-                            && (content.IndexOf(text4) != -1))) {
-                    result = text4;
+                if (((string.IsNullOrEmpty(word) == false) 
+                            && (content.IndexOf(word) != -1))) {
+                    result = word;
                     break;
                 }
             }
         }
-        if ((string.IsNullOrEmpty(text3.Trim()) == false)) {
-            string[] array3 = text3.Split("\n".ToCharArray());
+        if ((string.IsNullOrEmpty(patterns.Trim()) == false)) {
+            string[] patternLines = patterns.Split("\n".ToCharArray());
             Common.RegexpTester regexpTester = new Common.RegexpTester();
-            string[] array4 = array3;
-            foreach (string text5 in array4) {
+            string[] array4 = patternLines;
+            foreach (string pattern in array4) {
                 // Blank pattern lines are skipped so they are never added as match-anything
                 // expressions.
-                if ((string.IsNullOrEmpty(text5.Trim()) == false)) {
-                    regexpTester.Add(text5);
+                if ((string.IsNullOrEmpty(pattern.Trim()) == false)) {
+                    regexpTester.Add(pattern);
                 }
             }
-            string text6 = regexpTester.MatchReturnStr(content);
-            if ((text6 != "")) {
-                result = text6;
+            string matchedPattern = regexpTester.MatchReturnStr(content);
+            if ((matchedPattern != "")) {
+                result = matchedPattern;
             }
         }
         return result;
