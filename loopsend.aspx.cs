@@ -195,8 +195,7 @@ public class _loopsend :
             // way.
             words = words.Replace("，", ",");
             string[] wordList = words.Split(",".ToCharArray());
-            string[] array2 = wordList;
-            foreach (string word in array2) {
+            foreach (string word in wordList) {
                 // Empty entries are skipped, since IndexOf of an empty string is 0 and would flag
                 // every message.
                 if (((string.IsNullOrEmpty(word) == false) 
@@ -209,8 +208,7 @@ public class _loopsend :
         if ((string.IsNullOrEmpty(patterns.Trim()) == false)) {
             string[] patternLines = patterns.Split("\n".ToCharArray());
             Common.RegexpTester regexpTester = new Common.RegexpTester();
-            string[] array4 = patternLines;
-            foreach (string pattern in array4) {
+            foreach (string pattern in patternLines) {
                 // Blank pattern lines are skipped so they are never added as match-anything
                 // expressions.
                 if ((string.IsNullOrEmpty(pattern.Trim()) == false)) {
