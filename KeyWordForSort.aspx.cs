@@ -88,7 +88,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         string kwWhere = " InterfaceID<>0 ";
         // Names and entries are both limited to the user's granted channels, but the
         // all-channels list (-1) is still shown.
-        if (u.userid != 10 && conf != null && conf.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && conf != null && conf.setuseagents == 1)
         {
             strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
             kwWhere += " and (InterfaceID=-1 or InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ")) ";

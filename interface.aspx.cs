@@ -253,7 +253,7 @@ public partial class _interface :Common.Base
         int recordCount = 0;
 
         Model.config config = this.getConfigInfo();
-        if(u.userid!=10 && config!=null)
+        if(u.userid!=CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config!=null)
         {
             if(config.setuseagents==1)
             {

@@ -103,7 +103,7 @@ public partial class interfaceadd : Common.Base
         BLL.UserBLL bll = new BLL.UserBLL();
         string options = "<option value=''>请选通道归属业务</option>";
         string Where = " 1=1 and isdelete=0 and usertype in(1,2,3,0,6) ";
-        if (u.userid != 10)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS)
         {
             Where = " userid in (10, " + u.userid + ")";
         }

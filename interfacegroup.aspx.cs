@@ -147,7 +147,7 @@ public partial class _interfacegroup : Base
 
         strWhere = " 1=1 and IsMms=" + IsMms;
         config configInfo = getConfigInfo();
-        if (u.userid != 10 && configInfo != null && configInfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configInfo != null && configInfo.setuseagents == 1)
         {
             strWhere += " and interfaceGroupId in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -179,7 +179,7 @@ public partial class _interfacegroupRelation : Common.Base
         config myconfig = getConfigInfo();
         // When the config turns on agent restriction, every user except userid 10 sees only the
         // channels granted to them in tbl_right.
-        if (u.userid != 10 && myconfig != null && myconfig.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && myconfig != null && myconfig.setuseagents == 1)
         {
             sql += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

@@ -183,7 +183,7 @@ public partial class interfacegroupRelationshow : Base
         Model.config config = getConfigInfo();
         // When the user id is not 10 and agents are enabled in config, the list is narrowed to
         // channels granted to this user in tbl_right. With no config, no narrowing is applied.
-        if (u.userid != 10 && config != null)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config != null)
             if (config.setuseagents == 1)
             {
                 strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";

@@ -151,7 +151,7 @@ public partial  class _interfacegroupRightRelation : Common.Base
         UserBLL userbll = new UserBLL();
         List<Userright> held = null;
         Model.config configmodelinfo = getConfigInfo();
-        if (u.userid != 10 && configmodelinfo != null && configmodelinfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configmodelinfo != null && configmodelinfo.setuseagents == 1)
         {
             held = new UserrightBLL().GetRelationModelList(u.userid) ?? new List<Userright>();
         }
@@ -203,7 +203,7 @@ public partial  class _interfacegroupRightRelation : Common.Base
         Model.config configmodelinfo = getConfigInfo();
         // With setuseagents at 1, every admin except user 10 sees only the channels they hold in
         // tbl_right themselves, so they can hand out no more than they have.
-        if (u.userid != 10 && configmodelinfo != null && configmodelinfo.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && configmodelinfo != null && configmodelinfo.setuseagents == 1)
         {
             strWhere += " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
         }

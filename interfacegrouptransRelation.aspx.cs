@@ -103,7 +103,7 @@ public partial class interfacegrouptransRelation : Base
         InterfaceGroupBLL bll = new InterfaceGroupBLL();
         string where = " IsMms=" + IsMms + " and interfaceGroupId<>" + interfaceGroupId;
         config cigi = getConfigInfo();
-        if (u.userid != 10 && cigi != null && cigi.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cigi != null && cigi.setuseagents == 1)
         {
             where += " and interfaceGroupID in (select interfacegroupid from tbl_right where userid=" + u.userid + ") ";
         }

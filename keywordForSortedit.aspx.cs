@@ -85,7 +85,7 @@ public partial class keywordForSortedit : Common.Base
             InterfaceBLL interfaceBLL = new InterfaceBLL();
             var searchText = "1=1 ";
             Model.config config = this.getConfigInfo();
-            if (u.userid != 10)
+            if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS)
             {
                 if (config != null && config.setuseagents == 1)
                 {
@@ -224,7 +224,7 @@ public partial class keywordForSortedit : Common.Base
             return;
         }
         Model.config cg = this.getConfigInfo();
-        if (u.userid != 10 && cg != null && cg.setuseagents == 1)
+        if (u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cg != null && cg.setuseagents == 1)
         {
             Dictionary<int, string> allowed = new KeyWordForSortBLL().getinterName(new InterfaceBLL().GetModelList(" 1=1 and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") "));
             Model.keyword old = getList(Request["keywordid"]);

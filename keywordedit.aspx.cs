@@ -77,7 +77,7 @@ public partial class keywordedit : Common.Base
             InterfaceBLL ibll = new InterfaceBLL();
             string itWhere = " 1=1 ";
             Model.config cg = this.getConfigInfo();
-            if(u.userid != 10 && cg !=null && cg.setuseagents == 1)
+            if(u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cg !=null && cg.setuseagents == 1)
             {
                 itWhere = itWhere + " and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
             }
@@ -268,7 +268,7 @@ public partial class keywordedit : Common.Base
 
 
         Model.config cg = this.getConfigInfo();
-        if (u.userid != 10 && cg != null && cg.setuseagents == 1)
+        if (u.userid != Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS && cg != null && cg.setuseagents == 1)
         {
             string itWhere = " 1=1 and InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ") ";
             Dictionary<int, string> allowed = new KeyWordBLL().getinterName(new InterfaceBLL().GetModelList(itWhere));

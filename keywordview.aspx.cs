@@ -77,7 +77,7 @@ public partial class keywordview : Common.Base
             string strWhere = "1=1 ";
             Model.config config = this.getConfigInfo();
             //2014.8.8 非管理员 && 已开启开关 判断用户是否有此栏目的权限
-            if (this.u.userid != 10 && config!= null && config.setuseagents == 1)
+            if (this.u.userid != CommonsParamatersHelper.SMS_SYS_USER_ADMINS && config!= null && config.setuseagents == 1)
             {
                 // Only applies when agent rights are on and the user is not userid 10. The list is
                 // then limited to channels granted in tbl_right.

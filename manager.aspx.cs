@@ -134,7 +134,7 @@ public partial class _manager : Base
 
     private bool canDeleteUser(user target)
     {
-        if (target == null || target.userid == 10)
+        if (target == null || target.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS)
         {
             return false;
         }
@@ -278,7 +278,7 @@ public partial class _manager : Base
                     innerHtml += " | ";
                     innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "语音充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.Vmspoint - this.u.Vmsisusedpoint) + "','" + (userinfo.Vmspoint - userinfo.Vmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','vmsrecharge.aspx');return false;\">语音充值</a>";
                 }
-                if (checkright(608) && this.u.userid == 10 && this.u.userid != userinfo.userid)
+                if (checkright(608) && this.u.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS && this.u.userid != userinfo.userid)
                 {
                     innerHtml += " | ";
                     innerHtml += " <a href='interfacegroupRightRelation.aspx?userid=" + userinfo.userid + "'>通道分配</a>";

@@ -37,7 +37,7 @@ public class _manageredit : Base
             {
                 userinfo = new UserBLL().GetModel(int.Parse(Request["userid"]));
                 // Only the staff that the employee list (manager.aspx) shows this user can be edited.
-                if (userinfo == null || userinfo.userid == 10 || userinfo.usertype == 4 || userinfo.usertype == 5
+                if (userinfo == null || userinfo.userid == CommonsParamatersHelper.SMS_SYS_USER_ADMINS || userinfo.usertype == 4 || userinfo.usertype == 5
                     || (u.parentuserid != 0 && u.usertype != 0 && userinfo.userid != u.userid && userinfo.parentuserid != u.userid)
                     || (u.parentuserid != 0 && u.usertype == 0 && userinfo.parentuserid == 0))
                 {

@@ -135,7 +135,7 @@ public partial class mmsrecharge : Common.Base
         u = userBLL.GetModel(u.userid);
         if (chargeType == "充值")
         {
-            if (u.payinfo == 1 || u.userid == 10 || (u.mmspoint - u.mmsisusedpoint) >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || (u.mmspoint - u.mmsisusedpoint) >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 Log log = new Log();
@@ -153,7 +153,7 @@ public partial class mmsrecharge : Common.Base
         }
         else if (chargeType == "返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || (u.mmspoint - u.mmsisusedpoint) >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || (u.mmspoint - u.mmsisusedpoint) >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 Log log = new Log();
@@ -171,7 +171,7 @@ public partial class mmsrecharge : Common.Base
         }
         else if (chargeType == "失败返还")
         {
-            if (u.payinfo == 1 || u.userid == 10 || (u.mmspoint - u.mmsisusedpoint) >= point)
+            if (u.payinfo == 1 || u.userid == Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS || (u.mmspoint - u.mmsisusedpoint) >= point)
             {
                 voucherRecharge(point, userid, money, price, remark, chargeType);
                 Log log = new Log();
