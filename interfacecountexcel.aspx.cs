@@ -57,19 +57,19 @@ public partial class excel_interfacecountexcel : Common.Base
 
         // The filter narrows rows to accounts linked to this staff member by role column; usertype
         // 3 and any type not listed add no filter and see every account.
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             StrSql += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
 
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             StrSql += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             StrSql += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

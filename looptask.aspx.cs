@@ -130,19 +130,19 @@ public partial class _looptask : Base
 
         string where = " 1=1 ";
         int totalCount = 0;
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             //代理
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -193,19 +193,19 @@ public partial class _manager : Base
                 else if (userinfo.usertype == 0 && userinfo.parentuserid != 0) {
                     type = "<font color='red'>管理员</font>";//普通管理员，不能分配权限
                 }
-                else if (userinfo.usertype == 1)
+                else if (userinfo.usertype == UserType.business)
                 {
                     type = "业务员";
                 }
-                else if (userinfo.usertype == 2)
+                else if (userinfo.usertype == UserType.service)
                 {
                     type = "<font color='green'>客服</font>";
                 }
-                else if (userinfo.usertype == 3)
+                else if (userinfo.usertype == UserType.finance)
                 {
                     type = "<font color='orange'>财务</font>";
                 }
-                else if (userinfo.usertype == 6)
+                else if (userinfo.usertype == UserType.manager)
                 {
                     type = "<font color='blue'>客户经理</font>";
                 }

@@ -101,20 +101,20 @@ public partial class _managerBFcount : Common.Base
 
         BLL.UserBLL ubll = new BLL.UserBLL();
         //代理商登陆
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
         //客服登陆
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
         }
         //业务员登陆
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -59,19 +59,19 @@ public partial class excel_managercountexcel : Common.Base
         // Types 1, 2 and 6 see only the customers linked to them as business, service or manager
         // user. Type 3 gets no extra filter and sees every customer. Any other type also gets no
         // filter.
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strwhere = strwhere + " and m.userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strwhere = strwhere + " and m.userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
 
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strwhere = strwhere + " and m.userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

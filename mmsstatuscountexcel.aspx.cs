@@ -102,18 +102,18 @@ public partial class _excel_mmsstatuscountexcel : Common.Base, System.Web.Sessio
 
         BLL.UserBLL ub = new BLL.UserBLL();
 
-        if (u.usertype == 1)
+        if (u.usertype == Common.UserType.business)
         {
             strWhere += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == Common.UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == Common.UserType.service)
         {
             strWhere += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == Common.UserType.manager)
         {
             strWhere += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

@@ -83,18 +83,18 @@ public class _mmsstatustaskexcel : Common.Base, System.Web.SessionState.IRequire
         string where = " 1=1 ";
         int count = 0;
         BLL.UserBLL userbll = new BLL.UserBLL();
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             where += " and userid in(select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             where += " and userid in(select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             where += " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
         }

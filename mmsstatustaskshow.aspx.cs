@@ -75,19 +75,19 @@ public class _mmsstatustaskshow : Base
         }
 
         string userWhere = " (ismms=1)";
-        if (u.usertype == 1)
+        if (u.usertype == UserType.business)
         {
             userWhere += " and userid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 3)
+        else if (u.usertype == UserType.finance)
         {
             userWhere += " and userid in (select userid from tbl_user where financialuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 2)
+        else if (u.usertype == UserType.service)
         {
             userWhere += " and userid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
         }
-        else if (u.usertype == 6)
+        else if (u.usertype == UserType.manager)
         {
             userWhere += " and userid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
         }
@@ -125,19 +125,19 @@ public class _mmsstatustaskshow : Base
         string str = "";
         string strWhere = " 1=1 ";
 
-        if (this.u.usertype == 1)
+        if (this.u.usertype == UserType.business)
         {
             strWhere += " and userid in (select userid from tbl_user where businessuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 3)
+        else if (this.u.usertype == UserType.finance)
         {
             strWhere += " and userid in (select userid from tbl_user where financialuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 2)
+        else if (this.u.usertype == UserType.service)
         {
             strWhere += " and userid in (select userid from tbl_user where serviceuserid=" + this.u.userid + ")";
         }
-        else if (this.u.usertype == 6)
+        else if (this.u.usertype == UserType.manager)
         {
             strWhere += " and userid in (select userid from tbl_user where manageruserid=" + this.u.userid + ")";
         }
