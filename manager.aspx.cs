@@ -263,12 +263,12 @@ public partial class _manager : Base
                     innerHtml += " | ";
                     innerHtml += " <a href='manageredit.aspx?userid=" + userinfo.userid+ "'>编辑</a>";
                 }
-                if (checkright(415) && IsSms == "E")
+                if (checkright((int)EN_Rights.客户管理_短信充值) && IsSms == "E")
                 {
                     innerHtml += " | ";
                     innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "短信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.point - this.u.isusedpoint) + "','" + (userinfo.point - userinfo.isusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','recharge.aspx');return false;\">短信充值</a>";
                 }
-                if (checkright(414) && IsMms == "E")
+                if (checkright((int)EN_Rights.客户管理_彩信充值) && IsMms == "E")
                 {
                     innerHtml += " | ";
                     innerHtml += "<a href='#' onclick=\"send('为" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(userinfo.account)) + "彩信充值','" + userinfo.payinfo + "','" + this.u.payinfo + "','" + (this.u.mmspoint - this.u.mmsisusedpoint) + "','" + (userinfo.mmspoint - userinfo.mmsisusedpoint) + "','" + userinfo.userid + "','" + this.u.userid + "','mmsrecharge.aspx');return false;\">彩信充值</a>";

@@ -158,11 +158,11 @@ public partial class _managerUsercount : Common.Base
                         countMobileI++;
                         // Right 411 takes precedence over 410, so a viewer holding both gets the
                         // usershow.aspx link.
-                        if (checkright(411))
+                        if (checkright((int)Common.EN_Rights.客户管理_查看))
                         {
                             strList = strList + "<a href='usershow.aspx?userid=" + umlist.userid + "'>" + HttpUtility.HtmlEncode(umlist.account) + "</a> ";
                         }
-                        else if (checkright(410))
+                        else if (checkright((int)Common.EN_Rights.客户管理_查看极简模式))
                         {
                             strList = strList + "<a href='usershowFast.aspx?userid=" + umlist.userid + "'>" + HttpUtility.HtmlEncode(umlist.account) + "</a> ";
                         }
@@ -184,11 +184,11 @@ public partial class _managerUsercount : Common.Base
                     foreach (Model.user umlist in countFast)
                     {
                         countFastI++;
-                        if (checkright(411))
+                        if (checkright((int)Common.EN_Rights.客户管理_查看))
                         {
                             strList = strList + "<a href='usershow.aspx?userid=" + umlist.userid + "'>" + HttpUtility.HtmlEncode(umlist.account) + "</a> ";
                         }
-                        else if (checkright(410))
+                        else if (checkright((int)Common.EN_Rights.客户管理_查看极简模式))
                         {
                             strList = strList + "<a href='usershowFast.aspx?userid=" + umlist.userid + "'>" + HttpUtility.HtmlEncode(umlist.account) + "</a> ";
                         }

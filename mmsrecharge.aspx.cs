@@ -65,7 +65,7 @@ public partial class mmsrecharge : Common.Base
         Common.DataSecurity.ProcessRequest();
         u = (Model.user)userinfo;
         parentpayinfo = Request["parentpayinfo"];
-        if (!checkright(414))
+        if (!checkright((int)Common.EN_Rights.客户管理_彩信充值))
         {
             StringBuilder Builder = new StringBuilder();
             Builder.Append("<script language='javascript' defer>");
