@@ -77,10 +77,10 @@ public partial class _import : Common.Base
     }
     private string ReadStreamPhones(System.IO.Stream stream)
     {
-        System.IO.StreamReader strContent = new System.IO.StreamReader(stream);
+        System.IO.StreamReader reader = new System.IO.StreamReader(stream);
         // Each CRLF becomes a comma, so one number per line gives one comma-separated list.
-        string val = strContent.ReadToEnd().Replace("\r\n", ",");
-        strContent.Close();
+        string val = reader.ReadToEnd().Replace("\r\n", ",");
+        reader.Close();
         return val;
     }
 

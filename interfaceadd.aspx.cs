@@ -545,8 +545,8 @@ public partial class interfaceadd : Common.Base
                 }
 
                 #region 基本参数类型
-                Model.Template tempalte = new BLL.TemplateBLL().GetModel(int.Parse(template));
-                basicname = tempalte.basicname;
+                Model.Template templateModel = new BLL.TemplateBLL().GetModel(int.Parse(template));
+                basicname = templateModel.basicname;
                 if (!string.IsNullOrEmpty(basicname))
                 {
                     string[] bc = basicname.Split("|".ToCharArray());
@@ -566,7 +566,7 @@ public partial class interfaceadd : Common.Base
                 #endregion
 
                 #region 返回端口类型
-                monames = tempalte.moname;
+                monames = templateModel.moname;
                 if (!string.IsNullOrEmpty(monames))
                 {
                     string[] mo = monames.Split("|".ToCharArray());
@@ -585,7 +585,7 @@ public partial class interfaceadd : Common.Base
                 #endregion
 
                 #region 发送端口类型
-                mtnames = tempalte.mtname;
+                mtnames = templateModel.mtname;
                 if (!string.IsNullOrEmpty(mtnames))
                 {
                     string[] mt = mtnames.Split("|".ToCharArray());

@@ -254,8 +254,8 @@ public partial class keywordForSortedit : Common.Base
         int id;
         int.TryParse(keywordid, out id);
         string searchText = " keywordid=" + id;
-        KeyWordForSortBLL klist = new KeyWordForSortBLL();
-        Model.keyword kmodel = klist.GetModel(searchText);
+        KeyWordForSortBLL keywordForSortBLL = new KeyWordForSortBLL();
+        Model.keyword kmodel = keywordForSortBLL.GetModel(searchText);
         return kmodel;
     }
 

@@ -160,8 +160,8 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
                 dt.Clear();//清除数据
                 dt.Dispose();
             }
-            NotifyBLL statementBLL = new NotifyBLL();
-            statementBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
+            NotifyBLL notifyBLL = new NotifyBLL();
+            notifyBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
             Log log = new Log();
             log.ip = Utils.GetIp();
             log.content = "黑名单文件" + file.FileName + "导入成功";
@@ -178,8 +178,8 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
                 Response.End();
             }
             delBlack(phone);
-            NotifyBLL statementBLL = new NotifyBLL();
-            statementBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
+            NotifyBLL notifyBLL = new NotifyBLL();
+            notifyBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
             Log log = new Log();
             log.ip = Utils.GetIp();
             log.content = "删除大黑名单成功" + phone;
@@ -203,8 +203,8 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
                 bl.Phone = phone;
                 bl.CreateTime = DateTime.Now.ToString("yyyy-MM-dd");
                 lbll.Add(bl);
-                NotifyBLL statementBLL = new NotifyBLL();
-                statementBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
+                NotifyBLL notifyBLL = new NotifyBLL();
+                notifyBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_LARGEBALCK);
                 Log log = new Log();
                 log.ip = Utils.GetIp();
                 log.content = "添加大黑名单成功" + phone;

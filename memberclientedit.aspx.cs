@@ -111,8 +111,8 @@ public partial class memberclientedit : Common.Base
     {
         string where = "";
         where =  " (userid=" + u.userid + " )";
-        BLL.TblMemberGroupBLL membergrouoBLL = new BLL.TblMemberGroupBLL();
-        List<TblMemberGroup> mlist = membergrouoBLL.getLists(where);
+        BLL.TblMemberGroupBLL memberGroupBLL = new BLL.TblMemberGroupBLL();
+        List<TblMemberGroup> mlist = memberGroupBLL.getLists(where);
         string optionstr = "";
         foreach (Model.TblMemberGroup m in mlist)
         {

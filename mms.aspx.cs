@@ -89,9 +89,9 @@ public class CommonSmsPage : Common.Base
         int recordCount = 0;
         string columns = "*";
         string orderby = "order by smsid desc";
-        BLL.SmsBLL obj = new BLL.SmsBLL();
+        BLL.SmsBLL smsBLL = new BLL.SmsBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model._sms> list = obj.GetPageList(pageSize, PageIndex, strWhere, columns, out recordCount, orderby);
+        List<Model._sms> list = smsBLL.GetPageList(pageSize, PageIndex, strWhere, columns, out recordCount, orderby);
         if (list != null && list.Count > 0)
         {
             foreach (var model in list)

@@ -134,11 +134,11 @@ public partial class _mmsstatus : Base, System.Web.SessionState.IRequiresSession
         #endregion
         string strfield = " * ";
         string order = "order by SendTime desc";
-        BLL.MMSLogBLL smsblll = new BLL.MMSLogBLL();
+        BLL.MMSLogBLL mmsLogBLL = new BLL.MMSLogBLL();
 
         // A missing or non-numeric page parameter falls back to page 1.
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<Model.mmslog> list = smsblll.GetPageList(pageSize, PageIndex, where,strfield, ref Count,order);
+        List<Model.mmslog> list = mmsLogBLL.GetPageList(pageSize, PageIndex, where,strfield, ref Count,order);
 
         // Only interfaces flagged as MMS (ismms=1) are loaded; other gateway IDs show an empty
         // name.

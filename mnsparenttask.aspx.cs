@@ -223,9 +223,9 @@ public partial class mnsparenttask : Base, IRequiresSessionState
 
         string cloumns = "*";
         string order = "order by taskid desc";
-        ParentMMSTaskBLL cmddal = new ParentMMSTaskBLL();
+        ParentMMSTaskBLL parentMmsTaskBLL = new ParentMMSTaskBLL();
         PageIndex = DataConverter.StrToInt(Request["page"], 1);
-        List<parentmmstask> ul = cmddal.GetPageParentList(pageSize, PageIndex, where, cloumns, out count, order);
+        List<parentmmstask> ul = parentMmsTaskBLL.GetPageParentList(pageSize, PageIndex, where, cloumns, out count, order);
         if (ul != null && ul.Count > 0)
         {
             foreach (parentmmstask cmd in ul)

@@ -749,11 +749,11 @@ public partial class mnssend : Base
             string directory = Common.PubConstant.Path + "clientsite\\sendfile\\";
             string filepath = Common.Utils.GetSaveFilePath(rondom);
             FileStream fs = new FileStream(directory + filepath, FileMode.Create);
-            System.IO.StreamWriter sr = new System.IO.StreamWriter(fs);
+            System.IO.StreamWriter writer = new System.IO.StreamWriter(fs);
             //开始写入
-            sr.Write(phones);
+            writer.Write(phones);
             //清空缓冲区
-            sr.Close();
+            writer.Close();
             //关闭流
             fs.Close();
             return filepath;
