@@ -208,11 +208,11 @@ public partial class _import : Common.Base
             // An empty result leaves stringMobile empty rather than failing.
             if (ds != null && cont > 0)
             {
-                int num = 0;
+                int mobileCount = 0;
                 // The first number gets no leading comma; for example 138, 139 gives "138,139".
                 for (int i = 0; i < cont; i++)
                 {
-                    if (num == 0)
+                    if (mobileCount == 0)
                     {
                         stringMobile += ds.Tables[0].Rows[i]["mobile"].ToString();
                     }
@@ -220,7 +220,7 @@ public partial class _import : Common.Base
                     {
                         stringMobile = stringMobile + "," + ds.Tables[0].Rows[i]["mobile"].ToString();
                     }
-                    num = num + 1;
+                    mobileCount = mobileCount + 1;
                 }
             }
 
@@ -233,10 +233,10 @@ public partial class _import : Common.Base
             List<Model.Client> tabs = new BLL.ClientBLL().GetModelList(query);
             if (tabs != null && tabs.Count > 0)
             {
-                int num = 0;
+                int mobileCount = 0;
                 foreach (Model.Client c in tabs)
                 {
-                    if (num == 0)
+                    if (mobileCount == 0)
                     {
                         stringMobile = stringMobile + c.mobile;
                     }
@@ -244,7 +244,7 @@ public partial class _import : Common.Base
                     {
                         stringMobile = stringMobile + "," + c.mobile;
                     }
-                    num = num + 1;
+                    mobileCount = mobileCount + 1;
                 }
             }
 
@@ -255,10 +255,10 @@ public partial class _import : Common.Base
             List<Model.Client> tabs = new BLL.ClientBLL().GetModelList(query);
             if (tabs != null && tabs.Count > 0)
             {
-                int num = 0;
+                int mobileCount = 0;
                 foreach (Model.Client c in tabs)
                 {
-                    if (num == 0)
+                    if (mobileCount == 0)
                     {
                         stringMobile = stringMobile + c.mobile;
                     }
@@ -266,7 +266,7 @@ public partial class _import : Common.Base
                     {
                         stringMobile = stringMobile + "," + c.mobile;
                     }
-                    num = num + 1;
+                    mobileCount = mobileCount + 1;
                 }
             }
         }

@@ -229,17 +229,17 @@ public partial  class _interfacegroupRightRelation : Common.Base
         {
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                bool flag = false;
+                bool granted = false;
                 foreach (Userright ur in userrights)
                 {
                     // Ids are compared as text, so a channel is checked only if both sides render
                     // the same digits.
                     if (ur.interfaceid + "" == dr["interfaceID"].ToString())
                     {
-                        flag = true;
+                        granted = true;
                     }
                 }
-                if (flag)
+                if (granted)
                 {
                     GroupsStr += "<input name='interfaceID' type='checkbox' checked='checked' value=\"" + dr["interfaceID"].ToString() + "\">" + dr["interfaceName"].ToString() + "&nbsp;&nbsp;";
                 }

@@ -244,13 +244,13 @@ public partial class memberclient : Base, System.Web.SessionState.IRequiresSessi
         Dictionary<int, int> dic = new Dictionary<int, int>();
         if (ulist != null && ulist.Count > 0)
         {
-            int num = 0;
+            int groupUserCount = 0;
             foreach (user u in ulist)
             {
                 if (dic.ContainsKey(u.custgroupid))
                 {
-                    num = dic[u.custgroupid] + 1;
-                    dic[u.custgroupid] = num;
+                    groupUserCount = dic[u.custgroupid] + 1;
+                    dic[u.custgroupid] = groupUserCount;
                 }
                 else
                 {

@@ -38,12 +38,12 @@ public partial class memberclientedit : Common.Base
             }
             if (!checkright(50102))
             {
-                StringBuilder str0 = new StringBuilder();
-                str0.Append("<script language='javascript' defer>");
-                str0.AppendFormat("alert('{0}');", "无访问权限");
-                str0.AppendFormat("location.href='{0}'", "Default.aspx");
-                str0.Append("</script>");
-                Response.Write(str0.ToString());
+                StringBuilder script = new StringBuilder();
+                script.Append("<script language='javascript' defer>");
+                script.AppendFormat("alert('{0}');", "无访问权限");
+                script.AppendFormat("location.href='{0}'", "Default.aspx");
+                script.Append("</script>");
+                Response.Write(script.ToString());
                 Response.End();
             }
             u = (Model.user)uobj;

@@ -258,13 +258,13 @@ public class membergroup : Common.Base, System.Web.SessionState.IRequiresSession
         Dictionary<int, int> dic = new Dictionary<int, int>();
         if (ulist != null && ulist.Count > 0)
         {
-            int num = 0;
+            int groupUserCount = 0;
             foreach (Model.user user in ulist)
             {
                 if (dic.ContainsKey(user.custgroupid))
                 {
-                    num = dic[user.custgroupid] + 1;
-                    dic[user.custgroupid] = num;
+                    groupUserCount = dic[user.custgroupid] + 1;
+                    dic[user.custgroupid] = groupUserCount;
                 }
                 else
                 {

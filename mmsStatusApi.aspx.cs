@@ -80,19 +80,19 @@ public class _mmsStatusApi : Common.Base, System.Web.SessionState.IRequiresSessi
            string whereStr = " userid=" + ss + " ";
 
            StatusBLL statusbll = new StatusBLL();
-           int num = 4000;
+           int statusCount = 4000;
            if (statusNum != null && statusNum != "")
            {
-               num = int.Parse(statusNum);
+               statusCount = int.Parse(statusNum);
            }
 
-           if (num < 1)
+           if (statusCount < 1)
            {
                strret = CreateResponseXml.getErrorStatusXml("4", "号码数不能小于1");
                Response.Write(strret);
                Response.End();
            }
-           else if (num > 10000)
+           else if (statusCount > 10000)
            {
                strret = CreateResponseXml.getErrorStatusXml("4", "号码数不能大于10000");
                Response.Write(strret);
@@ -100,7 +100,7 @@ public class _mmsStatusApi : Common.Base, System.Web.SessionState.IRequiresSessi
            }
            try
            {
-               List<tempstatus> tempStatusList = statusbll.GetTempModelList(num, whereStr, " id asc", "tbl_mms_statues_temp");
+               List<tempstatus> tempStatusList = statusbll.GetTempModelList(statusCount, whereStr, " id asc", "tbl_mms_statues_temp");
                string xmlText = CreateResponseXml.getStatusXml(tempStatusList, "tbl_mms_statues_temp");
 
                if (tempStatusList != null && tempStatusList.Count > 0)

@@ -356,8 +356,8 @@ public partial class mobilelib :Common.Base
             sqlwhere += " And ext10 like '%" + SqlSafe(ext10) + "%'";
         }
         NumberDepositoryBLL bll = new NumberDepositoryBLL();
-        int num = bll.GetCount(sqlwhere);
-        Response.Write(num);
+        int count = bll.GetCount(sqlwhere);
+        Response.Write(count);
         Response.End();
     }
 }
