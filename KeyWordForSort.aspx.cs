@@ -80,7 +80,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         // empty rows and entries for removed channels are dropped.
         cleansKeyWord();
         StringBuilder sb = new StringBuilder();
-        KeyWordForSortBLL mbll = new KeyWordForSortBLL();
+        KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
         InterfaceBLL bll = new InterfaceBLL();
         string strWhere = "1=1 ";
 
@@ -94,7 +94,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
             kwWhere += " and (InterfaceID=-1 or InterfaceID in (select interfaceid from tbl_right where userid=" + u.userid + ")) ";
         }
         List<Interface> li = bll.GetModelList(strWhere);
-        List<keyword> lk = mbll.GetModelList(kwWhere);
+        List<keyword> lk = keywordBLL.GetModelList(kwWhere);
 
         if (lk != null && lk.Count > 0)
         {
@@ -165,11 +165,11 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         }
         mm.keywordinfo = "";
         mm.keywordz = "";
-        KeyWordForSortBLL kk = new KeyWordForSortBLL();
-        kk.Update(mm);
+        KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
+        keywordBLL.Update(mm);
 
-        NotifyBLL not = new NotifyBLL();
-        not.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_WORDSNOUSEFORSORT);
+        NotifyBLL notifyBLL = new NotifyBLL();
+        notifyBLL.Add(CommonsParamatersHelper.SMS_NOTICE_FILTER_WORDSNOUSEFORSORT);
 
         Model.Log logg = new Model.Log();
         logg.ip = Utils.GetIp();
@@ -284,8 +284,8 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
         }
         mm.keywordinfo = keyword;
         mm.keywordz = keywordz;
-        KeyWordForSortBLL kk = new KeyWordForSortBLL();
-        kk.Update(mm);
+        KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
+        keywordBLL.Update(mm);
 
         Model.Log logg = new Model.Log();
         logg.ip = Utils.GetIp();
@@ -296,8 +296,8 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
 
     public Model.keyword getList()
     {
-        KeyWordForSortBLL kk = new KeyWordForSortBLL();
-        Model.keyword mm = kk.GetModel();
+        KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
+        Model.keyword mm = keywordBLL.GetModel();
         return mm;
     }
 
@@ -309,11 +309,11 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
     {
         try
         {
-            KeyWordForSortBLL mbll = new KeyWordForSortBLL();
+            KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
             InterfaceBLL bll = new InterfaceBLL();
             // All channels are read, not only the user's, so the sync covers every user.
             List<Model.Interface> li = bll.GetModelList("");
-            List<keyword> lk = mbll.GetModelList(" InterfaceID<>0 ");
+            List<keyword> lk = keywordBLL.GetModelList(" InterfaceID<>0 ");
             Dictionary<int, String> diInter = MapsDataHelper.getInterfaceDic(li);
             Dictionary<int, int> diKw = MapsDataHelper.getkeywordDic(lk);
             foreach (KeyValuePair<int, String> k in diInter)
@@ -324,7 +324,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
                     kk.InterfaceID = k.Key;
                     kk.keywordinfo = "";
                     kk.keywordz = "";
-                    mbll.Add(kk);
+                    keywordBLL.Add(kk);
                     diKw[k.Key] = k.Key;
                 }
             }
@@ -332,7 +332,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
             {
                 if (!diInter.ContainsKey(k.Key) && k.Key != -1)
                 {
-                    mbll.DeleteForInterface(k.Key);
+                    keywordBLL.DeleteForInterface(k.Key);
                 }
             }
             if (!diKw.ContainsKey(-1))
@@ -341,7 +341,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
                 kk.InterfaceID = -1;
                 kk.keywordinfo = "";
                 kk.keywordz = "";
-                mbll.Add(kk);
+                keywordBLL.Add(kk);
             }
         }
         catch (Exception err)
