@@ -297,8 +297,7 @@ public class _keywordForSort : Base, System.Web.SessionState.IRequiresSessionSta
     public Model.keyword getList()
     {
         KeyWordForSortBLL keywordBLL = new KeyWordForSortBLL();
-        Model.keyword mm = keywordBLL.GetModel();
-        return mm;
+        return keywordBLL.GetModel();
     }
 
 

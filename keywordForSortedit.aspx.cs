@@ -255,8 +255,7 @@ public partial class keywordForSortedit : Common.Base
         int.TryParse(keywordid, out id);
         string searchText = " keywordid=" + id;
         KeyWordForSortBLL keywordForSortBLL = new KeyWordForSortBLL();
-        Model.keyword kmodel = keywordForSortBLL.GetModel(searchText);
-        return kmodel;
+        return keywordForSortBLL.GetModel(searchText);
     }
 
 

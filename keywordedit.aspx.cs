@@ -311,8 +311,7 @@ public partial class keywordedit : Common.Base
         string strWhere = " keywordid=" + id ;
 
         KeyWordBLL bll = new KeyWordBLL();
-        Model.keyword model = bll.GetModel(strWhere);
-        return model;
+        return bll.GetModel(strWhere);
 
     }
 

@@ -225,8 +225,7 @@ public partial class keywordview : Common.Base
     {
         string strwhere = "keywordid=" + keywordid;
         KeyWordBLL keywordsBLL = new KeyWordBLL();
-        Model.keyword keywords = keywordsBLL.GetModel(strwhere);
-        return keywords;
+        return keywordsBLL.GetModel(strwhere);
     }
 
     public keyword keywords

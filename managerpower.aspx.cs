@@ -70,29 +70,25 @@ public partial class _managerpower : Common.Base
     public List<menu> getFirstListMenu()
     {
         UserBLL bll = new UserBLL();
-        List<menu> list = bll.GetMenuList(" menulevel=1 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
-        return list;
+        return bll.GetMenuList(" menulevel=1 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
     }
 
     public List<menu> getSecendListMenu()
     {
         UserBLL bll = new UserBLL();
-        List<menu> list = bll.GetMenuList(" menulevel=2 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
-        return list;
+        return bll.GetMenuList(" menulevel=2 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
     }
 
     public List<menu> getThridListMenu()
     {
         UserBLL bll = new UserBLL();
-        List<menu> list = bll.GetMenuList(" menulevel=3 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
-        return list;
+        return bll.GetMenuList(" menulevel=3 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
     }
 
     public List<menu> getFourthListMenu()
     {
         UserBLL bll = new UserBLL();
-        List<menu> list = bll.GetMenuList(" menulevel=4 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
-        return list;
+        return bll.GetMenuList(" menulevel=4 and menuid in(select menuid from tbl_usermenu where userid=" + u.userid + ")");
     }
 
     public List<usermenu> getUserListMenu()
@@ -100,8 +96,7 @@ public partial class _managerpower : Common.Base
         UserBLL bll = new UserBLL();
         int requestUserId;
         int.TryParse(Request["userid"], out requestUserId);
-        List<usermenu> list = bll.GetMenuUserList(" userid=" + requestUserId);
-        return list;
+        return bll.GetMenuUserList(" userid=" + requestUserId);
     }
 
     public string getmenu(int userid)

@@ -346,8 +346,7 @@ public partial class mnsresourceedit : Base
 
             Common.LogsHelper.Info("mnsresourceedit texttype = {0} # ", subType);
 
-            string txtcontent = Encoding.Default.GetString(bits);
-            return txtcontent;
+            return Encoding.Default.GetString(bits);
         }
         catch (Exception ex)
         {
