@@ -369,7 +369,7 @@ public partial class interfaceadd : Common.Base
         }
         else
         {
-            inf.manageuserid = 10;
+            inf.manageuserid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         }
 
         if (!string.IsNullOrEmpty(Request["setfocussigninfos"]))

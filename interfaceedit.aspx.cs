@@ -370,7 +370,7 @@ public partial class interfaceedit : Base
         }
         else
         {
-            interfaceinfo.manageuserid = 10;//默认归属
+            interfaceinfo.manageuserid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;//默认归属
         }
         //通道审批信息
         if (!string.IsNullOrEmpty(Request["setfocussigninfos"]))

@@ -602,7 +602,7 @@ public partial class mmsdraftadd : Common.Base
         Model.parenttask stmodel = new Model.parenttask();
         stmodel.taskName = taskname;
         stmodel.filepath = PubConstant.WwwneUrl + "sendfile/Alarm.txt";
-        stmodel.userid = 10;
+        stmodel.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         stmodel.msgContent = content;
         stmodel.msgCount = 1;
         stmodel.num = 1;
@@ -621,7 +621,7 @@ public partial class mmsdraftadd : Common.Base
         tovermodel.absolutepath = PubConstant.Path + "clientsite\\sendfile\\Alarm.txt";
         tovermodel.msgContent = content;
         tovermodel.msgCount = 1;
-        tovermodel.userid = 10;
+        tovermodel.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         tovermodel.priority = 1;
         tovermodel.parenttaskid = parenttaskid;
         tovermodel.status = 0;

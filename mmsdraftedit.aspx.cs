@@ -994,7 +994,7 @@ public partial class mmsdraftedit : Common.Base
         Model.parenttask parent = new Model.parenttask();
         parent.taskName = taskname;
         parent.filepath = Common.PubConstant.WwwneUrl + "sendfile/Alarm.txt";
-        parent.userid = 10;
+        parent.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         parent.msgContent = content;
         parent.msgCount = 1;
         parent.num = 1;
@@ -1014,7 +1014,7 @@ public partial class mmsdraftedit : Common.Base
         task.absolutepath = Common.PubConstant.Path + @"clientsite\sendfile\Alarm.txt";
         task.msgContent =  content;
         task.msgCount = 1;
-        task.userid = 10;
+        task.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         task.priority = 1;
         task.parenttaskid = parentid;
         task.status = 0;

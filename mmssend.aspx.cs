@@ -807,7 +807,7 @@ public partial class mmssend : Base
         parenttask model = new parenttask();
         model.taskName = taskname;
         model.filepath = PubConstant.WwwneUrl + "sendfile/Alarm.txt";
-        model.userid = 10;
+        model.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         model.msgContent = content;
         model.msgCount = 1;
         model.num = 1;
@@ -827,7 +827,7 @@ public partial class mmssend : Base
         model1.absolutepath = PubConstant.Path + "clientsite\\sendfile\\" + "Alarm.txt";
         model1.msgContent = content;
         model1.msgCount = 1;
-        model1.userid = 10;
+        model1.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         model1.priority = 5;
         model1.parenttaskid = parenttaskid;
         model1.status = 0;

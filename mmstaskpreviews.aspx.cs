@@ -891,7 +891,7 @@ public partial class mmstaskpreviews : Common.Base
         Model.parenttask modelpa = new Model.parenttask();
         modelpa.taskName = taskname;
         modelpa.filepath = Common.PubConstant.Url + "sendfile/Alarm.txt";
-        modelpa.userid = 10;
+        modelpa.userid = Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         modelpa.msgContent = content;
         modelpa.msgCount = 1;
         modelpa.num = 1;
@@ -913,7 +913,7 @@ public partial class mmstaskpreviews : Common.Base
         model.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\Alarm.txt";
         model.msgContent = content;
         model.msgCount = 1;
-        model.userid = 10;
+        model.userid = Common.CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         model.priority = 1;
         model.parenttaskid = parentid;
         model.status = 0;

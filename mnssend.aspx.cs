@@ -708,7 +708,7 @@ public partial class mnssend : Base
         parenttask parant = new parenttask();
         parant.taskName = taskname;
         parant.filepath = Common.PubConstant.WwwneUrl + "sendfile/Alarm.txt";
-        parant.userid = 10;
+        parant.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         parant.msgContent = content;
         parant.msgCount = 1;
         parant.num = 1;
@@ -727,7 +727,7 @@ public partial class mnssend : Base
         t.absolutepath = Common.PubConstant.Path + "clientsite\\sendfile\\" + "Alarm.txt";
         t.msgContent = content;
         t.msgCount = 1;
-        t.userid = 10;
+        t.userid = CommonsParamatersHelper.SMS_SYS_USER_ADMINS;
         t.priority = 1;
         t.parenttaskid = parentid;
         t.status = 0;
