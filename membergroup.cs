@@ -96,8 +96,8 @@ public class membergroup : Common.Base, System.Web.SessionState.IRequiresSession
             List<Model.user> luser = usebll.GetModelList(" 1=1 ");
             Dictionary<int,string> userdic = getUserDic(luser);
             // Only users of type 4 or 5 are counted as a group's customers.
-            List<Model.user> luser1 = usebll.GetModelList(" usertype in (4,5) ");
-            Dictionary<int, int> cusnum = getUserGroupDic(luser1);
+            List<Model.user> customers = usebll.GetModelList(" usertype in (4,5) ");
+            Dictionary<int, int> cusnum = getUserGroupDic(customers);
             int uid = 0;
             foreach (Model.TblMemberGroup log in Logs)
             {

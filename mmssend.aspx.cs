@@ -833,9 +833,9 @@ public partial class mmssend : Base
         model1.status = 0;
         BLL.Add(model1);
 
-        string editstr1 = "update tbl_sms_task set isread=1,issend=6,readerror='分包完成，待发送' where taskid=" + parenttaskid;
+        string updateSql = "update tbl_sms_task set isread=1,issend=6,readerror='分包完成，待发送' where taskid=" + parenttaskid;
 
-        BLL.executeSql(editstr1);
+        BLL.executeSql(updateSql);
         return true;
     }
 

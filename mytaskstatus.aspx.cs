@@ -151,7 +151,7 @@ public partial class _mytaskstatus : Common.Base
         string strOrder = "order by id desc";
 		string tableString =" * ";
         //调用分页存储过程
-        StatusBLL _stutusBll = new StatusBLL();
+        StatusBLL statusBLL = new StatusBLL();
         PageIndex = Common.DataConverter.StrToInt(Request["page"], 1);
         string[] strArray = (task.startTime ?? "").Split("-".ToCharArray());
         if (strArray != null && strArray.Length == 3)
@@ -181,7 +181,7 @@ public partial class _mytaskstatus : Common.Base
             }
         }
         tablename = "tbl_sms_log";
-        List<_status> list = _stutusBll.GetPageList(pageSize,PageIndex, strWhere, tableString, ref this.recordCount, strOrder, tablename);
+        List<_status> list = statusBLL.GetPageList(pageSize,PageIndex, strWhere, tableString, ref this.recordCount, strOrder, tablename);
 		if (list != null && list.Count > 0)
 		{
             List<Model.Interface> InterfaceModelList = new InterfaceBLL().GetModelList("");//查询接口
