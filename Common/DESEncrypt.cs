@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
@@ -17,7 +18,7 @@ namespace Common
 
         public static string Encrypt(string Text)
         { 
-             return Encrypt(Text,"DEFAULT_ENCRYPTION_KEY");
+             return Encrypt(Text, ConfigurationManager.AppSettings["DESKey"]);
         }
 
         public static string Encrypt(string Text,string sKey)
@@ -43,7 +44,7 @@ namespace Common
 
         public static string Decrypt(string Text)
         {
-            return Decrypt(Text,"DEFAULT_ENCRYPTION_KEY");
+            return Decrypt(Text, ConfigurationManager.AppSettings["DESKey"]);
         }
 
         public static string Decrypt(string Text, string sKey)
