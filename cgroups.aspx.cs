@@ -89,7 +89,7 @@ public partial class _cgroups : Base
 
 			if (!String.IsNullOrEmpty(Request["groupid"]))
 			{
-				groupid = Request["groupid"];//客户ID为数字
+				groupid = DataConverter.StrToInt(Request["groupid"], -1).ToString();//客户ID为数字
 			}
 			#region 通讯录组操作
 			string action = Request["action"];
@@ -447,7 +447,7 @@ public partial class _cgroups : Base
 		logmodel.content = "删除联系人成功";
 		logmodel.userid = u.userid;
 		new BLL.LogBLL().Add(logmodel);
-		WriteJs("alert('删除联系人成功！');location.href='customer.aspx?groupid=" + Request["groupid"] + "';");
+		WriteJs("alert('删除联系人成功！');location.href='customer.aspx?groupid=" + groupid + "';");
 	}
 	/// <summary>
 	/// 获取群组列表

@@ -273,6 +273,9 @@ public class ContactsTests(ProgramFixture program)
         Assert.Contains("<td>" + m + "</td><td>王" + t + "</td><td>乙" + t + "</td>", await client.GetStringAsync("cgroups.aspx?groupid=" + b));
         Assert.Contains("location.href='cgroups.aspx?groupid=" + b, await client.GetStringAsync($"cgroups.aspx?action=changegroupnum&srcgroupid={b}&resgroupid={a}&groupid={b}"));
         Assert.Contains(m, await client.GetStringAsync("cgroups.aspx?groupid=" + a));
+        // A group id that is not a number goes back to no page, script or field as it came.
+        Assert.DoesNotContain("a<b", await client.GetStringAsync($"cgroups.aspx?action=changegroupnum&srcgroupid={b}&resgroupid={b}&groupid=a<b"));
+        Assert.DoesNotContain("a<b", await client.GetStringAsync($"cgroups.aspx?action=chgclientstogroup&srcnumgroupid={b}&myarray=&groupid=a<b"));
         Assert.DoesNotContain("'乙" + t + "'", await client.GetStringAsync("cgroups.aspx?action=delgroup&groupid=" + b));
     }
 
