@@ -166,16 +166,16 @@ public partial class updateTaskContent : Base
             {
                 if (dealpage.Equals("1"))
                 {
-                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdstask.aspx?" + Request["cylaniastr"].Replace("rw10","=").Replace("lornenix","&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdstask.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10","=").Replace("lornenix","&")) + "');</script>");
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('修改内容成功。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
             }
 
             Response.End();
@@ -186,16 +186,16 @@ public partial class updateTaskContent : Base
             {
                 if (dealpage.Equals("1"))
                 {
-                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdstask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdstask.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('部分内容修改成功，失败" + errorids + "。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
             }
 
             Response.End();
@@ -206,16 +206,16 @@ public partial class updateTaskContent : Base
             {
                 if (dealpage.Equals("1"))
                 {
-                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdstask.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdstask.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
                 }
                 else
                 {
-                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                    Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
                 }
             }
             else
             {
-                Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&") + "');</script>");
+                Response.Write("<script type='text/javascript'>alert('内容修改失败。');parent.locationframehref('parentdftaskneedcheck.aspx?" + HttpUtility.JavaScriptStringEncode(Request["cylaniastr"].Replace("rw10", "=").Replace("lornenix", "&")) + "');</script>");
             }
 
             Response.End();

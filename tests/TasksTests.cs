@@ -124,10 +124,14 @@ public class TasksTests(ProgramFixture program)
         Assert.Contains("13800138102", numbers);
 
         var edited = Unique("改过的内容");
-        Assert.Contains("修改内容成功", await admin.Post("updateTaskContent.aspx", new()
+        var done = await admin.Post("updateTaskContent.aspx", new()
         {
-            ["action"] = "set", ["ids"] = task, ["dealpage"] = "0", ["cylaniastr"] = "", ["msgcontent"] = edited,
-        }));
+            ["action"] = "set", ["ids"] = task, ["dealpage"] = "0", ["cylaniastr"] = "pagerw101lornenixa<b", ["msgcontent"] = edited,
+        });
+        Assert.Contains("修改内容成功", done);
+        // the list's query string comes back as a script string: "=" and "&" restored, "<" escaped
+        Assert.Contains("parentdftaskneedcheck.aspx?page=1", done);
+        Assert.DoesNotContain("a<b", done);
         Assert.Contains(edited, await admin.Get("parentdftaskmy.aspx"));
 
         // the staff list shows the sender's SMS balance as used/remaining: the two units not sent come back

@@ -7,7 +7,7 @@
 <input type="hidden" name="action" value="set" />
 <input type="hidden" name="ids" value="<%= ids %>" />
 <input type="hidden" name="dealpage" value="<%= dealpage %>" />
-<input type="hidden" name="cylaniastr" value="<%= Request["cylaniastr"] %>" />
+<input type="hidden" name="cylaniastr" value="<%= HttpUtility.HtmlAttributeEncode(Request["cylaniastr"]) %>" />
 <textarea name="msgcontent" rows="5" cols="60"><%= getContent() %></textarea>
 <input type="submit" value="修改" />
 </form>
