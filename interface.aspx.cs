@@ -472,7 +472,7 @@ public partial class _interface :Common.Base
 
                 if (checkright(616))
                 {
-                    showhtml += "<input type=\"button\" name=\"s2\"  class=\"button\" value=\"测试通道\" onclick=\"send('" + m.interfaceName + "测试','" + m.interfaceID + "','" + m.interfaceName + "','" + u.account + "','" + u.password + "','" + m.status + "','" + m.interfacetype + "')\" />";
+                    showhtml += "<input type=\"button\" name=\"s2\"  class=\"button\" value=\"测试通道\" onclick=\"send('" + m.interfaceName + "测试','" + m.interfaceID + "','" + m.interfaceName + "','" + u.account + "','','" + m.status + "','" + m.interfacetype + "')\" />";
                 }
 
                 showhtml += "</td>";

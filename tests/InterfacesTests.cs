@@ -47,6 +47,7 @@ public class InterfacesTests(ProgramFixture program)
         var row = Row(await client.GetStringAsync("interface.aspx"), id);
         Assert.Matches(name + "x</td><td>900</td>.*移动.*<td>7</td>.*action=nouse", row);
         Assert.Contains("send('" + name + "x测试','" + id + "'", row);
+        Assert.DoesNotContain("admin123", row);
 
         // The test send writes a task and its sub task on this channel, which the current tasks page shows.
         string content = Name("test");
