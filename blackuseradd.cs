@@ -23,6 +23,16 @@ public class blackuseradd : Common.Base
                 Server.Transfer("session.aspx");
                 Response.End();
             }
+            if (!checkright(6017))
+            {
+                StringBuilder strScript = new StringBuilder();
+                strScript.Append("<script language='javascript' defer>");
+                strScript.AppendFormat("alert('{0}');", "无访问权限");
+                strScript.AppendFormat("location.href='{0}'", "Default.aspx");
+                strScript.Append("</script>");
+                Response.Write(strScript.ToString());
+                Response.End();
+            }
             Common.DataSecurity.ProcessRequest();
 
             u = (Model.user)userobj;

@@ -52,6 +52,13 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("编辑黑名单成功", await Post(admin, $"blackuseredit.aspx?action=edit&id={id}", ("mobile", $"{c}\r\n{c}")));
         Assert.Contains($"title='{c}'", await admin.GetStringAsync("blackuser.aspx?account=" + Uri.EscapeDataString(account)));
         Assert.Contains("暂无黑名单", await admin.GetStringAsync($"blackuser.aspx?action=del&ids={id}&account={Uri.EscapeDataString(account)}"));
+        // A staff account without the black-list right (6017) may not add one.
+        string st = "bn" + Rnd.Next(100000);
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "S"), ("usertype", "1")));
+        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.Contains("无访问权限", await Post(staff, "blackuseradd.aspx?action=add", ("suisuse", userid), ("mobile", b)));
     }
 
     [Fact]
