@@ -52,6 +52,16 @@ public class _newsshow : Base, IRequiresSessionState
             string action = Request["action"];
             if (!string.IsNullOrEmpty(action) && action.Equals("edit"))
             {
+                if (!checkright(68))
+                {
+                    System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                    sb.Append("<script language='javascript' defer>");
+                    sb.AppendFormat("alert('{0}');", "无访问权限");
+                    sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                    sb.Append("</script>");
+                    Response.Write(sb.ToString());
+                    Response.End();
+                }
                 edit();
             }
             #endregion

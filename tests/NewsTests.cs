@@ -46,6 +46,13 @@ public class NewsTests(ProgramFixture program)
         var shown = await program.NewClient().GetStringAsync("show.aspx?newid=" + id1);
         Assert.Contains("<h4>" + one + "改</h4>", shown);
         Assert.Contains("<p>新内容</p>", shown);
+        // Any account signed in reads it there; one without the news right (68) may not change it.
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", "ns" + Run), ("password", "m123456"), ("realname", "员工"), ("usertype", "1")));
+        var staffId = Regex.Match(await admin.GetStringAsync("manager.aspx?account=ns" + Run), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account=ns{Run}&password=m123456&userid={staffId}"));
+        Assert.Contains("<p>新内容</p>", await staff.GetStringAsync("newsshow.aspx?newid=" + id1));
+        Assert.Contains("无访问权限", await Post(staff, "newsshow.aspx", ("action", "edit"), ("newid", id1), ("title", "x"), ("content", "y")));
 
         list = await admin.GetStringAsync("news.aspx?action=del&newid=" + id1);
         Assert.DoesNotContain(one, list);
