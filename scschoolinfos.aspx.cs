@@ -43,6 +43,16 @@ public class _scschoolinfos : Base, System.Web.SessionState.IRequiresSessionStat
             if (string.IsNullOrEmpty(action)) action = "";
             if (action.Equals("del"))
             {
+                if (u.issub != 1)
+                {
+                    StringBuilder rets = new StringBuilder();
+                    rets.Append("<script language='javascript' defer>");
+                    rets.AppendFormat("alert('{0}');", "无访问权限");
+                    rets.AppendFormat("location.href='{0}'", "../Default.aspx");
+                    rets.Append("</script>");
+                    Response.Write(rets.ToString());
+                    Response.End();
+                }
                 deleteDatas(Request["id"]);
             }
             ViewState["datasList"] = getList();
