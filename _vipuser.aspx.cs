@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -51,7 +52,7 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
             {
                 action = "";
             }
-            if (action.Equals("del"))
+            if (action.Equals("del") && checkright(412))
             {
                 deleteUser(int.Parse(Request["userid"]));
             }
@@ -129,6 +130,15 @@ public partial class _vipuser : Common.Base, IRequiresSessionState
     /// </summary>
     public void deleteUser(int userid)
     {
+        string scope = "";
+        if (u.usertype == Common.UserType.business) scope = " and businessuserid=@myuserid";
+        else if (u.usertype == Common.UserType.finance) scope = " and financialuserid=@myuserid";
+        else if (u.usertype == Common.UserType.service) scope = " and serviceuserid=@myuserid";
+        else if (u.usertype == Common.UserType.manager) scope = " and manageruserid=@myuserid";
+        if (!Common.DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid" + scope, new SqlParameter("@userid", userid), new SqlParameter("@myuserid", u.userid)))
+        {
+            return;
+        }
         user uTemp = new SQLServerDAL.UserDao().GetModel(userid);
         if (!new UserBLL().IsSubExists(userid))
         {

@@ -232,6 +232,17 @@ public class AccountsTests(ProgramFixture program)
         string a = "vd" + Run;
         await AddCustomer(admin, a, "Vip" + Run);
         string id = await CustomerId(admin, a);
+        // Staff with the list right but not the delete right (412), or with it but not over this customer, delete nothing.
+        foreach (var rights in new[] { "41", "41,412" })
+        {
+            string st = "vs" + rights.Length + Run;
+            Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", st), ("password", "s1"), ("usertype", "1"), ("realname", "S")));
+            string sid = await ManagerId(admin, st);
+            Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", rights)));
+            using var staff = await SignIn(st, "s1", sid);
+            await staff.GetStringAsync("vipuser.aspx?action=del&userid=" + id);
+            Assert.Equal(id, await CustomerId(admin, a));
+        }
         var del = Regex.Match(await admin.GetStringAsync("vipuser.aspx?company=Vip" + Run), "<a href='(user\\.aspx\\?action=del[^']*)'>删除</a>").Groups[1].Value;
         Assert.DoesNotContain(">" + a + "<", await admin.GetStringAsync(del));
         Assert.Equal("", await CustomerId(admin, a));
