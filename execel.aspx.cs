@@ -28,11 +28,42 @@ public class execel : Common.Base, System.Web.SessionState.IRequiresSessionState
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        object userinfo = Session["userinfo"];
+        if (userinfo == null)
+        {
+            Server.Transfer("session.aspx");
+            Response.End();
+        }
+        if (!checkright(32))
+        {
+            StringBuilder strBuider = new StringBuilder();
+            strBuider.Append("<script language='javascript' defer>");
+            strBuider.AppendFormat("alert('{0}');", "无访问权限");
+            strBuider.AppendFormat("location.href='{0}'", "Default.aspx");
+            strBuider.Append("</script>");
+            Response.Write(strBuider.ToString());
+            Response.End();
+        }
         Common.DataSecurity.ProcessRequest();
+        Model.user u = (Model.user)userinfo;
         string[] title = new string[] { "客户名称", "充值数量", "充值日期" };
         // The "1=1" base lets every later condition be appended with a leading "and", whether or
         // not any are added.
         string strWhere = " 1=1 and voucher<>0 ";
+        // Business, service and manager staff see only the records of their own customers, as in
+        // the voucher list and its export.
+        if (u.usertype == Common.UserType.business)
+        {
+            strWhere += " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
+        }
+        else if (u.usertype == Common.UserType.service)
+        {
+            strWhere += " and optuserid in (select userid from tbl_user where serviceuserid=" + u.userid + ")";
+        }
+        else if (u.usertype == Common.UserType.manager)
+        {
+            strWhere += " and optuserid in (select userid from tbl_user where manageruserid=" + u.userid + ")";
+        }
         string startTime = Request["starttime"];
         string endTime = Request["endtime"];
         DateTime parsed;

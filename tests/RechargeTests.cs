@@ -113,6 +113,9 @@ public class RechargeTests(ProgramFixture program)
         Assert.Contains(b + ",admin,400,", await Csv(admin, "excel/vouchersexcel.aspx?account=" + b));
         Assert.Contains(b + ",400,", await Csv(admin, "excel/voucherscountexcel.aspx?account=" + b));
         Assert.Contains(",400,0.050,20,", await Csv(admin, "excel/uservoucherexcel.aspx?action=downsmsday&account=" + b));
+        // The recharge export of the menu (execel.aspx) lists the recharge for the administrator, and nothing without a sign-in.
+        Assert.Contains($"Co{b}\t400\t", Encoding.Latin1.GetString(await admin.GetByteArrayAsync("execel.aspx")));
+        Assert.Contains("登陆失效", await program.NewClient().GetStringAsync("execel.aspx"));
     }
 
     [Fact]
