@@ -15,6 +15,22 @@ public partial  class _getinterfacetemplate : Common.Base, System.Web.SessionSta
         Response.AddHeader("Pragma", "no-cache");
         Response.AddHeader("Cache-Control", "no-cache");
 
+        object session = Session["userinfo"];
+        if (session == null)
+        {
+            Server.Transfer("session.aspx");
+            Response.End();
+        }
+        if (!checkright(611))
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.Append("<script language='javascript' defer>");
+            sb.AppendFormat("alert('{0}');", "无访问权限");
+            sb.AppendFormat("location.href='{0}'", "Default.aspx");
+            sb.Append("</script>");
+            Response.Write(sb.ToString());
+            Response.End();
+        }
         gettemplate();
     }
     protected void gettemplate() {

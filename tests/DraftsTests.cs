@@ -73,6 +73,9 @@ public class DraftsTests(ProgramFixture program)
         Assert.Equal("$('#showtemplate').html(\"\");$('#interfaceRemark').height(35);$('#interfaceRemark').val(\"\");",
             await client.GetStringAsync("getinterfacetemplate.aspx"));
         Assert.Equal("", await client.GetStringAsync("getinterfacetemplate.aspx?template=abc"));
+        // A template's settings go to a signed-in account with the add-channel right only.
+        Assert.Contains("bc_URL", await client.GetStringAsync("getinterfacetemplate.aspx?template=1"));
+        Assert.Contains("登陆失效", await program.NewClient().GetStringAsync("getinterfacetemplate.aspx?template=1"));
     }
 
     [Fact]
