@@ -23,6 +23,16 @@ public class memberclientdexcel : Common.Base
                 this.Server.Transfer("session.aspx");
                 this.Response.End();
             }
+            if (!checkright(50102))
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.Append("<script language='javascript' defer>");
+                sb.AppendFormat("alert('{0}');", "无访问权限");
+                sb.AppendFormat("location.href='{0}'", "Default.aspx");
+                sb.Append("</script>");
+                Response.Write(sb.ToString());
+                Response.End();
+            }
             Common.DataSecurity.ProcessRequest();
             u = (Model.user)Session["userinfo"];
             string s = Request["action"];

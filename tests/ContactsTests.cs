@@ -157,6 +157,13 @@ public class ContactsTests(ProgramFixture program)
         string[] header = csv[0].Split(','), row = csv.First(l => l.Contains("," + m2 + ",")).Split(',');
         Assert.Equal("addr" + t, row[Array.IndexOf(header, "会员地址")]);
         Assert.Equal("area" + t, row[Array.IndexOf(header, "会员区域")]);
+        // A staff account without the member-client right gets no export.
+        string st = "me" + t;
+        Assert.Contains("添加员工成功", await Post(client, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "员工"), ("usertype", "0"), ("payinfo", "1")));
+        var sid = Regex.Match(await client.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.Contains("无访问权限", await staff.GetStringAsync("memberclientdexcel.aspx?action=excel"));
 
         Assert.Contains("删除客户群组成功", await client.GetStringAsync("memberclient.aspx?action=dels&custgroupid=" + id));
         Assert.DoesNotContain("<td>" + m2 + "</td>", await client.GetStringAsync("memberclient.aspx?phones=" + m2));
