@@ -2355,9 +2355,10 @@ FROM tbl_sms_sub_task_log s LEFT JOIN tbl_user u ON s.userid = u.userid
 LEFT JOIN tbl_interface i ON s.interfaceid = i.interfaceid
 GO
 
--- Parent MMS tasks with their owner (DataTablesHelper.getParentmmstasks reads RealName, account and the task's ismms: 1 MMS, 2 mobile paper).
+-- Parent MMS tasks with their owner (DataTablesHelper.getParentmmstasks reads RealName, account and the task's ismms: 1 MMS, 2 mobile paper;
+-- the mobile-paper task lists of a staff account filter on the owner's parentuserid).
 CREATE VIEW [user_mms_view] AS
-SELECT t.*, u.RealName, u.account, u.Company
+SELECT t.*, u.parentuserid, u.RealName, u.account, u.Company
 FROM tbl_mms_task t LEFT JOIN tbl_user u ON t.UserID = u.userid
 GO
 

@@ -124,6 +124,14 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000001,13700000003")));
         Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000005\r\n\r\n\r\n13700000007")));
         Assert.Contains(title, await Until(() => admin.GetStringAsync("mnsparenttask.aspx"), title));
+
+        // A staff account's list of waiting mobile-paper tasks holds only its own and its customers' (none here).
+        string st = "mn" + Run;
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "R"), ("usertype", "0"), ("payinfo", "1")));
+        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.Contains("暂无任务", await staff.GetStringAsync("mnsparentdftask.aspx"));
     }
 
     [Fact]
