@@ -50,8 +50,8 @@ public class execel : Common.Base, System.Web.SessionState.IRequiresSessionState
         // The "1=1" base lets every later condition be appended with a leading "and", whether or
         // not any are added.
         string strWhere = " 1=1 and voucher<>0 ";
-        // Business, service and manager staff see only the records of their own customers, as in
-        // the voucher list and its export.
+        // Business, service and manager staff see only the records that their own customers made
+        // (optuserid), as in the voucher list and its export.
         if (u.usertype == Common.UserType.business)
         {
             strWhere += " and optuserid in (select userid from tbl_user where businessuserid=" + u.userid + ")";
