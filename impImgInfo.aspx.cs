@@ -11,6 +11,7 @@ using System.Threading;
 using Common;
 using System.IO;
 using System.Text;
+using System.Collections.Generic;
 
 /// <summary>
 /// 上传图片页面
@@ -71,12 +72,31 @@ public partial class _impImgInfo : Common.Base, IRequiresSessionState
     }
 
     /// <summary>
+    /// Whether the account may change this user's pictures: its own (the menu's link), or, for staff, a
+    /// user within the account type's customer scope (Base.userScope), as usershow.aspx shows them.
+    /// </summary>
+    private bool isOwnUser(int userid)
+    {
+        if (userid == u.userid)
+        {
+            return true;
+        }
+        List<user> owned = u.usertype == 4 || u.usertype == 5 ? null : new UserBLL().GetModelList(" userid=" + userid + userScope());
+        return owned != null && owned.Count > 0;
+    }
+
+    /// <summary>
     /// 上传附件
     /// </summary>
     protected void doUpload()
     {
         try
         {
+            if (!isOwnUser(int.Parse(this.userid)))
+            {
+                WriteJs("alert('无访问权限');history.go(-1);");
+                return;
+            }
             HttpPostedFile fileUpload = file1.PostedFile;
             //获取图片的大小
             int fileSize = fileUpload.ContentLength;

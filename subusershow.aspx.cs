@@ -39,6 +39,16 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
                 Server.Transfer("session.aspx");
                 Response.End();
             }
+            if (!base.checkright(424))
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.Append("<script language='javascript' defer>");
+                sb.AppendFormat("alert('{0}');", "无访问权限");//非法请求
+                sb.AppendFormat("location.href='{0}'", "login.aspx");
+                sb.Append("</script>");
+                Response.Write(sb.ToString());
+                Response.End();
+            }
             Common.DataSecurity.ProcessRequest();//对表单脚本，关键词过滤，过滤特殊字符
             u = (user)userinfo;
             this.IsSms = this.Session["isSms"].ToString();
@@ -48,6 +58,12 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
             {
                 int userid = int.Parse(Request["userid"]);
                 this.userinfo = new UserBLL().GetModel(userid);
+                if (this.userinfo == null || !isSubUser(userid))
+                {
+                    Response.Write(@"<script type='text/javascript'>alert('无访问权限');history.go(-1);</script>");
+                    Response.End();
+                    return;
+                }
             }
 
             else
@@ -57,6 +73,18 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
             }
         }
 
+    }
+    /// <summary>
+    /// Whether the account may see this sub-user: subuser.aspx lists it to the account (staff by
+    /// the customer's businessuserid, financialuserid, serviceuserid or manageruserid, a customer
+    /// its own sub-users, the administrator all).
+    /// </summary>
+    private bool isSubUser(int userid)
+    {
+        string owner = u.usertype == Common.UserType.business ? "businessuserid" : u.usertype == Common.UserType.finance ? "financialuserid" : u.usertype == Common.UserType.service ? "serviceuserid" : u.usertype == Common.UserType.manager ? "manageruserid" : "";
+        string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
+        List<user> owned = new UserBLL().GetModelList(" userid=" + userid + scope);
+        return owned != null && owned.Count > 0;
     }
     public string IsSms { get; set; }
     public string IsMms { get; set; }

@@ -204,6 +204,17 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
     /// </summary>
     public string ImgUnfoHtml { get; set; }
 
+    /// <summary>
+    /// Whether the account may see and change this user: itself, or, for staff, a user within the
+    /// account type's customer scope (Base.userScope) that the pages linking here list; the administrator all.
+    /// </summary>
+    private bool isOwnUser(int userid) {
+        if (userid == u.userid) {
+            return true;
+        }
+        List<Model.user> owned = u.usertype == 4 || u.usertype == 5 ? null : new UserBLL().GetModelList(" userid=" + userid + userScope());
+        return owned != null && owned.Count > 0;
+    }
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -226,6 +237,11 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
                 if (userinfo == null) {
                     Response.Redirect("user.aspx");
                     Response.End();
+                }
+                if (!isOwnUser(userinfo.userid)) {
+                    Response.Write(@"<script type='text/javascript'>alert('无访问权限');history.go(-1);</script>");
+                    Response.End();
+                    return;
                 }
                 string action = Request["action"];
                 if (string.IsNullOrEmpty(action)) {

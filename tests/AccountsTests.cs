@@ -52,6 +52,23 @@ public class AccountsTests(ProgramFixture program)
         return client;
     }
 
+    // A business manager (usertype 1) with the given rights, signed in: it has no customers of its own.
+    async Task<HttpClient> BusinessManager(HttpClient admin, string account, string rights)
+    {
+        Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", account), ("password", "pb"), ("usertype", "1")));
+        var mid = await ManagerId(admin, account);
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", rights)));
+        return await SignIn(account, "pb", mid);
+    }
+
+    // Posts a picture for userid through impImgInfo's server form (its view state and the input file1), as a browser does.
+    static async Task<string> UploadImage(HttpClient client, string userid)
+    {
+        var viewState = Regex.Match(await client.GetStringAsync("impImgInfo.aspx?userid=" + userid), "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        var form = new MultipartFormDataContent { { new StringContent(viewState), "__VIEWSTATE" }, { new StringContent(userid), "userid" }, { new ByteArrayContent([1, 2, 3]), "file1", "a.png" } };
+        return await (await client.PostAsync("impImgInfo.aspx?action=upload", form)).Content.ReadAsStringAsync();
+    }
+
     [Fact]
     public async Task CustomersAreAddedListedEditedAndShown()
     {
@@ -69,6 +86,18 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("编辑客户成功", await Submit(admin, edit, "useredit.aspx?action=edit", ("company", "Acme2")));
         Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
         Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershowFast.aspx?userid=" + id));
+        // The customer's pictures: the administrator adds and clears them; a manager whose customer it is not
+        // neither sees the customer nor adds or clears its pictures.
+        Assert.Contains("上传成功", await UploadImage(admin, id));
+        using (var other = await BusinessManager(admin, "cv" + Run, "41,411"))
+        {
+            Assert.Contains("无访问权限", await other.GetStringAsync("usershow.aspx?userid=" + id));
+            Assert.Contains("无访问权限", await UploadImage(other, id));
+            await other.GetAsync("usershow.aspx?action=delimg&userid=" + id);
+        }
+        Assert.Single(Regex.Matches(await admin.GetStringAsync("usershow.aspx?userid=" + id), "<img src='upfiles/" + id + "_"));
+        await admin.GetAsync("usershow.aspx?action=delimg&userid=" + id);
+        Assert.DoesNotContain("<img src=", await admin.GetStringAsync("usershow.aspx?userid=" + id));
         Assert.Contains("该账号已经存在", await Submit(admin, edit, "useredit.aspx?action=edit", ("account", b)));
 
         // The list's sign-in link goes to chklogin's houtailogin with the customer's own account; that path
@@ -123,6 +152,8 @@ public class AccountsTests(ProgramFixture program)
         var show = await admin.GetStringAsync("subusershow.aspx?userid=" + sid);
         Assert.Contains("<td>np</td>", show);
         Assert.Contains("<td>Kid2</td>", show);
+        using (var other = await BusinessManager(admin, "sv" + Run, "42,424"))
+            Assert.Contains("无访问权限", await other.GetStringAsync("subusershow.aspx?userid=" + sid));
 
         Assert.Contains("转移成功", await Submit(admin, "usertranssub.aspx?transType=2&userid=" + pid, "usertranssub.aspx?action=send", ("account", q)));
         Assert.Contains(">" + s + "</a></td><td>" + q + "</td>", await admin.GetStringAsync("subuser.aspx?account=" + s + "&paccount=" + q));
