@@ -185,6 +185,14 @@ public class ContactsTests(ProgramFixture program)
         Assert.Contains("添加建立群组成功", await Post(client, "usergroups.aspx?action=add", ("groupname", "家人" + t), ("groupgreet", "hi")));
         var gid = Regex.Match(await client.GetStringAsync("usergroups.aspx"), "家人" + t + "</td><td></td><td><a href='#' onclick='delgroup\\((\\d+)\\)").Groups[1].Value;
         Assert.Contains("编辑通讯录群组成功", await Post(client, "usergroupedit.aspx?action=editgroup", ("groupid", gid), ("groupname", "亲人" + t), ("groupgreet", "hello")));
+        // Another account neither opens nor renames this group.
+        string st = "gs" + t;
+        Assert.Contains("添加员工成功", await Post(client, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "G"), ("usertype", "0")));
+        var sid = Regex.Match(await client.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.DoesNotContain("亲人" + t, await (await staff.GetAsync("usergroupedit.aspx?groupid=" + gid)).Content.ReadAsStringAsync());
+        await Post(staff, "usergroupedit.aspx?action=editgroup", ("groupid", gid), ("groupname", "外人" + t), ("groupgreet", "x"));
         Assert.Contains("亲人" + t, await client.GetStringAsync("usergroups.aspx"));
         Assert.DoesNotContain("亲人" + t, await client.GetStringAsync("usergroups.aspx?action=del&groupid=" + gid));
     }
