@@ -6,6 +6,7 @@ using Model;
 using BLL;
 using Common;
 using System.Text;
+using System.Collections.Generic;
 
 public partial class _draftedit : Common.Base
 {
@@ -53,7 +54,9 @@ public partial class _draftedit : Common.Base
             if (!string.IsNullOrEmpty(Request["draftid"]))
             {
                 DraftBLL _cbll = new DraftBLL();
-                draft = _cbll.GetModel(int.Parse(Request["draftid"]));
+                int ownCount = 0;
+                List<_draft> own = _cbll.GetPageList(1, 1, " 1=1 and userid=" + u.userid + " and draftid=" + int.Parse(Request["draftid"]), "*", out ownCount, "order by draftid desc");
+                draft = own != null && own.Count > 0 ? own[0] : null;
             }
             else
             {
@@ -91,7 +94,7 @@ public partial class _draftedit : Common.Base
         }
         _info.draftid = int.Parse(Request["draftid"]);
         BLL.DraftBLL bll = new DraftBLL();
-        if (bll.Update(_info) > 0)
+        if (draft != null && bll.Update(_info) > 0)
         {
             Model.Log log = new Model.Log();
             log.ip = Common.Utils.GetIp();

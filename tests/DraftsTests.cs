@@ -26,6 +26,15 @@ public class DraftsTests(ProgramFixture program)
         Assert.Contains(">" + text + "</textarea>", await client.GetStringAsync("draftedit.aspx?draftid=" + id));
         Assert.Contains("编辑短信成功", await Post(client, "draftedit.aspx?action=edit", ("draftid", id), ("sms", text + " 改到十点")));
         Assert.Contains(">" + text + " 改到十点</a>", await client.GetStringAsync("draft.aspx"));
+        // Another account with the draft rights neither opens nor overwrites this draft.
+        var other = "dr" + Guid.NewGuid().ToString("N")[..6];
+        Assert.Contains("添加员工成功", await Post(client, "manageradd.aspx?action=add", ("account", other), ("password", "d123456"), ("realname", "D"), ("usertype", "1")));
+        var oid = Regex.Match(await client.GetStringAsync("manager.aspx?account=" + other), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await Post(client, "managerpower.aspx?action=edit&userid=" + oid, ("menuid", "14,143")));
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={other}&password=d123456&userid={oid}"));
+        Assert.DoesNotContain(text, await (await staff.GetAsync("draftedit.aspx?draftid=" + id)).Content.ReadAsStringAsync());
+        Assert.Contains("编辑短信失败", await Post(staff, "draftedit.aspx?action=edit", ("draftid", id), ("sms", "x")));
 
         list = await client.GetStringAsync("draft.aspx?action=del&draftid=" + id);
         Assert.DoesNotContain("draftid=" + id + "'", list);
