@@ -95,7 +95,7 @@ public partial class _parentmmstask:Common.Base
             return;
         }
         InterfaceBLL bll = new InterfaceBLL();
-        bll.Update("update tbl_mms_task set status=0 where taskid="+id);
+        bll.Update("update tbl_mms_task set status=0 where taskid="+id + userScope());
     }
     #endregion
 
