@@ -109,7 +109,7 @@ public partial class mmsdraftadd : Common.Base
                 MMFrame md = new MMFrame();
                 if (!string.IsNullOrEmpty(img))
                 {
-                    string absImgPath = Server.MapPath(img);
+                    string absImgPath = MapMediaPath(img);
                     string tp = Path.GetExtension(absImgPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, tp) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(absImgPath, FileMode.Open, FileAccess.Read);
@@ -120,7 +120,7 @@ public partial class mmsdraftadd : Common.Base
                 }
                 if (!string.IsNullOrEmpty(aud))
                 {
-                    string absAudPath = Server.MapPath(aud);
+                    string absAudPath = MapMediaPath(aud);
                     string tp = Path.GetExtension(absAudPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, tp) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(absAudPath, FileMode.Open, FileAccess.Read);
@@ -266,7 +266,7 @@ public partial class mmsdraftadd : Common.Base
                 MMFrame md = new MMFrame();
                 if (!string.IsNullOrEmpty(img))
                 {
-                    string absImgPath = Server.MapPath(img);
+                    string absImgPath = MapMediaPath(img);
                     string tp = Path.GetExtension(absImgPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, tp) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(absImgPath, FileMode.Open, FileAccess.Read);
@@ -277,7 +277,7 @@ public partial class mmsdraftadd : Common.Base
                 }
                 if (!string.IsNullOrEmpty(aud))
                 {
-                    string absAudPath = Server.MapPath(aud);
+                    string absAudPath = MapMediaPath(aud);
                     string tp = Path.GetExtension(absAudPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, tp) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(absAudPath, FileMode.Open, FileAccess.Read);
@@ -665,6 +665,18 @@ public partial class mmsdraftadd : Common.Base
         Response.Write(sb.ToString());
         Response.End();
     }
+    // 帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+    private string MapMediaPath(string relativePath)
+    {
+        string baseDir = Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        string fullPath = Path.GetFullPath(Server.MapPath(relativePath));
+        if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+        {
+            throw new ArgumentException("无效的文件路径");
+        }
+        return fullPath;
+    }
+
     private Mime getImgType(string imgtype)
     {
         if (imgtype == "gif")

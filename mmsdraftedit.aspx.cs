@@ -137,7 +137,7 @@ public partial class mmsdraftedit : Common.Base
                 SeldeVan.MMs.MMLib.MMFrame mmframe = new SeldeVan.MMs.MMLib.MMFrame();
                 if (!string.IsNullOrEmpty(imgpath))
                 {
-                    string mapPath = Server.MapPath(imgpath);
+                    string mapPath = MapMediaPath(imgpath);
                     string imgtype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0)
                     {
@@ -151,7 +151,7 @@ public partial class mmsdraftedit : Common.Base
                 }
                 if (!string.IsNullOrEmpty(audpath))
                 {
-                    string mapPath = Server.MapPath(audpath);
+                    string mapPath = MapMediaPath(audpath);
                     string audaltetype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audaltetype) < 0)
                     {
@@ -642,7 +642,7 @@ public partial class mmsdraftedit : Common.Base
                 SeldeVan.MMs.MMLib.MMFrame mmframe = new SeldeVan.MMs.MMLib.MMFrame();
                 if (!string.IsNullOrEmpty(imgpath))
                 {
-                    string mapPath = Server.MapPath(imgpath);
+                    string mapPath = MapMediaPath(imgpath);
                     string imgtype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0)
                     {
@@ -656,7 +656,7 @@ public partial class mmsdraftedit : Common.Base
                 }
                 if (!string.IsNullOrEmpty(audpath))
                 {
-                    string mapPath = Server.MapPath(audpath);
+                    string mapPath = MapMediaPath(audpath);
                     string audaltetype = System.IO.Path.GetExtension(mapPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audaltetype) < 0)
                     {
@@ -1065,6 +1065,18 @@ public partial class mmsdraftedit : Common.Base
         sb.Append("</script>");
         Response.Write(sb.ToString());
         Response.End();
+    }
+
+    // 帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+    private string MapMediaPath(string relativePath)
+    {
+        string baseDir = System.IO.Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(System.IO.Path.DirectorySeparatorChar, System.IO.Path.AltDirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar;
+        string fullPath = System.IO.Path.GetFullPath(Server.MapPath(relativePath));
+        if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+        {
+            throw new ArgumentException("无效的文件路径");
+        }
+        return fullPath;
     }
 
     private SeldeVan.MMs.MMLib.Mime getImgType(string imgtype)

@@ -287,7 +287,7 @@ public partial class mmssend : Base
                 if (!string.IsNullOrEmpty(imgs))
                 {
                     //图片
-                    string imgPath = HttpContext.Current.Server.MapPath(imgs);
+                    string imgPath = MapMediaPath(imgs);
                     string imgtype = Path.GetExtension(imgPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream imgdata = new System.IO.FileStream(imgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -299,7 +299,7 @@ public partial class mmssend : Base
                 }
                 if (!string.IsNullOrEmpty(auds))
                 {
-                    string audPaht = HttpContext.Current.Server.MapPath(auds);
+                    string audPaht = MapMediaPath(auds);
                     string audtype = Path.GetExtension(audPaht).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audtype) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream auddata = new System.IO.FileStream(audPaht, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -462,7 +462,7 @@ public partial class mmssend : Base
                 if (!string.IsNullOrEmpty(imgs))
                 {
                     //图片
-                    string imgPath = HttpContext.Current.Server.MapPath(imgs);
+                    string imgPath = MapMediaPath(imgs);
                     string imgtype = Path.GetExtension(imgPath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream imgdata = new System.IO.FileStream(imgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -474,7 +474,7 @@ public partial class mmssend : Base
                 }
                 if (!string.IsNullOrEmpty(auds))
                 {
-                    string audPaht = HttpContext.Current.Server.MapPath(auds);
+                    string audPaht = MapMediaPath(auds);
                     string audtype = Path.GetExtension(audPaht).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audtype) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream auddata = new System.IO.FileStream(audPaht, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -877,6 +877,18 @@ public partial class mmssend : Base
         Response.Write(sb.ToString());
         Response.End();
     }
+    // 帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+    private string MapMediaPath(string relativePath)
+    {
+        string baseDir = Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        string fullPath = Path.GetFullPath(Server.MapPath(relativePath));
+        if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+        {
+            throw new ArgumentException("无效的文件路径");
+        }
+        return fullPath;
+    }
+
     private SeldeVan.MMs.MMLib.Mime getImgType(string imgtype)
     {
         if (imgtype == "gif")
@@ -1115,7 +1127,7 @@ public partial class mmssend : Base
                 if (!string.IsNullOrEmpty(imgs))
                 {
                     //图片
-                    string imgPath = HttpContext.Current.Server.MapPath(imgs);
+                    string imgPath = MapMediaPath(imgs);
                     string imgtype = imgPath.Split(".".ToCharArray())[1].ToLower();
                     System.IO.FileStream imgdata = new System.IO.FileStream(imgPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] imgBytes = new byte[imgdata.Length];
@@ -1126,7 +1138,7 @@ public partial class mmssend : Base
                 }
                 if (!string.IsNullOrEmpty(auds))
                 {
-                    string audPaht = HttpContext.Current.Server.MapPath(auds);
+                    string audPaht = MapMediaPath(auds);
                     string audtype = audPaht.Split(".".ToCharArray())[1].ToLower();
                     System.IO.FileStream auddata = new System.IO.FileStream(audPaht, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                     byte[] audBytes = new byte[auddata.Length];

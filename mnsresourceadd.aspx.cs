@@ -94,7 +94,7 @@ public partial class mnsresourceadd : Common.Base
 
                 if (!string.IsNullOrEmpty(imgpath))//图片
                 {
-                    string imgpathnew = Server.MapPath(imgpath);//映射服务器真实路径
+                    string imgpathnew = MapMediaPath(imgpath);//映射服务器真实路径
                     string imgtype = Path.GetExtension(imgpathnew).TrimStart('.').ToLower();//获取图片类型
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     FileStream fs = new FileStream(imgpathnew, FileMode.Open, FileAccess.Read);//打开图片
@@ -106,7 +106,7 @@ public partial class mnsresourceadd : Common.Base
 
                 if (!string.IsNullOrEmpty(audiopath))//音频
                 {
-                    string audopath = Server.MapPath(audiopath);//映射服务器真实路径
+                    string audopath = MapMediaPath(audiopath);//映射服务器真实路径
                     string audiotype = Path.GetExtension(audopath).TrimStart('.').ToLower();//获取音频类型
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audiotype) < 0) throw new Exception("音频格式不支持。");
                     FileStream fs = new FileStream(audopath, FileMode.Open, FileAccess.Read);//打开音频
@@ -136,7 +136,7 @@ public partial class mnsresourceadd : Common.Base
 
             if (!string.IsNullOrEmpty(imgpath16))//图片
             {
-                string imgpathnew16 = Server.MapPath(imgpath16);//映射服务器真实路径
+                string imgpathnew16 = MapMediaPath(imgpath16);//映射服务器真实路径
                 string imgtype16 = Path.GetExtension(imgpathnew16).TrimStart('.').ToLower();//获取图片类型
                 if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype16) < 0) throw new Exception("图片格式不支持。");
                 FileStream fs = new FileStream(imgpathnew16, FileMode.Open, FileAccess.Read);//打开图片
@@ -148,7 +148,7 @@ public partial class mnsresourceadd : Common.Base
 
             if (!string.IsNullOrEmpty(audiopath16))//音频
             {
-                string audopath16 = Server.MapPath(audiopath16);//映射服务器真实路径
+                string audopath16 = MapMediaPath(audiopath16);//映射服务器真实路径
                 string audiotype16 = Path.GetExtension(audopath16).TrimStart('.').ToLower();//获取音频类型
                 if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, audiotype16) < 0) throw new Exception("音频格式不支持。");
                 FileStream fs = new FileStream(audopath16, FileMode.Open, FileAccess.Read);//打开音频
@@ -229,6 +229,18 @@ public partial class mnsresourceadd : Common.Base
             Response.Write(sb.ToString());
             Response.End();
         }
+    }
+
+    // 帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+    private string MapMediaPath(string relativePath)
+    {
+        string baseDir = Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        string fullPath = Path.GetFullPath(Server.MapPath(relativePath));
+        if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+        {
+            throw new ArgumentException("无效的文件路径");
+        }
+        return fullPath;
     }
 
     /// <summary>

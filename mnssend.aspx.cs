@@ -244,7 +244,7 @@ public partial class mnssend : Base
                 // 处理图片
                 if (!String.IsNullOrEmpty(imgf))
                 {
-                    string imgfilepath = Server.MapPath(imgf);
+                    string imgfilepath = MapMediaPath(imgf);
                     string imgtype = Path.GetExtension(imgfilepath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "gif", "png", "jpg", "jpeg", "bmp", "3gp" }, imgtype) < 0) throw new Exception("图片格式不支持。");
                     System.IO.FileStream fs = new System.IO.FileStream(imgfilepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -257,7 +257,7 @@ public partial class mnssend : Base
                 // 处理音频
                 if (!String.IsNullOrEmpty(aud))
                 {
-                    string filepath = Server.MapPath(aud);
+                    string filepath = MapMediaPath(aud);
                     string type = Path.GetExtension(filepath).TrimStart('.').ToLower();
                     if (Array.IndexOf(new string[] { "mp3", "midi", "mid", "wav", "amr" }, type) < 0) throw new Exception("音频格式不支持。");
                     System.IO.FileStream fs = new System.IO.FileStream(filepath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -779,6 +779,18 @@ public partial class mnssend : Base
         sb.Append("</script>");
         Response.Write(sb.ToString());
         Response.End();
+    }
+
+    // 帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+    private string MapMediaPath(string relativePath)
+    {
+        string baseDir = Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+        string fullPath = Path.GetFullPath(Server.MapPath(relativePath));
+        if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+        {
+            throw new ArgumentException("无效的文件路径");
+        }
+        return fullPath;
     }
 
     private Mime getImgType(string imgtype)

@@ -64,6 +64,11 @@ public class MmsTests(ProgramFixture program)
         var edited = await admin.GetStringAsync("mmsdraftedit.aspx?mmsid=" + id);
         Assert.Contains("mmstitle').value='" + title + "改'", edited);
         Assert.Matches("img1'\\)\\.value='mmsfile/temp/[^']+\\.png'", edited);
+
+        // frames take the uploaded pictures, not another picture of the site
+        File.WriteAllBytes(Path.Combine(program.RunDir, "clientsite", "q" + Run + ".png"), Png);
+        foreach (var (page, act) in new[] { ("mmssend.aspx", "draft"), ("mmssend.aspx", "save"), ("mmsdraftadd.aspx", "draft"), ("mmsdraftadd.aspx", "gosendmms"), ("mmsdraftedit.aspx?mmsid=" + id, "draft"), ("mmsdraftedit.aspx?mmsid=" + id, "gosendmms") })
+            Assert.Contains("无效的文件路径", await Post(admin, page, [("act", act), ("title", title), ("mobile", "13800000001"), ("mmssize", "1"), ("mblockalls", "1"), ("mblock", "1"), ("framenum", "1"), .. Frame(1, "q" + Run + ".png", "x")]));
     }
 
     [Fact]
@@ -144,6 +149,10 @@ public class MmsTests(ProgramFixture program)
         var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
         Assert.Contains("暂无任务", await staff.GetStringAsync("mnsparentdftask.aspx"));
+        // frames take the uploaded pictures, not another picture of the site
+        File.WriteAllBytes(Path.Combine(program.RunDir, "clientsite", "p" + Run + ".png"), Png);
+        foreach (var page in new[] { "mnsresourceadd.aspx", "mnssend.aspx" })
+            Assert.Contains("无效的文件路径", await Post(admin, page, [("act", "draft"), ("title", title), ("mmssize", "1"), ("framenum", "1"), ("mblock", "1"), .. Frame(1, "p" + Run + ".png", ""), .. Frame(16, "", "")]));
     }
 
     [Fact]
