@@ -209,6 +209,10 @@ public partial class mnssend : Base
             }
             save(title,  mblock, u,  mmssize);  
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception e)
         {
             LogsHelper.Error("mnssend {0} # ", e.Message);
@@ -318,6 +322,10 @@ public partial class mnssend : Base
             }
 
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             StringBuilder sb = new StringBuilder();
@@ -366,6 +374,10 @@ public partial class mnssend : Base
             }
             send(mobile, title, null, u, "", startTime);
 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception e)
         {
@@ -442,6 +454,10 @@ public partial class mnssend : Base
             sbs.Append("</script>");
             Response.Write(sbs.ToString());
             Response.End();
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception e)
         {

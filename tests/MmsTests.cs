@@ -138,7 +138,9 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("<div id='txtyl1'>头条</div>", await admin.GetStringAsync("mnssend.aspx?act=importmms&mmsid=" + id));
 
         Assert.Contains("短信号码不能为空", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("mobile", "")));
-        Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000001,13700000003")));
+        var sent = await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000001,13700000003"));
+        Assert.Contains("提交任务成功-共计2条", sent);
+        Assert.DoesNotContain("程序异常", sent);
         Assert.Contains("提交任务成功-共计2条", await Post(admin, "mnssend.aspx?act=save", ("mmsid", id), ("title", title), ("mobile", "13700000005\r\n\r\n\r\n13700000007")));
         Assert.Contains(title, await Until(() => admin.GetStringAsync("mnsparenttask.aspx"), title));
 
@@ -149,6 +151,12 @@ public class MmsTests(ProgramFixture program)
         var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
         Assert.Contains("暂无任务", await staff.GetStringAsync("mnsparentdftask.aspx"));
+
+        // a draft saved on the send page reports its success alone
+        var saved = await Post(admin, "mnssend.aspx?act=draft", [("title", title), ("mmssize", "1"), ("mblock", "1"), .. Frame(1, img, "头条")]);
+        Assert.Contains("保存成功", saved);
+        Assert.DoesNotContain("程序异常", saved);
+
         // frames take the uploaded pictures, not another picture of the site
         File.WriteAllBytes(Path.Combine(program.RunDir, "clientsite", "p" + Run + ".png"), Png);
         foreach (var page in new[] { "mnsresourceadd.aspx", "mnssend.aspx" })
