@@ -6,7 +6,6 @@ using Model;
 using BLL;
 using Common;
 using System.Text;
-using System.Collections.Generic;
 
 public partial class _draftedit : Common.Base
 {
@@ -54,9 +53,11 @@ public partial class _draftedit : Common.Base
             if (!string.IsNullOrEmpty(Request["draftid"]))
             {
                 DraftBLL _cbll = new DraftBLL();
-                int ownCount = 0;
-                List<_draft> own = _cbll.GetPageList(1, 1, " 1=1 and userid=" + u.userid + " and draftid=" + int.Parse(Request["draftid"]), "*", out ownCount, "order by draftid desc");
-                draft = own != null && own.Count > 0 ? own[0] : null;
+                draft = _cbll.GetModel(int.Parse(Request["draftid"]));
+                if (draft != null && draft.userid != u.userid)
+                {
+                    draft = null;
+                }
             }
             else
             {

@@ -11,7 +11,6 @@ using System.Threading;
 using Common;
 using System.IO;
 using System.Text;
-using System.Collections.Generic;
 
 /// <summary>
 /// 上传图片页面
@@ -69,20 +68,6 @@ public partial class _impImgInfo : Common.Base, IRequiresSessionState
     {
         get { return _userid; }
         set { _userid = value; }
-    }
-
-    /// <summary>
-    /// Whether the account may change this user's pictures: its own (the menu's link), or, for staff, a
-    /// user within the account type's customer scope (Base.userScope), as usershow.aspx shows them.
-    /// </summary>
-    private bool isOwnUser(int userid)
-    {
-        if (userid == u.userid)
-        {
-            return true;
-        }
-        List<user> owned = u.usertype == 4 || u.usertype == 5 ? null : new UserBLL().GetModelList(" userid=" + userid + userScope());
-        return owned != null && owned.Count > 0;
     }
 
     /// <summary>

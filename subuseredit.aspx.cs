@@ -723,19 +723,6 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
         }
     }
 
-    /// <summary>
-    /// Whether the account may edit this sub-user: subuser.aspx lists it to the account (staff by
-    /// the customer's businessuserid, financialuserid, serviceuserid or manageruserid, a customer
-    /// its own sub-users, the administrator all).
-    /// </summary>
-    private bool isSubUser(int userid)
-    {
-        string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
-        string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
-        List<user> owned = new UserBLL().GetModelList(" userid=" + userid + scope);
-        return owned != null && owned.Count > 0;
-    }
-
     private void delPackages(int userid, string isSetChild)
     {
         UserBLL ubll = new UserBLL();

@@ -74,18 +74,6 @@ public partial class _subusershow : Common.Base, System.Web.SessionState.IRequir
         }
 
     }
-    /// <summary>
-    /// Whether the account may see this sub-user: subuser.aspx lists it to the account (staff by
-    /// the customer's businessuserid, financialuserid, serviceuserid or manageruserid, a customer
-    /// its own sub-users, the administrator all).
-    /// </summary>
-    private bool isSubUser(int userid)
-    {
-        string owner = u.usertype == Common.UserType.business ? "businessuserid" : u.usertype == Common.UserType.finance ? "financialuserid" : u.usertype == Common.UserType.service ? "serviceuserid" : u.usertype == Common.UserType.manager ? "manageruserid" : "";
-        string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=" + u.userid : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=" + u.userid + ")" : "";
-        List<user> owned = new UserBLL().GetModelList(" userid=" + userid + scope);
-        return owned != null && owned.Count > 0;
-    }
     public string IsSms { get; set; }
     public string IsMms { get; set; }
     public string IsVms { get; set; }

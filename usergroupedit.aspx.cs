@@ -20,9 +20,11 @@ public class usergroupedit : Common.Base, System.Web.SessionState.IRequiresSessi
         }
         Common.DataSecurity.ProcessRequest();
         u = ((Model.user)(userInfo));
-        if (((string.IsNullOrEmpty(base.Request["groupid"]) == false) 
-                    && ownsgroup(int.Parse(base.Request["groupid"])))) {
+        if ((string.IsNullOrEmpty(base.Request["groupid"]) == false)) {
             client = new BLL.GroupBLL().GetModel(int.Parse(base.Request["groupid"]));
+        }
+        if (((client != null) 
+                    && (client.userid == u.userid))) {
             groupid = (client.groupid + "");
         }
         else {
@@ -34,12 +36,6 @@ public class usergroupedit : Common.Base, System.Web.SessionState.IRequiresSessi
                     && action.Equals("editgroup"))) {
             editcustomer();
         }
-    }
-    private bool ownsgroup(int groupid) {
-        // Both values are ints, so this filter only matches rows with this group id and this user.
-        System.Collections.Generic.List<Model.Group> gl = new BLL.GroupBLL().GetModelList((" groupid=" + groupid + " and userid=" + u.userid));
-        return ((gl != null) 
-                    && (gl.Count > 0));
     }
     public Model.user u {
         get {

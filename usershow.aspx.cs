@@ -204,18 +204,6 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
     /// </summary>
     public string ImgUnfoHtml { get; set; }
 
-    /// <summary>
-    /// Whether the account may see and change this user: itself, or, for staff, a user within the
-    /// account type's customer scope (Base.userScope) that the pages linking here list; the administrator all.
-    /// </summary>
-    private bool isOwnUser(int userid) {
-        if (userid == u.userid) {
-            return true;
-        }
-        List<Model.user> owned = u.usertype == 4 || u.usertype == 5 ? null : new UserBLL().GetModelList(" userid=" + userid + userScope());
-        return owned != null && owned.Count > 0;
-    }
-
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack) {

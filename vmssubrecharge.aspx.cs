@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
@@ -123,13 +122,7 @@ public partial class _vmssubrecharge : Common.Base
         string chargeType = Request["chargeType"];//充值方式
 
         //只能给自己可管理的下级客户充值(与下级客户列表的范围相同)
-        string scope = "";
-        if (u.usertype == UserType.business) scope = " and parentuserid in(select userid from tbl_user where businessuserid=@myuserid)";
-        else if (u.usertype == UserType.finance) scope = " and parentuserid in(select userid from tbl_user where financialuserid=@myuserid)";
-        else if (u.usertype == UserType.service) scope = " and parentuserid in(select userid from tbl_user where serviceuserid=@myuserid)";
-        else if (u.usertype == UserType.manager) scope = " and parentuserid in(select userid from tbl_user where manageruserid=@myuserid)";
-        else if (u.usertype == 4 || u.usertype == 5) scope = " and parentuserid=@myuserid";
-        if (!DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid" + scope, new SqlParameter("@userid", userid), new SqlParameter("@myuserid", u.userid)))
+        if (!isSubUser(userid))
         {
             this.WriteJs("alert('您无权给客户充值');location.href='Default.aspx';");
         }

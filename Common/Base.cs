@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Web.SessionState;
 
 namespace Common
@@ -64,6 +65,45 @@ namespace Common
                 return " and userid in(select userid from tbl_user where manageruserid=" + u.userid + ")";
             }
             return "";
+        }
+
+        /// <summary>
+        /// 当前用户可查看、修改的用户：自己；员工为 userScope 范围内的客户，管理员全部；客户(4、5)只有自己。
+        /// </summary>
+        public bool isOwnUser(int userid)
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            if (userid == u.userid)
+            {
+                return true;
+            }
+            return u.usertype != 4 && u.usertype != 5 && DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid" + userScope(), new SqlParameter("@userid", userid));
+        }
+
+        /// <summary>
+        /// 当前用户可管理的下级账户(下级账户列表 subuser.aspx 的范围)：客户(4、5)自己的下级，
+        /// 员工名下客户(businessuserid、financialuserid、serviceuserid、manageruserid)的下级，管理员全部。
+        /// </summary>
+        public bool isSubUser(int userid)
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
+            string scope = u.usertype == 4 || u.usertype == 5 ? " and parentuserid=@myuserid" : owner != "" ? " and parentuserid in(select userid from tbl_user where " + owner + "=@myuserid)" : "";
+            return DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid" + scope, new SqlParameter("@userid", userid), new SqlParameter("@myuserid", u.userid));
+        }
+
+        /// <summary>
+        /// 彩信帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
+        /// </summary>
+        protected string MapMediaPath(string relativePath)
+        {
+            string baseDir = Path.GetFullPath(Server.MapPath("mmsfile")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string fullPath = Path.GetFullPath(Server.MapPath(relativePath));
+            if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
+            {
+                throw new ArgumentException("无效的文件路径");
+            }
+            return fullPath;
         }
 
         /// <summary>
