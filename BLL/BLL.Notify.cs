@@ -45,7 +45,7 @@ namespace BLL
             }
             notify model = new notify();
             model.NotifyType = ds.Tables[0].Rows[0]["Notify_Type"].ToString();
-            model.NotifyTime = ds.Tables[0].Rows[0]["Notify_Time"].ToString();
+            model.NotifyTime = string.Format("{0:yyyy-MM-dd HH:mm:ss.fff}", ds.Tables[0].Rows[0]["Notify_Time"]);
             return model;
         }
         /// <summary>

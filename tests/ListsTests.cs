@@ -163,6 +163,12 @@ public class ListsTests(ProgramFixture program)
         var check = await ProgramFixture.Until(() => Post(admin, "checkkeyword.aspx", ("content", $"今天{word}了吗")), c => c.Contains("包含屏蔽字符"));
         Assert.Equal("包含屏蔽字符：" + word, check);
         Assert.Equal("没有包含屏蔽词", await Post(admin, "checkkeyword.aspx", ("content", "明天开会")));
+        // An edit made in the same second as a reload is still taken at a later one.
+        var log = Path.Combine(program.RunDir, "clientsite", "App_Data", "logs", "info", DateTime.Now.ToString("yyyyMMdd") + ".log");
+        int Reloads() => Regex.Matches(File.ReadAllText(log), "重新加载获取keyword").Count;
+        for (var seen = Reloads(); Reloads() == seen;) await Post(admin, "keywordedit.aspx?action=add", ("keywordid", id), ("InterfaceID", "-1"), ("keyword", "前词"), ("keywordz", ""));
+        await Post(admin, "keywordedit.aspx?action=add", ("keywordid", id), ("InterfaceID", "-1"), ("keyword", word), ("keywordz", ""));
+        Assert.Equal("包含屏蔽字符：" + word, await ProgramFixture.Until(() => Post(admin, "checkkeyword.aspx", ("content", $"今天{word}了吗")), c => c.Contains(word)));
         Assert.Equal("包含屏蔽词：" + word, await Post(admin, "submitsms.aspx", ("mobile", Mobile()), ("msgcontent", $"通知{word}"), ("taskName", "kw"), ("telephonenumber", "0")));
 
         var sort = Regex.Match(await admin.GetStringAsync("keywordForSort.aspx"), "isclearkeyw\\((\\d+),-1\\)").Groups[1].Value;

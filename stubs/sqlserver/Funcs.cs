@@ -80,7 +80,7 @@ static class Funcs
     {
         F(c, "tsql_add", a => Add(a[0], a[1], 1));
         F(c, "tsql_sub", a => Add(a[0], a[1], -1));
-        F(c, "tsql_getdate", a => Fmt(DateTime.Now));
+        F(c, "tsql_getdate", a => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.FFF", Inv)); // keeps milliseconds, as SQL Server's datetime does
         F(c, "tsql_newid", a => Guid.NewGuid().ToString().ToUpperInvariant());
         F(c, "tsql_len", a => a[0] == null ? null : (long)Str(a[0]).TrimEnd(' ').Length);
         F(c, "tsql_charindex", a => a[0] == null || a[1] == null ? null : (long)(Str(a[1]).IndexOf(Str(a[0]), Math.Max(0, (int)(a.Length > 2 && a[2] != null ? Convert.ToInt64(a[2]) - 1 : 0)), StringComparison.OrdinalIgnoreCase) + 1));

@@ -119,7 +119,7 @@ static class TSql
     }
     public static string Iso(DateTime d) => d.ToString(d.TimeOfDay == TimeSpan.Zero ? "yyyy-MM-dd" : "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
     // the date strings the code writes ('2018-3-1', '2018/3/1 9:05:00') are stored and compared as ISO text
-    public static string NormDate(string s) => s != null && s.Length >= 8 && s.Length <= 30 && DateLike.IsMatch(s) && TryDate(s, out var d) ? (s.Contains(':') ? d.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : Iso(d)) : s;
+    public static string NormDate(string s) => s != null && s.Length >= 8 && s.Length <= 30 && DateLike.IsMatch(s) && TryDate(s, out var d) ? (s.Contains(':') ? d.ToString("yyyy-MM-dd HH:mm:ss.FFF", CultureInfo.InvariantCulture) : Iso(d)) : s;
 
     public static readonly HashSet<string> Reserved = new(StringComparer.OrdinalIgnoreCase) {
         "SELECT","FROM","WHERE","AND","OR","NOT","LIKE","IS","IN","BETWEEN","THEN","ELSE","WHEN","END","AS","ON","BY","ORDER","GROUP","HAVING",
