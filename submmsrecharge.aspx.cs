@@ -144,6 +144,12 @@ public partial class _submmsrecharge : Common.Base, System.Web.SessionState.IReq
         string remark = Request["remark"];
         string chargeType = Request["chargeType"];
 
+        //只能给自己可管理的下级客户充值(与下级客户列表的范围相同)
+        if (!isSubUser(i_userid))
+        {
+            this.WriteJs("alert('您无权给客户充值');location.href='Default.aspx';");
+        }
+
         user _user = new BLL.UserBLL().GetModel(i_userid);
 
         u = new BLL.UserBLL().GetModel(u.userid);

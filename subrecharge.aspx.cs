@@ -157,6 +157,12 @@ public partial class subrecharge : Common.Base, System.Web.SessionState.IRequire
         string remark = Request["remark"];
         string chargeType = Request["chargeType"];
 
+        //只能给自己可管理的下级客户充值(与下级客户列表的范围相同)
+        if (!isSubUser(userid))
+        {
+            this.WriteJs("alert('您无权给客户充值');location.href='Default.aspx';");
+        }
+
         Model.user msguser = new BLL.UserBLL().GetModel(userid);
         u = new BLL.UserBLL().GetModel(this.u.userid);
 

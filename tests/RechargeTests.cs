@@ -81,11 +81,13 @@ public class RechargeTests(ProgramFixture program)
         string st = "rs" + Run;
         Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", st), ("password", "s1"), ("usertype", "1"), ("realname", "S"), ("payinfo", "1")));
         var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "42,422")));
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "42,421,422")));
         using var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s1&userid={sid}"));
-        Assert.Contains("您无权给客户充值", await Recharge(staff, "vmssubrecharge.aspx", id, "20"));
-        Assert.Contains("220/220/0", await admin.GetStringAsync("user.aspx?account=" + a));
+        foreach (var page in new[] { "subrecharge.aspx", "submmsrecharge.aspx", "vmssubrecharge.aspx" })
+            Assert.Contains("您无权给客户充值", await Recharge(staff, page, id, "20"));
+        users = await admin.GetStringAsync("user.aspx?account=" + a);
+        foreach (var balance in new[] { "550/550/0", "330/330/0", "220/220/0" }) Assert.Contains(balance, users);
 
         var dialog = await Submit(admin, "zuserrecharge.aspx?userid=" + id, "zuserrecharge.aspx", ("point", "100"), ("money", "10"), ("price", "0.1"));
         Assert.Contains("充值成功", dialog);
