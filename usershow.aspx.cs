@@ -204,6 +204,7 @@ public partial class _usershow :Common.Base, System.Web.SessionState.IRequiresSe
     /// </summary>
     public string ImgUnfoHtml { get; set; }
 
+
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!IsPostBack) {

@@ -266,11 +266,7 @@ public class AccountsTests(ProgramFixture program)
         // Staff with the list right but not the delete right (412), or with it but not over this customer, delete nothing.
         foreach (var rights in new[] { "41", "41,412" })
         {
-            string st = "vs" + rights.Length + Run;
-            Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", st), ("password", "s1"), ("usertype", "1"), ("realname", "S")));
-            string sid = await ManagerId(admin, st);
-            Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", rights)));
-            using var staff = await SignIn(st, "s1", sid);
+            using var staff = await BusinessManager(admin, "vs" + rights.Length + Run, rights);
             await staff.GetStringAsync("vipuser.aspx?action=del&userid=" + id);
             Assert.Equal(id, await CustomerId(admin, a));
         }
