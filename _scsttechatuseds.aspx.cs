@@ -78,6 +78,17 @@ public partial class _scsttechatuseds : Common.Base
             {
                 Action = "";
             }
+            //删除、清空只限添加、编辑页所允许的账户(issub 1)
+            if ((Action.Equals("del") || Action.Equals("delschecks") || Action.Equals("delsalls")) && u.issub != 1)
+            {
+                StringBuilder rets = new StringBuilder();
+                rets.Append("<script language='javascript' defer>");
+                rets.AppendFormat("alert('{0}');", "无访问权限");
+                rets.AppendFormat("location.href='{0}'", "../Default.aspx");
+                rets.Append("</script>");
+                Response.Write(rets.ToString());
+                Response.End();
+            }
             //取要更改的id
             if (Action.Equals("del"))
             {

@@ -127,6 +127,17 @@ public class _scstudentinfos : Base, System.Web.SessionState.IRequiresSessionSta
             string action = Request["action"];
             if (string.IsNullOrEmpty(action))
                 action = "";
+            // Deleting is for the same accounts (issub 1) as the add and edit pages.
+            if ((action.Equals("del") || action.Equals("delschecks")) && u.issub != 1)
+            {
+                StringBuilder rets = new StringBuilder();
+                rets.Append("<script language='javascript' defer>");
+                rets.AppendFormat("alert('{0}');", "无访问权限");
+                rets.AppendFormat("location.href='{0}'", "../Default.aspx");
+                rets.Append("</script>");
+                Response.Write(rets.ToString());
+                Response.End();
+            }
             // Delete actions are handled only on a first load, so they arrive as query or form
             // values on a GET-style request rather than a postback.
             if (action.Equals("del"))

@@ -136,11 +136,18 @@ public class SchoolTests(ProgramFixture program)
 
         var c = await Staff();
         Assert.Contains("无访问权限", await c.GetStringAsync("exschool/scstudentinfosedit.aspx?id=999999"));
-        // The list's delete is for the same accounts as its add and edit pages.
+        // The lists' deletes are for the same accounts as their add and edit pages.
         Assert.Contains("添加校区成功", await Post(c, "exschool/scschoolinfosadd.aspx?action=add", ("scnos", "K" + Run), ("scname", "留" + Run)));
         var kept = Regex.Match(await c.GetStringAsync("exschool/scschoolinfos.aspx?scname=留" + Run), "deletes\\((\\d+)\\)").Groups[1].Value;
         Assert.Contains("无访问权限", await admin.GetStringAsync("exschool/scschoolinfos.aspx?action=del&id=" + kept));
         Assert.Contains("<td>留" + Run + "</td>", await c.GetStringAsync("exschool/scschoolinfos.aspx?scname=留" + Run));
+        Assert.Contains("添加学生信息管理成功", await Post(c, "exschool/scstudentinfosadd.aspx?action=add", ("stnos", "K" + Run), ("stname", "留" + Run), ("styears", "2020"), ("stremains", "1"), ("descs", "")));
+        var pupil = Id(await c.GetStringAsync("exschool/scstudentinfos.aspx?stnos=K" + Run), "K" + Run);
+        Assert.Contains("无访问权限", await admin.GetStringAsync("exschool/scstudentinfos.aspx?action=del&id=" + pupil));
+        Assert.Contains("<td>留" + Run + "</td>", await c.GetStringAsync("exschool/scstudentinfos.aspx?stnos=K" + Run));
+        Assert.Contains("添加上月余量报表成功", await Post(c, "exschool/scsttechatusedsadd.aspx?action=add", ("sttype", "K" + Run), ("stname", "留" + Run)));
+        Assert.Contains("无访问权限", await admin.GetStringAsync("exschool/scsttechatuseds.aspx?action=delsalls"));
+        Assert.Contains("<td>留" + Run + "</td>", await c.GetStringAsync("exschool/scsttechatuseds.aspx?stname=留" + Run));
         var r = await c.GetAsync("exschool/scteacherinfosedit.aspx");
         Assert.Equal("scschoolinfos.aspx", r.Headers.Location?.OriginalString.Split('/').Last());
     }
