@@ -211,6 +211,11 @@ public partial class _largeWhite : Base, IRequiresSessionState
         }
         else if (action.Equals("handcleans"))
         {
+            if (!checkright(1010303))
+            {
+                Response.Write("<script type='text/javascript'>alert(\"无访问权限\");history.back();</script>");
+                Response.End();
+            }
             handcleans();
             Response.Write("<script type='text/javascript'>alert(\"清理成功！\");location.href='largeWhite.aspx';</script>");
             Response.End();
