@@ -216,6 +216,11 @@ public partial class _largeBlack : Common.Base, IRequiresSessionState
         }
         else if (action.Equals("handcleans"))
         {
+            if (!checkright(6223))
+            {
+                Response.Write("<script type='text/javascript'>alert(\"无访问权限\");history.back();</script>");
+                Response.End();
+            }
             handcleans();
             Log log = new Log();
             log.ip = Utils.GetIp();

@@ -129,6 +129,8 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("该号码已经存在", await Post(admin, "largeBlack.aspx", ("action", "add"), ("phone", l1)));
         await admin.GetAsync("largeBlack.aspx?action=del&phone=" + l2);
         Assert.Contains("暂无数据", await admin.GetStringAsync("largeBlack.aspx?phone=" + l2));
+        using var staff = await Staff(admin, "62,622");
+        Assert.Contains("无访问权限", await Post(staff, "largeBlack.aspx?action=handcleans"));
         Assert.Contains($"delblack(\"{l1}\")", await admin.GetStringAsync("largeBlack.aspx?phone=" + l1));
     }
 
