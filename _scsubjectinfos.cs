@@ -59,6 +59,17 @@ using System.Web;
 				{
 					action = "";
 				}
+				// Deleting is for the same accounts (issub 1) as the add and edit pages.
+				if ((action.Equals("del") || action.Equals("delschecks")) && u.issub != 1)
+				{
+					StringBuilder builder = new StringBuilder();
+					builder.Append("<script language='javascript' defer>");
+					builder.AppendFormat("alert('{0}');", "无访问权限");
+					builder.AppendFormat("location.href='{0}'","../Default.aspx");
+					builder.Append("</script>");
+					Response.Write(builder.ToString());
+					Response.End();
+				}
 				if (action.Equals("del"))
 				{
 					deleteDatas(Request["id"]);

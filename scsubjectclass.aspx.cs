@@ -65,6 +65,17 @@ public class _scsubjectclass : Common.Base
             {
                 action = "";
             }
+            //删除、清空只限添加、编辑页所允许的账户(issub 1)
+            if ((action.Equals("del") || action.Equals("delschecks") || action.Equals("delsalls")) && u.issub != 1)
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.Append("<script language='javascript' defer>");
+                sb.AppendFormat("alert('{0}');", "无访问权限");
+                sb.AppendFormat("location.href='{0}'", "../Default.aspx");
+                sb.Append("</script>");
+                Response.Write(sb.ToString());
+                Response.End();
+            }
             //执行相应的动作
             if (action.Equals("del"))
             {

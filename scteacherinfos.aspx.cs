@@ -78,6 +78,17 @@ public class _scteacherinfos : Base, IRequiresSessionState
             {
                 action = "";
             }
+            // Deleting is for the same accounts (issub 1) as the add and edit pages.
+            if ((action.Equals("del") || action.Equals("delschecks")) && u.issub != 1)
+            {
+                StringBuilder strb = new StringBuilder();
+                strb.Append("<script language='javascript' defer>");
+                strb.AppendFormat("alert('{0}');", "无访问权限");
+                strb.AppendFormat("location.href='{0}'", "../Default.aspx");
+                strb.Append("</script>");
+                Response.Write(strb.ToString());
+                Response.End();
+            }
 
             if (action.Equals("del"))
             {

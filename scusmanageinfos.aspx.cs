@@ -56,6 +56,17 @@ public partial class _scusmanageinfos : Base
             string action = Request["action"];
             if (string.IsNullOrEmpty(action))
                 action = "";
+            // Deleting is for the same accounts (issub 1) as the edit page.
+            if ((action.Equals("del") || action.Equals("delschecks")) && u.issub != 1)
+            {
+                System.Text.StringBuilder backstr = new System.Text.StringBuilder();
+                backstr.Append("<script language='javascript' defer>");
+                backstr.AppendFormat("alert('{0}');", "无访问权限");
+                backstr.AppendFormat("location.href='{0}'", "../Default.aspx");
+                backstr.Append("</script>");
+                Response.Write(backstr.ToString());
+                Response.End();
+            }
 
             // Both delete paths end the response with an alert and redirect. getList below runs
             // only for plain listing requests.

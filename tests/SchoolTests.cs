@@ -148,6 +148,8 @@ public class SchoolTests(ProgramFixture program)
         Assert.Contains("添加上月余量报表成功", await Post(c, "exschool/scsttechatusedsadd.aspx?action=add", ("sttype", "K" + Run), ("stname", "留" + Run)));
         Assert.Contains("无访问权限", await admin.GetStringAsync("exschool/scsttechatuseds.aspx?action=delsalls"));
         Assert.Contains("<td>留" + Run + "</td>", await c.GetStringAsync("exschool/scsttechatuseds.aspx?stname=留" + Run));
+        foreach (var del in new[] { "scteacherinfos.aspx?action=del&id=0", "scsubjectinfos.aspx?action=delschecks&checkarrays=0", "scsubjectclass.aspx?action=delsalls", "scusmanageinfos.aspx?action=del&id=0" })
+            Assert.Contains("无访问权限", await admin.GetStringAsync("exschool/" + del));
         var r = await c.GetAsync("exschool/scteacherinfosedit.aspx");
         Assert.Equal("scschoolinfos.aspx", r.Headers.Location?.OriginalString.Split('/').Last());
     }
