@@ -304,7 +304,7 @@ public class _parentzztask : Base
              string[] tasks = taskarray.Split(",".ToCharArray());
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()))
+                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     Model.user luser = new BLL.UserBLL().GetModel(mtask.userid);
@@ -361,8 +361,8 @@ public class _parentzztask : Base
                     }
                 }
             }
-            new BLL.InterfaceBLL().Update("update tbl_sms_sub_task set status=3,success=msgcount where status=0 and parenttaskid in(" + taskarray + ")");
-            new BLL.InterfaceBLL().Update("update tbl_sms_task set issend=4,success=msgcount where taskid in(" + taskarray + ")");
+            new BLL.InterfaceBLL().Update("update tbl_sms_sub_task set status=3,success=msgcount where status=0 and parenttaskid in(" + taskarray + ")" + userScope());
+            new BLL.InterfaceBLL().Update("update tbl_sms_task set issend=4,success=msgcount where taskid in(" + taskarray + ")" + userScope());
 
             //记录日志
             Model.Log log = new Model.Log();
@@ -470,7 +470,7 @@ public class _parentzztask : Base
         {
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()))
+                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     string filepath = mtask.fileurl;//文件地址
@@ -572,12 +572,12 @@ public class _parentzztask : Base
                 }
             }
             //修改子任务
-            new BLL.InterfaceBLL().Update("update tbl_sms_sub_task set status=4,success=msgcount where parenttaskid in(" + taskarray + ")");
+            new BLL.InterfaceBLL().Update("update tbl_sms_sub_task set status=4,success=msgcount where parenttaskid in(" + taskarray + ")" + userScope());
 
             //更改父任务状态
-            new BLL.InterfaceBLL().Update("update tbl_sms_task set success=msgcount,klnum=msgcount,errnum=0,blackNum=0,errormobile='',blackMobile='',ltmobile='',ydmobile='',dxmobile='',ltnum='',ydnum='',dxnum='' where taskid in(" + taskarray + ")");
+            new BLL.InterfaceBLL().Update("update tbl_sms_task set success=msgcount,klnum=msgcount,errnum=0,blackNum=0,errormobile='',blackMobile='',ltmobile='',ydmobile='',dxmobile='',ltnum='',ydnum='',dxnum='' where taskid in(" + taskarray + ")" + userScope());
 
-            new BLL.InterfaceBLL().Update("update tbl_sms_task set issend=3 where taskid in(" + taskarray + ")");
+            new BLL.InterfaceBLL().Update("update tbl_sms_task set issend=3 where taskid in(" + taskarray + ")" + userScope());
         }
     }
 
@@ -592,7 +592,7 @@ public class _parentzztask : Base
         {
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()))
+                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     int result = 0;

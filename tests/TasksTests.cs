@@ -42,6 +42,15 @@ public class TasksTests(ProgramFixture program)
 
     Task<User> Admin() => SignIn("admin", "admin123", "10");
 
+    // A business manager (usertype 1) with the given rights, signed in: it has no customers of its own.
+    async Task<User> BusinessManager(User admin, string account, string rights)
+    {
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new() { ["account"] = account, ["password"] = "t123456", ["realname"] = "业务", ["usertype"] = "1" }));
+        var id = Regex.Match(await admin.Get("manager.aspx?account=" + account), @"managerpower\.aspx\?userid=(\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await admin.Post($"managerpower.aspx?action=edit&userid={id}", new() { ["menuid"] = rights }));
+        return await SignIn(account, "t123456", id);
+    }
+
     static Dictionary<string, string> Form(string html)
     {
         var form = new Dictionary<string, string>();
@@ -271,11 +280,15 @@ public class TasksTests(ProgramFixture program)
     {
         var ids = await Setup();
         var admin = await Admin();
+        var staff = await BusinessManager(admin, "tzz", "22");
         // 300 numbers go out at the channel's 50 a second
         var task = await SendAsCustomer(ids.CustomerId, Unique("大任务"), string.Join(",", Enumerable.Range(1, 300).Select(i => "139" + i.ToString("D8"))));
         int before = Remaining(await admin.Get("user.aspx"));
         await Until(admin, "parentzztask.aspx", b => b.Contains($"curtask.aspx?parenttaskid={task}&"));
         Assert.Matches("<td>正在发送</td><td>300</td><td>\\d+</td>", await admin.Get($"curtask.aspx?parenttaskid={task}"));
+        // a business manager with the list's right (22) stops only its customers' tasks
+        await staff.Get($"parentzztask.aspx?action=stop&ids={task}");
+        Assert.Contains($"curtask.aspx?parenttaskid={task}&", await admin.Get("parentzztask.aspx"));
         Assert.Contains("终止任务", await admin.Get($"parentzztask.aspx?action=stop&ids={task}"));
         Assert.DoesNotContain($"curtask.aspx?parenttaskid={task}&", await admin.Get("parentzztask.aspx"));
         int refunded = Remaining(await admin.Get("user.aspx")) - before;
