@@ -124,6 +124,10 @@ public class TasksTests(ProgramFixture program)
         var task = await SendAsSender(sender, admin, content, "13800138101,13800138102", later);
         // the scheduled list (parentdstask.aspx) keeps a task of 2 numbers in the count range 1 to 5
         Assert.Contains(content, await admin.Get($"parentdstask.aspx?taskidcheck={task}&minNum=1&maxNum=5"));
+        // a business manager with the list's right (21) finishes only the tasks its list shows: this one stays scheduled
+        var staff = await BusinessManager(admin, "tds", "21");
+        await staff.Get($"parentdstask.aspx?action=finish&ids={task}");
+        Assert.Contains(content, await admin.Get($"parentdstask.aspx?taskidcheck={task}"));
 
         // its numbers, through the sub task the gateway split it into
         var subs = await Until(admin, $"subdftask.aspx?parenttaskid={task}", b => b.Contains("getMobiles.aspx?getType=task&isSub=1&taskid="));
