@@ -123,7 +123,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
                 if (!string.IsNullOrEmpty(task.Trim()))
                 {
                     vmsparenttask m = parenttaskBll.GetModel(Int32.Parse(task.Trim()));
-                    if (m.Status == 9 || m.Status == 6||m.Status==7||m.Status==8)
+                    if ((m.Status == 9 || m.Status == 6||m.Status==7||m.Status==8) && DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(task.Trim()))))
                     {
                         
                         strtemp = strtemp + "," + task.Trim();
@@ -157,12 +157,12 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
     public void nosendTask(string taskid)
     {
         if (SafeIdList(taskid).Length > 0)
-            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=3 where taskid in(" + SafeIdList(taskid) + ")");
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=3 where taskid in(" + SafeIdList(taskid) + ")" + userScope());
     }
     public void sendTask(string taskid)
     {
         if (SafeIdList(taskid).Length > 0)
-            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=2 where taskid in(" + SafeIdList(taskid) + ")");
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set isaudit=2 where taskid in(" + SafeIdList(taskid) + ")" + userScope());
     }
     public void finishTask(string taskid)
     {
@@ -170,8 +170,8 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
          
          if (SafeIdList(taskid).Length > 0)
          {
-             new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
-             new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")");
+             new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")" + userScope());
+             new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where taskid in(" + SafeIdList(taskid) + ")" + userScope());
          }
 		
 		
@@ -183,6 +183,8 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         {
             foreach (string tid in ids)
             {
+                if (!DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(tid))))
+                    continue;
                 vmsparenttask parentmodel = new BLL.VmsParentTaskBLL().GetModel(Int32.Parse(tid));
 				
 				 
@@ -322,7 +324,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
         if (SafeIdList(taskid).Length > 0)
-            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid in(" + SafeIdList(taskid) + ")");
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=0 where taskid in(" + SafeIdList(taskid) + ")" + userScope());
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "启动任务！");
@@ -339,7 +341,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         log.userid = u.userid;
         new BLL.LogBLL().Add(log);
         if (SafeIdList(taskid).Length > 0)
-            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid in(" + SafeIdList(taskid) + ")");
+            new BLL.InterfaceBLL().Update("update tbl_vms_task set status=5 where taskid in(" + SafeIdList(taskid) + ")" + userScope());
         System.Text.StringBuilder stb = new System.Text.StringBuilder();
         stb.Append("<script language='javascript'>");
         stb.AppendFormat("alert('{0}');", "暂停任务！");
@@ -364,7 +366,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
             {
                 vmsparenttask parentmodel = new BLL.VmsParentTaskBLL().GetModel(Int32.Parse(tid));
                 int parentout = 0;
-                if (parentmodel.Status != 1)
+                if (parentmodel.Status != 1 && DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(tid))))
                     new BLL.VmsParentTaskBLL().StopZZVMSTask(int.Parse(tid), parentmodel.UserID,ref parentout);
 
             }
