@@ -76,8 +76,8 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
     {
         string[] arr = taskid.Split(',');
         string ids = string.Join(",", Array.ConvertAll(arr, s => int.Parse(s).ToString()));
-        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + ids + ")");
-        new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + ids + ")");
+        new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + ids + ")" + userScope());
+        new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + ids + ")" + userScope());
         //完成任务时，需要将发送未成功部分生成发送记录
         if (arr != null && arr.Length > 0)
         {
@@ -85,7 +85,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
             {
                 Model.vmsparenttask task = new VmsParentTaskBLL().GetModel(int.Parse(id));
                 //获取未完成子任务
-                List<Model.vmstask> vmstasks = new BLL.VMSTaskBLL().GetModelList(" status=0 and taskid=" + id);
+                List<Model.vmstask> vmstasks = new BLL.VMSTaskBLL().GetModelList(" status=0 and taskid=" + id + userScope());
                 if (vmstasks != null && vmstasks.Count > 0)
                 {
                     foreach (Model.vmstask vmstask in vmstasks)
@@ -200,7 +200,8 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
             {
                 Model.vmsparenttask task = new VmsParentTaskBLL().GetModel(int.Parse(id));
                 int success = 0;
-                new VmsParentTaskBLL().StopZZVMSTask(int.Parse(id), task.UserID, ref success);
+                if (DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(id))))
+                    new VmsParentTaskBLL().StopZZVMSTask(int.Parse(id), task.UserID, ref success);
             }
         }
 
