@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Data.SqlClient;
 using System.Web;
 using Model;
 using BLL;
@@ -105,8 +106,8 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
         public void finishTask(string taskid)
         {
             string safeIds = string.Join(",", (taskid ?? "").Split(",".ToCharArray()).Where(x => { int n; return int.TryParse(x, out n); }).ToArray());
-            new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + safeIds + ")");
-            new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + safeIds + ")");
+            new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + safeIds + ")" + listScope());
+            new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + safeIds + ")" + listScope());
 
             /*获得发送历史号码文件*/
             string [] taskids=taskid.Split(",".ToCharArray());
@@ -137,7 +138,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                             }
                         }
                     }
-                    List<mmstask> tlist = new MMSTaskBLL().GetModelList(" status=0 and taskid="+id);
+                    List<mmstask> tlist = new MMSTaskBLL().GetModelList(" status=0 and taskid="+id + listScope());
                     if (tlist != null && tlist.Count > 0)
                     {
                         foreach (mmstask mtt in tlist)
@@ -210,6 +211,14 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                      Response.End();
         }
 
+        /// <summary>
+        /// 列表(getList)的范围：业务员、财务、业务代表、区域经理为其名下客户的任务，管理员全部
+        /// </summary>
+        private string listScope()
+        {
+            return u.usertype == UserType.财务 ? " and userid in(select userid from tbl_user where financialuserid=" + u.userid + ")" : userScope();
+        }
+
         //终止
         public void stopTask(string taskid)
         {
@@ -226,7 +235,8 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                 {
                     parentmmstask pmt = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                     int status = 0;
-                    new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), pmt.UserID, out status);
+                    if (DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                        new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), pmt.UserID, out status);
                 }
 
             }
