@@ -96,7 +96,7 @@ public partial class send : Common.Base
             int did;
             int.TryParse(draftid, out did);
             var draft = new DraftBLL().GetModel(did);
-            if (draft != null)
+            if (draft != null && draft.userid == u.userid)
             {
                 sms = draft.content;
             }

@@ -35,6 +35,9 @@ public class DraftsTests(ProgramFixture program)
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={other}&password=d123456&userid={oid}"));
         Assert.DoesNotContain(text, await (await staff.GetAsync("draftedit.aspx?draftid=" + id)).Content.ReadAsStringAsync());
         Assert.Contains("编辑短信失败", await Post(staff, "draftedit.aspx?action=edit", ("draftid", id), ("sms", "x")));
+        // The send page takes the text of the user's own draft only.
+        Assert.Contains(">" + text + " 改到十点</textarea>", await client.GetStringAsync("send.aspx?draftid=" + id));
+        Assert.DoesNotContain(text, await staff.GetStringAsync("send.aspx?draftid=" + id));
 
         list = await client.GetStringAsync("draft.aspx?action=del&draftid=" + id);
         Assert.DoesNotContain("draftid=" + id + "'", list);
