@@ -326,7 +326,7 @@ public class _jstatustask : Base, System.Web.SessionState.IRequiresSessionState
                     selfList = selfList + "<td>" + s.ReportErrorCode + "</td>";
                 }
                 selfList = selfList + "</TR><tr>";
-                selfList = selfList + "<td colspan='22' style='text-align:right'  onclick='copyText(document.getElementById(\"taskid"+s.mid+"\"))' ><div id='taskid"+s.mid+"'>" + s.content + "</div></td>";
+                selfList = selfList + "<td colspan='22' style='text-align:right'  onclick='copyText(document.getElementById(\"taskid"+s.mid+"\"))' ><div id='taskid"+s.mid+"'>" + HttpUtility.HtmlEncode(s.content) + "</div></td>";
                 selfList = selfList + "</tr>";
             }
         }else{

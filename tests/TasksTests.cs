@@ -211,6 +211,14 @@ public class TasksTests(ProgramFixture program)
             Assert.Contains("发送成功", await admin.Get(page));
         Assert.Contains("13800138301", await admin.Get($"getAllMobiles.aspx?taskid={task}"));
         Assert.Contains($"<td style='padding-left:5px;'>{task}</td><td>tcust", await admin.Get($"parenttaskEdit.aspx?taskid={task}"));
+        // The short list (jstatustask.aspx) of an edited staff account, which may see status (isstatus 1), shows its text as written.
+        Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new() { ["account"] = "tshort", ["password"] = "t123456", ["realname"] = "简", ["usertype"] = "1", ["payinfo"] = "1" }));
+        var id = Regex.Match(await admin.Get("manager.aspx"), @"tshort</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
+        Assert.Contains("编辑员工成功", await admin.Post("manageredit.aspx?action=edit", new() { ["userid"] = id, ["account"] = "tshort", ["password"] = "t123456", ["realname"] = "简", ["usertype"] = "1", ["payinfo"] = "1" }));
+        var user = await SignIn("tshort", "t123456", id);
+        var text = Unique("库存<5>件");
+        await user.Post("submitsms.aspx", new() { ["mobile"] = "13800138311", ["msgcontent"] = text, ["taskName"] = "t", ["startTime"] = "", ["iscall"] = "0", ["checkcontent"] = "" });
+        Assert.Contains(WebUtility.HtmlEncode(text), await Until(user, "jstatustask.aspx", b => b.Contains("发送成功")));
     }
 
     [Fact]
