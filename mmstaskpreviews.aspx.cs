@@ -81,7 +81,7 @@ public partial class mmstaskpreviews : Common.Base
     {
         BLL.ParentMMSTaskBLL bll = new BLL.ParentMMSTaskBLL();
         Model.parentmmstask model = bll.GetModel(int.Parse(mmsid));
-        return model.Mobiles;
+        return isOwnUser(model.UserID) ? model.Mobiles : "";
     }
     //页面读取彩信文件
     public string loadMmsfile()
@@ -94,6 +94,10 @@ public partial class mmstaskpreviews : Common.Base
         {
             BLL.ParentMMSTaskBLL bll = new BLL.ParentMMSTaskBLL();
             Model.parentmmstask model = bll.GetModel(int.Parse(mmsid));
+            if (!isOwnUser(model.UserID))
+            {
+                throw new InvalidOperationException("mmstaskpreviews " + mmsid);
+            }
             string mmspath = model.MMFilePath;
             string imgpath = "";
             string audpath = "";

@@ -93,6 +93,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "83")));
         var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        Assert.DoesNotMatch("13800000001|txtyl1", await staff.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
         await staff.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
         Assert.Contains($"<td style='padding-left:5px;'>{id}</td><td>admin</td><td>自动完成</td>", await admin.GetStringAsync("parentmmstask.aspx?taskName=" + title));
         await admin.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
