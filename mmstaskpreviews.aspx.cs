@@ -158,7 +158,7 @@ public partial class mmstaskpreviews : Common.Base
                             reVal.Append("      <img id='yl").Append(i).Append("' src='").Append(imgpath).Append("' width='159' height='122' />");
                         }
 
-                        reVal.Append("      <div id='txtyl").Append(i).Append("'>").Append(txtmsg).Append("</div>");
+                        reVal.Append("      <div id='txtyl").Append(i).Append("'>").Append(Server.HtmlEncode(txtmsg)).Append("</div>");
                         reVal.Append("      <embed SRC='").Append(audpath).Append("' style='display:none' id='audyl").Append(i).Append("' ></embed>");
                         reVal.Append("  <div style='display:none;'><input type='hidden' name='frametime").Append(i).Append("' id='frametime").Append(i).Append("' value='").Append(frame.Duration).Append("'></div>");
                         reVal.Append("      </div>");

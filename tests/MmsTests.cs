@@ -38,7 +38,7 @@ public class MmsTests(ProgramFixture program)
     async Task<string> SendMms(HttpClient admin, string title, string mobiles, string startTime = "")
     {
         var img = await Picture(admin, "s" + title);
-        var reply = await Post(admin, "mmssend.aspx", [("act", "save"), ("title", title), ("mobile", mobiles), ("startTime", startTime), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "hi")]);
+        var reply = await Post(admin, "mmssend.aspx", [("act", "save"), ("title", title), ("mobile", mobiles), ("startTime", startTime), ("mmssize", "1"), ("framenum", "1"), .. Frame(1, img, "hi <3")]);
         Assert.Contains("提交任务成功-共计" + mobiles.Split(',').Length + "条", reply);
         return title;
     }
@@ -84,7 +84,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Matches("13800000001</td>.*发送成功", status);
         Assert.Matches("13800000004</td>.*发送失败", status);
         Assert.Contains("UNDELIV", await admin.GetStringAsync("mmsstatustaskshow.aspx?taskid=" + id + "&status=20"));
-        Assert.Contains("<div id='txtyl1'>hi</div>", await admin.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
+        Assert.Contains("<div id='txtyl1'>hi &lt;3</div>", await admin.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
 
         // a business manager with the list's right (83) resends only his customers' tasks; the administrator resends any
         string st = "rs" + Run;
