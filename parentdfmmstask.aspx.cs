@@ -253,6 +253,11 @@ public partial class _parentdfmmstask : Common.Base
         }
         ParentMMSTaskBLL tb = new ParentMMSTaskBLL();
         parentmmstask t = tb.GetModel(int.Parse(taskid));
+        if (!isOwnUser(t.UserID))
+        {
+            Response.Write("<script type='text/javascript'>alert('你无权下载！');history.back();</script>");
+            Response.End();
+        }
         string file = t.MMFilePath;
         if (System.IO.File.Exists(file))
         {

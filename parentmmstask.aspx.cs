@@ -110,6 +110,11 @@ public partial class _parentmmstask:Common.Base
         
         ParentMMSTaskBLL ptb = new ParentMMSTaskBLL();
         Model.parentmmstask pt = ptb.GetModel(int.Parse(taskid));
+        if (!isOwnUser(pt.UserID))
+        {
+            Response.Write("<script type='text/javascript'>alert('你无权下载！');history.back();</script>");
+            Response.End();
+        }
         string mmfilepath = pt.MMFilePath;
         if (File.Exists(mmfilepath))
         {

@@ -86,14 +86,16 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("UNDELIV", await admin.GetStringAsync("mmsstatustaskshow.aspx?taskid=" + id + "&status=20"));
         Assert.Contains("<div id='txtyl1'>hi &lt;3</div>", await admin.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
 
-        // a business manager with the list's right (83) resends only his customers' tasks; the administrator resends any
+        // a business manager with the lists' rights (83, 81, download 834) resends and downloads only his customers' tasks; the administrator resends any
         string st = "rs" + Run;
         Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "R"), ("usertype", "1")));
         var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "83")));
+        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "83,834,81")));
         var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
         Assert.DoesNotMatch("13800000001|txtyl1", await staff.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
+        Assert.Contains("你无权下载", await staff.GetStringAsync("parentmmstask.aspx?action=download&taskid=" + id));
+        Assert.Contains("你无权下载", await staff.GetStringAsync("parentdfmmstask.aspx?action=download&taskid=" + id));
         await staff.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
         Assert.Contains($"<td style='padding-left:5px;'>{id}</td><td>admin</td><td>自动完成</td>", await admin.GetStringAsync("parentmmstask.aspx?taskName=" + title));
         await admin.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
