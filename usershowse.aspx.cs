@@ -55,7 +55,7 @@ public partial class usershowse : Base, System.Web.SessionState.IRequiresSession
                 Response.End();
             }
             string action = Request["action"];
-            if (!string.IsNullOrEmpty(action) && action.Equals("edit"))
+            if (!string.IsNullOrEmpty(action) && action.Equals("edit") && Request.HttpMethod == "POST")
             {
                 edit();
             }

@@ -135,6 +135,10 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", mgr), ("password", "m1"), ("usertype", "6"), ("realname", "M")));
         using var manager = await SignIn(mgr, "m1", await ManagerId(admin, mgr));
         Assert.Contains("编辑客户成功", await Submit(manager, "usershowse.aspx?userid=" + sid, "usershowse.aspx?action=edit", ("realname", "Kid")));
+        // A link that carries the edit action and the form's own values only opens the page: the edit takes the form's post.
+        async Task<string> Link(HttpClient c, string page) =>
+            await c.GetStringAsync(page.Split('?')[0] + "?action=edit&" + string.Join("&", (await Form(c, page)).Select(f => f.Key + "=" + Uri.EscapeDataString(f.Value))));
+        Assert.DoesNotContain("编辑客户成功", await Link(manager, "usershowse.aspx?userid=" + sid));
         Assert.Contains(">" + s + "</a>", await admin.GetStringAsync("subuser.aspx?account=" + s));
 
         Assert.Contains("切换成功", await Submit(admin, "usertransparentsub.aspx?transType=2&userid=" + sid, "usertransparentsub.aspx?action=send", ("account", p)));
