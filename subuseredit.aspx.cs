@@ -94,7 +94,7 @@ public partial class _subuseredit : Base, System.Web.SessionState.IRequiresSessi
 
 
             string action = Request["action"];
-            if (!string.IsNullOrEmpty(action) && action.Equals("edit"))
+            if (!string.IsNullOrEmpty(action) && action.Equals("edit") && Request.HttpMethod == "POST")
             {
                 edit();
             }

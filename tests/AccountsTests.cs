@@ -152,6 +152,7 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("上级客户：Parent—" + p, await admin.GetStringAsync(Regex.Match(done, "充值成功'\\);parent.locationframehref\\('([^']+)'").Groups[1].Value));
 
         Assert.Contains("编辑客户成功", await Submit(admin, "subuseredit.aspx?userid=" + sid, "subuseredit.aspx?action=edit", ("password", "np"), ("deduct", "x")));
+        Assert.DoesNotContain("编辑客户成功", await Link(admin, "subuseredit.aspx?userid=" + sid));
         Assert.Contains("编辑客户成功", await Submit(admin, "subusereditFast.aspx?userid=" + sid, "subusereditFast.aspx?action=edit", ("realname", "Kid2")));
         var show = await admin.GetStringAsync("subusershow.aspx?userid=" + sid);
         Assert.Contains("<td>np</td>", show);
