@@ -26,12 +26,11 @@ public class _Default : Common.Base, System.Web.SessionState.IRequiresSessionSta
             Server.Transfer("session.aspx");
             Response.End();
         }
+        // Both list methods read u while rendering, so it is set on every load, a postback too.
+        u = (user)Session["userinfo"];
         if (!IsPostBack)
         {
             DataSecurity.ProcessRequest(); 
-            // u is set only on the first load, and both list methods read it, so they must be
-            // called while rendering that first request.
-            u = (user)Session["userinfo"];
         }
     }
 

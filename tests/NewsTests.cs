@@ -41,6 +41,7 @@ public class NewsTests(ProgramFixture program)
         Assert.Contains("<td>C" + cust + "</td>", await admin.GetStringAsync("newspreview.aspx?action=show&newid=" + idAll));
 
         Assert.Contains("href='newsshow.aspx?newid=" + id1 + "'", await admin.GetStringAsync("Default.aspx"));
+        Assert.Contains("href='newsshow.aspx?newid=" + id1 + "'", await Post(admin, "Default.aspx", ("__EVENTTARGET", "")));  // a postback of the home page
         Assert.Contains("<p>内容一</p>", await admin.GetStringAsync("newsshow.aspx?newid=" + id1));
         Assert.Contains("编辑公告成功", await Post(admin, "newsshow.aspx", ("action", "edit"), ("newid", id1), ("title", one + "改"), ("content", "新内容")));
         var shown = await program.NewClient().GetStringAsync("show.aspx?newid=" + id1);
