@@ -88,7 +88,7 @@ public partial class _useredit : Base, IRequiresSessionState
                 Response.End();
             }
             string action = Request["action"];
-            if (!string.IsNullOrEmpty(action) && action.Equals("edit"))
+            if (!string.IsNullOrEmpty(action) && action.Equals("edit") && Request.HttpMethod == "POST")
             {
                 edit();
             }

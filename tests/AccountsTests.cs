@@ -32,6 +32,10 @@ public class AccountsTests(ProgramFixture program)
         return await (await client.PostAsync(action, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync();
     }
 
+    // The page's form sent as a link: a GET carrying the edit action and the form's own values.
+    static async Task<string> Link(HttpClient c, string page) =>
+        await c.GetStringAsync(page.Split('?')[0] + "?action=edit&" + string.Join("&", (await Form(c, page)).Select(f => f.Key + "=" + Uri.EscapeDataString(f.Value))));
+
     static async Task<string> AddCustomer(HttpClient admin, string account, string company) =>
         await Submit(admin, "useraddFast.aspx", "useraddFast.aspx?action=add", ("account", account), ("password", "pw" + account),
             ("realname", "R" + account), ("company", company), ("mobile", "13800000000"));
@@ -84,6 +88,7 @@ public class AccountsTests(ProgramFixture program)
         string id = await CustomerId(admin, a);
         var edit = Regex.Match(list, "useredit.aspx\\?userid=" + id + "&cylaniastr=[^']*").Value;
         Assert.Contains("编辑客户成功", await Submit(admin, edit, "useredit.aspx?action=edit", ("company", "Acme2")));
+        Assert.DoesNotContain("编辑客户成功", await Link(admin, edit));
         Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershow.aspx?userid=" + id));
         Assert.Contains("<td>Acme2</td>", await admin.GetStringAsync("usershowFast.aspx?userid=" + id));
         // The customer's pictures: the administrator adds and clears them; a manager whose customer it is not
@@ -135,9 +140,6 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", mgr), ("password", "m1"), ("usertype", "6"), ("realname", "M")));
         using var manager = await SignIn(mgr, "m1", await ManagerId(admin, mgr));
         Assert.Contains("编辑客户成功", await Submit(manager, "usershowse.aspx?userid=" + sid, "usershowse.aspx?action=edit", ("realname", "Kid")));
-        // A link that carries the edit action and the form's own values only opens the page: the edit takes the form's post.
-        async Task<string> Link(HttpClient c, string page) =>
-            await c.GetStringAsync(page.Split('?')[0] + "?action=edit&" + string.Join("&", (await Form(c, page)).Select(f => f.Key + "=" + Uri.EscapeDataString(f.Value))));
         Assert.DoesNotContain("编辑客户成功", await Link(manager, "usershowse.aspx?userid=" + sid));
         Assert.Contains(">" + s + "</a>", await admin.GetStringAsync("subuser.aspx?account=" + s));
 
