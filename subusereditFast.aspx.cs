@@ -83,7 +83,7 @@ public class _subusereditFast : Base
                 Response.End();
             }
             string action = Request["action"];
-            if (!string.IsNullOrEmpty(action) && action.Equals("edit"))
+            if (!string.IsNullOrEmpty(action) && action.Equals("edit") && Request.HttpMethod == "POST")
             {
                 edit();
             }

@@ -156,6 +156,7 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("编辑客户成功", await Submit(admin, "subuseredit.aspx?userid=" + sid, "subuseredit.aspx?action=edit", ("password", "np"), ("deduct", "x")));
         Assert.DoesNotContain("编辑客户成功", await Link(admin, "subuseredit.aspx?userid=" + sid));
         Assert.Contains("编辑客户成功", await Submit(admin, "subusereditFast.aspx?userid=" + sid, "subusereditFast.aspx?action=edit", ("realname", "Kid2")));
+        Assert.DoesNotContain("编辑客户成功", await Link(admin, "subusereditFast.aspx?userid=" + sid));
         var show = await admin.GetStringAsync("subusershow.aspx?userid=" + sid);
         Assert.Contains("<td>np</td>", show);
         Assert.Contains("<td>Kid2</td>", show);
