@@ -51,7 +51,7 @@ public class _manageredit : Base
                 Response.End();
             }
             string act = Request["action"];
-            if (!string.IsNullOrEmpty(act) && act.Equals("edit")) //编辑操作
+            if (!string.IsNullOrEmpty(act) && act.Equals("edit") && Request.HttpMethod == "POST") //编辑操作
             {
                 edit();
             }

@@ -210,6 +210,7 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("该账号已经存在", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", m), ("password", "p"), ("usertype", "1")));
         string mid = await ManagerId(admin, m), nid = await ManagerId(admin, n);
         Assert.Contains("编辑员工成功", await Submit(admin, "manageredit.aspx?userid=" + mid, "manageredit.aspx?action=edit", ("realname", "Samuel")));
+        Assert.DoesNotContain("编辑员工成功", await Link(admin, "manageredit.aspx?userid=" + mid));
         Assert.Contains("Samuel", await admin.GetStringAsync("manager.aspx?account=" + m));
 
         // Rights: 41 opens the customer list; without it the page answers 无访问权限 (read at sign-in).
