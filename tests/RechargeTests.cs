@@ -77,14 +77,14 @@ public class RechargeTests(ProgramFixture program)
         var vouchers = await admin.GetStringAsync("vouchers.aspx?account=" + a);
         foreach (var type in new[] { "短信充值", "彩信充值", "语音充值" }) Assert.Contains(type, vouchers);
         Assert.Equal(6, Regex.Matches(vouchers, "<td>r" + Run + "</td>").Count);
-        // A business staff account with the sub-account recharge right may not recharge an account that is not under its customers.
+        // A business staff account with the recharge rights may not recharge an account that is not its customer or under its customers.
         string st = "rs" + Run;
         Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", st), ("password", "s1"), ("usertype", "1"), ("realname", "S"), ("payinfo", "1")));
         var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "42,421,422")));
+        Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + sid, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "42,421,422,414,415")));
         using var staff = program.NewClient();
         Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s1&userid={sid}"));
-        foreach (var page in new[] { "subrecharge.aspx", "submmsrecharge.aspx", "vmssubrecharge.aspx" })
+        foreach (var page in new[] { "subrecharge.aspx", "submmsrecharge.aspx", "vmssubrecharge.aspx", "recharge.aspx", "mmsrecharge.aspx", "vmsrecharge.aspx" })
             Assert.Contains("您无权给客户充值", await Recharge(staff, page, id, "20"));
         users = await admin.GetStringAsync("user.aspx?account=" + a);
         foreach (var balance in new[] { "550/550/0", "330/330/0", "220/220/0" }) Assert.Contains(balance, users);
