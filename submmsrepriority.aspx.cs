@@ -57,6 +57,12 @@ public class submmsrepriority : Common.Base
         MMSTaskBLL mmsbll = new MMSTaskBLL();
         int subTaskId = int.Parse(taskid);
         Model.mmstask mmsmodel = mmsbll.GetModel(subTaskId);
+        //设置优先级的权限(子任务列表的优先级链接)，且只能设置自己可管理的客户的子任务(待发彩信任务列表的范围)
+        if (!checkright(814) || mmsmodel == null || !isOwnUser(mmsmodel.UserId))
+        {
+            Response.Write("<script type='text/javascript'>alert('无访问权限');location.href='Default.aspx';</script>");
+            Response.End();
+        }
 
         ParentMMSTaskBLL pabll = new ParentMMSTaskBLL();
         Model.parentmmstask pamd = pabll.GetModel(mmsmodel.TaskID);
