@@ -42,6 +42,11 @@ public partial class currepriority : Base
         string priority = Request["priority"];
         TaskBLL tb = new TaskBLL();
         Model.task taskModel = tb.GetModel(int.Parse(taskid1));
+        //设置优先级的权限(待发子任务列表的优先级链接)，且只能设置自己可管理的客户的子任务
+        if (!checkright(214) || taskModel == null || !isOwnUser(taskModel.userid))
+        {
+            this.WriteJs("alert('无访问权限');location.href='Default.aspx';");
+        }
         Model.parenttask parenttaskModel = tb.GetParentModel(taskModel.parenttaskid);//parenttask
         try
         {

@@ -113,6 +113,18 @@ public partial class _subrepriority : Base
         // Split keeps empty entries, so a trailing comma yields a blank id that matches no row and
         // is listed among the failures.
         string[] arr = taskids.Split(",".ToCharArray());
+        // 设置优先级的权限(待发子任务列表的优先级)，且列出的子任务都须是自己可管理的客户的；
+        // 找不到的 id 照旧记为失败
+        foreach (string tid in arr)
+        {
+            int ownTaskid;
+            Model.task ownTask = int.TryParse(tid, out ownTaskid) ? new TaskBLL().GetModel(ownTaskid) : null;
+            if (!checkright(214) || (ownTask != null && !isOwnUser(ownTask.userid)))
+            {
+                Response.Write("<script type='text/javascript'>alert('无访问权限');location.href='Default.aspx';</script>");
+                Response.End();
+            }
+        }
         foreach (string tid in arr)
         {
             string chargeTaskid = tid.Trim();
