@@ -64,6 +64,12 @@ public partial class mmsrepriority : Common.Base
         // Rebuilding the priority text from the parsed int keeps only the digits and sign, e.g. "
         // 05" becomes "5".
         bk = priority.ToString();
+        //待发彩信任务列表的权限，且列出的任务都须是自己可管理的客户的(列表的范围)
+        if (!checkright(81) || new BLL.ParentMMSTaskBLL().GetModelList("taskid in(" + taskid + ")").Exists(t => !isOwnUser(t.UserID)))
+        {
+            Response.Write("<script type='text/javascript'>alert('无访问权限');location.href='Default.aspx';</script>");
+            Response.End();
+        }
         BLL.TaskBLL bll = new BLL.TaskBLL();
         // The id list and priority are joined straight into the SQL text, so both must pass the
         // checks above first.

@@ -128,6 +128,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("设置接口成功", await Post(admin, "setmmsinterface.aspx?action=set", ("taskid", sub), ("file", "curmmstask.aspx"), ("interfaceid", channel)));
         Assert.Contains("设置优先级成功", await Post(admin, "mmsrepriority.aspx?action=set", ("taskid", id), ("priority", "3")));
         Assert.Contains("<td>3</td><td>等待发送</td>", await admin.GetStringAsync("curmmstask.aspx?taskid=" + id));
+        Assert.Contains("无访问权限", await Post(staff, "mmsrepriority.aspx?action=set", ("taskid", id), ("priority", "7")));
 
         Assert.Contains("终止任务", await admin.GetStringAsync("parentdfmmstask.aspx?action=stop&taskid=" + id));
         Assert.Contains("<td>终止发送</td>", await admin.GetStringAsync("parentmmstask.aspx?taskName=" + title));
