@@ -53,6 +53,15 @@ public partial class _vmsrepriority : Base
         {
             return;
         }
+        //待发语音任务列表的权限，且列出的任务都须是自己可管理的客户的(列表的范围)
+        foreach (string tid in taskids.Split(','))
+        {
+            vmsparenttask task = new BLL.VmsParentTaskBLL().GetModel(int.Parse(tid));
+            if (!checkright(101) || (task != null && !isOwnUser(task.UserID)))
+            {
+                WriteJs("alert('无访问权限');location.href='Default.aspx';");
+            }
+        }
         BLL.TaskBLL bll = new BLL.TaskBLL();
         bll.UpdateSql("update tbl_vms_task set priority=" + priorityValue + " where taskid in(" + taskids + ")");
         bll.UpdateSql("update tbl_vms_sub_task set priority=" + priorityValue + " where taskid in(" + taskids + ")");

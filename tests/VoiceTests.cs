@@ -64,6 +64,13 @@ public class VoiceTests(ProgramFixture program)
         Assert.Contains("设置接口成功", await Post(admin, "vmssetparentinterface.aspx", ("action", "set"), ("taskid", $"{id}"), ("interfaceid", channel)));
         var subs = await admin.GetStringAsync($"vmssubdftask.aspx?taskid={id}");
         Assert.Contains("<td>语音网关通道</td><td></td><td>7</td><td>等待发送</td><td>2</td>", subs);
+        // a business manager with the voice task list's right (101) may not set it on a task of an account not his customer
+        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", "vprio"), ("password", "s123456"), ("realname", "R"), ("usertype", "1")));
+        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=vprio"), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "101")));
+        var staff = program.NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account=vprio&password=s123456&userid={sid}"));
+        Assert.Contains("无访问权限", await Post(staff, "vmsrepriority.aspx", ("action", "set"), ("taskid", $"{id}"), ("priority", "8")));
 
         await admin.GetStringAsync($"vmsparentdftask.aspx?action=send&taskid={id}");
         var done = await Until(admin, $"vmsparenttask.aspx?taskid={id}", "自动完成");
