@@ -86,7 +86,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("UNDELIV", await admin.GetStringAsync("mmsstatustaskshow.aspx?taskid=" + id + "&status=20"));
         Assert.Contains("<div id='txtyl1'>hi &lt;3</div>", await admin.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
 
-        // a business manager with the lists' rights (83, 81, download 834) resends and downloads only his customers' tasks; the administrator resends any
+        // a business manager with the lists' rights (83, 81, download 834) resends, downloads, pauses, finishes and stops only his customers' tasks; the administrator resends any
         string st = "rs" + Run;
         Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "R"), ("usertype", "1")));
         var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
@@ -96,6 +96,8 @@ public class MmsTests(ProgramFixture program)
         Assert.DoesNotMatch("13800000001|txtyl1", await staff.GetStringAsync("mmstaskpreviews.aspx?mmsid=" + id));
         Assert.Contains("你无权下载", await staff.GetStringAsync("parentmmstask.aspx?action=download&taskid=" + id));
         Assert.Contains("你无权下载", await staff.GetStringAsync("parentdfmmstask.aspx?action=download&taskid=" + id));
+        foreach (var action in new[] { "pause", "finish", "stop" })
+            await staff.GetStringAsync($"parentdfmmstask.aspx?action={action}&taskid={id}");
         await staff.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
         Assert.Contains($"<td style='padding-left:5px;'>{id}</td><td>admin</td><td>自动完成</td>", await admin.GetStringAsync("parentmmstask.aspx?taskName=" + title));
         await admin.GetStringAsync("parentmmstask.aspx?action=send&taskid=" + id);
