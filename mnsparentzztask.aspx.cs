@@ -58,7 +58,6 @@ public partial class mnsparentzztask : Common.Base
     {
         InterfaceBLL interfacebll = new InterfaceBLL();
         interfacebll.Update("update tbl_mms_task set status=4,success=TotalCount where taskid=" + int.Parse(taskid));//将主任务置为成功
-        interfacebll.Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid=" + int.Parse(taskid));
         //----------------------------------------------将未完成的任务清掉
         Model.parentmmstask model = new BLL.ParentMMSTaskBLL().GetModel(int.Parse(taskid));//查询父任务
         List<mmstask> mmslist = new BLL.MMSTaskBLL().GetModelList(" status=0 and taskid=" + int.Parse(taskid));
@@ -104,6 +103,7 @@ public partial class mnsparentzztask : Common.Base
                 DbHelperSQL.ExecuteSqlTran(sqlList);
             }
         }
+        interfacebll.Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid=" + int.Parse(taskid));
         Model.Log logmodel = new Model.Log();
         logmodel.ip = Utils.GetIp();
         logmodel.content = "完成父任务" + taskid;

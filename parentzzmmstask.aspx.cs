@@ -107,7 +107,6 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
         {
             string safeIds = string.Join(",", (taskid ?? "").Split(",".ToCharArray()).Where(x => { int n; return int.TryParse(x, out n); }).ToArray());
             new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + safeIds + ")" + listScope());
-            new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + safeIds + ")" + listScope());
 
             /*获得发送历史号码文件*/
             string [] taskids=taskid.Split(",".ToCharArray());
@@ -195,6 +194,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
 
                
             }
+            new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + safeIds + ")" + listScope());
 
             /*获得发送历史号码文件-over*/
             Model.Log log = new Model.Log();

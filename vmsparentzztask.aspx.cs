@@ -77,7 +77,6 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
         string[] arr = taskid.Split(',');
         string ids = string.Join(",", Array.ConvertAll(arr, s => int.Parse(s).ToString()));
         new BLL.InterfaceBLL().Update("update tbl_vms_task set status=4,success=TotalCount where taskid in(" + ids + ")" + userScope());
-        new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + ids + ")" + userScope());
         //完成任务时，需要将发送未成功部分生成发送记录
         if (arr != null && arr.Length > 0)
         {
@@ -146,6 +145,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
                 }
             }
         }
+        new BLL.InterfaceBLL().Update("update tbl_vms_sub_task set status=3,success=TotalCount where status=0 and taskid in(" + ids + ")" + userScope());
         Model.Log log = new Model.Log();
         log.ip = Utils.GetIp();
         log.content = "完成任务" + taskid;

@@ -117,6 +117,9 @@ public class MmsTests(ProgramFixture program)
         Assert.DoesNotContain("待发送", await admin.GetStringAsync("parentdfmmstask.aspx?titles=" + other));
         Assert.Contains("启动任务", await admin.GetStringAsync($"parentdfmmstask.aspx?action=use&taskid={id},{id2}"));
         Assert.Contains("待发送", await admin.GetStringAsync("parentdfmmstask.aspx?titles=" + title));
+        // finishing a task from the sending list writes a send record for each number its waiting sub tasks hold
+        Assert.Contains("完成彩信任务", await admin.GetStringAsync("parentzzmmstask.aspx?action=finish&taskid=" + id2));
+        Assert.Contains("13900000003", await admin.GetStringAsync("mmsstatus.aspx?taskid=" + id2));
         var sub = Regex.Match(await admin.GetStringAsync("subdfmmstask.aspx?taskid=" + id), "subtaskid=(\\d+)").Groups[1].Value;
 
         Assert.Contains("设置优先级成功", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "5")));

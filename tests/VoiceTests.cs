@@ -149,6 +149,9 @@ public class VoiceTests(ProgramFixture program)
         var calls = await admin.GetStringAsync($"vmsstatustask.aspx?mobile=1380000004&starttime={DateTime.Now.AddHours(-1):yyyy-MM-dd HH:mm:ss}");
         Assert.Contains("13800000043", calls);
         Assert.Contains("13800000044", calls);
+        // finishing from the sending list writes a call record for each number its waiting sub tasks hold
+        Assert.Contains("完成任务", await admin.GetStringAsync($"vmsparentzztask.aspx?action=finish&taskid={paused}"));
+        Assert.Contains("<td>13800000041</td>", await admin.GetStringAsync($"vmsstatustask.aspx?mobile=13800000041&endtime={DateTime.Now.AddDays(2):yyyy-MM-dd HH:mm:ss}"));
 
         var subid = Regex.Match(await admin.GetStringAsync($"vmssubdftask.aspx?taskid={sub}"), "subtaskid=(\\d+)").Groups[1].Value;
         Assert.Contains("终止子任务成功", await admin.GetStringAsync($"vmssubdftask.aspx?action=stop&taskid={sub}&subtaskid={subid}"));
