@@ -134,7 +134,7 @@ public partial class _vmsrecharge : Base
             sURLStr = "manager.aspx";
         }
         //只能给自己可管理的客户(客户列表的范围)或员工列表里自己的下级员工充值
-        if (!isOwnUser(userid) && !DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid and usertype in(1,2,3,0,6) and parentuserid=@myuserid", new SqlParameter("@userid", userid), new SqlParameter("@myuserid", u.userid)))
+        if (!isOwnUser(userid) && !isOwnStaff(userid))
         {
             WriteJs("alert('您无权给客户充值');location.href='Default.aspx';");
         }

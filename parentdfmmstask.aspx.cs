@@ -213,7 +213,7 @@ public partial class _parentdfmmstask : Common.Base
                 if (!string.IsNullOrEmpty(id.Trim()))
                 {
                     parentmmstask t = tb.GetModel(int.Parse(id.Trim()));
-                    if ((t.Status == 0 || t.Status == 6 || t.Status == 7 || t.Status == 8) && Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id.Trim()))))
+                    if ((t.Status == 0 || t.Status == 6 || t.Status == 7 || t.Status == 8) && Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id.Trim()))))
                     {
                         tasknames = tasknames + "," + id;
                         tb.executeSql("delete from tbl_mms_sub_task where TaskID=" + id.Trim());
@@ -327,20 +327,12 @@ public partial class _parentdfmmstask : Common.Base
         return option;
     }
     /// <summary>
-    /// 列表(getList)的范围：员工为其名下客户及自己的任务，管理员全部
-    /// </summary>
-    private string listScope()
-    {
-        string owner = u.usertype == Common.UserType.business ? "businessuserid" : u.usertype == Common.UserType.finance ? "financialuserid" : u.usertype == Common.UserType.service ? "serviceuserid" : u.usertype == Common.UserType.manager ? "manageruserid" : "";
-        return owner == "" ? "" : " and userid in(select userid from tbl_user where " + owner + "=" + u.userid + " or userid=" + u.userid + ")";
-    }
-    /// <summary>
     /// 审核不通过
     /// </summary>
     /// <param name="taskid"></param>
     public void nosendTask(string taskid)
     {
-       new InterfaceBLL().Update("update tbl_mms_task set isaudit=3 where taskid in(" + toIdList(taskid) + ")" + listScope());
+       new InterfaceBLL().Update("update tbl_mms_task set isaudit=3 where taskid in(" + toIdList(taskid) + ")" + taskScope());
     }
     /// <summary>
     /// 开始发送
@@ -348,7 +340,7 @@ public partial class _parentdfmmstask : Common.Base
     /// <param name="taskid"></param>
     public void sendTask(string taskid)
     {
-        new InterfaceBLL().Update("update tbl_mms_task set isaudit=2 where taskid in(" + toIdList(taskid) + ")" + listScope());
+        new InterfaceBLL().Update("update tbl_mms_task set isaudit=2 where taskid in(" + toIdList(taskid) + ")" + taskScope());
     }
     /// <summary>
     /// 完成任务处理
@@ -356,15 +348,15 @@ public partial class _parentdfmmstask : Common.Base
     /// <param name="taskid"></param>
     public void finishTask(string taskid)
     {
-         new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + toIdList(taskid) + ")" + listScope());
-         new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where taskid in(" + toIdList(taskid) + ")" + listScope());
+         new InterfaceBLL().Update("update tbl_mms_task set status=4,success=TotalCount where taskid in(" + toIdList(taskid) + ")" + taskScope());
+         new InterfaceBLL().Update("update tbl_mms_sub_task set status=3,success=TotalCount where taskid in(" + toIdList(taskid) + ")" + taskScope());
 
         string[] ids = toIdList(taskid).Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         if (ids != null && ids.Length > 0)
         {
             foreach (string id in ids)
             {
-                if (!Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                     continue;
                 parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 string sendTime = task.CreateTime.ToString();
@@ -448,7 +440,7 @@ public partial class _parentdfmmstask : Common.Base
         l.content = "启动彩信任务" + taskid;
         l.userid = u.userid;
         new LogBLL().Add(l);
-        new InterfaceBLL().Update("update tbl_mms_task set status=0 where taskid in(" + toIdList(taskid) + ")" + listScope());
+        new InterfaceBLL().Update("update tbl_mms_task set status=0 where taskid in(" + toIdList(taskid) + ")" + taskScope());
 
         StringBuilder str = new StringBuilder();
         str.Append("<script language='javascript'>");
@@ -469,7 +461,7 @@ public partial class _parentdfmmstask : Common.Base
         l.content = "暂停任务" + taskid;
         l.userid = u.userid;
         new LogBLL().Add(l);
-        new InterfaceBLL().Update("update tbl_mms_task set status=5 where taskid in(" + toIdList(taskid) + ")" + listScope());
+        new InterfaceBLL().Update("update tbl_mms_task set status=5 where taskid in(" + toIdList(taskid) + ")" + taskScope());
 
         StringBuilder str = new StringBuilder();
         str.Append("<script language='javascript'>");
@@ -498,7 +490,7 @@ public partial class _parentdfmmstask : Common.Base
             {
                 parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 int count = 0;
-                if (Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                     new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), task.UserID, out count);
             }
         }

@@ -605,14 +605,6 @@ public partial class parentdstask : Common.Base
 
 
 
-    /// <summary>
-    /// 列表(getList)的范围：员工为其名下客户及自己的任务，管理员全部
-    /// </summary>
-    private string listScope()
-    {
-        string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
-        return owner == "" ? "" : " and userid in(select userid from tbl_user where " + owner + "=" + u.userid + " or userid=" + u.userid + ")";
-    }
 
     public void nosendTask(string taskid)
     {
@@ -632,7 +624,7 @@ public partial class parentdstask : Common.Base
             }
         }
 
-        new InterfaceBLL().Update("update tbl_sms_task set isaudit=4 where taskid in(" + ids + ")" + listScope());
+        new InterfaceBLL().Update("update tbl_sms_task set isaudit=4 where taskid in(" + ids + ")" + taskScope());
 
 
     }
@@ -663,12 +655,12 @@ public partial class parentdstask : Common.Base
                 {
                     try
                     {
-                        interfaceBLL.Update("update tbl_sms_task set isaudit=2 where taskid=" + int.Parse(id.Trim()) + listScope());
+                        interfaceBLL.Update("update tbl_sms_task set isaudit=2 where taskid=" + int.Parse(id.Trim()) + taskScope());
                         if (configModel.dfAuditType == 1)
                         {
                             //母母任务审核通过
                             Model.parenttask parenttask = new TaskBLL().GetParentModel(int.Parse(id.Trim()));
-                            interfaceBLL.Update("update tbl_sms_task set isaudit=2 where isaudit=0 and msgContent='" + (parenttask.msgContent ?? "").Replace("'", "''") + "'" + listScope());
+                            interfaceBLL.Update("update tbl_sms_task set isaudit=2 where isaudit=0 and msgContent='" + (parenttask.msgContent ?? "").Replace("'", "''") + "'" + taskScope());
 
                         }
 
@@ -710,7 +702,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
 
@@ -934,7 +926,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                 {
                     Model.parenttask parentModel = taskBLL.GetParentModel(int.Parse(id.Trim()));
                     if (parentModel.issend == 0 || parentModel.issend == 6 || parentModel.issend == 7 || parentModel.issend == 8)
@@ -1137,7 +1129,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
 
@@ -1309,7 +1301,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
                     int ret = 0;

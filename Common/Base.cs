@@ -93,6 +93,25 @@ namespace Common
         }
 
         /// <summary>
+        /// 员工列表(manager.aspx)里当前用户自己添加的下级员工
+        /// </summary>
+        public bool isOwnStaff(int userid)
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            return DbHelperSQL.Exists("select count(1) from tbl_user where userid=@userid and usertype in(1,2,3,0,6) and parentuserid=@myuserid", new SqlParameter("@userid", userid), new SqlParameter("@myuserid", u.userid));
+        }
+
+        /// <summary>
+        /// 待发任务列表(parentdstask、parentdfmmstask)的范围：员工为其名下客户及自己的任务，管理员全部
+        /// </summary>
+        public string taskScope()
+        {
+            Model.user u = Session["userinfo"] as Model.user;
+            string owner = u.usertype == UserType.business ? "businessuserid" : u.usertype == UserType.finance ? "financialuserid" : u.usertype == UserType.service ? "serviceuserid" : u.usertype == UserType.manager ? "manageruserid" : "";
+            return owner == "" ? "" : " and userid in(select userid from tbl_user where " + owner + "=" + u.userid + " or userid=" + u.userid + ")";
+        }
+
+        /// <summary>
         /// 彩信帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
         /// </summary>
         protected string MapMediaPath(string relativePath)

@@ -30,19 +30,6 @@ public class ListsTests(ProgramFixture program)
         return (m.Groups[1].Value, m.Groups[2].Value);
     }
 
-    // A staff account of the operator's with only the given rights, signed in.
-    async Task<HttpClient> Staff(HttpClient admin, string rights)
-    {
-        string account = "ls" + Rnd.Next(100000, 999999);
-        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", account), ("password", "s123456"), ("realname", "名单"),
-            ("usertype", "0"), ("payinfo", "1"), ("deduct", "0"), ("deductstart", "50"), ("mobile", "13900000009")));
-        var id = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + account), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Post(admin, $"managerpower.aspx?action=edit&userid={id}", ("menuid", rights)));
-        var client = program.NewClient();
-        Assert.Contains("Index.aspx", await client.GetStringAsync($"chklogin.aspx?action=houtailogin&account={account}&password=s123456&userid={id}"));
-        return client;
-    }
-
     [Fact]
     public async Task BlackListsOfThePlatformAndOfCustomersAreSavedImportedEditedAndDeleted()
     {
@@ -129,7 +116,7 @@ public class ListsTests(ProgramFixture program)
         Assert.Contains("该号码已经存在", await Post(admin, "largeBlack.aspx", ("action", "add"), ("phone", l1)));
         await admin.GetAsync("largeBlack.aspx?action=del&phone=" + l2);
         Assert.Contains("暂无数据", await admin.GetStringAsync("largeBlack.aspx?phone=" + l2));
-        using var staff = await Staff(admin, "62,622");
+        using var staff = await program.Staff(admin, "ls" + Rnd.Next(100000, 999999), "0", "62,622");
         Assert.Contains("无访问权限", await Post(staff, "largeBlack.aspx?action=handcleans"));
         Assert.Contains($"delblack(\"{l1}\")", await admin.GetStringAsync("largeBlack.aspx?phone=" + l1));
     }
@@ -159,7 +146,7 @@ public class ListsTests(ProgramFixture program)
         string l = Mobile("132");
         Assert.Contains("添加成功", await Post(admin, "largeWhite.aspx", ("action", "add"), ("phone", l)));
         // Clearing the list takes the list's delete right, not only the page's.
-        using var staff = await Staff(admin, "10103");
+        using var staff = await program.Staff(admin, "ls" + Rnd.Next(100000, 999999), "0", "10103");
         Assert.Contains("无访问权限", await Post(staff, "largeWhite.aspx?action=handcleans"));
         Assert.Contains($"delblack(\"{l}\")", await admin.GetStringAsync("largeWhite.aspx?phone=" + l));
         await admin.GetAsync("largeWhite.aspx?action=del&phone=" + l);

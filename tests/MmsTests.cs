@@ -125,12 +125,7 @@ public class MmsTests(ProgramFixture program)
         Assert.Contains("设置优先级成功", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "5")));
         Assert.Contains("设置优先级失败", await Post(admin, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "x")));
         // a business manager with the list's priority right (814) may not set it on a sub task of an account not his customer
-        string st = "rp" + Run;
-        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", st), ("password", "s123456"), ("realname", "R"), ("usertype", "1")));
-        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + st), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "81,816,814")));
-        var staff = program.NewClient();
-        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={st}&password=s123456&userid={sid}"));
+        using var staff = await program.Staff(admin, "rp" + Run, "1", "81,816,814");
         Assert.Contains("无访问权限", await Post(staff, "submmsrepriority.aspx?action=set", ("taskid", sub), ("file", "subdfmmstask.aspx"), ("priority", "7")));
         var channel = Regex.Match(await admin.GetStringAsync("setmmsinterface.aspx?taskid=" + sub), "<option value=\"(\\d+)\">彩信网关通道").Groups[1].Value;
         Assert.Contains("设置接口成功", await Post(admin, "setmmsinterface.aspx?action=set", ("taskid", sub), ("file", "curmmstask.aspx"), ("interfaceid", channel)));

@@ -55,6 +55,19 @@ public sealed class ProgramFixture : IDisposable
         return client;
     }
 
+    // A staff account of the operator's (manageradd.aspx) of the given usertype with only the given rights, signed in.
+    public async Task<HttpClient> Staff(HttpClient admin, string account, string usertype, string rights)
+    {
+        async Task<string> Post(string url, params (string, string)[] form) =>
+            await (await admin.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
+        Assert.Contains("添加员工成功", await Post("manageradd.aspx?action=add", ("account", account), ("password", "s123456"), ("realname", "S"), ("usertype", usertype)));
+        var id = System.Text.RegularExpressions.Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + account), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
+        Assert.Contains("编辑员工权限成功", await Post("managerpower.aspx?action=edit&userid=" + id, ("menuid", rights)));
+        var staff = NewClient();
+        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={account}&password=s123456&userid={id}"));
+        return staff;
+    }
+
     // Asks again every half second, for at most a minute, until done: for what the gateway stand-in (it works once
     // a second), the SMTP stand-in or the site's config checker does in the background.
     public static async Task<T> Until<T>(Func<Task<T>> get, Func<T, bool> done)

@@ -33,17 +33,6 @@ public class VoiceTests(ProgramFixture program)
     static async Task<string> Post(HttpClient client, string url, params (string, string)[] form) =>
         await (await client.PostAsync(url, new FormUrlEncodedContent(form.Select(f => KeyValuePair.Create(f.Item1, f.Item2))))).Content.ReadAsStringAsync();
 
-    // A business manager (usertype 1) with the given rights, signed in: it has no customers of its own.
-    async Task<HttpClient> BusinessManager(HttpClient admin, string account, string rights)
-    {
-        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", account), ("password", "v123456"), ("realname", "V"), ("usertype", "1")));
-        var id = Regex.Match(await admin.GetStringAsync("manager.aspx?account=" + account), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + id, ("menuid", rights)));
-        var staff = program.NewClient();
-        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account={account}&password=v123456&userid={id}"));
-        return staff;
-    }
-
     static async Task<string> Upload(HttpClient client, string fileName)
     {
         var page = await client.GetStringAsync("importaud.aspx");
@@ -76,11 +65,7 @@ public class VoiceTests(ProgramFixture program)
         var subs = await admin.GetStringAsync($"vmssubdftask.aspx?taskid={id}");
         Assert.Contains("<td>语音网关通道</td><td></td><td>7</td><td>等待发送</td><td>2</td>", subs);
         // a business manager with the voice task list's right (101) may not set it on a task of an account not his customer
-        Assert.Contains("添加员工成功", await Post(admin, "manageradd.aspx?action=add", ("account", "vprio"), ("password", "s123456"), ("realname", "R"), ("usertype", "1")));
-        var sid = Regex.Match(await admin.GetStringAsync("manager.aspx?account=vprio"), "managerpower.aspx\\?userid=(\\d+)'").Groups[1].Value;
-        Assert.Contains("编辑员工权限成功", await Post(admin, "managerpower.aspx?action=edit&userid=" + sid, ("menuid", "101")));
-        var staff = program.NewClient();
-        Assert.Contains("Index.aspx", await staff.GetStringAsync($"chklogin.aspx?action=houtailogin&account=vprio&password=s123456&userid={sid}"));
+        using var staff = await program.Staff(admin, "vprio", "1", "101");
         Assert.Contains("无访问权限", await Post(staff, "vmsrepriority.aspx", ("action", "set"), ("taskid", $"{id}"), ("priority", "8")));
 
         await admin.GetStringAsync($"vmsparentdftask.aspx?action=send&taskid={id}");
@@ -144,7 +129,7 @@ public class VoiceTests(ProgramFixture program)
         Assert.Contains($"name='checkbox' value='{paused}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
 
         // a business manager with the list's right (101) acts only on its customers' tasks: the administrator's stays waiting
-        using var staff = await BusinessManager(admin, "vs1", "101");
+        using var staff = await program.Staff(admin, "vs1", "1", "101");
         foreach (var action in new[] { "pause", "finish", "stop" })
             await staff.GetStringAsync($"vmsparentdftask.aspx?action={action}&taskid={stopped}");
         Assert.Contains($"name='checkbox' value='{stopped}'", await admin.GetStringAsync("vmsparentdftask.aspx"));
