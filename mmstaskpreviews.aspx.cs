@@ -367,6 +367,10 @@ public partial class mmstaskpreviews : Common.Base
             }
             save(title, frame, u, mmsize);
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception error)
         {
             Common.LogsHelper.Error("mmstaskpreviews {0} # ", error.Message);
@@ -415,6 +419,10 @@ public partial class mmstaskpreviews : Common.Base
                 title = "";
             }
             Server.Transfer("mmssend.aspx");
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception error)
         {
@@ -609,6 +617,10 @@ public partial class mmstaskpreviews : Common.Base
             }
 
 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception error)
         {

@@ -146,6 +146,10 @@ public class _resource_add : Base, IRequiresSessionState
                 WriteJs("alert('上传失败。');location.href='resource_add.aspx';");
             }
         }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
+        }
         catch (Exception ex)
         {
             WriteJs("alert('程序异常，上传未成功。" + ex.Message + "');location.href='resource_add.aspx';");
@@ -193,6 +197,10 @@ public class _resource_add : Base, IRequiresSessionState
                 }
             }
             return str;//被截取的扩展名 
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {

@@ -31,7 +31,9 @@ public class MmsTests(ProgramFixture program)
 
     async Task<string> Picture(HttpClient admin, string title)
     {
-        Assert.Contains("上传成功", await Upload(admin, "resource_add.aspx", "upload", "p.png", Png, ("type", "0"), ("upfilenames", title)));
+        var uploaded = await Upload(admin, "resource_add.aspx", "upload", "p.png", Png, ("type", "0"), ("upfilenames", title));
+        Assert.Contains("上传成功", uploaded);
+        Assert.DoesNotContain("程序异常", uploaded);
         return Regex.Match(await admin.GetStringAsync("resource.aspx"), "title='" + title + ".png'>[^<]*</td><td><a target='_blank' href='([^']+)'").Groups[1].Value;
     }
 
@@ -179,7 +181,9 @@ public class MmsTests(ProgramFixture program)
     public async Task UploadsAndFormsRejectWhatTheCodeChecks()
     {
         var admin = await program.SignedInClient();
-        Assert.Contains("只允许上传这几种文件", await Upload(admin, "resource_add.aspx", "upload", "a.txt", "text"u8.ToArray(), ("type", "0"), ("upfilenames", "t")));
+        var rejected = await Upload(admin, "resource_add.aspx", "upload", "a.txt", "text"u8.ToArray(), ("type", "0"), ("upfilenames", "t"));
+        Assert.Contains("只允许上传这几种文件", rejected);
+        Assert.DoesNotMatch("程序异常|history.go", rejected);
         Assert.Contains("短信号码不能为空", await Post(admin, "mmssend.aspx", ("act", "save"), ("mobile", ""), ("framenum", "1")));
         Assert.Contains("Input string was not in a correct format", await Post(admin, "mmsdraftadd.aspx", ("act", "gosendmms"), ("mblock", "x")));
         Assert.Contains("设置失败。数据丢失或号码为空", await Post(admin, "taskstatusuploadesmms.aspx?action=repeatees", ("taskid", "1")));
