@@ -127,7 +127,6 @@ public partial class _webreg : Common.Base, System.Web.SessionState.IRequiresSes
                     Response.End();
                 }
             }
-            addnews(101);
         }
     }
     #endregion

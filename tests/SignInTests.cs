@@ -95,8 +95,20 @@ public class SignInTests(ProgramFixture program)
         Assert.Contains("编辑注册模板成功", await Post(admin, "regmodel.aspx?action=edit", fields));
         Assert.Contains("name=\"point\" value=\"50\"", await admin.GetStringAsync("regmodel.aspx"));
 
+        // opening the sign-up page adds no announcement links (tbl_news_relation) for anyone
+        Assert.Contains("添加公告成功", await Post(admin, "newsadd.aspx", ("action", "add"), ("title", "reg"), ("userid", "10"), ("issees", "0"), ("content", "c")));
+        long Relations()
+        {
+            using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False");
+            db.Open();
+            var q = db.CreateCommand();
+            q.CommandText = "select count(*) from tbl_news_relation";
+            return (long)q.ExecuteScalar()!;
+        }
+        var relations = Relations();
         using var visitor = program.NewClient();
         var reg = await visitor.GetStringAsync("reg.aspx");
+        Assert.Equal(relations, Relations());
         Assert.Contains("action=\"reg.aspx?action=reg\"", reg);
         await visitor.GetByteArrayAsync("code.aspx");
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));
