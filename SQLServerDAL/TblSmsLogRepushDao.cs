@@ -57,6 +57,14 @@ namespace SQLServerDAL
             builder.Append("status20=@status20, status2=@status2, status0=@status0, isdeals=@isdeals, updatetime=getdate() ");
             builder.Append("where id=@id ");
             SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@id", SqlDbType.Int, 4), new SqlParameter("@taskid", SqlDbType.Int, 4), new SqlParameter("@userid", SqlDbType.Int, 4), new SqlParameter("@status10", SqlDbType.Text), new SqlParameter("@status20", SqlDbType.Text), new SqlParameter("@status2", SqlDbType.Text), new SqlParameter("@status0", SqlDbType.Text), new SqlParameter("@isdeals", SqlDbType.Int, 4) };
+            parameters[0].Value = model.id;
+            parameters[1].Value = model.TaskID;
+            parameters[2].Value = model.UserID;
+            parameters[3].Value = DBNull.Value;
+            parameters[4].Value = DBNull.Value;
+            parameters[5].Value = DBNull.Value;
+            parameters[6].Value = DBNull.Value;
+            parameters[7].Value = model.Isdeals;
             return DbHelperSQL.ExecuteSql(builder.ToString(), parameters);
         }
 

@@ -97,6 +97,8 @@ public class SegmentsTests(ProgramFixture program)
         Assert.Contains(" />1</td><td>10</td><td>-1</td><td>2026-01-01 00:00:00</td>", list);
         Assert.Contains(" />-1</td><td>-1</td><td>5</td><td>2026-01-02 00:00:00</td>", list);
         Assert.DoesNotContain("2026-01-03", list);
+        var id = Regex.Match(list, "value='(\\d+)' />1</td><td>10</td><td>-1</td><td>2026-01-01").Groups[1].Value;
+        Assert.DoesNotContain("2026-01-01", await admin.GetStringAsync("smslogrepushs.aspx?action=del&ids=" + id));
     }
 
     [Fact]
