@@ -205,7 +205,7 @@ public partial class _taskstatus : Common.Base
         List<Interface> interfaceList = new InterfaceBLL().GetModelList("");
         if (interfaceList == null)
             interfaceList = new List<Interface>();
-        statuscount allStatus = new statuscount();
+        statuscount allStatus = statusBll.GetStatusCountModel(table, where);
         int curpage;
         if (_statusList != null && _statusList.Count > 0)
         {

@@ -229,6 +229,7 @@ public class TasksTests(ProgramFixture program)
         Assert.Contains("发送成功", status);
         foreach (var page in new[] { $"taskstatus.aspx?taskid={task}", $"status.aspx?taskid={task}", $"substatustask.aspx?taskid={task}" })
             Assert.Contains("发送成功", await admin.Get(page));
+        Assert.Contains("未知:0 成功:1 提交失败:0 发送失败:0", await admin.Get($"taskstatus.aspx?taskid={task}"));
         Assert.Contains("13800138301", await admin.Get($"getAllMobiles.aspx?taskid={task}"));
         Assert.Contains($"<td style='padding-left:5px;'>{task}</td><td>tcust", await admin.Get($"parenttaskEdit.aspx?taskid={task}"));
         // The short list (jstatustask.aspx) of an edited staff account, which may see status (isstatus 1), shows its text as written.
