@@ -213,7 +213,7 @@ public class _mmsStatusApi : Common.Base, System.Web.SessionState.IRequiresSessi
            {
                queryStr.Append("and taskid=" + customtaskid.Trim() + " ");
            }
-           queryStr.Append("and addtime>='" + beginTime + "' ");
+           queryStr.Append("and SendTime>='" + beginTime + "' ");
            queryStr.Append(" "+MyPage.weekIndexStr(beginweekflag,endweekflag)+" ");
            if (!string.IsNullOrEmpty(customstatus) && DataValidate.IsNumber(customstatus))
            {
@@ -223,7 +223,7 @@ public class _mmsStatusApi : Common.Base, System.Web.SessionState.IRequiresSessi
            try
            {
                int totalcount = 0;
-               List<_status> _statusList = statusbll.GetPageList(20000, 1, queryStr.ToString(), " * " , ref totalcount, "order by mid desc", "tbl_sms_log");
+               List<_status> _statusList = statusbll.GetPageList(20000, 1, queryStr.ToString(), " *,MMsID as mid,TaskName as content,DeliverTime as updatetime,SendTime as addtime,'' as AccessCode,0 as oldinterface " , ref totalcount, "order by id desc", "tbl_mms_log");
                string xmlText = CreateResponseXml.getCustomStatusXml(_statusList);
                if (_statusList != null && _statusList.Count > 0)
                {

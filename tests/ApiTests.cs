@@ -160,6 +160,7 @@ public class ApiTests(ProgramFixture program)
         foreach (var kv in q.Split('&').Select(s => s.Split('='))) mms[kv[0]] = kv[1];
         Assert.Matches("^48:\\d+$", await (await api.PostAsync("sendmms.aspx", new FormUrlEncodedContent(mms))).Content.ReadAsStringAsync());
         Assert.Contains("<status>20</status>", await Collect("mmsStatusApi.aspx?action=query&" + q, "13800138001", "13900139004"));
+        Assert.Contains("<mobile>13900139004</mobile>", await Get($"mmsStatusApi.aspx?action=customquery&{q}&mobile=13900139004&customstatus=20"));
         mms["mobile"] = "";
         Assert.Equal("3", await (await api.PostAsync("sendmms.aspx", new FormUrlEncodedContent(mms))).Content.ReadAsStringAsync());
 
