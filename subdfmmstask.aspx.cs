@@ -144,7 +144,7 @@ public partial class _subdfmmstask : Common.Base
             {
                 bool ismobile = Common.DataValidate.IsMobile(tempphones[i - 1]);
                 string mmsid = DateTime.Now.ToString().Replace("-", "").Replace(" ", "").Replace(":", "") + i;
-                if (ismobile)
+                if (ismobile && !mset.Contains(tempphones[i - 1]))
                 {
                     if (i % 20 == 0)
                     {
