@@ -136,7 +136,7 @@ public partial class _curtask : Base,IRequiresSessionState
                    new DataColumn("TaskID", System.Type.GetType("System.Int32")),
                    new DataColumn("InterfaceID", System.Type.GetType("System.Int32")),
                    new DataColumn("Content", System.Type.GetType("System.String")),
-                   new DataColumn("UserID", System.Type.GetType("System.Int32")),
+                   new DataColumn("Userid", System.Type.GetType("System.Int32")),
                    new DataColumn("AddTime", System.Type.GetType("System.DateTime")),
                    new DataColumn("Status", System.Type.GetType("System.Int32")),
                    new DataColumn("ActualCount", System.Type.GetType("System.Int32"))
@@ -169,7 +169,7 @@ public partial class _curtask : Base,IRequiresSessionState
                 sjRow["MID"] = mid + "-" + mobile + i;
                 sjRow["Mobile"] = mobile;
                 sjRow["WeekIndex"] = weekIndex;
-                sjRow["TaskID"] = taskM.taskID;
+                sjRow["TaskID"] = taskM.parenttaskid;
                 sjRow["InterfaceID"] = 0;
                 sjRow["Content"] = content;
                 sjRow["UserID"] = taskM.userid;
@@ -192,6 +192,8 @@ public partial class _curtask : Base,IRequiresSessionState
             LogsHelper.Error("curtask {0} # ", e.Message);
             LogsHelper.Error("curtask {0} # ", e.Source);
             LogsHelper.Error("curtask {0} # ", e.ToString());
+            DbHelperSQL.ExecuteSql("update tbl_sms_sub_task set status=@status where taskid=@taskid", new SqlParameter("@status", taskM.status), new SqlParameter("@taskid", Int32.Parse(taskid)));
+            return;
         }
 
         hasOtherTask = new TaskBLL().isExistOtherTask(taskM.parenttaskid, taskM.taskID);

@@ -252,6 +252,9 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
                 catch (Exception ex)
                 {
                     LogsHelper.Error("_subdftask#{0} error={1}", ex.Message, ex.ToString());
+                    DbHelperSQL.ExecuteSql("update tbl_sms_sub_task set status=0 where taskid=@taskid", new System.Data.SqlClient.SqlParameter("@taskid", int.Parse(_taskid)));
+                    no += _taskid + ",";
+                    continue;
                 }
                 bool istrue = tbll.isExistOtherTask(_model.parenttaskid, _model.taskID);
                 if (istrue)
@@ -666,7 +669,7 @@ public partial class _subdftask : Base, System.Web.SessionState.IRequiresSession
                                 row["MID"] = MidQz + "-" + _mobile + "-" + jcount;
                                 row["WeekIndex"] = iDate;
                                 row["Mobile"] = _mobile;
-                                row["TaskID"] = _model.taskID;
+                                row["TaskID"] = _model.parenttaskid;
                                 row["InterfaceID"] = 0;
                                 row["Content"] = _content;
                                 row["Userid"] = _model.userid;

@@ -196,6 +196,9 @@ public class TasksTests(ProgramFixture program)
             var staff = await SignIn("tprio", "t123456", prio);
             foreach (var page in new[] { "currepriority.aspx", "subrepriority.aspx" })
                 Assert.Contains("无访问权限", await staff.Post(page, new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "8" }));
+            // finished from the current list, the waiting sub task's numbers get their send records under its task
+            await admin.Get($"curtask.aspx?action=finish&parenttaskid={refusedId}&taskid={sub}");
+            Assert.Contains("13800138212", await Until(admin, $"status.aspx?taskid={refusedId}", b => b.Contains("13800138212")));
         }
         finally
         {
