@@ -98,9 +98,13 @@ public class _manageredit : Base
         _user.iscall = "1";
         _user.islongsms = 1;
         _user.issub = 1;
-        _user.point = 0;
-        _user.isusedpoint = 0;
-        _user.remainpoint = 0;
+        _user.point = userinfo.point;
+        _user.isusedpoint = userinfo.isusedpoint;
+        _user.remainpoint = userinfo.remainpoint;
+        _user.Vmspoint = userinfo.Vmspoint;
+        _user.Vmsisusedpoint = userinfo.Vmsisusedpoint;
+        _user.Vmsremainpoint = userinfo.Vmsremainpoint;
+        _user.Vmsrepoint = userinfo.Vmsrepoint;
         _user.isdownload = 1;
         if (!string.IsNullOrEmpty(Request["payinfo"]))
         {
@@ -111,7 +115,7 @@ public class _manageredit : Base
             _user.payinfo = 0;
         }
         _user.company = Request["realname"];
-        _user.charge = 0;
+        _user.charge = userinfo.charge;
         _user.parentuserid = u.userid;
         int deduct = 0;
         if (!string.IsNullOrEmpty(Request["deduct"]) && DataValidate.IsNumber(Request["deduct"]))
@@ -137,7 +141,7 @@ public class _manageredit : Base
         }
         _user.usertype = int.Parse(Request["usertype"]);
         _user.smslong = 70;
-        _user.price = 6;
+        _user.price = userinfo.price;
         UserBLL userbll = new UserBLL();
         if (userbll.Update(_user) > 0)
         {

@@ -209,9 +209,13 @@ public class AccountsTests(ProgramFixture program)
         Assert.Contains("添加员工成功", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", n), ("password", "p2"), ("usertype", "2"), ("realname", "Vee")));
         Assert.Contains("该账号已经存在", await Submit(admin, "manageradd.aspx", "manageradd.aspx?action=add", ("account", m), ("password", "p"), ("usertype", "1")));
         string mid = await ManagerId(admin, m), nid = await ManagerId(admin, n);
+        var voice = $"vmsrecharge.aspx?payinfo=0&parentpayinfo=1&remainpoint=0&subremainpoint=0&userid={mid}&parentuserid=10&cylaniastr=";
+        Assert.Contains("充值语音成功", await Submit(admin, voice, voice, ("action", "charge"), ("point", "200"), ("money", "10"), ("price", "0.05"), ("chargeType", "充值")));
         Assert.Contains("编辑员工成功", await Submit(admin, "manageredit.aspx?userid=" + mid, "manageredit.aspx?action=edit", ("realname", "Samuel")));
         Assert.DoesNotContain("编辑员工成功", await Link(admin, "manageredit.aspx?userid=" + mid));
         Assert.Contains("Samuel", await admin.GetStringAsync("manager.aspx?account=" + m));
+        // the edit keeps the voice points the staff member was given
+        Assert.Contains("<td>200/200</td>", await admin.GetStringAsync("manager.aspx?account=" + m));
 
         // Rights: 41 opens the customer list; without it the page answers 无访问权限 (read at sign-in).
         Assert.Contains("编辑员工权限成功", await Submit(admin, "managerpower.aspx?userid=" + mid, "managerpower.aspx?action=edit&userid=" + mid, ("menuid", "41,411")));
