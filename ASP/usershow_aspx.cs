@@ -778,6 +778,94 @@ namespace ASP {
             base.WriteUTF8ResourceString(@__w, 31443, 359, false);
             @__w.Write(HttpUtility.HtmlEncode(userinfo.Remark));
             @__w.Write("</textarea>\r\n\t\t\t\t        </td>\r\n\t\t\t\t    </tr>\r\n\r\n\t\t\t\t    ");
+            if (checkright(41001))
+            {
+                @__w.Write("\r\n                <tr>\r\n\t\t\t\t<td height=\"25\" width=\"30%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t报告上行获取方式\r\n\t\t\t\t：</td>\r\n\t\t\t\t<td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t\t<input type=\"radio\" name=\"getreportmotype\" ");
+                if (userinfo.getreportmotype == 0)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write("  value=\"0\" />主动获取\r\n\t\t\t\t\t<input type=\"radio\" name=\"getreportmotype\" ");
+                if (userinfo.getreportmotype == 1)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                base.WriteUTF8ResourceString(@__w, 31802, 365, false);
+                @__w.Write(HttpUtility.HtmlEncode(userinfo.reporturls));
+                base.WriteUTF8ResourceString(@__w, 32167, 355, false);
+                @__w.Write(HttpUtility.HtmlEncode(userinfo.mourls));
+                @__w.Write("\" name=\"mourls\"  maxlength=\"512\" nullable=\"true\" errMsg=\"推送上行地址\" valueType=\"STRING\" />\r\n\t\t\t\t</td>\r\n\t\t\t\t</tr>\r\n                ");
+            }
+            else
+            {
+                @__w.Write("  \r\n                  <tr>\r\n                  <td colspan=\"2\">\r\n                  <input type=\"hidden\" name=\"getreportmotype\" id=\"Hidden1\"  value=\"");
+                @__w.Write(userinfo.getreportmotype);
+                @__w.Write("\" />\r\n                  <input type=\"hidden\" name=\"reporturls\" id=\"Hidden2\"  value=\"");
+                @__w.Write(HttpUtility.HtmlEncode(userinfo.reporturls));
+                @__w.Write("\" />\r\n                  <input type=\"hidden\" name=\"mourls\" id=\"Hidden3\"  value=\"");
+                @__w.Write(HttpUtility.HtmlEncode(userinfo.mourls));
+                @__w.Write("\" />\r\n                  </td>\r\n                  </tr>\r\n                  ");
+            }
+            if (checkright(41081))
+            {
+                base.WriteUTF8ResourceString(@__w, 32522, 362, false);
+                if (userinfo.minsendused == 0)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write(" />不启用\r\n                            <input type=\"radio\" name=\"minsendused\" value=\"1\" ");
+                if (userinfo.minsendused == 1)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                base.WriteUTF8ResourceString(@__w, 32884, 579, false);
+                @__w.Write(userinfo.minsendnum);
+                base.WriteUTF8ResourceString(@__w, 33463, 695, false);
+                if (userinfo.minsendsorts == 0)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write(" />不允许\r\n                            <input type=\"radio\" name=\"minsendsorts\" value=\"1\" ");
+                if (userinfo.minsendsorts == 1)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                base.WriteUTF8ResourceString(@__w, 34158, 595, false);
+                if (userinfo.minsendwaits == 0)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write(" />不启用\r\n                            <input type=\"radio\" name=\"minsendwaits\" value=\"1\" ");
+                if (userinfo.minsendwaits == 1)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                base.WriteUTF8ResourceString(@__w, 34753, 601, false);
+                if (userinfo.minsenddedcut == 0)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write(" />不启用\r\n                            <input type=\"radio\" name=\"minsenddedcut\" value=\"1\" ");
+                if (userinfo.minsenddedcut == 1)
+                {
+                    @__w.Write("checked=\"checked\"");
+                }
+                @__w.Write("/>启用\r\n                            <br />\r\n                            <span class=\"tip\">客户提的数据包小于起发量是否启用扣量，扣量后少于起发量会按起发量扣</span>\r\n                        </td>\r\n                    </tr>\r\n\r\n                  ");
+            }
+            else
+            {
+                base.WriteUTF8ResourceString(@__w, 35354, 501, true);
+            }
+            if (checkright(41082))
+            {
+                base.WriteUTF8ResourceString(@__w, 35855, 294, false);
+                @__w.Write(userinfo.mobilemaxsend);
+                @__w.Write("\" maxlength=\"10\" minLength=\"1\" nullable=\"true\" errMsg=\"每个号码每天提交次数不超过\" valueType=\"INTEGER\" />\r\n                    0表示提交无限制\r\n                    \r\n\t\t\t\t\t</td>\r\n\t\t\t\t</tr>\r\n                  ");
+            }
+            else
+            {
+                @__w.Write(" \r\n                  <tr>\r\n                  <td colspan=\"2\">\r\n                   <input type=\"hidden\" name=\"mobilemaxsend\" value=\"0\" />\r\n                   </td>\r\n                   </tr>\r\n                  ");
+            }
             if (checkright(41002) && IsSms == "E")
             {
                 @__w.Write("\r\n\t\t\t\t<tr>\r\n\t\t\t\t    <td height=\"25\" width=\"20%\" class=\"left\" align=\"right\">\r\n\t\t\t\t\t    短信白名单分流通道组\r\n\t\t\t\t    ：</td>\r\n\t\t\t\t    <td height=\"25\" width=\"*\" align=\"left\">\r\n\t\t\t\t        ");
