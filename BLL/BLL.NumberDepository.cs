@@ -231,12 +231,12 @@ namespace BLL
 		/// <summary>
 		/// 加载手机号
 		/// </summary>
-		public void LoadMobileHashSet(HashSet<int> mobiles)
+		public void LoadMobileHashSet(HashSet<long> mobiles)
 		{
 			using (DataTable tbl = DbHelperSQL.Query("select mobile  from ml_numberdepository").Tables[0])
 			{
 				foreach (DataRow Dr in tbl.Rows) {
-				    mobiles.Add(int.Parse(Dr.ItemArray[0].ToString().Substring(1)));
+				    mobiles.Add(long.Parse(Dr.ItemArray[0].ToString().Substring(1)));
 				}
 			}
 		}

@@ -80,10 +80,10 @@ namespace BLL
 		/// <summary>
 		/// 得到一个对象实体，从缓存中
 		/// </summary>
-		public Model.white GetModelByCache(int id)
+		public Model.SmsTaskRepeat GetModelByCache(int id)
 		{
 			
-			string CacheKey = "tbl_whiteModel-" + id;
+			string CacheKey = "tbl_sms_task_repeatModel-" + id;
 			object objModel = LTP.Common.DataCache.GetCache(CacheKey);
 			if (objModel == null)
 			{
@@ -98,7 +98,7 @@ namespace BLL
 				}
 				catch{}
 			}
-			return (Model.white)objModel;
+			return (Model.SmsTaskRepeat)objModel;
 		}
 
         /// <summary>
