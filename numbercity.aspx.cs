@@ -84,9 +84,9 @@ public partial class numbercity : Common.Base
         NumberCity ncity = new NumberCityDao().GetModel(id);
         new NumberCityBLL().Delete(id);
         NumberDepositoryBLL ndb = new NumberDepositoryBLL();
-        // Removes pooled numbers whose city or area column holds this id, so numbers under a
+        // Removes pooled numbers whose city, area or park column holds this id, so numbers under a
         // deleted region do not stay assigned to it.
-        ndb.Delete(string.Format("city={0} or area={0}", id));
+        ndb.Delete(string.Format("city={0} or area={0} or park={0}", id));
         Log l = new Log();
         l.ip = Utils.GetIp();
         l.content = u.realname + "删除地区" + ncity.Name + "成功";

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 
 // Number cities and fields, routing by number segment, the MT/MO settings and status push-back.
 [Collection("program")]
@@ -40,6 +41,21 @@ public class SegmentsTests(ProgramFixture program)
         Assert.Contains("value=\"" + extId + "\"", await admin.GetStringAsync("numberfieldedit.aspx?id=" + extId));
         Assert.Contains("修改扩展(Ext3)成功", await Post(admin, "numberfieldedit.aspx", ("action", "save"), ("id", extId), ("CNName", "等级" + Run), ("IsEnable", "1")));
         Assert.Contains("True</td><td>Ext3</td><td>等级" + Run + "</td>", await admin.GetStringAsync("numberfield.aspx"));
+
+        // A number under a park (no page fills the pool: it is written as the import program writes it) goes with its park.
+        Assert.Contains("添加城市成功", await Post(admin, "numbercityadd.aspx", ("action", "add"), ("Name", "园" + Run), ("ParentId", cityId)));
+        var parkId = Regex.Match(await admin.GetStringAsync("numbercity.aspx"), "'>园" + Run + "</td><td>[^<]*</td><td><a href='numbercityedit.aspx\\?id=(\\d+)'").Groups[1].Value;
+        var mobile = "139" + Random.Shared.Next(10000000, 99999999);
+        using (var db = new SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False"))
+        {
+            db.Open();
+            var cmd = db.CreateCommand();
+            cmd.CommandText = $"insert into ml_numberdepository(city,area,park,mobile) values({provId},{cityId},{parkId},'{mobile}')";
+            cmd.ExecuteNonQuery();
+        }
+        Assert.Contains($">{mobile}</td><td>{prov}</td><td>{city}改</td><td>园{Run}</td>", await admin.GetStringAsync("numberdepository.aspx"));
+        Assert.DoesNotContain("园" + Run, await admin.GetStringAsync("numbercity.aspx?action=del&id=" + parkId));
+        Assert.DoesNotContain(mobile, await admin.GetStringAsync("numberdepository.aspx"));
 
         Assert.DoesNotContain(city, await admin.GetStringAsync("numbercity.aspx?action=del&id=" + cityId));
     }
