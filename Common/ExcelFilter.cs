@@ -351,7 +351,7 @@ namespace Common
 
                     list.Add(dic);
 
-                    for (int i = (sheet.FirstRowNum); i <= rowCount; i++)
+                    for (int i = (sheet.FirstRowNum + 1); i <= rowCount; i++)
                     {
                         dic = new Dictionary<int, string>();
                         NPOI.SS.UserModel.IRow row = sheet.GetRow(i);
@@ -363,7 +363,7 @@ namespace Common
                             {
                                 if (row.GetCell(j) != null)
                                 {
-                                    dic[columnIndex] = row.GetCell(j).StringCellValue.Trim();
+                                    dic[columnIndex] = row.GetCell(j).ToString().Trim();
                                 }
                                 else 
                                 {
@@ -426,7 +426,7 @@ namespace Common
                             }
                             list.Add(dic);
 
-                            for (int i = 1; i <= rowCount; i++)
+                            for (int i = 2; i <= rowCount; i++)
                             {
                                 dic = new Dictionary<int, string>();
                                 columnIndex = 0;
