@@ -42,6 +42,16 @@ public sealed class ProgramFixture : IDisposable
 
     public string Output { get { lock (output) return output.ToString(); } }
 
+    // One value from the program's database (the stand-in's SQLite file): for what no page writes or shows.
+    public long Sql(string sql)
+    {
+        using var c = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(RunDir, "smsdb.db")};Pooling=False");
+        c.Open();
+        var cmd = c.CreateCommand();
+        cmd.CommandText = sql;
+        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
+    }
+
     // A client with its own cookies (its own session), as one browser.
     public HttpClient NewClient() =>
         new(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false }) { BaseAddress = BaseAddress, Timeout = TimeSpan.FromMinutes(2) };

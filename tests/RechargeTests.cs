@@ -163,11 +163,7 @@ public class RechargeTests(ProgramFixture program)
         // A voice deduction gives the points back to the operator: its 语音退还 row holds the operator's balance after it.
         Assert.Contains("充值语音成功", await Recharge(admin, "vmsrecharge.aspx", id, "100"));
         Assert.Contains("扣除语音成功", await Recharge(admin, "vmsrecharge.aspx", id, "40", "扣除"));
-        using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False");
-        db.Open();
-        var q = db.CreateCommand();
-        q.CommandText = $"select (select remainpoint from tbl_voucher where userid=10 and vouchertype='语音退还' and remark='r{Run}'), (select Vmspoint-Vmsisusedpoint from tbl_user where userid=10)";
-        using (var r = q.ExecuteReader()) { r.Read(); Assert.Equal(r.GetInt64(1), r.GetInt64(0)); }
+        Assert.Equal(program.Sql("select Vmspoint-Vmsisusedpoint from tbl_user where userid=10"), program.Sql($"select remainpoint from tbl_voucher where userid=10 and vouchertype='语音退还' and remark='r{Run}'"));
 
         Assert.Contains("设置失败", await Submit(admin, "setBalance.aspx", "setBalance.aspx", ("usertype", "4"), ("balance", "100")));
         Assert.Contains("设置失败", await Submit(admin, "setBalance.aspx", "setBalance.aspx", ("usertype", "6"), ("balance", "abc")));

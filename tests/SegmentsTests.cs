@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 
 // Number cities and fields, routing by number segment, the MT/MO settings and status push-back.
 [Collection("program")]
@@ -46,13 +45,7 @@ public class SegmentsTests(ProgramFixture program)
         Assert.Contains("添加城市成功", await Post(admin, "numbercityadd.aspx", ("action", "add"), ("Name", "园" + Run), ("ParentId", cityId)));
         var parkId = Regex.Match(await admin.GetStringAsync("numbercity.aspx"), "'>园" + Run + "</td><td>[^<]*</td><td><a href='numbercityedit.aspx\\?id=(\\d+)'").Groups[1].Value;
         var mobile = "139" + Random.Shared.Next(10000000, 99999999);
-        using (var db = new SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False"))
-        {
-            db.Open();
-            var cmd = db.CreateCommand();
-            cmd.CommandText = $"insert into ml_numberdepository(city,area,park,mobile) values({provId},{cityId},{parkId},'{mobile}')";
-            cmd.ExecuteNonQuery();
-        }
+        program.Sql($"insert into ml_numberdepository(city,area,park,mobile) values({provId},{cityId},{parkId},'{mobile}')");
         Assert.Contains($">{mobile}</td><td>{prov}</td><td>{city}改</td><td>园{Run}</td>", await admin.GetStringAsync("numberdepository.aspx"));
         Assert.DoesNotContain("园" + Run, await admin.GetStringAsync("numbercity.aspx?action=del&id=" + parkId));
         Assert.DoesNotContain(mobile, await admin.GetStringAsync("numberdepository.aspx"));

@@ -97,18 +97,10 @@ public class SignInTests(ProgramFixture program)
 
         // opening the sign-up page adds no announcement links (tbl_news_relation) for anyone
         Assert.Contains("添加公告成功", await Post(admin, "newsadd.aspx", ("action", "add"), ("title", "reg"), ("userid", "10"), ("issees", "0"), ("content", "c")));
-        long Relations()
-        {
-            using var db = new Microsoft.Data.Sqlite.SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False");
-            db.Open();
-            var q = db.CreateCommand();
-            q.CommandText = "select count(*) from tbl_news_relation";
-            return (long)q.ExecuteScalar()!;
-        }
-        var relations = Relations();
+        var relations = program.Sql("select count(*) from tbl_news_relation");
         using var visitor = program.NewClient();
         var reg = await visitor.GetStringAsync("reg.aspx");
-        Assert.Equal(relations, Relations());
+        Assert.Equal(relations, program.Sql("select count(*) from tbl_news_relation"));
         Assert.Contains("action=\"reg.aspx?action=reg\"", reg);
         await visitor.GetByteArrayAsync("code.aspx");
         Assert.Contains("验证码错误", await Post(visitor, "reg.aspx?action=reg", ("account", "newuser1"), ("password", "newuser123"), ("mobile", "13900000001"), ("code", "0000")));

@@ -1,7 +1,6 @@
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 
 // Statistics, exports and data upkeep. A city staff account (manageradd.aspx, right 410 from managerpower.aspx)
 // opens a customer (useraddFast.aspx), whose program sends two tasks (smsapis.aspx); the gateway stand-in reports each
@@ -47,15 +46,6 @@ public class StatisticsTests(ProgramFixture program)
         var body = await ProgramFixture.Until(async () => encoding.GetString(await client.GetByteArrayAsync(url)), done);
         Assert.True(done(body), url + "\n" + body);
         return body;
-    }
-
-    long Sql(string sql)
-    {
-        using var c = new SqliteConnection($"Data Source={Path.Combine(program.RunDir, "smsdb.db")};Pooling=False");
-        c.Open();
-        var cmd = c.CreateCommand();
-        cmd.CommandText = sql;
-        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
     }
 
     Task<Setup> Prepare() { lock (gate) return setup ??= Create(); }
@@ -111,7 +101,7 @@ public class StatisticsTests(ProgramFixture program)
     {
         var s = await Prepare();
         var admin = await program.SignedInClient();
-        var voice = Sql("insert into tbl_vms_task(isread,issend,isaudit,status,TotalCount,priority,UserID,FilePath,FileRelativePath,TaskName,Mobiles,CallingMobile,DeputyCall,DeductMobiles,SendTime,CreateTime) "
+        var voice = program.Sql("insert into tbl_vms_task(isread,issend,isaudit,status,TotalCount,priority,UserID,FilePath,FileRelativePath,TaskName,Mobiles,CallingMobile,DeputyCall,DeductMobiles,SendTime,CreateTime) "
             + $"values(0,0,1,9,0,1,{s.CustomerId},'','mmsfile/res/audio/a.wav','语音{Run}','13800000221,13800000224','01012345678','','',datetime('now','localtime'),datetime('now','localtime')); select last_insert_rowid()");
         Assert.Contains($"<td>{Customer}</td><td>客户{Run}</td><td>2</td><td>1</td><td>0</td><td>0</td><td>1</td>",
             await Until(admin, $"vmsstatustaskcount.aspx?taskid={voice}", b => b.Contains("(自动完成)")));
@@ -177,9 +167,9 @@ public class StatisticsTests(ProgramFixture program)
         // An empty month clears nothing; a range over the year's turn clears each month's table.
         string year = DateTime.Now.Year.ToString(), last = (DateTime.Now.Year - 1).ToString();
         Assert.DoesNotContain("alert(", await Post(admin, "dataDel.aspx?action=detasks", ("styear", last), ("stmonth", "12"), ("etyear", year), ("etmonth", "")));
-        Sql($"insert into tbl_returnstatus{year}01(Mobile,Status) values('13800000001',10)");
+        program.Sql($"insert into tbl_returnstatus{year}01(Mobile,Status) values('13800000001',10)");
         Assert.Contains("状态报告数据清理成功", await Post(admin, "dataDel.aspx?action=detasks", ("styear", last), ("stmonth", "12"), ("etyear", year), ("etmonth", "1")));
-        Assert.Equal(0L, Sql($"select count(*) from tbl_returnstatus{year}01"));
+        Assert.Equal(0L, program.Sql($"select count(*) from tbl_returnstatus{year}01"));
         Assert.Contains("状态报告数据清理成功", await admin.GetStringAsync("log.aspx?content=" + Uri.EscapeDataString("状态报告数据清理")));
     }
 
