@@ -223,10 +223,10 @@ namespace Common
                     int cellCount = headerRow.LastCellNum;
                     int rowCount = sheet.LastRowNum;
 
-                    for (int j = headerRow.FirstCellNum; j < cellCount; j++)
+                    for (int j = 0; j < cellCount; j++)
                     {
                         //这行必须要有，否则读取DataTable第j列时会抛错 "Header cell must be string type"
-                        headerRow.GetCell(j).SetCellType(NPOI.SS.UserModel.CellType.String);
+                        headerRow.GetCell(j, NPOI.SS.UserModel.MissingCellPolicy.CREATE_NULL_AS_BLANK).SetCellType(NPOI.SS.UserModel.CellType.String);
                         DataColumn column = new DataColumn(headerRow.GetCell(j).StringCellValue);
                         dt.Columns.Add(column);
                     }
@@ -280,7 +280,7 @@ namespace Common
 
                             for (int j = 1; j <= colCount; j++)
                             {
-                                dt.Columns.Add(new DataColumn(((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[1, j])).Value.ToString()));
+                                dt.Columns.Add(new DataColumn(Convert.ToString(((OfficeOpenXml.ExcelRangeBase)(sheet.Cells[1, j])).Value)));
                             }
 
                             for (int i = 1; i <= rowCount; i++)
@@ -344,7 +344,7 @@ namespace Common
                     for (int j = headerRow.FirstCellNum; j < cellCount; j++)
                     {
                         //这行必须要有，否则读取DataTable第j列时会抛错 "Header cell must be string type" 
-                        headerRow.GetCell(j).SetCellType(NPOI.SS.UserModel.CellType.String);
+                        headerRow.GetCell(j, NPOI.SS.UserModel.MissingCellPolicy.CREATE_NULL_AS_BLANK).SetCellType(NPOI.SS.UserModel.CellType.String);
                         dic[columnIndex] = headerRow.GetCell(j).StringCellValue;
                         columnIndex++;
                     }

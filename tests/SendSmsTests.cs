@@ -207,6 +207,21 @@ public class SendSmsTests(ProgramFixture program)
             @"parent\.setChildMsg\('([^']*)','(\d+)'");
         Assert.Equal("13800138021\t张三您好，金额100\r\n13900139021\t李四您好，金额200", Uri.UnescapeDataString(filled.Groups[1].Value.Replace('+', ' ')));
         Assert.Contains("指定的号码列超出范围", await admin.Upload("p2pimpexcel3.aspx", "p.xlsx", sheet, ("phoneRow", "5"), ("content", "x")));
+        // A header row with a blank cell in the middle (over the numbers), from .xls and .xlsx alike.
+        foreach (var (book, name) in new (NPOI.SS.UserModel.IWorkbook, string)[] { (new NPOI.HSSF.UserModel.HSSFWorkbook(), "p.xls"), (new NPOI.XSSF.UserModel.XSSFWorkbook(), "p.xlsx") })
+        {
+            var rows = book.CreateSheet("号码");
+            var header = rows.CreateRow(0);
+            header.CreateCell(0).SetCellValue("姓名");
+            header.CreateCell(2).SetCellValue("金额");
+            var row = rows.CreateRow(1);
+            row.CreateCell(0).SetCellValue("张三");
+            row.CreateCell(1).SetCellValue("13800138022");
+            row.CreateCell(2).SetCellValue("100");
+            var file = new MemoryStream();
+            book.Write(file);
+            Assert.Contains("13800138022\t张三您好，金额100", Uri.UnescapeDataString(await admin.Upload("p2pimpexcel3.aspx", name, file.ToArray(), ("phoneRow", "1"), ("content", "[(A)]您好，金额[(C)]"))));
+        }
     }
 
     [Fact]
