@@ -312,7 +312,7 @@ public partial class _cgroups : Base
 		string strTables = "*";
 		string PrimaryKey = "order by codees asc";
 		BLL.GroupBLL bll = new BLL.GroupBLL();
-		PageIndex = DataConverter.StrToInt(Request["page"], 1);
+		PageIndex = 1;
 		List<Model.Group> listc = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, strWhere, strTables, out recordCount, PrimaryKey);
 		#region
 		sb.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");

@@ -425,7 +425,7 @@ public partial class _congroups : Common.Base
 
         int totalCount = 0;
         GroupBLL groupBLL = new GroupBLL();
-        pageIndex = DataConverter.StrToInt(Request["page"], 1);
+        pageIndex = 1;
         List<Model.Group> glist = groupBLL.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, pageIndex, strWhere, fieldOrder, out totalCount, _Order);
 
         strTree.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");

@@ -880,7 +880,7 @@ public partial class _constacts : Base
         string fieldOrder = "*";
         string orderby = "order by codees asc";
         BLL.TblGroupstreetBLL bll = new BLL.TblGroupstreetBLL();
-        PageIndex = DataConverter.StrToInt(Request["page"], 1);
+        PageIndex = 1;
         var models = bll.GetPageList(CommonsParamatersHelper.SMS_WEB_PAGES_PAGES10000S, PageIndex, strSql, fieldOrder, out recordCount, orderby);
         strTree.Append("<TABLE style='border:1px solid #cccccc;' border='0' >");
         strTree.Append("<TBODY>");

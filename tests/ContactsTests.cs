@@ -80,6 +80,7 @@ public class ContactsTests(ProgramFixture program)
         var t = Tag();
         Assert.Contains("添加建立群组成功", await Post(client, "constacts.aspx?action=addgroup", ("groupname", "一号楼" + t)));
         var gid = Regex.Match(await client.GetStringAsync("constacts.aspx"), @"d\.add\((\d+), 0, \d+, '一号楼" + t + "'").Groups[1].Value;
+        Assert.Contains("'一号楼" + t + "', '', '', '');", await client.GetStringAsync("constacts.aspx?page=2"));
         string m = Mobile();
         Assert.Contains("添加联系人成功", await Post(client, "constactsadd.aspx?action=addcustomer", ("groupid", gid), ("familyid", m), ("familynames", "赵一" + t)));
         var list = await client.GetStringAsync("constacts.aspx?groupid=" + gid);
@@ -280,6 +281,8 @@ public class ContactsTests(ProgramFixture program)
         string Group(string name) => Regex.Match(page, @"d\.add\((\d+), 0, \d+, '" + name + @"', 'cgroups\.aspx\?groupid=\1', 'cgroups\.aspx\?action=delgroup").Groups[1].Value;
         string a = Group("甲" + t), b = Group("乙" + t), m = Mobile();
         Assert.NotEqual("", a);
+        // The tree keeps its groups on page 2 of the contact list.
+        Assert.Contains("'甲" + t + "', 'cgroups.aspx?groupid=" + a + "'", await client.GetStringAsync("cgroups.aspx?page=2&groupid=&mobile=&clientname="));
         Assert.Contains("添加联系人成功", await Post(client, "customeradd.aspx?action=addcustomer", ("groupid", a), ("clientname", "王" + t), ("mobile", m)));
         var id = Regex.Match(await client.GetStringAsync("cgroups.aspx?groupid=" + a), "value='(\\d+)\\|" + m).Groups[1].Value;
 
