@@ -294,7 +294,7 @@ public class SendSmsTests(ProgramFixture program)
         Assert.Equal("3", (await admin.Post("p2psubmit2sms.aspx", ("taskName", "p"), ("startTime", ""), ("uploadsfilesnames", file))).Trim());
 
         var task = Regex.Match(await Until("statustask.aspx?mobile=" + dx, "MK:0001"), $"padding-left:5px;'>(\\d+)</td>(?:(?!</TR>).)*<td>{dx}</td>").Groups[1].Value;
-        var status = await admin.Get("status.aspx?taskid=" + task);
+        var status = await Until("status.aspx?taskid=" + task, "发送成功");
         Assert.Matches($"<td>{yd}</td>(?:(?!</TR>).)*发送成功(?:(?!</TR>).)*>甲{u}您好<", status);
         Assert.Matches($"<td>{lt}</td>(?:(?!</TR>).)*发送失败(?:(?!</TR>).)*>乙{u}您好<", status);
         Assert.Matches($"<td>{dx}</td>(?:(?!</TR>).)*提交失败(?:(?!</TR>).)*>丙{u}您好<", status);

@@ -230,8 +230,9 @@ public class TasksTests(ProgramFixture program)
         var task = await SendAsCustomer(ids.CustomerId, Unique("状态"), "13800138301");
         var status = await Until(admin, $"statustask.aspx?taskid={task}", b => b.Contains("13800138301") && b.Contains("发送成功"));
         Assert.Contains("发送成功", status);
+        // the task's own status pages read it from the finished tasks, where the gateway moves it a round after its report
         foreach (var page in new[] { $"taskstatus.aspx?taskid={task}", $"status.aspx?taskid={task}", $"substatustask.aspx?taskid={task}" })
-            Assert.Contains("发送成功", await admin.Get(page));
+            Assert.Contains("发送成功", await Until(admin, page, b => b.Contains("发送成功")));
         Assert.Contains("未知:0 成功:1 提交失败:0 发送失败:0", await admin.Get($"taskstatus.aspx?taskid={task}"));
         Assert.Contains("13800138301", await admin.Get($"getAllMobiles.aspx?taskid={task}"));
         Assert.Contains($"<td style='padding-left:5px;'>{task}</td><td>tcust", await admin.Get($"parenttaskEdit.aspx?taskid={task}"));
