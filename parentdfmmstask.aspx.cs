@@ -5,7 +5,6 @@ using System.Web;
 using BLL;
 using Model;
 using System.Data;
-using System.Data.SqlClient;
 using SeldeVan.MMs.MMLib;
 
 public partial class _parentdfmmstask : Common.Base
@@ -213,7 +212,7 @@ public partial class _parentdfmmstask : Common.Base
                 if (!string.IsNullOrEmpty(id.Trim()))
                 {
                     parentmmstask t = tb.GetModel(int.Parse(id.Trim()));
-                    if ((t.Status == 0 || t.Status == 6 || t.Status == 7 || t.Status == 8) && Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id.Trim()))))
+                    if ((t.Status == 0 || t.Status == 6 || t.Status == 7 || t.Status == 8) && taskInScope("tbl_mms_task", int.Parse(id.Trim()), taskScope()))
                     {
                         tasknames = tasknames + "," + id;
                         tb.executeSql("delete from tbl_mms_sub_task where TaskID=" + id.Trim());
@@ -356,7 +355,7 @@ public partial class _parentdfmmstask : Common.Base
         {
             foreach (string id in ids)
             {
-                if (!Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!taskInScope("tbl_mms_task", int.Parse(id), taskScope()))
                     continue;
                 parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 string sendTime = task.CreateTime.ToString();
@@ -490,7 +489,7 @@ public partial class _parentdfmmstask : Common.Base
             {
                 parentmmstask task = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                 int count = 0;
-                if (Common.DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (taskInScope("tbl_mms_task", int.Parse(id), taskScope()))
                     new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), task.UserID, out count);
             }
         }

@@ -10,7 +10,6 @@ using BLL;
 using Common;
 using System.IO;
 using System.Data;
-using System.Data.SqlClient;
 
 
 public partial class parentdstask : Common.Base
@@ -605,7 +604,6 @@ public partial class parentdstask : Common.Base
 
 
 
-
     public void nosendTask(string taskid)
     {
         Model.Log log = new Model.Log();
@@ -702,7 +700,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && taskInScope("tbl_sms_task", int.Parse(id), taskScope()))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
 
@@ -926,7 +924,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && taskInScope("tbl_sms_task", int.Parse(id), taskScope()))
                 {
                     Model.parenttask parentModel = taskBLL.GetParentModel(int.Parse(id.Trim()));
                     if (parentModel.issend == 0 || parentModel.issend == 6 || parentModel.issend == 7 || parentModel.issend == 8)
@@ -1129,7 +1127,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && taskInScope("tbl_sms_task", int.Parse(id), taskScope()))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
 
@@ -1301,7 +1299,7 @@ public partial class parentdstask : Common.Base
 
             foreach (string id in task_arry)
             {
-                if (!string.IsNullOrEmpty(id.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + taskScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (!string.IsNullOrEmpty(id.Trim()) && taskInScope("tbl_sms_task", int.Parse(id), taskScope()))
                 {
                     Model.parenttask task = new TaskBLL().GetParentModel(int.Parse(id));
                     int ret = 0;

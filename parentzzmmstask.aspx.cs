@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using System.Data.SqlClient;
 using System.Web;
 using Model;
 using BLL;
@@ -235,7 +234,7 @@ public class _parentzzmmstask : Common.Base, System.Web.SessionState.IRequiresSe
                 {
                     parentmmstask pmt = new ParentMMSTaskBLL().GetModel(int.Parse(id));
                     int status = 0;
-                    if (DbHelperSQL.Exists("select count(1) from tbl_mms_task where taskid=@taskid" + listScope(), new SqlParameter("@taskid", int.Parse(id))))
+                    if (taskInScope("tbl_mms_task", int.Parse(id), listScope()))
                         new ParentMMSTaskBLL().StopZZMMSTask(int.Parse(id), pmt.UserID, out status);
                 }
 

@@ -304,7 +304,7 @@ public class _parentzztask : Base
              string[] tasks = taskarray.Split(",".ToCharArray());
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
+                if (!string.IsNullOrEmpty(task.Trim()) && taskInScope("tbl_sms_task", int.Parse(task), userScope()))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     Model.user luser = new BLL.UserBLL().GetModel(mtask.userid);
@@ -470,7 +470,7 @@ public class _parentzztask : Base
         {
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
+                if (!string.IsNullOrEmpty(task.Trim()) && taskInScope("tbl_sms_task", int.Parse(task), userScope()))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     string filepath = mtask.fileurl;//文件地址
@@ -592,7 +592,7 @@ public class _parentzztask : Base
         {
             foreach (string task in tasks)
             {
-                if (!string.IsNullOrEmpty(task.Trim()) && DbHelperSQL.Exists("select count(1) from tbl_sms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(task))))
+                if (!string.IsNullOrEmpty(task.Trim()) && taskInScope("tbl_sms_task", int.Parse(task), userScope()))
                 {
                     Model.parenttask mtask = new BLL.TaskBLL().GetParentModel(int.Parse(task));
                     int result = 0;

@@ -123,7 +123,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
                 if (!string.IsNullOrEmpty(task.Trim()))
                 {
                     vmsparenttask m = parenttaskBll.GetModel(Int32.Parse(task.Trim()));
-                    if ((m.Status == 9 || m.Status == 6||m.Status==7||m.Status==8) && DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(task.Trim()))))
+                    if ((m.Status == 9 || m.Status == 6||m.Status==7||m.Status==8) && taskInScope("tbl_vms_task", Int32.Parse(task.Trim()), userScope()))
                     {
                         
                         strtemp = strtemp + "," + task.Trim();
@@ -183,7 +183,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
         {
             foreach (string tid in ids)
             {
-                if (!DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(tid))))
+                if (!taskInScope("tbl_vms_task", Int32.Parse(tid), userScope()))
                     continue;
                 vmsparenttask parentmodel = new BLL.VmsParentTaskBLL().GetModel(Int32.Parse(tid));
 				
@@ -366,7 +366,7 @@ public class _vmsparentdftask : Base, System.Web.SessionState.IRequiresSessionSt
             {
                 vmsparenttask parentmodel = new BLL.VmsParentTaskBLL().GetModel(Int32.Parse(tid));
                 int parentout = 0;
-                if (parentmodel.Status != 1 && DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", Int32.Parse(tid))))
+                if (parentmodel.Status != 1 && taskInScope("tbl_vms_task", Int32.Parse(tid), userScope()))
                     new BLL.VmsParentTaskBLL().StopZZVMSTask(int.Parse(tid), parentmodel.UserID,ref parentout);
 
             }

@@ -200,7 +200,7 @@ public class _vmsparentzztask : Common.Base, IRequiresSessionState
             {
                 Model.vmsparenttask task = new VmsParentTaskBLL().GetModel(int.Parse(id));
                 int success = 0;
-                if (DbHelperSQL.Exists("select count(1) from tbl_vms_task where taskid=@taskid" + userScope(), new SqlParameter("@taskid", int.Parse(id))))
+                if (taskInScope("tbl_vms_task", int.Parse(id), userScope()))
                     new VmsParentTaskBLL().StopZZVMSTask(int.Parse(id), task.UserID, ref success);
             }
         }

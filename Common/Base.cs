@@ -112,6 +112,14 @@ namespace Common
         }
 
         /// <summary>
+        /// 任务表(table)里的这个任务是否在列表的范围(scope：userScope、taskScope 等)内
+        /// </summary>
+        public bool taskInScope(string table, int taskid, string scope)
+        {
+            return DbHelperSQL.Exists("select count(1) from " + table + " where taskid=@taskid" + scope, new SqlParameter("@taskid", taskid));
+        }
+
+        /// <summary>
         /// 彩信帧的图片、音频只取自 mmsfile 下：上传的素材(mmsfile/res)与载入彩信时取出的帧(mmsfile/temp)
         /// </summary>
         protected string MapMediaPath(string relativePath)

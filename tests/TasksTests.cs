@@ -190,10 +190,7 @@ public class TasksTests(ProgramFixture program)
             Assert.Contains("<td>7</td><td>等待发送</td>", await admin.Get($"subdftask.aspx?parenttaskid={refusedId}"));
             Assert.Contains("设置优先级失败", await admin.Post("currepriority.aspx", new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "abc" }));
             // a business manager with the priority right (214) may not set it on a sub task of a customer not his
-            Assert.Contains("添加员工成功", await admin.Post("manageradd.aspx?action=add", new() { ["account"] = "tprio", ["password"] = "t123456", ["realname"] = "业务", ["usertype"] = "1" }));
-            var prio = Regex.Match(await admin.Get("manager.aspx"), @"tprio</td>.*?userid=(\d+)", RegexOptions.Singleline).Groups[1].Value;
-            Assert.Contains("编辑员工权限成功", await admin.Post($"managerpower.aspx?action=edit&userid={prio}", new() { ["menuid"] = "21,214" }));
-            var staff = await SignIn("tprio", "t123456", prio);
+            var staff = await BusinessManager(admin, "tprio", "21,214");
             foreach (var page in new[] { "currepriority.aspx", "subrepriority.aspx" })
                 Assert.Contains("无访问权限", await staff.Post(page, new() { ["action"] = "set", ["taskid"] = sub, ["priority"] = "8" }));
             // finished from the current list, the waiting sub task's numbers get their send records under its task
